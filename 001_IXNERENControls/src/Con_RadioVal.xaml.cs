@@ -1,0 +1,19 @@
+using System.Windows.Controls;
+
+namespace IXNEREN.Controls
+{
+    /// <summary>
+    /// Interaction logic for Con_RadioVal.xaml
+    /// </summary>
+    public partial class Con_RadioVal : UserControl
+    {
+
+        /// <summary>
+        /// This is a container whose editing is all defined in XAML.
+        /// </summary>
+        public Con_RadioVal ()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using IXNEREN.Projects.Build;
+using IXNEREN.Share;
+using ShareIxneren.Interfaces;
+using ShareIxneren.Agenda;
+using System.Collections.Concurrent;
+
+namespace IXNEREN.Projects
+{
+    public static class App_Project
+    {
+        public static Cfg_Project CurrentProject {get; set;}
+
+        public static void AddLog(Log_Base_V01 log)
+        {
+            // Reads the property once so the null check and the Add use the same project; with no
+            // current project the log is silently dropped.
+            var p = CurrentProject;
+            if (p==null)
+            {
+                return;
+            }
+            p.Logs.Add(log);
+        }
+    }
+}

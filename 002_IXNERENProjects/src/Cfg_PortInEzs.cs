@@ -1,0 +1,24 @@
+using previous = IXNEREN.Mios1Platform;
+using compensation = IXNEREN.Compensation;
+using ShareIxneren;
+using DevicesIxneren;
+
+using system = System;
+using sharemetel = ShareIxneren;
+
+using ShareIxneren.Devices;
+using ShareIxneren.Devices.Modifications;
+using ShareIxneren.Devices.Modifications.Properties;
+
+namespace IXNEREN.Projects
+    {
+    /// <summary>
+    /// Ezs input port, typed by ICfg_PortIn. It adds nothing beyond the base port.
+    /// </summary>
+    public class Cfg_PortInEzs : Cfg_Port, ICfg_PortIn
+        {
+        public Cfg_PortInEzs()
+            {
+            }
+        }
+    }

@@ -1,0 +1,24 @@
+using previous = IXNEREN.Mios1Platform;
+using compensation = IXNEREN.Compensation;
+using ShareIxneren;
+using DevicesIxneren;
+
+using system = System;
+using sharemetel = ShareIxneren;
+
+using ShareIxneren.Devices;
+using ShareIxneren.Devices.Modifications;
+using ShareIxneren.Devices.Modifications.Properties;
+
+namespace IXNEREN.Projects
+    {
+    /// <summary>
+    /// PoE-only port, typed by ICfg_PortPx alone, not ICfg_PortEth. It adds no members.
+    /// </summary>
+    public class Cfg_PortPoeOnly : Cfg_Port, ICfg_PortPx
+        {
+        public Cfg_PortPoeOnly()
+            {
+            }
+        }
+    }

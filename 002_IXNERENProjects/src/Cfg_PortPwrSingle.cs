@@ -1,0 +1,24 @@
+using previous = IXNEREN.Mios1Platform;
+using compensation = IXNEREN.Compensation;
+using ShareIxneren;
+using DevicesIxneren;
+
+using system = System;
+using sharemetel = ShareIxneren;
+
+using ShareIxneren.Devices;
+using ShareIxneren.Devices.Modifications;
+using ShareIxneren.Devices.Modifications.Properties;
+
+namespace IXNEREN.Projects
+    {
+    /// <summary>
+    /// Single power port, typed by ICfg_PortPwr. It adds nothing beyond the base port.
+    /// </summary>
+    public class Cfg_PortPwrSingle : Cfg_Port, ICfg_PortPwr
+        {
+        public Cfg_PortPwrSingle()
+            {
+            }
+        }
+    }

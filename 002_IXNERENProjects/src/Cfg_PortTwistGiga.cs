@@ -1,0 +1,24 @@
+using previous = IXNEREN.Mios1Platform;
+using compensation = IXNEREN.Compensation;
+using ShareIxneren;
+using DevicesIxneren;
+
+using system = System;
+using sharemetel = ShareIxneren;
+
+using ShareIxneren.Devices;
+using ShareIxneren.Devices.Modifications;
+using ShareIxneren.Devices.Modifications.Properties;
+
+namespace IXNEREN.Projects
+    {
+    /// <summary>
+    /// Gigabit twisted-pair port, typed as both ICfg_PortPx and ICfg_PortEth. It adds no members.
+    /// </summary>
+    public class Cfg_PortTwistGiga : Cfg_Port, ICfg_PortPx, ICfg_PortEth
+        {
+        public Cfg_PortTwistGiga()
+            {
+            }
+        }
+    }

@@ -1,0 +1,17 @@
+namespace IXNEREN.Projects.Properties {
+    
+    public sealed partial class Settings {
+        
+        public Settings() {
+            // Gives the user setting an instance so DeviceLabel is not null before anything is
+            // loaded.
+            this.DeviceLabel = new DeviceLabel();
+        }
+        
+        private void SettingChangingEventHandler(object sender, global::System.Configuration.SettingChangingEventArgs e) {
+        }
+        
+        private void SettingsSavingEventHandler(object sender, global::System.ComponentModel.CancelEventArgs e) {
+        }
+    }
+}

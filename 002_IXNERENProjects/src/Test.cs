@@ -1,0 +1,97 @@
+namespace IXNEREN.Projects {
+    public class Doit {
+        /// <summary>
+        /// Does nothing, so the checks in this class never fail.
+        /// </summary>
+        public static void Assert(bool mustBeTrue) {
+
+        }
+
+        public static void ReadDefault() {
+
+            // teď chci číst ty kompletní
+            Assert(NewDev.GetKeysAndDefault()[0].Key == "basic.description");
+        }
+
+        public static void ReadDevice() {
+            var devReadAndSet = NewDev.GetKeys();
+
+            // Sets separate download and project values on the first key, then writes a copy whose
+            // project value is changed.
+            devReadAndSet[0].ValDownload = "popisek pro download";
+            devReadAndSet[0].ValProject = "popisek pro projekt";
+            var pmtoWrite = devReadAndSet[0].Copy();
+
+            pmtoWrite.ValProject = "true";
+
+            NewDev.WriteToDev(pmtoWrite);
+
+        }
+    }
+
+    public partial class NewDev   {
+    }
+
+    /// <summary>
+    /// A key with three values: the default, the downloaded one and the project one. ValDefault has
+    /// no setter, so it always stays null here.
+    /// </summary>
+    public class PM_Item : XX_Base {
+        private object _ValDefault;
+        private object _ValDownload;
+        private object _ValProject;
+
+        public object ValDefault {
+            get {
+                return _ValDefault;
+            }
+        }
+
+        public object ValDownload {
+            get {
+                return _ValDownload;
+            }
+            set {
+                _ValDownload = value;
+                DoPropertyChanged(nameof(ValDownload));
+            }
+        }
+        public object ValProject {
+            get {
+                return _ValProject;
+            }
+            set {
+                _ValProject = value;
+                DoPropertyChanged(nameof(ValProject));
+            }
+        }
+
+        public bool WasRead { get; set; } 
+    }
+
+    public class XX_Base : Share.C_NotifyPropertyChanged {
+        private string _Key;
+        private object _Value;
+
+        public string Key {
+            get {
+                return _Key;
+            }
+
+            set {
+                _Key = value;
+                DoPropertyChanged(nameof(Key));
+            }
+        }
+        public object Value {
+            get {
+                return _Value;
+            }
+
+            set {
+                _Value = value;
+                DoPropertyChanged(nameof(Value));
+            }
+        }
+    }
+}

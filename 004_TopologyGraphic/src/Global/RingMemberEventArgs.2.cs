@@ -1,0 +1,7 @@
+namespace TopologyGraphic.Global
+{
+    /// <summary>
+    /// Handler for events about ring membership.
+    /// </summary>
+    internal delegate void RingMemberEventHandler(object sender, RingMemberEventArgs e);
+}

@@ -1,0 +1,22 @@
+using System;
+
+using IXNEREN.Test;
+
+namespace IXNEREN.Simuland4.Devices
+{
+    //-----------------------------------------------------------------------------
+    //-----------------------------------------------------------------------------
+    /// <summary>EZA の基本設定クラス</summary>
+    [NoUsbConfig]   // アプリケーションは、指定されていないと、Usb設定デフォルト設定ファイルに生成しない
+    public class AppEzaBaseConfig : IndexConfig
+    {
+        /// <summary>アプリ名称
+        /// </summary>
+        /// <remarks>名称はコード上でバインドされるため非表示
+        /// </remarks>
+        [ValueDoNotDisplay]
+        public String Name { get; set; }
+    }
+
+    //-----------------------------------------------------------------------------
+}

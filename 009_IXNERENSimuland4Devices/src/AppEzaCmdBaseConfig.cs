@@ -1,0 +1,13 @@
+using IXNEREN.Share;
+using IXNEREN.Test;
+
+namespace IXNEREN.Simuland4.Devices
+{
+    //-----------------------------------------------------------------------------
+    /// <summary>EZA 操作クラスの基底クラス</summary>
+    public class AppEzaCmdBaseConfig : BaseConfig
+    {
+    }
+
+    //-----------------------------------------------------------------------------
+}

@@ -1,0 +1,13 @@
+using IXNEREN.Share;
+using IXNEREN.Test;
+
+namespace IXNEREN.Simuland4.Devices
+{
+    //-----------------------------------------------------------------------------
+    /// <summary>user command table設定クラスの基底クラス</summary>
+    public class AppGeutebruckUserCmdsTableBaseConfig : AppGeutebruckTableBaseConfig, ILabel_AppGeutebruckUserCmd
+    {
+    }
+
+    //-----------------------------------------------------------------------------
+}

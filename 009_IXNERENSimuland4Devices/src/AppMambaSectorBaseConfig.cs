@@ -1,0 +1,10 @@
+using IXNEREN.Share;
+using IXNEREN.Test;
+
+namespace IXNEREN.Simuland4.Devices
+{
+    ///<summary>設定クラスの基底クラス</summary>
+    public abstract class AppMambaSectorBaseConfig : IndexConfig, IEvent_AppMambaSector, ILabel_AppMambaSector
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace IXNEREN.Simuland4.Devices
+{
+	public class AudioEthBaseConfig : AudioBaseConfig
+	{
+	}
+}

@@ -1,0 +1,62 @@
+using System.Linq.Expressions;
+
+namespace IXNEREN.Simuland4.Devices;
+
+/// <summary>
+/// Same fields as RseV20, but with the V21 mode set.
+/// </summary>
+public class BusSwitchRseV21Config : BusBaseConfig
+{
+	public BusModeSwitchRseV21 Mode
+	{
+		get
+		{
+			return (BusModeSwitchRseV21)ReadProperty(() => Mode);
+		}
+		set
+		{
+			WriteProperty(() => Mode, value);
+		}
+	}
+
+	public BusDevExpcMap DevExpcMap
+	{
+		get
+		{
+			return (BusDevExpcMap)ReadProperty(() => DevExpcMap);
+		}
+		set
+		{
+			WriteProperty(() => DevExpcMap, value);
+		}
+	}
+
+	public BusSpeed57k6 Speed
+	{
+		get
+		{
+			return (BusSpeed57k6)ReadProperty(() => Speed);
+		}
+		set
+		{
+			WriteProperty(() => Speed, value);
+		}
+	}
+
+	/// <summary>
+	/// Allowed data bits are 5 to 9, inclusive.
+	/// </summary>
+	[ValueMinValue(5)]
+	[ValueMaxValue(9)]
+	public int DataBits
+	{
+		get
+		{
+			return (int)ReadProperty(() => DataBits);
+		}
+		set
+		{
+			WriteProperty(() => DataBits, value);
+		}
+	}
+}

@@ -1,0 +1,28 @@
+using System.Linq.Expressions;
+using TranslatesIxneren;
+using System.Waf.Foundation;
+using System.Active;
+using System.Active.Media;
+
+namespace IXNEREN.Simuland4.Devices
+{
+    /// <summary>
+    /// Call handling mode flags.
+    /// </summary>
+    public class EipiOpModeConfig : EipiBaseConfig
+    {
+
+        public bool CallTerminated
+        {
+            get { return (bool)ReadProperty(() => this.CallTerminated); }
+            set { WriteProperty(() => this.CallTerminated, value); }
+        }
+
+        public bool CallAutoResponse
+        {
+            get { return (bool)ReadProperty(() => this.CallAutoResponse); }
+            set { WriteProperty(() => this.CallAutoResponse, value); }
+        }
+
+    }
+}

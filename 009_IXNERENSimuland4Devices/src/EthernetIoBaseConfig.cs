@@ -1,0 +1,11 @@
+using Ixneren.TranslatesHandler;
+
+namespace IXNEREN.Simuland4.Devices
+{
+    /// <summary>
+    /// Shared base for I/O module settings; it adds no members of its own.
+    /// </summary>
+    public class EthernetIoBaseConfig : EthernetBaseConfig
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace IXNEREN.Simuland4.Devices
+{
+    public class IncompatibleConfigException : Exception
+    {
+    }
+}

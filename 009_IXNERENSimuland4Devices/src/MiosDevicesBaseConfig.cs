@@ -1,0 +1,7 @@
+namespace IXNEREN.Simuland4.Devices
+{
+    [NoUsbConfig()]
+    public class MiosDevicesBaseConfig : BaseConfig
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using IXNEREN.Simuland;
+using IXNEREN.Simuland.IP;
+using IXNEREN.Simuland.IO;
+using IXNEREN.Simuland4.Converter.IP;
+using IXNEREN.Simuland4.Devices.Properties;
+
+namespace IXNEREN.Simuland4.Devices
+{
+  /// <summary>
+  /// Base for relay outputs; no members.
+  /// </summary>
+  public class OutputDigBaseConfig : IndexConfig, ILabel_Relay, IEvent_Relay
+  {
+
+  }
+}

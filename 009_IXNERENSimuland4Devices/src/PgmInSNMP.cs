@@ -1,0 +1,69 @@
+namespace IXNEREN.Simuland4.Devices
+{
+    /// <summary>
+    /// Input settings over SNMP: column 2 is the name, 5 is a flag, 6 is a scaled value.
+    /// </summary>
+    public class PgmInSNMP : PgmProtocol
+    {
+        protected int DataOffset;
+        protected int Index;
+        protected int PgmScale = 1;
+
+        public PgmInSNMP(int d, int i, bool PgmScaleCompatibility = false)
+        {
+            DataOffset = d;
+            Index = i;
+            if(PgmScaleCompatibility)
+            {
+                // In compatibility mode the device value is ten times the value used here: reading
+                // 250 gives 25, and writing 25 sends 250.
+                PgmScale = 10;
+            }
+        }
+        protected override object ReadObject()
+        {
+            string str = "";
+            int i = 0;
+
+            switch(DataOffset)
+            {
+                case 2:
+                    str = (string)Con.SnmpGetIxneren(string.Format("1.7.3.2.2.1.{0}.{1}", DataOffset, Index), str);
+                    return str;
+                case 5:
+                    i = (int)Con.SnmpGetIxneren(string.Format("1.7.3.2.2.1.{0}.{1}",DataOffset,Index),i);
+                    return (i==1);
+                case 6:
+                    i = (int)Con.SnmpGetIxneren(string.Format("1.7.3.2.2.1.{0}.{1}", DataOffset, Index),i);
+                    return (i/PgmScale);
+                default:
+                    break;
+            }
+
+            return null;
+        }
+        protected override void WriteObject(object o)
+        {
+            switch (DataOffset)
+            {
+                case 2:
+                    string str = (string)o;
+                    Con.SnmpSetIxneren(string.Format("1.7.3.2.2.1.{0}.{1}", DataOffset, Index), str);
+                    break;
+                case 5:
+                    // The flag is written as 1 for true and 2 for false; a read counts only 1 as
+                    // true.
+                    int i = (((bool)o==true)?1:2);
+                    Con.SnmpSetIxneren(string.Format("1.7.3.2.2.1.{0}.{1}", DataOffset, Index), i);
+                    break;
+                case 6:
+                    i = (int)o;
+                    i *= PgmScale;
+                    Con.SnmpSetIxneren(string.Format("1.7.3.2.2.1.{0}.{1}", DataOffset, Index), i);
+                    break;
+                default:
+                    break;
+            }
+        }
+    }
+}

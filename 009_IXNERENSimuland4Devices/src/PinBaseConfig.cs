@@ -1,0 +1,18 @@
+using IXNEREN.Simuland;
+using IXNEREN.Simuland.IP;
+using IXNEREN.Simuland4.Logic;
+
+namespace IXNEREN.Simuland4.Devices
+{
+  /// <summary>
+  /// PinDevice and PinName are hidden auto-properties outside the property store.
+  /// </summary>
+  public class PinBaseConfig : IndexConfig, IPinConfig
+  {
+    [ValueDoNotDisplay]
+    public string PinDevice { get; set; }
+
+    [ValueDoNotDisplay]
+    public string PinName { get; set; }
+  }
+}

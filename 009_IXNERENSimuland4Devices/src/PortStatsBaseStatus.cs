@@ -1,0 +1,12 @@
+using System.Linq.Expressions;
+using IXNEREN.Simuland4.Devices.Operation;
+
+namespace IXNEREN.Simuland4.Devices
+{
+	/// <summary>
+	/// Empty shared base so that statistics types can be grouped apart from link status types.
+	/// </summary>
+	public class PortStatsBaseStatus : PortBaseStatus
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using IXNEREN.Simuland4.Devices.Operation;
+using System.Linq.Expressions;
+
+namespace IXNEREN.Simuland4.Devices
+{
+	/// <summary>
+	/// Marker type that adds no fields to the fiber link status.
+	/// </summary>
+	public class PortStatus100Fx : PortFiberStatus
+	{		
+	}
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace IXNEREN.Simuland4.Devices
+{
+    /// <summary>
+    /// Marker attribute without data.
+    /// </summary>
+    public class ValueMemoAttribute : Attribute
+    {
+        public ValueMemoAttribute()
+        {            
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace IXNEREN.Share
+{
+    public enum ATU_EntryState
+    {
+        None,
+        StaticUnicast,
+        DynamicUnicast,
+        StaticMulticast
+    }
+
+
+}

@@ -1,0 +1,7 @@
+namespace IXNEREN.Share{
+    public enum ArgType {
+        None = 0,
+        Flag,
+        OptionWithValues
+    }
+}

@@ -1,0 +1,8 @@
+namespace IXNEREN.Share{
+    public enum E_Language {
+        English = 0,
+        Czech,
+        Polish,
+        Ukraine
+    }
+}

@@ -1,0 +1,10 @@
+namespace IXNEREN.Share{
+    public enum FwContentType {
+        None = 0,
+        Avr,
+        AvrFpga,
+        S19,
+        Cipher,
+        Tar,
+    }
+}

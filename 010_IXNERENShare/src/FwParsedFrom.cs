@@ -1,0 +1,8 @@
+namespace IXNEREN.Share{
+    public enum FwParsedFrom {
+        None = 0,
+        DB,
+        Path,
+        Device
+    }
+}

@@ -1,0 +1,13 @@
+namespace IXNEREN.Share.Logging
+{
+    public interface ITimedSink
+    {
+        ILoggerSink Sink { get; }
+        ITimer Timer { get; }
+
+        /// <summary>
+        /// Timer callback that flushes Sink once a period has elapsed.
+        /// </summary>
+        void DoCallback(object receipeiver);
+    }
+}

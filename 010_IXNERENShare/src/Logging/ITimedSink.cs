@@ -1,0 +1,11 @@
+namespace IXNEREN.Share.Logging
+{
+    /// <summary>
+    /// Pairs a sink with the timer that flushes it.
+    /// </summary>
+    public interface ITimedSink
+    {
+        ILoggerSink Sink { get; }
+        ITimer Timer { get; }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace IXNEREN.Share.Logging
+{
+    /// <summary>
+    /// Periodic flush timer. Pause and Stop may behave the same.
+    /// </summary>
+    public interface ITimer
+    {
+        void Start();
+        void Stop();
+        void Pause();
+        void Close();
+        void Reset();
+        void SetFlushPeriod(TimeSpan flushPeriod);
+    }
+}

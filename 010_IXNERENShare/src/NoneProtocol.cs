@@ -1,0 +1,15 @@
+using ShareIxneren.Comm;
+using ShareIxneren.Interfaces;
+
+namespace IXNEREN.Share
+{
+    /// <summary>
+    /// Adds nothing to TopologyProtocol.
+    /// </summary>
+    public class NoneProtocol : TopologyProtocol
+    {
+        public NoneProtocol() : base()
+        {
+        }
+    }
+}
