@@ -47,7 +47,7 @@ namespace DeviceGenerator
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public sealed class ProductIdentifierAttribute : Attribute
     {
-        public ProductIdentifierAttribute(byte[] productId)
+        public ProductIdentifierAttribute(params byte[] productId)
         {
             ProductId = productId;
         }

@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace IXNEREN.Simuland4
+{
+    public partial class App : Application
+    {
+    }
+}
