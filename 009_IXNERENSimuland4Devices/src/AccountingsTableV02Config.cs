@@ -1,8 +1,6 @@
-using IXNEREN.Test;
 using System;
 
 using IXNEREN.Share;
-using IXNEREN.Simuland4.Conditions;
 
 namespace IXNEREN.Simuland4.Devices
 {

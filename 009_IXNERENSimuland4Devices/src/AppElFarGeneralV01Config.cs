@@ -1,5 +1,4 @@
 using IXNEREN.Share;
-using IXNEREN.Test;
 using System;
 
 namespace IXNEREN.Simuland4.Devices

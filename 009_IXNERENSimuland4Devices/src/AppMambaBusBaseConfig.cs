@@ -1,4 +1,3 @@
-using IXNEREN.Test;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,4 +1,3 @@
-using IXNEREN.Test;
 using System;
 
 namespace IXNEREN.Simuland4.Devices

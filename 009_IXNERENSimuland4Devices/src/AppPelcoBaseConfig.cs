@@ -1,6 +1,5 @@
 using System;
 
-using IXNEREN.Test;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,7 +1,6 @@
 using System;
 
 using IXNEREN.Share;
-using IXNEREN.Test;
 
 namespace IXNEREN.Simuland4.Devices
 {

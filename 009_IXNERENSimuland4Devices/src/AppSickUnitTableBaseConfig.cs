@@ -1,4 +1,3 @@
-using IxnerenPlc.Simuland4.IxnerenIO;
 using System.Linq.Expressions;
 using System.Security.AccessControl;
 

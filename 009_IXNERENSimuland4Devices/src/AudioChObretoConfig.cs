@@ -1,4 +1,3 @@
-using IXNEREN.Axion4.XmlTranslation;
 using System.Linq.Expressions;
 
 #pragma warning disable CS0108

@@ -1,4 +1,3 @@
-using IXNEREN.Axion4.XmlTranslation;
 using System.Linq.Expressions;
 namespace IXNEREN.Simuland4.Devices
 {

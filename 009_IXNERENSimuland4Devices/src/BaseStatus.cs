@@ -1,7 +1,6 @@
 using System.Net.Sockets;
 using System.Windows;
 using IXNEREN.COM;
-using IXNEREN.Protocol;
 
 namespace IXNEREN.Simuland4.Devices; 
 

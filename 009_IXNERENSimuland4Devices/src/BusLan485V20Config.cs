@@ -1,4 +1,3 @@
-using IXNEREN.Simuland4.Devices.Lib.Ixneren.Sim4;
 
 namespace IXNEREN.Simuland4.Devices;
 

@@ -1,8 +1,6 @@
 using System;
 using System.Linq.Expressions;
 
-using IXNEREN.Simuland4.ShareIxneren;
-using IXNEREN.Simuland4.TranslateTools;
 
 namespace IXNEREN.Simuland4.Devices
 {

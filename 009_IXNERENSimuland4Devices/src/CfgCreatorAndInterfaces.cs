@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic; // For the "list" class
 using System.Linq.Expressions;
 
-using IXNEREN.Simuland4.ShareIxneren;
-using IXNEREN.Simuland4.TranslateTools;
 
 namespace IXNEREN.Simuland4.Devices
 {

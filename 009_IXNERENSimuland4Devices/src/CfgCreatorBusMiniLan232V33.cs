@@ -1,5 +1,3 @@
-using IXNEREN.Simuland4.DeviceGenerator;
-using IXNEREN.Simuland4.DeviceGenerator.Connection;
 using System.Collections.Generic;
 
 namespace IXNEREN.Simuland4.Devices

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using IXNEREN.Simuland4.Devices;
-using IXNEREN.Simuland4.Devices.Config;
-using IXNEREN.Simuland4.Program;
 
 namespace IXNEREN.Simuland4.Devices
 {

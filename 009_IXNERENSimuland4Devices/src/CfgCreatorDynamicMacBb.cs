@@ -1,4 +1,3 @@
-using IxnerenSimuland.SimulandFileConverter;
 using System;
 using System.Collections.Generic;
 using System.Windows.Controls;

@@ -1,5 +1,4 @@
 using IXNEREN.Translates;
-using IxnerenSimuland.SimulandFileConverter;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,4 @@
 using ShareIxneren;
-using ShareIxneren.Simuland;
-using IxnerenSimuland.SimulandFileConverter;
 using IXNEREN.Translates;
 using System;
 using System.Collections.Generic;

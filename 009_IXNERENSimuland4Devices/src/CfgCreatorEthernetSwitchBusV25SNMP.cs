@@ -1,7 +1,6 @@
 using System;
 using System.Linq.Expressions;
 using System.Collections.Generic;
-using IXNEREN.Simuland4.Sockets;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq.Expressions;
 using ShareIxneren;
 using System.Collections.Generic;
-using IXNEREN.Simuland4.Exceptions;
 
 namespace IXNEREN.Simuland4.Devices
 {

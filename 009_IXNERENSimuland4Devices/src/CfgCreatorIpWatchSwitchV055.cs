@@ -1,4 +1,3 @@
-using IXNEREN.Simuland4.Exceptions;
 using ShareIxneren;
 using System;
 using System.Linq.Expressions;

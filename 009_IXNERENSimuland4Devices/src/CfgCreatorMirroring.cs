@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using IXNEREN.Simuland4.Devices.Config;
-using IXNEREN.Simuland4.Program;
-using IXNEREN.Simuland4.Device.Config.Mirroring;
 
 namespace IXNEREN.Simuland4.Devices
 {

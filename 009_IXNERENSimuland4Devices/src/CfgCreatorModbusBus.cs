@@ -1,7 +1,5 @@
-using IXNEREN.Simuland4.Devices.Config;
 using System;
 using System.Collections.Generic;
-using IXNEREN.Simuland4.Program;
 
 namespace IXNEREN.Simuland4.Devices
 {

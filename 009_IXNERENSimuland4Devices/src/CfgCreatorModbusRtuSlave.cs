@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using IXNEREN.Simuland4.Devices.Config;
-using IXNEREN.Simuland4.Program;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using IXNEREN.Share;
-using IXNEREN.Share.Translates;
 using Serilog;
 
 namespace IXNEREN.Simuland4.Devices

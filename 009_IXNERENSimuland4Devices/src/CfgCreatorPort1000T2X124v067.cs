@@ -1,5 +1,4 @@
 using IXNEREN.Share;
-using IXNEREN.Simuland4.DeviceGenerator;
 using System.Linq;
 using static IXNEREN.Simuland4.Devices.DesignHelpers.MiscFunctions;
 

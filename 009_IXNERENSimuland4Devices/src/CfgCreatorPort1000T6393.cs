@@ -1,5 +1,4 @@
 using System;
-using IXNEREN.Simuland4.Devices.Base.Configs;
 
 namespace IXNEREN.Simuland4.Devices
 {

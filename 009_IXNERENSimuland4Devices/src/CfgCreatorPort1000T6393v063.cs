@@ -1,4 +1,3 @@
-using IXNEREN.Simuland4.Devices.Base.Configs;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,8 +1,5 @@
 using System;
 using IXNEREN.Share;
-using IXNEREN.Share.Translates;
-using IXNEREN.Share.Devices;
-using IXNEREN.Share.Curnas8xx.Translates;
 using Serilog;
 
 namespace IXNEREN.Simuland4.Devices

@@ -1,6 +1,5 @@
 using System.Linq;
 using static IXNEREN.Simuland4.Devices.DesignHelpers.MiscFunctions;
-using IXNEREN.Simuland4.DeviceGenerator;
 using IXNEREN.Share;
 
 namespace IXNEREN.Simuland4.Devices

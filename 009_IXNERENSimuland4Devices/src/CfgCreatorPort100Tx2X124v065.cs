@@ -1,5 +1,4 @@
 using IXNEREN.Share;
-using IXNEREN.Simuland4.DeviceGenerator;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,4 +1,3 @@
-using IXNEREN.Simuland4.DeviceGenerator;
 using IXNEREN.Share;
 
 namespace IXNEREN.Simuland4.Devices

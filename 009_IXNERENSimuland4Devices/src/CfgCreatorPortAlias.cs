@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using IXNEREN.Share;
-using IXNEREN.Share.Translates;
-using IXNEREN.Share.Devices;
-using IXNEREN.Share.Curnas8xx.Translates;
 using Serilog;
 
 namespace IXNEREN.Simuland4.Devices

@@ -1,4 +1,3 @@
-using IXNEREN.Generator;
 using IXNEREN.Share;
 using System;
 using System.Linq;

@@ -1,5 +1,3 @@
-using IXNEREN.Simuland4.Enums;
-using PgmIxnerenFactory;
 
 namespace IXNEREN.Simuland4.Devices
 {

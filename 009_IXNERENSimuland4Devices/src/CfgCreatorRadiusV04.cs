@@ -1,5 +1,4 @@
 using IXNEREN.Share;
-using IXNEREN.Share.Translates;
 using System;
 using System.Collections.Generic;
 using System.Linq;

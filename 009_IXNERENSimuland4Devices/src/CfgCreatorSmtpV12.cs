@@ -1,4 +1,3 @@
-using IXNEREN.Simuland4.Altree;
 using System;
 using System.Collections.Generic;
 using System.Linq;

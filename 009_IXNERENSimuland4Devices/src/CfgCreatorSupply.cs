@@ -1,4 +1,3 @@
-using IXNEREN.Mib;
 using System;
 using System.Collections.Generic;
 

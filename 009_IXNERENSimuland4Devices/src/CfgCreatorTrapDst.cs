@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using IXNEREN.ShareIxneren;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using IXNEREN.Simuland4.ShareIxneren;
 
 namespace IXNEREN.Simuland4.Devices
 {

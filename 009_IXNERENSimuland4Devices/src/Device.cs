@@ -7,8 +7,6 @@ using System.Management;
 using System.Windows;
 using ShareIxneren;
 using ShareIxneren.Interfaces;
-using ShareIxneren.TranslatesIxneren;
-using DevicesIxneren.Properties;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using IXNEREN.Simuland4.Devices;
-using IXNEREN.Simuland4.Ports;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,7 +1,5 @@
 using System;
 using IXNEREN.Simuland4.Devices;
-using IXNEREN.Simuland4.Ports;
-using IXNEREN.Share.Ixneren;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,5 +1,4 @@
 using IXNEREN.Simuland4.Devices;
-using IXNEREN.Simuland4.Ports;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using IXNEREN.Simuland4.Devices;
-using IXNEREN.Simuland4.Ports;
-using IXNEREN.Share.Ixneren;
 
 namespace IXNEREN.Simuland4.Devices
 {

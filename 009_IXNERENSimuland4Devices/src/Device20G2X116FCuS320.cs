@@ -1,5 +1,4 @@
 using System;
-using IXNEREN.Share.Ixneren;
 
 namespace IXNEREN.Simuland4.Devices
 {

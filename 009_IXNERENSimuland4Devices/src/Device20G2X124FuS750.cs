@@ -1,6 +1,3 @@
-using IXNEREN.Simuland4.Devices.Configs;
-using IXNEREN.Simuland4.Devices.CfgCreators;
-using IXNEREN.Simuland4.Devices.CfgFromBits;
 using IXNEREN.Share;
 using System.Diagnostics.CodeAnalysis;
 

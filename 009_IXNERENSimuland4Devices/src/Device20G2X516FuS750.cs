@@ -1,4 +1,3 @@
-using IXNEREN.Simuland4.Devices.CfgCreators;
 using IXNEREN.Share;
 using System.Diagnostics.CodeAnalysis;
 

@@ -1,10 +1,7 @@
-using IXNEREN.Simuland4.Devices.Configs;
-using IXNEREN.Simuland4.Devices.CfgCreators;
 using IXNEREN.Share;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using IXNEREN.Simuland4.Devices.CfgFromBits;
 using System.Diagnostics.CodeAnalysis;
 
 namespace IXNEREN.Simuland4.Devices

@@ -1,11 +1,4 @@
-using iMedusa.BoardData.DeviceConfig;
 using IXNEREN.Share;
-using IXNEREN.Share.Inputs;
-using IXNEREN.Share.Interfaces;
-using IXNEREN.Share.Ipwatch;
-using IXNEREN.Share.Machines;
-using IXNEREN.Share.IxnerenConfigs;
-using IXNEREN.Share.ProductProvider;
 using System.Collections.Generic;
 using System.Linq;
 

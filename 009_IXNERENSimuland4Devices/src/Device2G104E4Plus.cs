@@ -1,5 +1,3 @@
-using iMedusa.BoardData.DeviceConfig;
-using IXNEREN.Share.ProductProvider;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,5 +1,3 @@
-using iMedusa.BoardData.DeviceConfig;
-using IXNEREN.Share.ProductProvider;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;

@@ -1,9 +1,4 @@
 using System;
-using IxnerenDeviceGenerator;
-using IXNEREN.Simuland4.Communications;
-using IXNEREN.Simuland4.Hardware.PortConfiguration;
-using IXNEREN.Simuland4.Hardware.StatisticsCounters;
-using IXNEREN.Simuland4.Translates;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,5 +1,3 @@
-using iMedusa.BoardData.DeviceConfig;
-using IXNEREN.Share.ProductProvider;
 using System.Runtime.CompilerServices;
 
 namespace IXNEREN.Simuland4.Devices

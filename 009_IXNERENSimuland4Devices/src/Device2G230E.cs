@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Serilog;
 using IXNEREN.Simuland4;
-using IXNEREN.Simuland4.Configs;
 
 namespace IXNEREN.Simuland4.Devices
 {

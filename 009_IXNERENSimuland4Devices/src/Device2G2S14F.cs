@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using IXNEREN.Share;
-using IXNEREN.Common;
 
 
 #region Device v47 (20F)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using IXNEREN.Simuland4.Devices.v011;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,5 +1,4 @@
 using IXNEREN.Share;
-using IXNEREN.Common;
 
 
 #region Device v73/v74 (22F/23)

@@ -1,5 +1,4 @@
 using IXNEREN.Share;
-using IXNEREN.Simuland4.Devices.Translate;
 using SimulandFileConverter;
 using System;
 using System.Collections.Generic;
@@ -8,7 +7,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using IXNEREN.Simuland4.Translate;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Management;

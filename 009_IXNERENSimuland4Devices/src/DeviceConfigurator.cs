@@ -1,12 +1,10 @@
 using IXNEREN.Share;
-using IXNEREN.Simuland4.Devices.Translate;
 using SimulandFileConverter;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
-using IXNEREN.Simuland4.Translate;
 
 namespace IXNEREN.Simuland4.Devices
 {

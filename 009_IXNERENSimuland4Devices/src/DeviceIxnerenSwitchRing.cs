@@ -1,6 +1,4 @@
-using IXNEREN.Result;
 using IXNEREN.Share;
-using IXNEREN.Simuland4.Configuration;
 using SimulandFileConverter;
 using System;
 using System.Diagnostics;

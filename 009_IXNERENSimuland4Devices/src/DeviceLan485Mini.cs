@@ -3,9 +3,7 @@ namespace IXNEREN.Simuland4.Devices
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
-	using IXNEREN.DeviceGenerator;
 	using IXNEREN.Share;
-    using IXNEREN.TranslatesIxneren;
 
     /// <summary>
     /// Device description for the LAN485 mini family; InitConfig picks one of two layouts by

@@ -1,7 +1,5 @@
 namespace IXNEREN.Simuland4.Devices
 {
-	using IXNEREN.DeviceGenerator;
-	using IXNEREN.TranslatesIxneren;
 
 	/// <summary>
 	/// LAN485 mini variant that adds a licence config and EZA application configs on top of the

@@ -1,7 +1,5 @@
 namespace IXNEREN.Simuland4.Devices
 {
-	using IXNEREN.DeviceGenerator;
-	using IXNEREN.TranslatesIxneren;
 
 	/// <summary>
 	/// Two-bus variant: InitConfig replaces the single-bus bus and Ethernet-bus configs with one

@@ -1,7 +1,5 @@
 namespace IXNEREN.Simuland4.Devices
 {
-	using IXNEREN.DeviceGenerator;
-	using IXNEREN.TranslatesIxneren;
 
 	/// <summary>
 	/// Adds two RS-485 V38 bus configs, indices 0 and 1, after the base configuration; TotalBuses

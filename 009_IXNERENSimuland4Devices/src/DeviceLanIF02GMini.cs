@@ -1,7 +1,5 @@
 namespace IXNEREN.Simuland4.Devices
 {
-	using IXNEREN.DeviceGenerator;
-	using IXNEREN.TranslatesIxneren;
 
 	/// <summary>
 	/// Same configuration as DeviceLanIF02Mini, under its own model type.

@@ -1,8 +1,6 @@
 namespace IXNEREN.Simuland4.Devices
 {
-	using IXNEREN.DeviceGenerator;
 	using IXNEREN.Share;
-	using IXNEREN.TranslatesIxneren;
 
 	/// <summary>
 	/// Adds two RS-232 V33 bus configs, indices 0 and 1, after the base setup; TotalBuses = 2 also

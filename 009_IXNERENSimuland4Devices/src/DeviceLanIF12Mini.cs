@@ -1,4 +1,3 @@
-using IXNEREN.Devices.Metrex485MiniLan485.BusConfig;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,8 +1,3 @@
-using IXNEREN.Devices.Metrex485MiniLan485.BusConfig;
-using IXNEREN.Devices.Metrex485MiniLan485.SegConfig;
-using IXNEREN.Devices.Metrex485MiniLan485.RemapConfig;
-using IXNEREN.Devices.BasedOn24;
-using IXNEREN.Devices.BasedOnIxnerenLan;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,13 +1,5 @@
-using TranslatesIxneren.Dictionary;
-using IXNEREN.SegLines;
 
 
-using IXNEREN.Devices.Metrex485MiniLan485.SegConfig;
-using IXNEREN.Devices.Metrex485MiniLan485.RemapConfig;
-using IXNEREN.Devices.Metrex485MiniLan485.Board;
-using IXNEREN.Devices.Metrex485MiniLan485.Exp;
-using IXNEREN.Devices.BasedOnIxnerenLan;
-using IXNEREN.Devices.BasedOn24;
 using DevExp = IXNEREN.Devices.Metrex485MiniLan485.Exp;
 
 namespace IXNEREN.Simuland4.Devices

@@ -1,5 +1,3 @@
-using IXNEREN.Devices.BasedOn24;
-using IXNEREN.Devices.BasedOnIxnerenLan;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,21 +1,9 @@
 using System;
 
-using IXNEREN.Devices.BasedOn24;
-using IXNEREN.Devices.BasedOnIxnerenLan;
 
-using IXNEREN.Device.Create;
-using IXNEREN.Device.Progs;
 
-using IXNEREN.Devices.Metrex485MiniLan485.BusConfig;
-using IXNEREN.Devices.Metrex485MiniLan485.SegConfig;
-using IXNEREN.Devices.Metrex485MiniLan485.RemapConfig;
-using IXNEREN.Devices.BasedOn24.BusConfig;
 
-using IXNEREN.Devices.Metrex485MiniLan485.Board;
-using IXNEREN.Devices.Metrex485MiniLan485.Exp;
 using DevExp = IXNEREN.Devices.Metrex485MiniLan485.Exp;
-using IXNEREN.Devices.BasedOnIxnerenLan.SysProg;
-using IXNEREN.Devices.Metrex485MiniLan485.SysProg;
 
 namespace IXNEREN.Simuland4.Devices
 {

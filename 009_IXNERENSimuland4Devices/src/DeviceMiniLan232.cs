@@ -1,9 +1,7 @@
-using IXNEREN.Ixneren;
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.Linq;
-using IXNEREN.Simuland4.Devices.Config;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,5 +1,4 @@
 using DeviceGenerator;
-using IXNEREN.Simuland4.Devices.Configs;
 using IXNEREN.Translates;
 using System;
 

@@ -1,4 +1,3 @@
-using IXNEREN.Ixneren;
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;

@@ -1,15 +1,8 @@
 using System;
 using System.Linq;
 
-using IXNEREN.Devices.Metrex485MiniLan485.Exp;
-using IXNEREN.SegLines;
-using TranslatesIxneren.Dictionary;
 
 
-using IXNEREN.Devices.Metrex485MiniLan485.SegConfig;
-using IXNEREN.Devices.Metrex485MiniLan485.RemapConfig;
-using IXNEREN.Devices.Metrex485MiniLan485.Board;
-using IXNEREN.Devices.BasedOnIxnerenLan;
 using DevExp = IXNEREN.Devices.Metrex485MiniLan485.Exp;
 
 namespace IXNEREN.Simuland4.Devices

@@ -1,4 +1,3 @@
-using IXNEREN.Simuland4.Devices.Configs;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -6,14 +6,6 @@ using System.Windows;
 using System.Windows.Threading;
 using Microsoft.Win32;
 using IXNEREN.COM;
-using IXNEREN.Common;
-using IXNEREN.Protocol;
-using IXNEREN.Simuland4.DirectProtocol;
-using IXNEREN.Simuland4.SnmpProtocol;
-using IXNEREN.Simuland4.SnmpProtocol.v2c;
-using IXNEREN.Simuland4.SnmpProtocol.V3;
-using IXNEREN.Simuland4.Status;
-using SimulandFileConverter.Version;
 
 namespace IXNEREN.Simuland4.Devices; 
 

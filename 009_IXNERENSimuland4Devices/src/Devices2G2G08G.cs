@@ -1,6 +1,5 @@
 using System;
 using IXNEREN.Share;
-using IXNEREN.Common;
 
 
 #region Device v63 (21F)

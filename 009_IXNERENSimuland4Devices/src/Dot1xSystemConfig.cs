@@ -1,10 +1,5 @@
 using System.Linq.Expressions;
-using TranslatesIxneren;
-using System.Waf.Foundation;
-using System.Active;
-using System.Active.Media;
 using System;
-using System.Validation;
 
 namespace IXNEREN.Simuland4.Devices
 {

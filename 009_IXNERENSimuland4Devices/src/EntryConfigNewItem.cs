@@ -5,9 +5,6 @@ using System.Reflection;
 using System.Text;
 using System.Xml.Serialization;
 using IXNEREN.Devices;
-using IXNEREN.Devices.MibDevice;
-using IXNEREN.Devices.Tools;
-using IXNEREN.Devices.Tools.Attribute;
 using IXNEREN.Simuland4.SnmpSharpNet;
 
 namespace IXNEREN.Simuland4.Devices

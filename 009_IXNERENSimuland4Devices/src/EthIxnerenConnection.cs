@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 
 using IXNEREN.Devices.Convertors;
 using IXNEREN.Simuland4.SnmpSharpNet;
-using IXNEREN.Simuland4.TranslatesIxneren.Utils;
 using uint8_t = System.Byte;
 using uint16_t = System.UInt16;
 using uint32_t = System.UInt32;

@@ -1,8 +1,4 @@
 using System.Linq.Expressions;
-using TranslatesIxneren;
-using System.Waf.Foundation;
-using System.Active;
-using System.Active.Media;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,4 +1,3 @@
-using Ixneren.TranslatesHandler;
 
 namespace IXNEREN.Simuland4.Devices
 {

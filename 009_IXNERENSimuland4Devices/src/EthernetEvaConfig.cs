@@ -1,6 +1,5 @@
 namespace IXNEREN.Simuland4.Devices
 {
-    using Ixneren.TranslatesHandler;
     using System.Linq.Expressions;
 
     /// <summary>

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using IXNEREN.Simuland4.Forms;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,4 +1,3 @@
-using TranslatesIxnerenShare.Translations;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,5 +1,3 @@
-using IXNEREN.Simuland;
-using IXNEREN.Simuland5.Properties.Project;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,4 +1,3 @@
-using DeviceGenerator.Interfaces_h;
 
 namespace IXNEREN.Simuland4.Devices;
 

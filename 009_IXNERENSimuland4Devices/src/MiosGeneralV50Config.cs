@@ -1,5 +1,4 @@
 using System.Linq.Expressions;
-using IXNEREN.Simuland4.BaseLibrary;
 
 namespace IXNEREN.Simuland4.Devices
 {

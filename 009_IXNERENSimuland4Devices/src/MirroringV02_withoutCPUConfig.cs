@@ -1,7 +1,5 @@
 using System.Windows;
-using IXNEREN.Simuland;
 using IXNEREN.Simuland4.Devices.Properties;
-using IXNEREN.Simuland4.Valves;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,5 +1,3 @@
-using IXNEREN.Simuland;
-using IXNEREN.Simuland4.Valves;
 
 namespace IXNEREN.Simuland4.Devices
 {

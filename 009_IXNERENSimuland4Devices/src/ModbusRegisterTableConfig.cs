@@ -1,5 +1,4 @@
 using System;
-using IXNEREN.Simuland;
 
 namespace IXNEREN.Simuland4.Devices
 {

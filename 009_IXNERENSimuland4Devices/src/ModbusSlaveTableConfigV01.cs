@@ -1,4 +1,3 @@
-using IXNEREN.Simuland;
 
 namespace IXNEREN.Simuland4.Devices
 {

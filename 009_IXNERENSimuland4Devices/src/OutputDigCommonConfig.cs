@@ -1,5 +1,3 @@
-using IXNEREN.Simuland;
-using IXNEREN.Simuland.IO;
 using IXNEREN.Simuland4.Devices.Properties;
 
 namespace IXNEREN.Simuland4.Devices

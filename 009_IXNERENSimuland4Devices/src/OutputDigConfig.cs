@@ -1,7 +1,4 @@
-using IXNEREN.Simuland;
-using IXNEREN.Simuland.IO;
 using IXNEREN.Simuland4.Devices.Properties;
-using IXNEREN.Simuland5.Properties.Project;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,11 +1,5 @@
-using IXNEREN.Simuland;
-using IXNEREN.Simuland.IO;
-using IXNEREN.Simuland.IP;
 
-using IXNEREN.Simuland.Logic;
 
-using IXNEREN.Simuland4.Properties.IP.Evacuation;
-using IXNEREN.Simuland4.Properties.IP.Controls;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,4 +1,3 @@
-using IXNEREN.Simuland4.Presentation;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;

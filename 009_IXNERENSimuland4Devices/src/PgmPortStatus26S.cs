@@ -1,11 +1,9 @@
 #pragma warning disable CA1712
 #pragma warning disable SYSLIB0011
-using PacketIxneren;
 using System;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 using ShareIxneren;
-using SnmpIxneren;
 using System.Management;
 
 namespace IXNEREN.Simuland4.Devices

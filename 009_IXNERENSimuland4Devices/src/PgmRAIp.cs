@@ -1,6 +1,5 @@
 #pragma warning disable CA1712
 #pragma warning disable SYSLIB0011
-using PacketIxneren;
 using System;
 using System.Xml.Serialization;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using IXNEREN.Share;
 using System.Linq;
 using System.ComponentModel.Design;
-using TranslatesIxneren;
 
 namespace IXNEREN.Simuland4.Devices
 {

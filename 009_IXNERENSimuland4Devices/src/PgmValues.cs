@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using IXNEREN.Simuland4.Translates;
 
 namespace IXNEREN.Simuland4.Devices
 {

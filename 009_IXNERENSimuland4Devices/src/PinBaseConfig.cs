@@ -1,6 +1,3 @@
-using IXNEREN.Simuland;
-using IXNEREN.Simuland.IP;
-using IXNEREN.Simuland4.Logic;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,9 +1,4 @@
-using IXNEREN.Simuland;
-using IXNEREN.Simuland4.Logic;
-using IXNEREN.Simuland4.Properties.Valves;
-using IXNEREN.Simuland4.Valves;
 using IXNEREN.Simuland4;
-using IXNEREN.Simuland4.Properties.Ports;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,4 +1,3 @@
-using IXNEREN.Simuland4.Devices.Operation;
 using System.Linq.Expressions;
 
 namespace IXNEREN.Simuland4.Devices

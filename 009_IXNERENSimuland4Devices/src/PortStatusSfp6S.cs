@@ -1,6 +1,4 @@
-using IXNEREN.Simuland4.Devices.Operation;
 using System.Linq.Expressions;
-using IXNEREN.General;
 
 namespace IXNEREN.Simuland4.Devices
 {

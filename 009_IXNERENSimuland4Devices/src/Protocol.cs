@@ -1,6 +1,5 @@
 using System;
 using IXNEREN.Simuland4.Devices;
-using IXNEREN.Simuland4.Forms;
 
 namespace IXNEREN.Simuland4.Devices
 {

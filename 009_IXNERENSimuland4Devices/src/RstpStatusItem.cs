@@ -1,5 +1,4 @@
 using IXNEREN.Simuland4.SnmpSharpNet;
-using TranslatesIxneren;
 using ShareIxneren.Devices;
 using IXNEREN.Devices;
 

@@ -6,9 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Controls;
 using System.Reflection;
-using IXNEREN.Simuland4.Forms;
 using IXNEREN.Devices;
-using IXNEREN.Control;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,4 +1,3 @@
-using Ixneren.Translates;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,5 +1,3 @@
-using IXNEREN.Simuland4.IXNEREN;
-using Share;
 using System;
 using System.Collections.Generic;
 

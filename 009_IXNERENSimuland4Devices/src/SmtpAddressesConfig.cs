@@ -1,6 +1,4 @@
 using System;
-using IXNEREN.Simuland4.Shares;
-using Ixneren.Translates;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,5 +1,4 @@
 using System;
-using Ixneren.Translates;
 
 namespace IXNEREN.Simuland4.Devices
 {

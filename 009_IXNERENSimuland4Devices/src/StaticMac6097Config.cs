@@ -1,4 +1,3 @@
-using IXNEREN.Simuland4.Shares;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,6 +1,4 @@
 using IXNEREN.Simuland4.SnmpSharpNet;
-using ShareIxneren.Translates;
-using TranslatesIxneren;
 using ShareIxneren.Devices;
 using IXNEREN.Share;
 using IXNEREN.Devices;

@@ -1,5 +1,4 @@
 using System.Text.RegularExpressions;
-using IXNEREN.Simuland4.Shares;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.ComponentModel;
 
-using IXNEREN.Simuland4.Framework;
-using IXNEREN.Simuland4.Framework.Events;
 
 namespace IXNEREN.COM
 {

@@ -1,7 +1,6 @@
 using System;
 using IXNEREN.Share;
 using DeviceGenerator;
-using TranslatesIxneren;
 
 namespace IXNEREN.Devices
 {

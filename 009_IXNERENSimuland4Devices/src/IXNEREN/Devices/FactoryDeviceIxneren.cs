@@ -7,7 +7,6 @@ namespace IXNEREN.Devices
     using DeviceGenerator;
     using Devices_v4;
     using Simuland4.Devices.Resources;
-    using TranslatesIxneren;
     using System.Xml.Serialization;
 
     /// <summary>

@@ -7,7 +7,6 @@ using DeviceGenerator;
 using IXNEREN.Devices.Convertors;
 using IXNEREN.Devices.Resources;
 using IXNEREN.Simuland4.Devices;
-using IXNEREN.Simuland4.Devices.Transducers;
 using ShareIxneren;
 using ShareIxneren.Interfaces;
 

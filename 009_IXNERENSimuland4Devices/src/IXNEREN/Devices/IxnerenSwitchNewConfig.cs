@@ -3,7 +3,6 @@ using IXNEREN.Simuland4.Devices;
 using ShareIxneren.Interfaces;
 using System;
 using System.Linq;
-using IXNEREN.Simuland4.Devices.Transducers; 
 #endregion
 
 namespace IXNEREN.Devices
