@@ -1796,6 +1796,12 @@ namespace IXNEREN.Translates {
             }
         }
         
+        public static string Kits {
+            get {
+                return ResourceManager.GetString("Kits", resourceCulture);
+            }
+        }
+        
         public static string Label_About {
             get {
                 return ResourceManager.GetString("Label_About", resourceCulture);
@@ -2915,6 +2921,12 @@ namespace IXNEREN.Translates {
         public static string NewsInApp {
             get {
                 return ResourceManager.GetString("NewsInApp", resourceCulture);
+            }
+        }
+        
+        public static string NewUpgrade {
+            get {
+                return ResourceManager.GetString("NewUpgrade", resourceCulture);
             }
         }
         
@@ -4175,6 +4187,12 @@ namespace IXNEREN.Translates {
         public static string ValueIsNotNumber {
             get {
                 return ResourceManager.GetString("ValueIsNotNumber", resourceCulture);
+            }
+        }
+        
+        public static string Verification {
+            get {
+                return ResourceManager.GetString("Verification", resourceCulture);
             }
         }
         
