@@ -115,7 +115,7 @@ namespace IXNEREN.Simuland4.Devices
             //IPリンク状態監視
             //IPMは他社装置とのリンク状態監視を行う
 
-            if (Version >= IXNEREN.Simuland4.DeviceGenerator.Ixneren.SWITCH_IXNEREN_IP_VER2)
+            if (Version >= Ixneren.SWITCH_IXNEREN_IP_VER2)
             {
                 for (int i = 0; i < 5; i++)
                 {
@@ -148,20 +148,20 @@ namespace IXNEREN.Simuland4.Devices
                 CfgCreatorIgmpV57 addIgmp = new CfgCreatorIgmpV57();
                 AddFromCreator(addIgmp);
             }
-            else if (Version >= IXNEREN.Simuland4.DeviceGenerator.Ixneren.SWITCH_IXNEREN_IP_VER)
+            else if (Version >= Ixneren.SWITCH_IXNEREN_IP_VER)
             {
                 CfgCreatorIgmp addIgmp = new CfgCreatorIgmp();
                 AddFromCreator(addIgmp);
             }
 
-            if (Version >= IXNEREN.Simuland4.DeviceGenerator.Ixneren.SWITCH_IXNEREN_IP_VER)
+            if (Version >= Ixneren.SWITCH_IXNEREN_IP_VER)
             {
                 CfgCreatorDnsIxneren addCfgCreatorDnsIxneren = new CfgCreatorDnsIxneren();
                 AddFromCreator(addCfgCreatorDnsIxneren);
             }
 
 
-            if (Version >= IXNEREN.Simuland4.DeviceGenerator.Ixneren.SWITCH_IXNEREN_IP_VER)
+            if (Version >= Ixneren.SWITCH_IXNEREN_IP_VER)
             {
                 CfgCreatorSnmp addCfgCreatorSnmp = new CfgCreatorSnmp();
                 AddFromCreator(addCfgCreatorSnmp);
@@ -172,12 +172,12 @@ namespace IXNEREN.Simuland4.Devices
                 CfgCreatorSntpV51 addCfgCreatorSntpV51 = new CfgCreatorSntpV51();
                 this.AddFromCreator(addCfgCreatorSntpV51);
             }
-            else if (Version >= IXNEREN.Simuland4.DeviceGenerator.Ixneren.SWITCH_IXNEREN_IP_VER2)
+            else if (Version >= Ixneren.SWITCH_IXNEREN_IP_VER2)
             {
                 CfgCreatorSntpV49 addSntp = new CfgCreatorSntpV49();
                 AddFromCreator(addSntp);
             }
-            else if (Version >= IXNEREN.Simuland4.DeviceGenerator.Ixneren.SWITCH_IXNEREN_IP_VER)
+            else if (Version >= Ixneren.SWITCH_IXNEREN_IP_VER)
             {
                 CfgCreatorSntpV28 addCfgCreatorSntpV28 = new CfgCreatorSntpV28();
                 AddFromCreator(addCfgCreatorSntpV28);
@@ -185,12 +185,12 @@ namespace IXNEREN.Simuland4.Devices
 
             #region SMTP
             //smtpの追加
-            if (Version >= IXNEREN.Simuland4.DeviceGenerator.Ixneren.SWITCH_IXNEREN_IP_VER2)
+            if (Version >= Ixneren.SWITCH_IXNEREN_IP_VER2)
             {
                 CfgCreatorSmtpV12 addSmtpV12 = new CfgCreatorSmtpV12(5);
                 AddFromCreator(addSmtpV12);
             }
-            else if (Version >= IXNEREN.Simuland4.DeviceGenerator.Ixneren.SWITCH_IXNEREN_IP_VER)
+            else if (Version >= Ixneren.SWITCH_IXNEREN_IP_VER)
             {
                 CfgCreatorSmtpV28 addSmtpV28 = new CfgCreatorSmtpV28();
                 AddFromCreator(addSmtpV28);
@@ -235,7 +235,7 @@ namespace IXNEREN.Simuland4.Devices
 
             // AddExtension reads pp_PortNames and IpWatch. Both are filled by the steps above, so
             // it must stay after them.
-            if (Version >= IXNEREN.Simuland4.DeviceGenerator.Ixneren.SWITCH_IXNEREN_IP_VER)
+            if (Version >= Ixneren.SWITCH_IXNEREN_IP_VER)
             {
                 AddExtension();
             }
@@ -392,7 +392,7 @@ namespace IXNEREN.Simuland4.Devices
                 {
                     for (int j = 0; j < pp_PortNames.Count(); j++)
                     {
-                        if (Version >= IXNEREN.Simuland4.DeviceGenerator.Ixneren.SWITCH_IXNEREN_IP_VER2)
+                        if (Version >= Ixneren.SWITCH_IXNEREN_IP_VER2)
                         {
                             CfgCreatorTrapPort16V40 addCfgCreatorTrapPort16V40 = new CfgCreatorTrapPort16V40(i, string.Format("{0}", pp_PortNames[j]));
                             AddFromCreator(addCfgCreatorTrapPort16V40);
@@ -431,7 +431,7 @@ namespace IXNEREN.Simuland4.Devices
 
             //TrapBoard
 
-            if (Version >= IXNEREN.Simuland4.DeviceGenerator.Ixneren.SWITCH_IXNEREN_IP_VER2)
+            if (Version >= Ixneren.SWITCH_IXNEREN_IP_VER2)
             {
                 CfgCreatorTrapBoard16V40 addTrapBoard = new CfgCreatorTrapBoard16V40();
                 AddFromCreator(addTrapBoard);
@@ -442,7 +442,7 @@ namespace IXNEREN.Simuland4.Devices
                 AddFromCreator(addTrapBoard);
 
             }
-            if (Version >= IXNEREN.Simuland4.DeviceGenerator.Ixneren.SWITCH_IXNEREN_IP_VER2)
+            if (Version >= Ixneren.SWITCH_IXNEREN_IP_VER2)
             {
                 for (int i = 0; i < this.IpWatch.Count; i++)
                 {
@@ -451,7 +451,7 @@ namespace IXNEREN.Simuland4.Devices
                 }
             }
 
-            if (Version >= IXNEREN.Simuland4.DeviceGenerator.Ixneren.SWITCH_IXNEREN_IP_VER2)
+            if (Version >= Ixneren.SWITCH_IXNEREN_IP_VER2)
             {
                 CfgCreatorTrapBus addCfgCreatorTrapBus = new CfgCreatorTrapBus(0, string.Format("BUS {0}", 1));
                 AddFromCreator(addCfgCreatorTrapBus);
@@ -623,7 +623,7 @@ namespace IXNEREN.Simuland4.Devices
                 CfgCreatorBusSwitchEV50SNMP addCfgCreatorBusSwitchEV50 = new CfgCreatorBusSwitchEV50SNMP(0);
                 AddFromCreator(addCfgCreatorBusSwitchEV50);
             }
-            else if (Version >= IXNEREN.Simuland4.DeviceGenerator.Ixneren.SWITCH_IXNEREN_IP_VER2)
+            else if (Version >= Ixneren.SWITCH_IXNEREN_IP_VER2)
             {
                 CfgCreatorBusSwitchEV50 addCfgCreatorBusSwitchEV50 = new CfgCreatorBusSwitchEV50();
                 AddFromCreator(addCfgCreatorBusSwitchEV50);

@@ -712,7 +712,7 @@ namespace IXNEREN.Simuland4.Devices
                     }
                     else if (RingConfig is RingIxnerenConfigV54)
                     {
-                        if ((RingConfig as RingIxnerenConfigV54).Version == RingConfigVersion.NONE)
+                        if ((RingConfig as RingIxnerenConfigV54).Version == RingIxnerenVersion.None)
                         {
                             return IXNEREN.Simuland4.Devices.TopologyMode.NONE;
                         }

@@ -8,6 +8,11 @@ namespace IXNEREN.Simuland4.Devices
     /// </summary>
     public class PgmPortAtu10S : PgmProtocol
     {
+        public enum Fields
+        {
+            EgressMode = 0
+        }
+
         protected int DataOffset;
         protected int Port;
 

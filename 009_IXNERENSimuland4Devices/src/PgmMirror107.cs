@@ -10,6 +10,14 @@ namespace IXNEREN.Simuland4.Devices
     public class PgmMirror107 : PgmProtocol
     {
         /// <summary>
+        /// The What of the per-port contact bit (needs the remap table).
+        /// </summary>
+        public enum Direction
+        {
+            Egress = 1
+        }
+
+        /// <summary>
         /// Index into Remap, not a raw bit position; used only by What 1.
         /// </summary>
         protected int Addr;

@@ -4,6 +4,15 @@ namespace IXNEREN.Simuland4.Devices
 {
 	public class PgmPort10S : PgmProtocol
 	{
+		/// <summary>
+		/// Selector added to 0xF0.
+		/// </summary>
+		public enum Fields
+		{
+			PowerDown = 0x00,
+			Link = 0x01
+		}
+
 		protected int DataOffset;
 		protected int Port;
 
@@ -62,6 +71,24 @@ namespace IXNEREN.Simuland4.Devices
 	}
 	public class PgmPort10SControl : PgmProtocol
 	{
+		/// <summary>
+		/// Selector added to 0xF0.
+		/// </summary>
+		public enum Fields
+		{
+			PowerDown = 0x00,
+			Mdi = 0x01,
+			AutoNeg = 0x02,
+			Advertise1000Fdx = 0x03,
+			Advertise1000Hdx = 0x04,
+			Advertise100Fdx = 0x05,
+			Advertise100Hdx = 0x06,
+			Advertise10Fdx = 0x07,
+			Advertise10Hdx = 0x08,
+			ForcedSpeed = 0x09,
+			SfpCompatibility = 0x0A
+		}
+
 		protected int DataOffset;
 		protected int Port;
 
@@ -216,6 +243,18 @@ namespace IXNEREN.Simuland4.Devices
 	}
 	public class PgmPort10SStatus : PgmProtocol
 	{
+		/// <summary>
+		/// Selector added to 0xE0.
+		/// </summary>
+		public enum Fields
+		{
+			Link = 0x00,
+			Mdi = 0x01,
+			AnDone = 0x02,
+			Speed = 0x03,
+			SfpModule = 0x04
+		}
+
 		protected int DataOffset;
 		protected int Port;
 

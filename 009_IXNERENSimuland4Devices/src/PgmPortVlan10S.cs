@@ -13,6 +13,13 @@ namespace IXNEREN.Simuland4.Devices
 	/// </summary>
 	public class PgmPortVlan10S: PgmProtocol
 	{
+		public enum VlanOption
+		{
+			forceVid = 0,
+			defaultVid = 1,
+			mirrorDestination = 2
+		}
+
 		protected int DataOffset;
 		protected int Port;
 

@@ -9,6 +9,15 @@ namespace IXNEREN.Simuland4.Devices
     /// </summary>
     public class PgmRate107 : PgmProtocol
     {
+        /// <summary>
+        /// The What: incoming or outgoing rate word.
+        /// </summary>
+        public enum Direction
+        {
+            Ingress = 0,
+            Egress = 1
+        }
+
         protected int Addr;
         protected int What;
         /// <summary>

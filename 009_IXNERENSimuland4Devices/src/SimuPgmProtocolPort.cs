@@ -482,6 +482,27 @@ namespace IXNEREN.Simuland4.Devices
     /// </summary>
     public class PgmPortControlSNMP : PgmProtocol
 	{
+		/// <summary>
+		/// Column of the port control table.
+		/// </summary>
+		public enum Fields
+		{
+			PowerDown = 2,
+			Advertise1000Fdx = 3,
+			Advertise100Fdx = 5,
+			Advertise100Hdx = 6,
+			Advertise10Fdx = 7,
+			Advertise10Hdx = 8,
+			AutoNeg = 9,
+			ForcedSpeed = 10,
+			Mdi = 11,
+			PortLinkStatus = 12,
+			MdiStatus = 13,
+			AnStatus = 14,
+			CurrentSpeed = 15,
+			Jumbo = 41
+		}
+
 		protected int DataOffset;
 		protected int Port;
 		protected Type DataType;
@@ -701,6 +722,14 @@ namespace IXNEREN.Simuland4.Devices
     #region PgmPortLearning10S
     public class PgmPortLearning10S : PgmProtocol
     {
+        /// <summary>
+        /// Data byte; 0 (the default) selects plain learning.
+        /// </summary>
+        public enum LearningSecurity
+        {
+            learningSecurity = 1
+        }
+
         protected int Port;
         protected int Data;
 
@@ -1080,6 +1109,23 @@ namespace IXNEREN.Simuland4.Devices
     /// </summary>
     public class PgmPortSfpStatus : PgmProtocol
 	{
+		/// <summary>
+		/// Column of the SFP table, as SfpPortStatus.
+		/// </summary>
+		public enum Fields
+		{
+			BaudRate = 12,
+			VendorName = 20,
+			VendorOUI = 37,
+			PartNumber = 40,
+			Revision = 56,
+			WaveLength = 60,
+			Serial = 68,
+			DateCode = 84,
+			DiagMonMode = 92,
+			EnhancedOpt = 93
+		}
+
 		protected int DataOffset;
 		protected int Port;
 		protected Type Type;
