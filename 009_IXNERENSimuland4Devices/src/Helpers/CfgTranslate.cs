@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using IXNEREN.Translates;
+
+namespace IXNEREN.Simuland4.Devices
+{
+    /// <summary>
+    /// Display names of configs and their properties. A config takes the text of the nearest
+    /// type in its class chain that has one (e.g. PortVlan6097Config shows PortVlanBaseConfig's),
+    /// a property also that of an interface (IBasicBaseConfig_Hostname); without any, the key
+    /// of the config's own type is shown, as Translate does for untranslated keys.
+    /// </summary>
+    public static class CfgTranslate
+    {
+        public static string Config(this object config)
+        {
+            foreach (Type t in ClassChain(config.GetType()))
+            {
+                string s = Translate.TryGetConfigString(t.Name);
+                if (s != null)
+                    return s;
+            }
+            return Translate.GetConfigString(config.GetType().Name);
+        }
+
+        /// <summary>
+        /// The caption of a table of configs of one kind: the "_Group" text of the first config's
+        /// type, else its single name.
+        /// </summary>
+        public static string ConfigGroup(this object[] configs)
+        {
+            foreach (Type t in ClassChain(configs[0].GetType()))
+            {
+                string s = Translate.TryGetConfigString(t.Name + "_Group");
+                if (s != null)
+                    return s;
+            }
+            return Config(configs[0]);
+        }
+
+        public static string ConfigProperty(this object config, string propertyName)
+        {
+            List<Type> types = ClassChain(config.GetType());
+            types.AddRange(config.GetType().GetInterfaces());
+            foreach (Type t in types)
+            {
+                string s = Translate.GetConfigPropertyString(t.Name, propertyName);
+                if (s != t.Name + "_" + propertyName)
+                    return s;
+            }
+            return Translate.GetConfigPropertyString(config.GetType().Name, propertyName);
+        }
+
+        private static List<Type> ClassChain(Type type)
+        {
+            List<Type> chain = new List<Type>();
+            for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
+                chain.Add(t);
+            return chain;
+        }
+    }
+}
