@@ -55,7 +55,7 @@ namespace DeviceGenerator
         public byte[] ProductId { get; set; }
     }
 
-    public enum E_PortCategory { Unknown, Switch, PortOne, ObretoGama };
+    public enum E_PortCategory { Unknown, Switch, PortOne, ObretoGama, ETHERNET, ROUTER_WAN, INTERNAL };
 
     public class PortCategoryAttribute : System.Attribute
     {
@@ -69,7 +69,9 @@ namespace DeviceGenerator
 
     public enum E_Projects
     {
-        Unknown, SwitchE_F, SwitchBB, Switch2G6S116, SwitchG, Obreto_delta, Obreto_gama, Zaltanor, MiniLan
+        Unknown, SwitchE_F, SwitchBB, Switch2G6S116, SwitchG, Obreto_delta, Obreto_gama, Zaltanor, MiniLan,
+        AVplus, Alletra4dio8din, BitSat, Edge, IXNERENMaster, IXNEREN_4, IxnerenModBusGama, Meteor, Mios, Orion,
+        PRJT_LAN4B2_MINI, TurrisEurekaLongLife, USBIxneren
     }
 
     public class BasedProjectAttribute : System.Attribute
@@ -84,7 +86,7 @@ namespace DeviceGenerator
 
     public static class ProductIxnerenExtensions
     {
-        public static T GetValueFromStringName<T>(string stringName)
+        public static T GetValueFromStringName<T>(this string stringName)
         {
             var type = typeof(T);
             if (!type.IsEnum)
@@ -119,7 +121,7 @@ namespace DeviceGenerator
         /// Matches only the declared field name, case-sensitively, ignoring every attribute; a miss
         /// throws instead of returning a default.
         /// </summary>
-        public static T GetValueFromEnum<T>(string stringName)
+        public static T GetValueFromEnum<T>(this string stringName)
         {
             var type = typeof(T);
             if (!type.IsEnum)
@@ -276,7 +278,7 @@ namespace DeviceGenerator
         /// member, such as a combined or out-of-range number, finds no field and comes back as its
         /// numeric text.
         /// </summary>
-        public static string GetStringNameFromValue<T>(object value)
+        public static string GetStringNameFromValue<T>(this object value)
         {
             var type = typeof(T);
 
@@ -300,7 +302,7 @@ namespace DeviceGenerator
 
             return value.ToString();
         }
-        public static string GetUpgradeNameFromValue<T>(object value)
+        public static string GetUpgradeNameFromValue<T>(this object value)
         {
             var type = typeof(T);
 
@@ -325,7 +327,7 @@ namespace DeviceGenerator
             return value.ToString();
         }
 
-        public static string GetApplicationNameFromValue<T>(object value)
+        public static string GetApplicationNameFromValue<T>(this object value)
         {
             var type = typeof(T);
 
@@ -355,7 +357,7 @@ namespace DeviceGenerator
         /// without the umlaut here becomes AppType.None. An untagged or unknown product is also
         /// None.
         /// </summary>
-        public static AppType GetApplicationEnumFromValue<T>(object value)
+        public static AppType GetApplicationEnumFromValue<T>(this object value)
         {
             var type = typeof(T);
 
@@ -405,7 +407,7 @@ namespace DeviceGenerator
             return AppType.None;
         }
 
-        public static byte[] GetBytesFromValue<T>(object value)
+        public static byte[] GetBytesFromValue<T>(this object value)
         {
             var type = typeof(T);
 
@@ -435,7 +437,7 @@ namespace DeviceGenerator
         /// Untagged products and values with no named member both report Unknown rather than
         /// throwing.
         /// </summary>
-        public static E_PortCategory GetPortCategory(ProductIxneren m)
+        public static E_PortCategory GetPortCategory(this ProductIxneren m)
         {
             var memInfo = typeof(ProductIxneren).GetField(m.ToString());
             if (memInfo != null)
@@ -455,7 +457,7 @@ namespace DeviceGenerator
         /// Returns Unknown for a product without a BasedProject tag, so callers cannot tell an
         /// untagged product from one tagged Unknown.
         /// </summary>
-        public static E_Projects GetProjectFromProduct(ProductIxneren product)
+        public static E_Projects GetProjectFromProduct(this ProductIxneren product)
         {
             var memInfo = typeof(ProductIxneren).GetField(product.ToString());
             if (memInfo != null)
@@ -585,7 +587,7 @@ namespace DeviceGenerator
         /// Only members carrying a MiosDevicesSelectedType tag are considered; the first one with
         /// an equal value wins, and no match throws.
         /// </summary>
-        public static ProductMios GetProductFromMiosDevicesSelectedType(int typeVal)
+        public static ProductMios GetProductFromMiosDevicesSelectedType(this int typeVal)
         {
             var type = typeof(ProductMios);
             if (!type.IsEnum)
@@ -607,7 +609,7 @@ namespace DeviceGenerator
             throw new ArgumentException("Not found.", "typeval");
         }
 
-        public static string GetStringName(ProductMios p)
+        public static string GetStringName(this ProductMios p)
         {
             var type = typeof(ProductMios);
 
@@ -655,7 +657,7 @@ namespace DeviceGenerator
         /// <summary>
         /// Same rule as the Ixneren project lookup: anything untagged resolves to Unknown.
         /// </summary>
-        public static E_Projects GetProjectFromProduct(ProductMios product)
+        public static E_Projects GetProjectFromProduct(this ProductMios product)
         {
             var memInfo = typeof(ProductMios).GetField(product.ToString());
             if (memInfo != null)

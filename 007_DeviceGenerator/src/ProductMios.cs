@@ -144,6 +144,68 @@ namespace DeviceGenerator {
     [MiosDisplay(MiosDisplayEnum.Hide)]
     [BasedProject(E_Projects.Zaltanor)]
     ZaltanorEXPC09R = 14,
+
+    // The members below are named by callers only. They carry no attributes: no selection code
+    // is known for them, so GetProductFromMiosDevicesSelectedType never returns them, and the
+    // helpers give the field name as string name, Hide as display and Unknown as project.
+
+    // Named by 002 Cfg_DeviceMios.Registers.
+    MIOS03 = 15,
+    MIOS04 = 16,
+    MIOS05 = 17,
+    MIOS06 = 18,
+    MIOS07 = 19,
+    MIOS08 = 20,
+    MIOS09 = 21,
+    MIOS10 = 22,
+    MIOS13 = 23,
+
+    // Named by 005 SlavesOnline; BL8I and BL8O stand for both the DIN and the BOX Zaltanor modules.
+    BL8I = 24,
+    BL8O = 25,
+    MH2 = 26,
+    MRC8_2 = 27,
+    MRC8_2_N = 28,
+
+    // Named by 009 DeviceConfigHelper.GetLastVersion.
+    MET10798A = 29,
+    MET10798 = 30,
+    MSV1011 = 31,
+    MEC2008 = 32,
+    MEC2008_10 = 33,
+    MGF1001 = 34,
+    MVD1001 = 35,
+    MCX1010 = 36,
+    MMB1001 = 37,
+    MMB1002 = 38,
+    MSI1001 = 39,
+
+    // Named by 009 DeviceMios.
+    X1AW2V = 40,
+    X1AW2VM = 41,
+    X2AW2 = 42,
+    X2AW2M = 43,
+    X4W100 = 44,
+    X1IPR = 45,
+    X2PERIMETER = 46,
+    X1IPIOM = 47,
+    X1PIO = 48,
+    X1IPIOM10 = 49,
+    X1PIO10 = 50,
+
+    // Named by 002 Cfg_DeviceTreeItem.
+    TERAE_PowerNode_DCP1300_NGN = 51,
+    TERAE_PowerNode_DCP300_HVRDC_NGN = 52,
+    TERAE_PowerNode_DCP330_HVRDC_NGN = 53,
+    TERAE_PowerNode_DCP300_HVAC_NGN = 54,
+    TERAE_PowerNode_DCP330_HVAC_NGN = 55,
+    NIXOS_DCP5000_MCU_NGN = 56,
+    NIXOS_DCP500_ECU_CAN_BUS_NGN = 57,
+    NIXOS_DCP500_ECU_ETHERNET_NGN = 58,
+    NIXOS_DCP500_ECU_SNMP_NGN = 59,
+    TERAE_PowerNode_DCP1500_NGN = 60,
+    TERAE_PowerNode_DCP3300_NGN = 61,
+    Custom = 62,
   }
 
 }
