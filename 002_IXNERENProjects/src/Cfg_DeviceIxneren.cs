@@ -128,7 +128,7 @@ namespace IXNEREN.Projects
                 case "IxnerenVersion":
                     // The configuration can only be built once both the product and a real version
                     // are known. -1 is the initial "unset" version.
-                    if (IxnerenProduct != ProductIxneren.None && IxnerenVersion != -1)
+                    if (IxnerenProduct != ProductIxneren.Unknown && IxnerenVersion != -1)
                     {
                         // InitNewConfig sets its flag only on success, so a failed build is
                         // retried on the next product or version change. RenameProperty, however,
@@ -181,7 +181,7 @@ namespace IXNEREN.Projects
                 case ProductIxneren.SwIxneren24FE_2T:
                 case ProductIxneren.SwIxneren8FE2GE:
                 case ProductIxneren.SwIxnerenG:
-                case ProductIxneren.Lan232mini:
+                case ProductIxneren.DeviceLan232Mini:
                 case ProductIxneren.SwIxneren12FE4TP:
                 case ProductIxneren.SwIxneren8FE4TP:
                 case ProductIxneren.ObretoGama4FE_2Z:
@@ -293,7 +293,7 @@ namespace IXNEREN.Projects
             // to the switch type.
             var category = productIxneren.GetPortCategory();
 
-            if (category == E_PortCategory.Obreto)
+            if (category == E_PortCategory.PortOne)
             {
                 return new Cfg_DeviceIxnerenEdge()
                 {
@@ -805,8 +805,8 @@ namespace IXNEREN.Projects
         {
             get
             {
-                // A failed lookup leaves None, so the lookup is retried on each read.
-                if (_BasedProject == E_Projects.None)
+                // A failed lookup leaves Unknown, so the lookup is retried on each read.
+                if (_BasedProject == E_Projects.Unknown)
                 {
                     try
                     {
@@ -1170,7 +1170,7 @@ namespace IXNEREN.Projects
             get
             {
                 
-                if (this.IxnerenProduct != ProductIxneren.None)
+                if (this.IxnerenProduct != ProductIxneren.Unknown)
                 {
                     return IxnerenProduct.ToString();
                 }

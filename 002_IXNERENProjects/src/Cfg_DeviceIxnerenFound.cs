@@ -34,7 +34,7 @@ namespace IXNEREN.Projects
             this.IsInProject = false;
             this.InBoot = false;
             this.CPU_Id = HwModel.Ixneren;
-            this.IxnerenProduct = ProductIxneren.Ixneren_Unknown;
+            this.IxnerenProduct = ProductIxneren.Unknown;
         }
 
         /// <summary>
@@ -259,7 +259,7 @@ namespace IXNEREN.Projects
             // An all-zero MAC counts as not reported.
             if (source.Mac.SequenceEqual(new byte[] {0, 0, 0, 0, 0, 0}) == false)
                 this.Mac = source.Mac;
-            if (source.IxnerenProduct != ProductIxneren.Ixneren_Unknown)
+            if (source.IxnerenProduct != ProductIxneren.Unknown)
                 this.IxnerenProduct = source.IxnerenProduct;
             if (source.IxnerenVersion != -1)
                 this.IxnerenVersion = source.IxnerenVersion;

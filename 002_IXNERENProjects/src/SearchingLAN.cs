@@ -279,7 +279,7 @@ namespace IXNEREN.Projects
                 cfg_DeviceIxnerenFound.IpString.Equals("127.0.0.1")   ||
                 cfg_DeviceIxnerenFound.Product.Equals("Unknown")      ||
                 cfg_DeviceIxnerenFound.Serial.Equals("-")             ||
-                cfg_DeviceIxnerenFound.IxnerenProduct == ProductIxneren.UNKNOWN_PRODUCT    ||
+                cfg_DeviceIxnerenFound.IxnerenProduct == ProductIxneren.Unknown    ||
                 cfg_DeviceIxnerenFound.FwVerDeviceString.Equals("-"))
             {
                 return false;

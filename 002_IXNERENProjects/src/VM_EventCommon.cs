@@ -83,13 +83,13 @@ namespace IXNEREN.Projects
 
         
         /// <summary>
-        /// A module gets slots only if its serial is new to that list or is held by an UNDEF
+        /// A module gets slots only if its serial is new to that list or is held by an Unknown
         /// placeholder; a second module with a known serial adds nothing.
         /// </summary>
         private void AddMios(Cfg_DeviceMios dm)
         {
-            Cfg_DeviceMios dmUNDEF = MySlotInMioses.Where(w => w.MiosProduct == ProductMios.UNDEF && w.Serial.Equals(dm.Serial)).FirstOrDefault();
-            Cfg_DeviceMios dmUNDEFOUT = MySlotOutMioses.Where(w => w.MiosProduct == ProductMios.UNDEF && w.Serial.Equals(dm.Serial)).FirstOrDefault();
+            Cfg_DeviceMios dmUNDEF = MySlotInMioses.Where(w => w.MiosProduct == ProductMios.Unknown && w.Serial.Equals(dm.Serial)).FirstOrDefault();
+            Cfg_DeviceMios dmUNDEFOUT = MySlotOutMioses.Where(w => w.MiosProduct == ProductMios.Unknown && w.Serial.Equals(dm.Serial)).FirstOrDefault();
 
             if (MySlotInMioses.Where(w => w.Serial.Equals(dm.Serial)).Count() == 0 || dmUNDEF!=null)
             {

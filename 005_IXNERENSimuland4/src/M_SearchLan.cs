@@ -217,7 +217,7 @@ namespace IXNEREN.Simuland4
                 // started with the pUpgrade argument.
                 if (d.IsDeviceInDevelopment && !ApplicationArgs.Instance.IsArgSet("pUpgrade"))
                 {
-                    d.IxnerenProduct = DeviceProduct.NoDevice;
+                    d.IxnerenProduct = DeviceProduct.Unknown;
                     d.Product = TM_Text.Device_Unsupported_InDevelopment;
                     d.IsValid = false;
                 }

@@ -783,7 +783,7 @@ namespace IXNEREN.Simuland4.Devices
 		/// </summary>
 		public void GenerateOffline(DeviceConfigurator dc)
 		{
-			dc.Basic.Product = DeviceGenerator.ProductIxneren.BACKBONE_22;
+			dc.Basic.Product = DeviceGenerator.ProductIxneren.DeviceBackbone22;
 			dc.Basic.Version = this.Version;
 			dc.Basic.Description = "IXNEREN, s. r. o.";
 			dc.Basic.Serial = "20101231412345";

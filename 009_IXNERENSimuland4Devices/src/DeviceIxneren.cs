@@ -112,204 +112,204 @@ namespace IXNEREN.Simuland4.Devices
 
             switch(p)
             {
-                case ProductIxneren.Switch200M204ECA:
+                case ProductIxneren.Device200M204ECA:
                     return new Device200M204ECA(Basic.Version, c);
-                case ProductIxneren.Switch200M204ECB:
+                case ProductIxneren.Device200M204ECB:
                     return new Device200M204ECB(Basic.Version, c);
-                case ProductIxneren.Switch2G210EBT:
+                case ProductIxneren.Device2G210EBT:
                     return new Device2G210EBT(Basic.Version, c);
-                case ProductIxneren.Switch2G204ECA:
+                case ProductIxneren.Device2G204ECA:
                     return new Device2G204ECA(Basic.Version, c);
-                case ProductIxneren.Switch2G204ECB:
+                case ProductIxneren.Device2G204ECB:
                     return new Device2G204ECB(Basic.Version, c);
                 
-                case ProductIxneren.Switch2G2S03F:
+                case ProductIxneren.Device2G2S03F:
                     return new Device2G2S03F(Basic.Version, c);
-                case ProductIxneren.Switch2G2S03FP:
+                case ProductIxneren.Device2G2S03FP:
                     return new Device2G2S03FP(Basic.Version, c);
-                case ProductIxneren.Switch2G2S03FPlus:
+                case ProductIxneren.Device2G2S03FPlus:
                     return new Device2G2S03FPlus(Basic.Version, c);
-                case ProductIxneren.Switch2G2S03FC:
+                case ProductIxneren.Device2G2S03FC:
                     return new Device2G2S03FC(Basic.Version, c);
-                case ProductIxneren.Switch2G2S03FuS:
+                case ProductIxneren.Device2G2S03FuS:
                     return new Device2G2S03FuS(Basic.Version, c);
-                case ProductIxneren.Switch2G2S03F1uS:
+                case ProductIxneren.Device2G2S03F1uS:
                     return new Device2G2S03F1uS(Basic.Version, c);
-                case ProductIxneren.Switch2G2S03F2uS:
+                case ProductIxneren.Device2G2S03F2uS:
                     return new Device2G2S03F2uS(Basic.Version, c);
 
-                case ProductIxneren.Switch20G2X02FuS:
+                case ProductIxneren.Device20G2X02FuS:
                     return new Device20G2X02FuS(Basic.Version, c);
-                case ProductIxneren.Switch20G2X03FuS:
+                case ProductIxneren.Device20G2X03FuS:
                     return new Device20G2X03FuS(Basic.Version, c);
-                case ProductIxneren.Switch20G2X30FuS:
+                case ProductIxneren.Device20G2X30FuS:
                     return new Device20G2X30FuS(Basic.Version, c);
-                case ProductIxneren.Switch20G2X14FuS:
+                case ProductIxneren.Device20G2X14FuS:
                     return new Device20G2X14FuS(Basic.Version, c);
 
-                case ProductIxneren.Switch2G2S30F:
+                case ProductIxneren.Device2G2S30F:
                     return new Device2G2S30F(Basic.Version, c);
-                case ProductIxneren.Switch2G2S30F1:
+                case ProductIxneren.Device2G2S30F1:
                     return new Device2G2S30F1(Basic.Version, c);
 
-                case ProductIxneren.Switch2G2S02F:
+                case ProductIxneren.Device2G2S02F:
                     return new Device2G2S02F(Basic.Version, c);
-                case ProductIxneren.Switch2G2S02FP:
+                case ProductIxneren.Device2G2S02FP:
                     return new Device2G2S02FP(Basic.Version, c);
-                case ProductIxneren.Switch2G2S02F1P:
+                case ProductIxneren.Device2G2S02F1P:
                     return new Device2G2S02F1P(Basic.Version, c);
-                case ProductIxneren.Switch2G2S02FPlus:
+                case ProductIxneren.Device2G2S02FPlus:
                     return new Device2G2S02FPlus(Basic.Version, c);
-                case ProductIxneren.Switch2G2S02F1Plus:
+                case ProductIxneren.Device2G2S02F1Plus:
                     return new Device2G2S02F1Plus(Basic.Version, c);
-                case ProductIxneren.Switch2G2S02FHP:
+                case ProductIxneren.Device2G2S02FHP:
                     return new Device2G2S02FHP(Basic.Version, c);
-                case ProductIxneren.Switch2G2S02FuS:
+                case ProductIxneren.Device2G2S02FuS:
                     return new Device2G2S02FuS(Basic.Version, c);
-                case ProductIxneren.Switch2G2S02F1uS:
+                case ProductIxneren.Device2G2S02F1uS:
                     return new Device2G2S02F1uS(Basic.Version, c);
-                case ProductIxneren.Switch2G2S02F2uS:
+                case ProductIxneren.Device2G2S02F2uS:
                     return new Device2G2S02F2uS(Basic.Version, c);
 
-                case ProductIxneren.Switch20G2X80F:
+                case ProductIxneren.Device20G2X80F:
                     return new Device20G2X80F(Basic.Version, c);
-                case ProductIxneren.Switch20G2X8C0F:
+                case ProductIxneren.Device20G2X8C0F:
                     return new Device20G2X8C0F(Basic.Version, c);
-                case ProductIxneren.Switch20G2X8C0FDC:
+                case ProductIxneren.Device20G2X8C0FDC:
                     return new Device20G2X8C0FDC(Basic.Version, c);
-                case ProductIxneren.Switch20G2X124FuS750:
+                case ProductIxneren.Device20G2X124FuS750:
                     return new Device20G2X124FuS750(Basic.Version, c);
-                case ProductIxneren.Switch20G2X124FuS320:
+                case ProductIxneren.Device20G2X124FuS320:
                     return new Device20G2X124FuS320(Basic.Version, c);
-                case ProductIxneren.Switch20G2X116FuS750:
+                case ProductIxneren.Device20G2X116FuS750:
                     return new Device20G2X116FuS750(Basic.Version, c);
-                case ProductIxneren.Switch20G2X116FuS320:
+                case ProductIxneren.Device20G2X116FuS320:
                     return new Device20G2X116FuS320(Basic.Version, c);
-                case ProductIxneren.Switch20G2X116FCuS320:
+                case ProductIxneren.Device20G2X116FCuS320:
                     return new Device20G2X116FCuS320(Basic.Version, c);
-                case ProductIxneren.Switch20G2X516FuS750:
+                case ProductIxneren.Device20G2X516FuS750:
                     return new Device20G2X516FuS750(Basic.Version, c);
 
-                case ProductIxneren.Switch2G214E:
+                case ProductIxneren.Device2G214E:
                     return new Device2G214E(Basic.Version, c);
-                case ProductIxneren.Switch2G214EPlus:
+                case ProductIxneren.Device2G214EPlus:
                     return new Device2G214EPlus(Basic.Version, c);
-                case ProductIxneren.Switch2G217E:
+                case ProductIxneren.Device2G217E:
                     return new Device2G217E(Basic.Version, c);
-                case ProductIxneren.Switch2G217EElFar:
+                case ProductIxneren.Device2G217EElFar:
                     return new Device2G217EElFar(Basic.Version, c);
-                case ProductIxneren.Switch2G210E:
+                case ProductIxneren.Device2G210E:
                     return new Device2G210E(Basic.Version, c);
-                case ProductIxneren.Switch2G201E:
+                case ProductIxneren.Device2G201E:
                     return new Device2G201E(Basic.Version, c);
-                case ProductIxneren.Switch2G230E:
+                case ProductIxneren.Device2G230E:
                     return new Device2G230E(Basic.Version, c);
-                case ProductIxneren.Switch2G014E:
+                case ProductIxneren.Device2G014E:
                     return new Device2G014E(Basic.Version, c);
-                case ProductIxneren.Switch2G018E:
+                case ProductIxneren.Device2G018E:
                     return new Device2G018E(Basic.Version, c);
-                case ProductIxneren.Switch2G018EC:
+                case ProductIxneren.Device2G018EC:
                     return new Device2G018EC(Basic.Version, c);
-                case ProductIxneren.Switch200M214E:
+                case ProductIxneren.Device200M214E:
                     return new Device200M214E(Basic.Version, c);
-                case ProductIxneren.Switch200M214EPlus:
+                case ProductIxneren.Device200M214EPlus:
                     return new Device200M214EPlus(Basic.Version, c);
-                case ProductIxneren.Switch200M210E:
+                case ProductIxneren.Device200M210E:
                     return new Device200M210E(Basic.Version, c);
-                case ProductIxneren.Switch200M201E:
+                case ProductIxneren.Device200M201E:
                     return new Device200M201E(Basic.Version, c);
-                case ProductIxneren.Switch2G214:
+                case ProductIxneren.Device2G214:
                     return new Device2G214(Basic.Version, c);
-                case ProductIxneren.Switch2G210:
+                case ProductIxneren.Device2G210:
                     return new Device2G210(Basic.Version, c);
-                case ProductIxneren.Switch2G014:
+                case ProductIxneren.Device2G014:
                     return new Device2G014(Basic.Version, c);
-                case ProductIxneren.Switch200M214:
+                case ProductIxneren.Device200M214:
                     return new Device200M214(Basic.Version, c);
-                case ProductIxneren.Switch200M210:
+                case ProductIxneren.Device200M210:
                     return new Device200M210(Basic.Version, c);
 
                 case ProductIxneren.DeviceLan485:
                     return new DeviceLan485(Basic.Version, c);
-                case ProductIxneren.DeviceLan485_Mini:
+                case ProductIxneren.DeviceLan485Mini:
                     return new DeviceLan485Mini(Basic.Version, c);
-                case ProductIxneren.DeviceLan232_Mini:
+                case ProductIxneren.DeviceLan232Mini:
                     return new DeviceLan232Mini(Basic.Version, c);
-                case ProductIxneren.Device2I4I_LAN4B2_Mini:
+                case ProductIxneren.DeviceLan4B2Mini:
                     return new DeviceLan4B2Mini(Basic.Version, c);
-                case ProductIxneren.DeviceLan42_Mini:
+                case ProductIxneren.DeviceLan42Mini:
                     return new DeviceLan42Mini(Basic.Version, c);
-                case ProductIxneren.DeviceIFMini:
+                case ProductIxneren.DeviceLanIFMini:
                     return new DeviceLanIFMini(Basic.Version, c);
-                case ProductIxneren.DeviceIF01Mini:
+                case ProductIxneren.DeviceLanIF01Mini:
                     return new DeviceLanIF01Mini(Basic.Version, c);
-                case ProductIxneren.DeviceIF01GMini:
+                case ProductIxneren.DeviceLanIF01GMini:
                     return new DeviceLanIF01GMini(Basic.Version, c);
-                case ProductIxneren.DeviceIF02Mini:
+                case ProductIxneren.DeviceLanIF02Mini:
                     return new DeviceLanIF02Mini(Basic.Version, c);
-                case ProductIxneren.DeviceIF02GMini:
+                case ProductIxneren.DeviceLanIF02GMini:
                     return new DeviceLanIF02GMini(Basic.Version, c);
-                case ProductIxneren.DeviceIF05Mini:
+                case ProductIxneren.DeviceLanIF05Mini:
                     return new DeviceLanIF05Mini(Basic.Version, c);
-                case ProductIxneren.DeviceIF12Mini:
+                case ProductIxneren.DeviceLanIF12Mini:
                     return new DeviceLanIF12Mini(Basic.Version, c);
-                case ProductIxneren.DeviceIF15Mini:
+                case ProductIxneren.DeviceLanIF15Mini:
                     return new DeviceLanIF15Mini(Basic.Version, c);
-                case ProductIxneren.DeviceIF15GMini:
+                case ProductIxneren.DeviceLanIF15GMini:
                     return new DeviceLanIF15GMini(Basic.Version, c);
-                case ProductIxneren.DeviceIF21Mini:
+                case ProductIxneren.DeviceLanIF21Mini:
                     return new DeviceLanIF21Mini(Basic.Version, c);
-                case ProductIxneren.DeviceIF22GMini:
+                case ProductIxneren.DeviceLanIF22GMini:
                     return new DeviceLanIF22GMini(Basic.Version, c);
                 case ProductIxneren.DeviceLanIF23Mini:
                     return new DeviceLanIF23Mini(Basic.Version, c);
-                case ProductIxneren.DeviceLanRingIo:
+                case ProductIxneren.DeviceRingIo:
                     return new DeviceRingIo(Basic.Version, c);
-                case ProductIxneren.DeviceEza1110:
+                case ProductIxneren.DeviceLan485MiniEza:
                     return new DeviceLan485MiniEza(Basic.Version, c);
-                case ProductIxneren.DeviceAdam2:
+                case ProductIxneren.Device200MEva2:
                     return new Device200MEva2(Basic.Version, c);
-                case ProductIxneren.DeviceAdam8:
+                case ProductIxneren.Device200MEva8:
                     return new Device200MEva8(Basic.Version, c);
-                case ProductIxneren.Device200Adam2:
+                case ProductIxneren.Device200MAdam2:
                     return new Device200MAdam2(Basic.Version, c);
-                case ProductIxneren.Device200Adam8:
+                case ProductIxneren.Device200MAdam8:
                     return new Device200MAdam8(Basic.Version, c);
                 case ProductIxneren.DeviceEipi:
                     return new DeviceEipi(Basic.Version, c);
-                case ProductIxneren.DeviceIpdelta10Alpha:
+                case ProductIxneren.DeviceObretoDelta1:
                     return new DeviceObretoDelta1(Basic.Version, c);
-                case ProductIxneren.DeviceIpdelta20Alpha:
+                case ProductIxneren.DeviceObretoDelta2:
                     return new DeviceObretoDelta2(Basic.Version, c);
-                case ProductIxneren.DeviceIpdelta2GSMAlpha:
+                case ProductIxneren.DeviceObretoDelta2GSM:
                     return new DeviceObretoDelta2GSM(Basic.Version, c);
-                case ProductIxneren.DeviceIpdelta30Alpha:
+                case ProductIxneren.DeviceObretoDelta3:
                     return new DeviceObretoDelta3(Basic.Version, c);
-                case ProductIxneren.DeviceIpdelta30PeridectAlpha:
+                case ProductIxneren.DeviceObretoDelta3Peridect:
                     return new DeviceObretoDelta3Peridect(Basic.Version, c);
-                case ProductIxneren.DeviceIpdelta10Beta:
+                case ProductIxneren.DeviceObretoDelta1Geutebruck:
                     return new DeviceObretoDelta1Geutebruck(Basic.Version, c);
-                case ProductIxneren.DeviceIpdelta10BetaRconn:
+                case ProductIxneren.DeviceObretoDelta1Eza:
                     return new DeviceObretoDelta1Eza(Basic.Version, c);
-                case ProductIxneren.DeviceIpdelta10BetaR62:
+                case ProductIxneren.DeviceObretoDelta1R62:
                     return new DeviceObretoDelta1R62(Basic.Version, c);
-                case ProductIxneren.DeviceIpdelta10PeridectPlus:
+                case ProductIxneren.DeviceObretoDelta1PeridectPlus:
                     return new DeviceObretoDelta1PeridectPlus(Basic.Version, c);
-                case ProductIxneren.DeviceIpdelta30VAlert:
+                case ProductIxneren.DeviceObretoDelta3VAlert:
                     return new DeviceObretoDelta3VAlert(Basic.Version, c);
-                case ProductIxneren.DeviceIpdelta10BetaRedwall:
+                case ProductIxneren.DeviceObretoDelta1Redwall:
                     return new DeviceObretoDelta1Redwall(Basic.Version, c);
-                case ProductIxneren.DeviceIpdelta10ElFarBeta:
+                case ProductIxneren.DeviceObretoDelta1ElFar:
                     return new DeviceObretoDelta1ElFar(Basic.Version, c);
-                case ProductIxneren.DeviceIpdelta10MambaBeta:
+                case ProductIxneren.DeviceObretoDelta1Mamba:
                     return new DeviceObretoDelta1Mamba(Basic.Version, c);
-                case ProductIxneren.DeviceIpdelta10MambaGeutebruckBeta:
+                case ProductIxneren.DeviceObretoDelta1MambaGeutebruck:
                     return new DeviceObretoDelta1MambaGeutebruck(Basic.Version, c);
-                case ProductIxneren.DeviceIpdelta10SickBeta:
+                case ProductIxneren.DeviceObretoDelta1Sick:
                     return new DeviceObretoDelta1Sick(Basic.Version, c);
-                case ProductIxneren.DeviceIpdeltaMbus:
+                case ProductIxneren.DeviceObretoMbus:
                     return new DeviceObretoMbus(Basic.Version, c);
-                case ProductIxneren.DeviceIpdeltaVoIP:
+                case ProductIxneren.DeviceObretoDeltaVoIP:
                     return new DeviceObretoDeltaVoIP(Basic.Version, c);
                 case ProductIxneren.DeviceVoIPA:
                     return new DeviceVoIPA(Basic.Version, c);
@@ -344,105 +344,105 @@ namespace IXNEREN.Simuland4.Devices
                     retValB22.DetailUpdate(p);
                     return retValB22;
 
-                case ProductIxneren.Device200M_RS_E4:
+                case ProductIxneren.Device200MRSE4:
                     return new Device200MRSE4(Basic.Version, c);
-                case ProductIxneren.Device200M_RS_E5:
+                case ProductIxneren.Device200MRSE5:
                     return new Device200MRSE5(Basic.Version, c);
-                case ProductIxneren.Device200M_RS_E6:
+                case ProductIxneren.Device200MRSE6:
                     return new Device200MRSE6(Basic.Version, c);
-                case ProductIxneren.Device2G_RS_E4:
+                case ProductIxneren.Device2GRSE4:
                     return new Device2GRSE4(Basic.Version, c);
-                case ProductIxneren.Device2G_RS_E5:
+                case ProductIxneren.Device2GRSE5:
                     return new Device2GRSE5(Basic.Version, c);
-                case ProductIxneren.Device2G_RS_E6:
+                case ProductIxneren.Device2GRSE6:
                     return new Device2GRSE6(Basic.Version, c);
                     
-                case ProductIxneren.Device200M_104_E4:
+                case ProductIxneren.Device200M104E4:
                     return new Device200M104E4(Basic.Version, c);
-                case ProductIxneren.Device200M_104_E4_Plus:
+                case ProductIxneren.Device200M104E4Plus:
                     return new Device200M104E4Plus(Basic.Version, c);
-                case ProductIxneren.Device200M_104_E5:
+                case ProductIxneren.Device200M104E5:
                     return new Device200M104E5(Basic.Version, c);
-                case ProductIxneren.Device200M_104_E5_Plus:
+                case ProductIxneren.Device200M104E5Plus:
                     return new Device200M104E5Plus(Basic.Version, c);
-                case ProductIxneren.Device200M_005_FC:
+                case ProductIxneren.Device200M005FC:
                     return new Device200M005FC(Basic.Version, c);
-                case ProductIxneren.Device2G_104_E4:
+                case ProductIxneren.Device2G104E4:
                     return new Device2G104E4(Basic.Version, c);
-                case ProductIxneren.Device2G_104_E4_Plus:
+                case ProductIxneren.Device2G104E4Plus:
                     return new Device2G104E4Plus(Basic.Version, c);
-                case ProductIxneren.Device2G_104_E5:
+                case ProductIxneren.Device2G104E5:
                     return new Device2G104E5(Basic.Version, c);
-                case ProductIxneren.Device2G_104_E5_Plus:
+                case ProductIxneren.Device2G104E5Plus:
                     return new Device2G104E5Plus(Basic.Version, c);
-                case ProductIxneren.Switch2G6S_116_E:
+                case ProductIxneren.Device2G6S116E:
                     return new Device2G6S116E(Basic.Version, c);
-                case ProductIxneren.Switch2G6S_116_F:
+                case ProductIxneren.Device2G6S116F:
                     return new Device2G6S116F(Basic.Version, c);
-                case ProductIxneren.Switch2G2S_710_F:
+                case ProductIxneren.Device2G2710F:
                     return new Device2G2710F(Basic.Version, c);
-                case ProductIxneren.Switch2G2S_214_F:
+                case ProductIxneren.Device2G2214F:
                     return new Device2G2214F(Basic.Version, c);
-                case ProductIxneren.Switch2G1S_10_F_SP1:
+                case ProductIxneren.Device2G10SF:
                     return new Device2G10SF(Basic.Version, c);
-                case ProductIxneren.Switch2G2S_14_F:
+                case ProductIxneren.Device2G2S14F:
                     return new Device2G2S14F(Basic.Version, c);
-                case ProductIxneren.Switch2G2S_14_F_Plus:
+                case ProductIxneren.Device2G2S14FPlus:
                     return new Device2G2S14FPlus(Basic.Version, c);
-                case ProductIxneren.Switch2G2S_14_F_HP:
+                case ProductIxneren.Device2G2S14FHP:
                     return new Device2G2S14FHP(Basic.Version, c);
-                case ProductIxneren.Switch2G2S_14_F_uS:
+                case ProductIxneren.Device2G2S14FuS:
                     return new Device2G2S14FuS(Basic.Version, c);
-                case ProductIxneren.Switch2G2S_14_F_1uS:
+                case ProductIxneren.Device2G2S14F1uS:
                     return new Device2G2S14F1uS(Basic.Version, c);
-                case ProductIxneren.Switch2G2S_14_F_1uS60:
+                case ProductIxneren.Device2G2S14F1uS60:
                     return new Device2G2S14F1uS60(Basic.Version, c);
-                case ProductIxneren.Switch2G2_08_F_Plus:
+                case ProductIxneren.Device2G2C08FPlus:
                     return new Device2G2C08FPlus(Basic.Version, c);
-                case ProductIxneren.Switch2G1C_08_FC_Plus:
+                case ProductIxneren.Device2G1C08FCPlus:
                     return new Device2G1C08FCPlus(Basic.Version, c);
-                case ProductIxneren.Switch2G1C_08_FC_uS:
+                case ProductIxneren.Device2G1C08FCuS:
                     return new Device2G1C08FCuS(Basic.Version, c);
-                case ProductIxneren.Switch2G2_08_F_HP:
+                case ProductIxneren.Device2G2C08FHP:
                     return new Device2G2C08FHP(Basic.Version, c);
-                case ProductIxneren.Switch2G2_08_F_uS:
+                case ProductIxneren.Device2G2C08FuS:
                     return new Device2G2C08FuS(Basic.Version, c);
-                case ProductIxneren.Switch2G2_08_F_1uS:
+                case ProductIxneren.Device2G2C08F1uS:
                     return new Device2G2C08F1uS(Basic.Version, c);
-                case ProductIxneren.Device2G_8S_00_F:
+                case ProductIxneren.Device2G2C8S00F:
                     return new Device2G2C8S00F(Basic.Version, c);
-                case ProductIxneren.Device2G_8S_00_F_1:
+                case ProductIxneren.Device2G2C8S00F1:
                     return new Device2G2C8S00F1(Basic.Version, c);
-                case ProductIxneren.Switch2G1S_03_FCR:
+                case ProductIxneren.Device2G1S03FCR:
                     return new Device2G1S03FCR(Basic.Version, c);
 
-                case ProductIxneren.Switch2G2S14GuS:
+                case ProductIxneren.Device2G2S14GuS:
                     return new Device2G2S14GuS(Basic.Version, c);
-                case ProductIxneren.Switch2G2S14G1uS:
+                case ProductIxneren.Device2G2S14G1uS:
                     return new Device2G2S14G1uS(Basic.Version, c);
-                case ProductIxneren.Switch2G2S02GuS:
+                case ProductIxneren.Device2G2S02GuS:
                     return new Device2G2S02GuS(Basic.Version, c);
-                case ProductIxneren.Switch2G2S03GuS:
+                case ProductIxneren.Device2G2S03GuS:
                     return new Device2G2S03GuS(Basic.Version, c);
-                case ProductIxneren.Switch2G2S03GC:
+                case ProductIxneren.Device2G2S03GC:
                     return new Device2G2S03GC(Basic.Version, c);
-                case ProductIxneren.Switch2G2S30G:
+                case ProductIxneren.Device2G2S30G:
                     return new Device2G2S30G(Basic.Version, c);
-                case ProductIxneren.Switch2G2C080GuS:
+                case ProductIxneren.Device2G2C08GuS:
                     return new Device2G2C08GuS(Basic.Version, c);
-                case ProductIxneren.Switch2G2C080G1uS:
+                case ProductIxneren.Device2G2C08G1uS:
                     return new Device2G2C08G1uS(Basic.Version, c);
-                case ProductIxneren.Switch2G1C080GCuS:
+                case ProductIxneren.Device2G1C08GCuS:
                     return new Device2G1C08GCuS(Basic.Version, c);
-                case ProductIxneren.Switch2G1C080GC1uS:
+                case ProductIxneren.Device2G1C08GC1uS:
                     return new Device2G1C08GC1uS(Basic.Version, c);
-                case ProductIxneren.Switch2G8S00G:
+                case ProductIxneren.Device2G2C8S00G:
                     return new Device2G2C8S00G(Basic.Version, c);
-                case ProductIxneren.Switch2G8S00G1:
+                case ProductIxneren.Device2G2C8S00G1:
                     return new Device2G2C8S00G1(Basic.Version, c);
-                case ProductIxneren.Switch20G2X80G:
+                case ProductIxneren.Device20G2X80G:
                     return new Device20G2X80G(Basic.Version, c);
-                case ProductIxneren.Switch20G2X8C0G:
+                case ProductIxneren.Device20G2X8C0G:
                     return new Device20G2X8C0G(Basic.Version, c);
 
                 // An unknown product still yields a device from the base class. The flag is what
@@ -474,204 +474,204 @@ namespace IXNEREN.Simuland4.Devices
         {
             switch (p)
             {
-                case ProductIxneren.Switch200M204ECA:
+                case ProductIxneren.Device200M204ECA:
                     return new Device200M204ECA(ver);
-                case ProductIxneren.Switch200M204ECB:
+                case ProductIxneren.Device200M204ECB:
                     return new Device200M204ECB(ver);
-                case ProductIxneren.Switch2G210EBT:
+                case ProductIxneren.Device2G210EBT:
                     return new Device2G210EBT(ver);
-                case ProductIxneren.Switch2G204ECA:
+                case ProductIxneren.Device2G204ECA:
                     return new Device2G204ECA(ver);
-                case ProductIxneren.Switch2G204ECB:
+                case ProductIxneren.Device2G204ECB:
                     return new Device2G204ECB(ver);
 
-                case ProductIxneren.Switch2G2S03F:
+                case ProductIxneren.Device2G2S03F:
                     return new Device2G2S03F(ver);
-                case ProductIxneren.Switch2G2S03FP:
+                case ProductIxneren.Device2G2S03FP:
                     return new Device2G2S03FP(ver);
-                case ProductIxneren.Switch2G2S03FPlus:
+                case ProductIxneren.Device2G2S03FPlus:
                     return new Device2G2S03FPlus(ver);
-                case ProductIxneren.Switch2G2S03FC:
+                case ProductIxneren.Device2G2S03FC:
                     return new Device2G2S03FC(ver);
-                case ProductIxneren.Switch2G2S03FuS:
+                case ProductIxneren.Device2G2S03FuS:
                     return new Device2G2S03FuS(ver);
-                case ProductIxneren.Switch2G2S03F1uS:
+                case ProductIxneren.Device2G2S03F1uS:
                     return new Device2G2S03F1uS(ver);
-                case ProductIxneren.Switch2G2S03F2uS:
+                case ProductIxneren.Device2G2S03F2uS:
                     return new Device2G2S03F2uS(ver);
 
-                case ProductIxneren.Switch20G2X02FuS:
+                case ProductIxneren.Device20G2X02FuS:
                     return new Device20G2X02FuS(ver);
-                case ProductIxneren.Switch20G2X03FuS:
+                case ProductIxneren.Device20G2X03FuS:
                     return new Device20G2X03FuS(ver);
-                case ProductIxneren.Switch20G2X30FuS:
+                case ProductIxneren.Device20G2X30FuS:
                     return new Device20G2X30FuS(ver);
-                case ProductIxneren.Switch20G2X14FuS:
+                case ProductIxneren.Device20G2X14FuS:
                     return new Device20G2X14FuS(ver);
 
-                case ProductIxneren.Switch2G2S30F:
+                case ProductIxneren.Device2G2S30F:
                     return new Device2G2S30F(ver);
-                case ProductIxneren.Switch2G2S30F1:
+                case ProductIxneren.Device2G2S30F1:
                     return new Device2G2S30F1(ver);
 
-                case ProductIxneren.Switch2G2S02F:
+                case ProductIxneren.Device2G2S02F:
                     return new Device2G2S02F(ver);
-                case ProductIxneren.Switch2G2S02FP:
+                case ProductIxneren.Device2G2S02FP:
                     return new Device2G2S02FP(ver);
-                case ProductIxneren.Switch2G2S02F1P:
+                case ProductIxneren.Device2G2S02F1P:
                     return new Device2G2S02F1P(ver);
-                case ProductIxneren.Switch2G2S02FPlus:
+                case ProductIxneren.Device2G2S02FPlus:
                     return new Device2G2S02FPlus(ver);
-                case ProductIxneren.Switch2G2S02F1Plus:
+                case ProductIxneren.Device2G2S02F1Plus:
                     return new Device2G2S02F1Plus(ver);
-                case ProductIxneren.Switch2G2S02FHP:
+                case ProductIxneren.Device2G2S02FHP:
                     return new Device2G2S02FHP(ver);
-                case ProductIxneren.Switch2G2S02FuS:
+                case ProductIxneren.Device2G2S02FuS:
                     return new Device2G2S02FuS(ver);
-                case ProductIxneren.Switch2G2S02F1uS:
+                case ProductIxneren.Device2G2S02F1uS:
                     return new Device2G2S02F1uS(ver);
-                case ProductIxneren.Switch2G2S02F2uS:
+                case ProductIxneren.Device2G2S02F2uS:
                     return new Device2G2S02F2uS(ver);
 
-                case ProductIxneren.Switch20G2X80F:
+                case ProductIxneren.Device20G2X80F:
                     return new Device20G2X80F(ver);
-                case ProductIxneren.Switch20G2X8C0F:
+                case ProductIxneren.Device20G2X8C0F:
                     return new Device20G2X8C0F(ver);
-                case ProductIxneren.Switch20G2X8C0FDC:
+                case ProductIxneren.Device20G2X8C0FDC:
                     return new Device20G2X8C0FDC(ver);
-                case ProductIxneren.Switch20G2X124FuS750:
+                case ProductIxneren.Device20G2X124FuS750:
                     return new Device20G2X124FuS750(ver);
-                case ProductIxneren.Switch20G2X124FuS320:
+                case ProductIxneren.Device20G2X124FuS320:
                     return new Device20G2X124FuS320(ver);
-                case ProductIxneren.Switch20G2X116FuS750:
+                case ProductIxneren.Device20G2X116FuS750:
                     return new Device20G2X116FuS750(ver);
-                case ProductIxneren.Switch20G2X116FuS320:
+                case ProductIxneren.Device20G2X116FuS320:
                     return new Device20G2X116FuS320(ver);
-                case ProductIxneren.Switch20G2X116FCuS320:
+                case ProductIxneren.Device20G2X116FCuS320:
                     return new Device20G2X116FCuS320(ver);
-                case ProductIxneren.Switch20G2X516FuS750:
+                case ProductIxneren.Device20G2X516FuS750:
                     return new Device20G2X516FuS750(ver);
 
-                case ProductIxneren.Switch2G214E:
+                case ProductIxneren.Device2G214E:
                     return new Device2G214E(ver);
-                case ProductIxneren.Switch2G214EPlus:
+                case ProductIxneren.Device2G214EPlus:
                     return new Device2G214EPlus(ver);
-                case ProductIxneren.Switch2G217E:
+                case ProductIxneren.Device2G217E:
                     return new Device2G217E(ver);
-                case ProductIxneren.Switch2G217EElFar:
+                case ProductIxneren.Device2G217EElFar:
                     return new Device2G217EElFar(ver);
-                case ProductIxneren.Switch2G210E:
+                case ProductIxneren.Device2G210E:
                     return new Device2G210E(ver);
-                case ProductIxneren.Switch2G201E:
+                case ProductIxneren.Device2G201E:
                     return new Device2G201E(ver);
-                case ProductIxneren.Switch2G230E:
+                case ProductIxneren.Device2G230E:
                     return new Device2G230E(ver);
-                case ProductIxneren.Switch2G014E:
+                case ProductIxneren.Device2G014E:
                     return new Device2G014E(ver);
-                case ProductIxneren.Switch2G018E:
+                case ProductIxneren.Device2G018E:
                     return new Device2G018E(ver);
-                case ProductIxneren.Switch2G018EC:
+                case ProductIxneren.Device2G018EC:
                     return new Device2G018EC(ver);
-                case ProductIxneren.Switch200M214E:
+                case ProductIxneren.Device200M214E:
                     return new Device200M214E(ver);
-                case ProductIxneren.Switch200M214EPlus:
+                case ProductIxneren.Device200M214EPlus:
                     return new Device200M214EPlus(ver);
-                case ProductIxneren.Switch200M210E:
+                case ProductIxneren.Device200M210E:
                     return new Device200M210E(ver);
-                case ProductIxneren.Switch200M201E:
+                case ProductIxneren.Device200M201E:
                     return new Device200M201E(ver);
-                case ProductIxneren.Switch2G214:
+                case ProductIxneren.Device2G214:
                     return new Device2G214(ver);
-                case ProductIxneren.Switch2G210:
+                case ProductIxneren.Device2G210:
                     return new Device2G210(ver);
-                case ProductIxneren.Switch2G014:
+                case ProductIxneren.Device2G014:
                     return new Device2G014(ver);
-                case ProductIxneren.Switch200M214:
+                case ProductIxneren.Device200M214:
                     return new Device200M214(ver);
-                case ProductIxneren.Switch200M210:
+                case ProductIxneren.Device200M210:
                     return new Device200M210(ver);
 
                 case ProductIxneren.DeviceLan485:
                     return new DeviceLan485(ver);
-                case ProductIxneren.DeviceLan485_Mini:
+                case ProductIxneren.DeviceLan485Mini:
                     return new DeviceLan485Mini(ver);
-                case ProductIxneren.DeviceLan232_Mini:
+                case ProductIxneren.DeviceLan232Mini:
                     return new DeviceLan232Mini(ver);
-                case ProductIxneren.Device2I4I_LAN4B2_Mini:
+                case ProductIxneren.DeviceLan4B2Mini:
                     return new DeviceLan4B2Mini(ver);
-                case ProductIxneren.DeviceLan42_Mini:
+                case ProductIxneren.DeviceLan42Mini:
                     return new DeviceLan42Mini(ver);
-                case ProductIxneren.DeviceIFMini:
+                case ProductIxneren.DeviceLanIFMini:
                     return new DeviceLanIFMini(ver);
-                case ProductIxneren.DeviceIF01Mini:
+                case ProductIxneren.DeviceLanIF01Mini:
                     return new DeviceLanIF01Mini(ver);
-                case ProductIxneren.DeviceIF01GMini:
+                case ProductIxneren.DeviceLanIF01GMini:
                     return new DeviceLanIF01GMini(ver);
-                case ProductIxneren.DeviceIF02Mini:
+                case ProductIxneren.DeviceLanIF02Mini:
                     return new DeviceLanIF02Mini(ver);
-                case ProductIxneren.DeviceIF02GMini:
+                case ProductIxneren.DeviceLanIF02GMini:
                     return new DeviceLanIF02GMini(ver);
-                case ProductIxneren.DeviceIF05Mini:
+                case ProductIxneren.DeviceLanIF05Mini:
                     return new DeviceLanIF05Mini(ver);
-                case ProductIxneren.DeviceIF12Mini:
+                case ProductIxneren.DeviceLanIF12Mini:
                     return new DeviceLanIF12Mini(ver);
-                case ProductIxneren.DeviceIF15Mini:
+                case ProductIxneren.DeviceLanIF15Mini:
                     return new DeviceLanIF15Mini(ver);
-                case ProductIxneren.DeviceIF15GMini:
+                case ProductIxneren.DeviceLanIF15GMini:
                     return new DeviceLanIF15GMini(ver);
-                case ProductIxneren.DeviceIF21Mini:
+                case ProductIxneren.DeviceLanIF21Mini:
                     return new DeviceLanIF21Mini(ver);
-                case ProductIxneren.DeviceIF22GMini:
+                case ProductIxneren.DeviceLanIF22GMini:
                     return new DeviceLanIF22GMini(ver);
                 case ProductIxneren.DeviceLanIF23Mini:
                     return new DeviceLanIF23Mini(ver);
-                case ProductIxneren.DeviceLanRingIo:
+                case ProductIxneren.DeviceRingIo:
                     return new DeviceRingIo(ver);
-                case ProductIxneren.DeviceEza1110:
+                case ProductIxneren.DeviceLan485MiniEza:
                     return new DeviceLan485MiniEza(ver);
-                case ProductIxneren.DeviceAdam2:
+                case ProductIxneren.Device200MEva2:
                     return new Device200MEva2(ver);
-                case ProductIxneren.DeviceAdam8:
+                case ProductIxneren.Device200MEva8:
                     return new Device200MEva8(ver);
-                case ProductIxneren.Device200Adam2:
+                case ProductIxneren.Device200MAdam2:
                     return new Device200MAdam2(ver);
-                case ProductIxneren.Device200Adam8:
+                case ProductIxneren.Device200MAdam8:
                     return new Device200MAdam8(ver);
                 case ProductIxneren.DeviceEipi:
                     return new DeviceEipi(ver);
-                case ProductIxneren.DeviceIpdelta10Alpha:
+                case ProductIxneren.DeviceObretoDelta1:
                     return new DeviceObretoDelta1(ver);
-                case ProductIxneren.DeviceIpdelta20Alpha:
+                case ProductIxneren.DeviceObretoDelta2:
                     return new DeviceObretoDelta2(ver);
-                case ProductIxneren.DeviceIpdelta2GSMAlpha:
+                case ProductIxneren.DeviceObretoDelta2GSM:
                     return new DeviceObretoDelta2GSM(ver);
-                case ProductIxneren.DeviceIpdelta30Alpha:
+                case ProductIxneren.DeviceObretoDelta3:
                     return new DeviceObretoDelta3(ver);
-                case ProductIxneren.DeviceIpdelta30PeridectAlpha:
+                case ProductIxneren.DeviceObretoDelta3Peridect:
                     return new DeviceObretoDelta3Peridect(ver);
-                case ProductIxneren.DeviceIpdelta10Beta:
+                case ProductIxneren.DeviceObretoDelta1Geutebruck:
                     return new DeviceObretoDelta1Geutebruck(ver);
-                case ProductIxneren.DeviceIpdelta10BetaRconn:
+                case ProductIxneren.DeviceObretoDelta1Eza:
                     return new DeviceObretoDelta1Eza(ver);
-                case ProductIxneren.DeviceIpdelta10BetaR62:
+                case ProductIxneren.DeviceObretoDelta1R62:
                     return new DeviceObretoDelta1R62(ver);
-                case ProductIxneren.DeviceIpdelta10PeridectPlus:
+                case ProductIxneren.DeviceObretoDelta1PeridectPlus:
                     return new DeviceObretoDelta1PeridectPlus(ver);
-                case ProductIxneren.DeviceIpdelta10MambaBeta:
+                case ProductIxneren.DeviceObretoDelta1Mamba:
                     return new DeviceObretoDelta1Mamba(ver);
-                case ProductIxneren.DeviceIpdelta10MambaGeutebruckBeta:
+                case ProductIxneren.DeviceObretoDelta1MambaGeutebruck:
                     return new DeviceObretoDelta1MambaGeutebruck(ver);
-                case ProductIxneren.DeviceIpdelta10SickBeta:
+                case ProductIxneren.DeviceObretoDelta1Sick:
                     return new DeviceObretoDelta1Sick(ver);
-                case ProductIxneren.DeviceIpdelta30VAlert:
+                case ProductIxneren.DeviceObretoDelta3VAlert:
                     return new DeviceObretoDelta3VAlert(ver);
-                case ProductIxneren.DeviceIpdelta10BetaRedwall:
+                case ProductIxneren.DeviceObretoDelta1Redwall:
                     return new DeviceObretoDelta1Redwall(ver);
-                case ProductIxneren.DeviceIpdelta10ElFarBeta:
+                case ProductIxneren.DeviceObretoDelta1ElFar:
                     return new DeviceObretoDelta1ElFar(ver);
-                case ProductIxneren.DeviceIpdeltaMbus:
+                case ProductIxneren.DeviceObretoMbus:
                     return new DeviceObretoMbus(ver);
-                case ProductIxneren.DeviceIpdeltaVoIP:
+                case ProductIxneren.DeviceObretoDeltaVoIP:
                     return new DeviceObretoDeltaVoIP(ver);
                 case ProductIxneren.DeviceVoIPA:
                     return new DeviceVoIPA(ver);
@@ -710,114 +710,114 @@ namespace IXNEREN.Simuland4.Devices
                     retValB22.DetailUpdate(p);
                     return retValB22;
 
-                case ProductIxneren.Device200M_RS_E4:
+                case ProductIxneren.Device200MRSE4:
                     return new Device200MRSE4(ver);
-                case ProductIxneren.Device200M_RS_E5:
+                case ProductIxneren.Device200MRSE5:
                     return new Device200MRSE5(ver);
-                case ProductIxneren.Device200M_RS_E6:
+                case ProductIxneren.Device200MRSE6:
                     return new Device200MRSE6(ver);
-                case ProductIxneren.Device2G_RS_E4:
+                case ProductIxneren.Device2GRSE4:
                     return new Device2GRSE4(ver);
-                case ProductIxneren.Device2G_RS_E5:
+                case ProductIxneren.Device2GRSE5:
                     return new Device2GRSE5(ver);
-                case ProductIxneren.Device2G_RS_E6:
+                case ProductIxneren.Device2GRSE6:
                     return new Device2GRSE6(ver);
 
-                case ProductIxneren.Device200M_104_E4:
+                case ProductIxneren.Device200M104E4:
                     return new Device200M104E4(ver);
-                case ProductIxneren.Device200M_104_E4_Plus:
+                case ProductIxneren.Device200M104E4Plus:
                     return new Device200M104E4Plus(ver);
-                case ProductIxneren.Device200M_104_E5:
+                case ProductIxneren.Device200M104E5:
                     return new Device200M104E5(ver);
-                case ProductIxneren.Device200M_104_E5_Plus:
+                case ProductIxneren.Device200M104E5Plus:
                     return new Device200M104E5Plus(ver);
-                case ProductIxneren.Device200M_005_FC:
+                case ProductIxneren.Device200M005FC:
                     return new Device200M005FC(ver);
-                case ProductIxneren.Device2G_104_E4:
+                case ProductIxneren.Device2G104E4:
                     return new Device2G104E4(ver);
-                case ProductIxneren.Device2G_104_E4_Plus:
+                case ProductIxneren.Device2G104E4Plus:
                     return new Device2G104E4Plus(ver);
-                case ProductIxneren.Device2G_104_E5:
+                case ProductIxneren.Device2G104E5:
                     return new Device2G104E5(ver);
-                case ProductIxneren.Device2G_104_E5_Plus:
+                case ProductIxneren.Device2G104E5Plus:
                     return new Device2G104E5Plus(ver);
-                case ProductIxneren.Switch2G6S_116_E:
+                case ProductIxneren.Device2G6S116E:
                     return new Device2G6S116E(ver);
-                case ProductIxneren.Switch2G6S_116_F:
+                case ProductIxneren.Device2G6S116F:
                     return new Device2G6S116F(ver);
-                case ProductIxneren.Switch2G2S_710_F:
+                case ProductIxneren.Device2G2710F:
                     return new Device2G2710F(ver);
-                case ProductIxneren.Switch2G2S_214_F:
+                case ProductIxneren.Device2G2214F:
                     return new Device2G2214F(ver);
-                case ProductIxneren.Switch2G1S_10_F_SP1:
+                case ProductIxneren.Device2G10SF:
                     return new Device2G10SF(ver);
-                case ProductIxneren.Switch2G2S_14_F:
+                case ProductIxneren.Device2G2S14F:
                     return new Device2G2S14F(ver);
-                case ProductIxneren.Switch2G2S_14_F_Plus:
+                case ProductIxneren.Device2G2S14FPlus:
                     return new Device2G2S14FPlus(ver);
-                case ProductIxneren.Switch2G2S_14_F_HP:
+                case ProductIxneren.Device2G2S14FHP:
                     return new Device2G2S14FHP(ver);
-                case ProductIxneren.Switch2G2S_14_F_uS:
+                case ProductIxneren.Device2G2S14FuS:
                     return new Device2G2S14FuS(ver);
-                case ProductIxneren.Switch2G2S_14_F_1uS:
+                case ProductIxneren.Device2G2S14F1uS:
                     return new Device2G2S14F1uS(ver);
-                case ProductIxneren.Switch2G2S_14_F_1uS60:
+                case ProductIxneren.Device2G2S14F1uS60:
                     return new Device2G2S14F1uS60(ver);
-                case ProductIxneren.Switch2G2_08_F_Plus:
+                case ProductIxneren.Device2G2C08FPlus:
                     return new Device2G2C08FPlus(ver);
-                case ProductIxneren.Switch2G2_08_F_HP:
+                case ProductIxneren.Device2G2C08FHP:
                     return new Device2G2C08FHP(ver);
-                case ProductIxneren.Switch2G1C_08_FC_Plus:
+                case ProductIxneren.Device2G1C08FCPlus:
                     return new Device2G1C08FCPlus(ver);
-                case ProductIxneren.Switch2G1C_08_FC_uS:
+                case ProductIxneren.Device2G1C08FCuS:
                     return new Device2G1C08FCuS(ver);
-                case ProductIxneren.Switch2G2_08_F_uS:
+                case ProductIxneren.Device2G2C08FuS:
                     return new Device2G2C08FuS(ver);
-                case ProductIxneren.Switch2G2_08_F_1uS:
+                case ProductIxneren.Device2G2C08F1uS:
                     return new Device2G2C08F1uS(ver);
-                case ProductIxneren.Device2G_8S_00_F:
+                case ProductIxneren.Device2G2C8S00F:
                     return new Device2G2C8S00F(ver);
-                case ProductIxneren.Device2G_8S_00_F_1:
+                case ProductIxneren.Device2G2C8S00F1:
                     return new Device2G2C8S00F1(ver);
-                case ProductIxneren.Switch2G1S_03_FCR:
+                case ProductIxneren.Device2G1S03FCR:
                     return new Device2G1S03FCR(ver);
 
-                case ProductIxneren.DeviceObretoGama1:
+                case ProductIxneren.DeviceObretoGamaG1:
                     return new DeviceObretoGama1(ver);
-                case ProductIxneren.DeviceObretoGama2:
+                case ProductIxneren.DeviceObretoGamaG2:
                     return new DeviceObretoGama2(ver);
-                case ProductIxneren.DeviceObretoGama2UsbToEth:
+                case ProductIxneren.DeviceObretoGamaG2E:
                     return new DeviceObretoGamaG2E(ver);
-                case ProductIxneren.DeviceObretoGama3:
+                case ProductIxneren.DeviceObretoGamaG3:
                     return new DeviceObretoGama3(ver);
 
-                case ProductIxneren.Switch2G2S14GuS:
+                case ProductIxneren.Device2G2S14GuS:
                     return new Device2G2S14GuS(ver);
-                case ProductIxneren.Switch2G2S14G1uS:
+                case ProductIxneren.Device2G2S14G1uS:
                     return new Device2G2S14G1uS(ver);
-                case ProductIxneren.Switch2G2S02GuS:
+                case ProductIxneren.Device2G2S02GuS:
                     return new Device2G2S02GuS(ver);
-                case ProductIxneren.Switch2G2S03GuS:
+                case ProductIxneren.Device2G2S03GuS:
                     return new Device2G2S03GuS(ver);
-                case ProductIxneren.Switch2G2S03GC:
+                case ProductIxneren.Device2G2S03GC:
                     return new Device2G2S03GC(ver);
-                case ProductIxneren.Switch2G2S30G:
+                case ProductIxneren.Device2G2S30G:
                     return new Device2G2S30G(ver);
-                case ProductIxneren.Switch2G2C080GuS:
+                case ProductIxneren.Device2G2C08GuS:
                     return new Device2G2C08GuS(ver);
-                case ProductIxneren.Switch2G2C080G1uS:
+                case ProductIxneren.Device2G2C08G1uS:
                     return new Device2G2C08G1uS(ver);
-                case ProductIxneren.Switch2G1C080GCuS:
+                case ProductIxneren.Device2G1C08GCuS:
                     return new Device2G1C08GCuS(ver);
-                case ProductIxneren.Switch2G1C080GC1uS:
+                case ProductIxneren.Device2G1C08GC1uS:
                     return new Device2G1C08GC1uS(ver);
-                case ProductIxneren.Switch2G8S00G:
+                case ProductIxneren.Device2G2C8S00G:
                     return new Device2G2C8S00G(ver);
-                case ProductIxneren.Switch2G8S00G1:
+                case ProductIxneren.Device2G2C8S00G1:
                     return new Device2G2C8S00G1(ver);
-                case ProductIxneren.Switch20G2X80G:
+                case ProductIxneren.Device20G2X80G:
                     return new Device20G2X80G(ver);
-                case ProductIxneren.Switch20G2X8C0G:
+                case ProductIxneren.Device20G2X8C0G:
                     return new Device20G2X8C0G(ver);
 
                 // CallAllVirtualDeviceVariants relies on this null to show which enum values have

@@ -92,7 +92,7 @@ namespace IXNEREN.Simuland4.Devices
             try
             {
                 // Undefined, or any other product, leaves the caches unchanged.
-                if (GetProduct() == ProductIxneren.Product2G2S02FP)
+                if (GetProduct() == ProductIxneren.Device2G2S02FP)
                 {
                     // The same prefix rule applies here: a cache name such as "PortPoeMConfig2"
                     // becomes "PortPoeMPConfig2".
@@ -117,7 +117,7 @@ namespace IXNEREN.Simuland4.Devices
         /// <summary>
         /// Try get product this config is for.
         /// </summary>
-        /// <returns>ProductIxneren.Undefined if the product cannot be determined.</returns>
+        /// <returns>ProductIxneren.Unknown if the product cannot be determined.</returns>
         private ProductIxneren GetProduct()
         {
             // Get basic config
@@ -125,7 +125,7 @@ namespace IXNEREN.Simuland4.Devices
             // A config without a basic cache cannot be matched to a product, so no fix is applied.
             if (configCache == null)
             {
-                return ProductIxneren.Undefined;
+                return ProductIxneren.Unknown;
             }
 
             // Get product item containing either Product2G6S116 or Product2G2S02FP
@@ -133,7 +133,7 @@ namespace IXNEREN.Simuland4.Devices
             // Item names are compared exactly and with case.
             if (configItem == null)
             {
-                return ProductIxneren.Undefined;
+                return ProductIxneren.Unknown;
             }
 
             // Try match product text returned to a ProductIxneren enum
@@ -145,7 +145,7 @@ namespace IXNEREN.Simuland4.Devices
             }
             catch (ArgumentException)
             {
-                return ProductIxneren.Undefined;
+                return ProductIxneren.Unknown;
             }
         }
 

@@ -75,14 +75,14 @@ namespace IXNEREN.Projects.Device
 
 
     /// <summary>
-    /// Group node. Device is set to ProductIxneren.Nothing rather than left null, so code reading
+    /// Group node. Device is set to ProductIxneren.Unknown rather than left null, so code reading
     /// Device on a group gets that value and not a null reference.
     /// </summary>
     public Cfg_DeviceTreeItem(String groupKey)
     {
       Key     = groupKey;
       Group   = new ObservableCollection<Cfg_DeviceTreeItem>();
-      Device  = ProductIxneren.Nothing;
+      Device  = ProductIxneren.Unknown;
     }
 
     #endregion Construction

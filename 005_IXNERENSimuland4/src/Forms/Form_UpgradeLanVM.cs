@@ -393,7 +393,7 @@ namespace IXNEREN.Simuland4.Forms
                 {
                     // A serial of "0", "-", empty or null, or a version of -1, counts as unknown.
                     // The CPU check then waits and an error is shown instead.
-                    if (itemInfouded.IxnerenProduct != ProductIxneren.Unknow &&
+                    if (itemInfouded.IxnerenProduct != ProductIxneren.Unknown &&
                         itemInfouded.Serial != "0" &&
                         itemInfouded.Serial != "-" &&
                         itemInfouded.Serial != String.Empty &&
@@ -587,7 +587,7 @@ namespace IXNEREN.Simuland4.Forms
                     Cfg_DeviceIxnerenFound ixnerenDevice = SelectedProduct as Cfg_DeviceIxnerenFound;
                     if (ixnerenDevice != null)
                     {
-                        if (ixnerenDevice.IxnerenProduct == ProductIxneren.Unknow)
+                        if (ixnerenDevice.IxnerenProduct == ProductIxneren.Unknown)
                             return;
 
                         fwBases = FwContainer.Instance.GetFirmwaresForProduct((Enum)ixnerenDevice.IxnerenProduct);

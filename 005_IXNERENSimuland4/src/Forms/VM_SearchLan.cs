@@ -146,7 +146,7 @@ namespace IXNEREN.Simuland4.Forms
         {
             switch (dev.IxnerenProduct)
             {
-                case ProductIxneren.UNKNOWN:
+                case ProductIxneren.Unknown:
                     // The handler is never removed, so every IxnerenProduct change calls
                     // AddToSearchList again.
                     dev.PropertyChanged += (sender, e) =>
@@ -162,12 +162,12 @@ namespace IXNEREN.Simuland4.Forms
         }
 
         /// <summary>
-        /// With DeviceSync UNKNOWN every product is accepted; otherwise only devices matching
+        /// With DeviceSync Unknown every product is accepted; otherwise only devices matching
         /// DeviceSync are listed.
         /// </summary>
         public bool AddToSearchList(Cfg_DeviceIxnerenFound dev)
         {
-            if (DeviceSync != ProductIxneren.UNKNOWN && dev.IxnerenProduct != DeviceSync)
+            if (DeviceSync != ProductIxneren.Unknown && dev.IxnerenProduct != DeviceSync)
             {
                 return CheckIxnerenProductChange(dev);
             }

@@ -653,7 +653,7 @@ namespace IXNEREN.Simuland4.Models
                 if (cfg_DeviceIxnerenFound.IpString.Equals("127.0.0.1")
                     || cfg_DeviceIxnerenFound.Product.Equals("Unknown")
                     || cfg_DeviceIxnerenFound.Serial.Equals("-")
-                    || cfg_DeviceIxnerenFound.IxnerenProduct == E_IxnerenProduct.Unknow
+                    || cfg_DeviceIxnerenFound.IxnerenProduct == ProductIxneren.Unknown
                     || cfg_DeviceIxnerenFound.FwVerDeviceString.Equals("-"))
                 {
                     return false;
@@ -767,7 +767,7 @@ namespace IXNEREN.Simuland4.Models
 
                     // An unknown product means the device is not supported, and it is treated as
                     // not read.
-                    if (dev.Basic.Product == E_IxnerenProduct.Unknow)
+                    if (dev.Basic.Product == ProductIxneren.Unknown)
                         return null;
 
                     ThrowIfCancellationRequested(token);
@@ -1257,7 +1257,7 @@ namespace IXNEREN.Simuland4.Models
             {
                 // A CPU check runs only once product, serial and version are all known; "0", "-",
                 // empty and null serials and version -1 count as unknown.
-                if (existingDevice.IxnerenProduct != E_IxnerenProduct.Unknow
+                if (existingDevice.IxnerenProduct != ProductIxneren.Unknown
                     && existingDevice.Serial != "0"
                     && existingDevice.Serial != "-"
                     && existingDevice.Serial != string.Empty

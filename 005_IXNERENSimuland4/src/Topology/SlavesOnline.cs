@@ -99,13 +99,13 @@ namespace IXNEREN.Simuland4.Topology
                         // These are separate ifs, not else-ifs. Each product value matches at most
                         // one of them, and a product that matches none gets an empty read list and
                         // no values.
-                        if((obj as IXNEREN.Projects.Cfg_DeviceMios).MiosProduct == DeviceGenerator.ProductMios.TH2 || (obj as IXNEREN.Projects.Cfg_DeviceMios).MiosProduct == DeviceGenerator.ProductMios.MH2)
+                        if((obj as IXNEREN.Projects.Cfg_DeviceMios).MiosProduct == DeviceGenerator.ProductMios.ZaltanorTH2 || (obj as IXNEREN.Projects.Cfg_DeviceMios).MiosProduct == DeviceGenerator.ProductMios.MH2)
                         {
                             rwitems.Add(status.TH2.Temperature);
                             rwitems.Add(status.TH2.Humidity);
                         }
 
-                        if ((obj as IXNEREN.Projects.Cfg_DeviceMios).MiosProduct == DeviceGenerator.ProductMios.H2O)
+                        if ((obj as IXNEREN.Projects.Cfg_DeviceMios).MiosProduct == DeviceGenerator.ProductMios.ZaltanorH2O)
                         {
                             rwitems.Add(status.H2O.State);
                             rwitems.Add(status.H2O.Percentage);
@@ -145,14 +145,14 @@ namespace IXNEREN.Simuland4.Topology
 
                         }
 
-                        if ((obj as IXNEREN.Projects.Cfg_DeviceMios).MiosProduct == DeviceGenerator.ProductMios.D6)
+                        if ((obj as IXNEREN.Projects.Cfg_DeviceMios).MiosProduct == DeviceGenerator.ProductMios.ZaltanorD6)
                         {
                             //Tohle je pro D6
                             rwitems.Add(status.D6.Inputs);
                             rwitems.Add(status.D6.Outputs);
                         }
 
-                        if ((obj as IXNEREN.Projects.Cfg_DeviceMios).MiosProduct == DeviceGenerator.ProductMios.D16)
+                        if ((obj as IXNEREN.Projects.Cfg_DeviceMios).MiosProduct == DeviceGenerator.ProductMios.ZaltanorD16)
                         {
                             //Tohle je pro D16
                             rwitems.Add((status.D16 as IXNEREN.Devices.D6StatusItem).Inputs);
@@ -186,7 +186,7 @@ namespace IXNEREN.Simuland4.Topology
                     if (obj.GetType().Equals(typeof(IXNEREN.Projects.Cfg_DeviceMios)))
                     {
 
-                        if ((obj as IXNEREN.Projects.Cfg_DeviceMios).MiosProduct == DeviceGenerator.ProductMios.TH2 || (obj as IXNEREN.Projects.Cfg_DeviceMios).MiosProduct == DeviceGenerator.ProductMios.MH2)
+                        if ((obj as IXNEREN.Projects.Cfg_DeviceMios).MiosProduct == DeviceGenerator.ProductMios.ZaltanorTH2 || (obj as IXNEREN.Projects.Cfg_DeviceMios).MiosProduct == DeviceGenerator.ProductMios.MH2)
                         {
                             //Tohle by mělo naplnit ten items pro jednotlivá zařízení
                             args.AddValue(16384, 100, status.TH2.Temperature);
@@ -194,7 +194,7 @@ namespace IXNEREN.Simuland4.Topology
 
                         }
 
-                        if ((obj as IXNEREN.Projects.Cfg_DeviceMios).MiosProduct == DeviceGenerator.ProductMios.H2O)
+                        if ((obj as IXNEREN.Projects.Cfg_DeviceMios).MiosProduct == DeviceGenerator.ProductMios.ZaltanorH2O)
                         {
                             //Tohle by mělo naplnit ten items pro jednotlivá zařízení
                             args.AddValue(12288, 100, status.H2O.State);
@@ -247,7 +247,7 @@ namespace IXNEREN.Simuland4.Topology
 
                         }
 
-                        if ((obj as IXNEREN.Projects.Cfg_DeviceMios).MiosProduct == DeviceGenerator.ProductMios.D6)
+                        if ((obj as IXNEREN.Projects.Cfg_DeviceMios).MiosProduct == DeviceGenerator.ProductMios.ZaltanorD6)
                         {
                             //Tohle je pro D6
                             args.AddValue(8193, 1, status.D6.Input1);
@@ -266,7 +266,7 @@ namespace IXNEREN.Simuland4.Topology
 
                         }
 
-                        if ((obj as IXNEREN.Projects.Cfg_DeviceMios).MiosProduct == DeviceGenerator.ProductMios.D16)
+                        if ((obj as IXNEREN.Projects.Cfg_DeviceMios).MiosProduct == DeviceGenerator.ProductMios.ZaltanorD16)
                         {
                             // Channels 1 to 6 come through the D6StatusItem view and channels 7 to
                             // 16 from D16's own members. Both sets are filled by the same Inputs

@@ -74,9 +74,9 @@ namespace IXNEREN.Devices
         private DeviceGenerator.ProductIxneren _Product;
         public DeviceGenerator.ProductIxneren Product {
             get {
-                // UNKNOWN counts as "not parsed", so a name that parses to UNKNOWN is parsed again
+                // Unknown counts as "not parsed", so a name that parses to Unknown is parsed again
                 // each time; a name outside the enum, or a null one, throws on every read.
-                if (_Product == DeviceGenerator.ProductIxneren.UNKNOWN) {
+                if (_Product == DeviceGenerator.ProductIxneren.Unknown) {
                     _Product = (DeviceGenerator.ProductIxneren)Enum.Parse(typeof(DeviceGenerator.ProductIxneren), Name);
                 }
                 return _Product;
@@ -101,7 +101,7 @@ namespace IXNEREN.Devices
         private DeviceGenerator.ProductMios _Product;
         public DeviceGenerator.ProductMios Product {
             get {
-                if (_Product == DeviceGenerator.ProductMios.UNKNOWN) {
+                if (_Product == DeviceGenerator.ProductMios.Unknown) {
                     _Product = (DeviceGenerator.ProductMios)Enum.Parse(typeof(DeviceGenerator.ProductMios), Name);
                 }
                 return _Product;
