@@ -3,6 +3,10 @@ namespace IXNEREN.Simuland4.SnmpSharpNet;
 public enum PduType : byte
 {
     /// <summary>
+    /// No type chosen: the default value 0 of a PduType field.
+    /// </summary>
+    Unknown = 0,
+    /// <summary>
     /// Values are BER context tags: 0xA0 plus the PDU number, so Set is 3.
     /// </summary>
     Get = 0xA0,

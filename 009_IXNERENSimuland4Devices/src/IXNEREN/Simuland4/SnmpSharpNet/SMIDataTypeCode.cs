@@ -18,9 +18,12 @@ public enum SMIDataTypeCode : byte
     TimeTicks = 0x43,
     Opaque = 0x44,
     Counter64 = 0x46,
-    NoSuchObject = 0xc0,
-    NoSuchInstance = 0xc1,
-    EndOfMibView = 0xc2,
+    /// <summary>
+    /// RFC 3416 varbind exceptions: context-specific tags [0], [1] and [2] of an IMPLICIT NULL.
+    /// </summary>
+    NoSuchObject = 0x80,
+    NoSuchInstance = 0x81,
+    EndOfMibView = 0x82,
     Sequence = 0x30,
     PartyClock = 0x47,
 }
