@@ -462,7 +462,7 @@ namespace IXNEREN.Simuland4.Devices
 
 			if (!Descriptors.ContainsKey(srcProp.Key))
 			{
-				context.Report.Add(CreateReportEntry(isChanged ? ReportCategory.Changed : ReportCategory.Missing,
+				context.Report.Add(CreateReportEntry(isChanged ? ReportCategory.Critical : ReportCategory.Info,
 					context.SourceKey, srcProp.Key, TM_Text.MigrationDetailPropertyNotAvailable,
 					srcProp.Value, null));
 				return;
@@ -473,7 +473,7 @@ namespace IXNEREN.Simuland4.Devices
 			var dstIdx = destCacheEntry.FindIndex(p => string.Equals(p.Key, srcProp.Key, StringComparison.Ordinal));
 			if (dstIdx < 0)
 			{
-				context.Report.Add(CreateReportEntry(isChanged ? ReportCategory.Changed : ReportCategory.Missing,
+				context.Report.Add(CreateReportEntry(isChanged ? ReportCategory.Critical : ReportCategory.Info,
 					context.SourceKey, srcProp.Key, TM_Text.MigrationDetailPropertyNotInCache,
 					srcProp.Value, null));
 				return;
@@ -496,7 +496,7 @@ namespace IXNEREN.Simuland4.Devices
 			if (!MigrationSafety.IsValueSafeToCopy(srcProp.Value, dstValue, out var unsafeReason))
 			{
 				var safetyDetail = TranslateSafetyReason(srcProp.Value, dstValue);
-				context.Report.Add(CreateReportEntry(isChanged ? ReportCategory.Changed : ReportCategory.Missing,
+				context.Report.Add(CreateReportEntry(isChanged ? ReportCategory.Critical : ReportCategory.Info,
 					this.Key, srcProp.Key, safetyDetail, srcProp.Value, dstValue));
 				return;
 			}
@@ -540,7 +540,7 @@ namespace IXNEREN.Simuland4.Devices
 				var ok = PortValueRemapper.TryRemapPortIndex(portIndex, srcPortInfo, dstPortInfo,
 					dstValue, out var remapped, out var reason);
 				destCacheEntry[dstIdx] = new KeyValuePair<string, object>(srcProp.Key, remapped);
-				context.Report.Add(CreateReportEntry(ok ? ReportCategory.Migrated : (isChanged ? ReportCategory.Changed : ReportCategory.Missing),
+				context.Report.Add(CreateReportEntry(ok ? ReportCategory.Migrated : (isChanged ? ReportCategory.Critical : ReportCategory.Info),
 					this.Key, srcProp.Key, reason,
 					srcProp.Value, dstValue));
 				return true;

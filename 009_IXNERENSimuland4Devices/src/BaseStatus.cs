@@ -1,6 +1,5 @@
 using System.Net.Sockets;
 using System.Windows;
-using IXNEREN.COM;
 
 namespace IXNEREN.Simuland4.Devices; 
 
@@ -9,6 +8,6 @@ public abstract class BaseStatus : BaseConfig {
 	/// Status values are not cached, so each read goes to the device.
 	/// </summary>
 	public BaseStatus() {
-		SetReadCache(fCacheRead: false);
+		SetReadCache(en: false);
 	}
 }

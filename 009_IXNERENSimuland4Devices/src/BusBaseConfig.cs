@@ -4,7 +4,7 @@ namespace IXNEREN.Simuland4.Devices;
 /// <summary>
 /// Bus-Basisklasse für alle Busmodule mit Labels für Events im Client. 
 /// </summary>
-public class BusBaseConfig : IndexConfig, IIndexName, Configs.ILabel_BusPort, ILabel, Configs.IEvent_Bus
+public class BusBaseConfig : IndexConfig, IIndexName, ILabel_BusPort, ILabel, IEvent_Bus
 {
 	/// <summary>
 	/// Null by default. It is not shown in the editor.

@@ -1,6 +1,5 @@
 using IXNEREN.Share;
 using System.Linq;
-using static IXNEREN.Simuland4.Devices.DesignHelpers.MiscFunctions;
 
 namespace IXNEREN.Simuland4.Devices
 {

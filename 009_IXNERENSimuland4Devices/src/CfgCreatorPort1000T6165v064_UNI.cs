@@ -50,7 +50,7 @@ namespace IXNEREN.Simuland4.Devices
                 SetCfgRW(() => cc.EgressMode, new PgmRegUniSwitchPort(PgmPortIndex, 4, 3, 2, new PgmRegUniConverter_PortAtu6097EgressMode()));
                 // Port association has no device access here; reads return a fixed all-false
                 // value.
-                SetCfgRW(() => cc.PortAssociation, new PgmDummy() { MockVal = new MultiBools(false) });
+                SetCfgRW(() => cc.PortAssociation, new PgmDummy() { MockVal = new MultiBools(PgmPortCount, false) });
             }
             else if (c.GetType().Equals(typeof(PortMirrorV01Config)))
             {

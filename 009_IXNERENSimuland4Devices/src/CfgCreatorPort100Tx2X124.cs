@@ -1,5 +1,4 @@
 using System.Linq;
-using static IXNEREN.Simuland4.Devices.DesignHelpers.MiscFunctions;
 using IXNEREN.Share;
 
 namespace IXNEREN.Simuland4.Devices

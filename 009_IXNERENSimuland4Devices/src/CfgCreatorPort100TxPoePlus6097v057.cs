@@ -13,7 +13,7 @@ namespace IXNEREN.Simuland4.Devices
         public CfgCreatorPort100TxPoePlus6097v057 (int idx, int[] remap) : base(idx, remap) { }
 
         protected override PortControlBaseConfig NewControl () { return new PortControl100TxConfigV2(); }
-        protected override IXNEREN.Share.PortStatsBaseStatus NewStats () { return new PortStats6097StatusSNMP(); }
+        protected override PortStatsBaseStatus NewStats () { return new PortStats6097StatusSNMP(); }
 
         protected override void SetConfigRW (BaseConfig c)
         {

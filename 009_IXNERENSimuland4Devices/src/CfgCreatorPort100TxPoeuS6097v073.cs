@@ -7,9 +7,9 @@ namespace IXNEREN.Simuland4.Devices
     {
         public CfgCreatorPort100TxPoeuS6097V073 (int idx, int[] remap, PortPoeMType poeType = PortPoeMType.HiPoE_PlusPlus) : base(idx, remap, poeType) { }
 
-        protected override IXNEREN.Share.PortPoeBaseStatus NewPoeStatus () { return new PortPoeuSStatusV073(); }
+        protected override PortPoeBaseStatus NewPoeStatus () { return new PortPoeuSStatusV073(); }
 
-        protected override void SetConfigRW (IXNEREN.Share.BaseConfig c)
+        protected override void SetConfigRW (BaseConfig c)
         {
             if (c.GetType().Equals(typeof(PortPoeuSStatusV073)))
             {

@@ -226,13 +226,13 @@ namespace IXNEREN.Simuland4.Devices
                 // older register layout.
                 SetCfgRW(() => cc.Membership, new PgmPortVlanUni(this.PgmPortIndex, this.PgmPortCount));
                 // Priority combines two separate register fields into one value.
-                SetCfgRW(() => cc.Priority, new PgmRegUniSwitchPortDual(this.PgmPortIndex, (uint)7, (uint)15, (uint)13, (uint)8, (uint)2, 0));
-                SetCfgRW(() => cc.InitialPriority, new PgmRegUniSwitchPort(this.PgmPortIndex, (uint)4, (uint)6, (uint)4, new PgmRegUniConverter_PortInitialPriority()));
-                SetCfgRW(() => cc.ForceVid, new PgmRegUniSwitchPort(this.PgmPortIndex, (uint)7, (uint)12));
-                SetCfgRW(() => cc.DefaultVid, new PgmRegUniSwitchPort(this.PgmPortIndex, (uint)7, (uint)11, (uint)0));
-                SetCfgRW(() => cc.Mode, new PgmRegUniSwitchPort(this.PgmPortIndex, (uint)8, (uint)11, (uint)10, new PgmRegUniConverter_PortVlan6097Mode()));
-                SetCfgRW(() => cc.DiscardTag, new PgmRegUniSwitchPort(this.PgmPortIndex, (uint)8, (uint)9));
-                SetCfgRW(() => cc.DiscardUnTag, new PgmRegUniSwitchPort(this.PgmPortIndex, (uint)8, (uint)8));
+                SetCfgRW(() => cc.Priority, new PgmRegUniSwitchPortDual(this.PgmPortIndex, 7, 15, 13, 8, 2, 0));
+                SetCfgRW(() => cc.InitialPriority, new PgmRegUniSwitchPort(this.PgmPortIndex, 4, 6, 4, new PgmRegUniConverter_PortInitialPriority()));
+                SetCfgRW(() => cc.ForceVid, new PgmRegUniSwitchPort(this.PgmPortIndex, 7, 12));
+                SetCfgRW(() => cc.DefaultVid, new PgmRegUniSwitchPort(this.PgmPortIndex, 7, 11, 0));
+                SetCfgRW(() => cc.Mode, new PgmRegUniSwitchPort(this.PgmPortIndex, 8, 11, 10, new PgmRegUniConverter_PortVlan6097Mode()));
+                SetCfgRW(() => cc.DiscardTag, new PgmRegUniSwitchPort(this.PgmPortIndex, 8, 9));
+                SetCfgRW(() => cc.DiscardUnTag, new PgmRegUniSwitchPort(this.PgmPortIndex, 8, 8));
                 return;
             }
             #endregion

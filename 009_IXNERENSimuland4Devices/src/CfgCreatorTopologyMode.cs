@@ -32,7 +32,8 @@ namespace IXNEREN.Simuland4.Devices
 			if (c.GetType().Equals(typeof(TopologyModeConfig)))
 			{
 				TopologyModeConfig cc = (TopologyModeConfig)c;
-				SetCfgRW(() => cc.Mode, new PgmTopologyModeSNMP((int)TopologyMode.Mode));
+				// Id 1: the mode is column 1 of the topology group (OID 1.9.1.0).
+				SetCfgRW(() => cc.Mode, new PgmTopologyModeSNMP(1));
 
 				return;
 			}
@@ -40,7 +41,7 @@ namespace IXNEREN.Simuland4.Devices
 			{
 				TopologyModeWithoutRingConfig cc = (TopologyModeWithoutRingConfig)c;
 				// Both variants bind Mode to the same address; only the config type differs.
-				SetCfgRW(() => cc.Mode, new PgmTopologyModeSNMP((int)TopologyMode.Mode));
+				SetCfgRW(() => cc.Mode, new PgmTopologyModeSNMP(1));
 
 				return;
 			}

@@ -1,4 +1,5 @@
 using System;
+using IXNEREN.Share;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -25,8 +25,8 @@ namespace IXNEREN.Simuland4.Devices
         public string snmp2comunity = "read";
         public string snmp3user = "master";
         public string snmp3auth = "mastermaster";
-        public IXNEREN.Share.Snmp3AuthProtocols snmp3authProto = Share.Snmp3AuthProtocols.SHA;
-        public IXNEREN.Share.Snmp3PrivProtocols snmp3privProto = Share.Snmp3PrivProtocols.AES;
+        public IXNEREN.Share.Snmp3AuthProtocols snmp3authProto = Share.Snmp3AuthProtocols.SHA1;
+        public IXNEREN.Share.Snmp3PrivProtocols snmp3privProto = Share.Snmp3PrivProtocols.AES128;
         public string snmp3priv = "mastermaster";
         public string MiosId = "";
 

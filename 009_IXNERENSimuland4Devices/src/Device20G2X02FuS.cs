@@ -13,20 +13,20 @@ namespace IXNEREN.Simuland4.Devices
 		/// Copper ports get the device itself as their PoE power-limit source, so the limits below
 		/// apply to them.
 		/// </summary>
-		protected override IXNEREN.Simuland4.Ports.CfgCreatorPort NewPortCfgCreator(int idx)
+		protected override CfgCreatorPort NewPortCfgCreator(int idx)
 		{
-			var creator = (IXNEREN.Simuland4.Ports.CfgCreatorPort)null;
+			var creator = (CfgCreatorPort)null;
 			switch (idx)
 			{
 				case 0:
 				case 1:
-					creator = new IXNEREN.Simuland4.Ports.CfgCreatorPort100TxPoeuS6393(idx, PortRemap, IXNEREN.Simuland4.Ports.PortPoeMType.HiPoE_PlusPlus);
-					(creator as IXNEREN.Simuland4.Ports.CfgCreatorPort100TxPoeuS6393).PortPoePowerLimits = this;
+					creator = new CfgCreatorPort100TxPoeuS6393(idx, PortRemap, PortPoeMType.HiPoE_PlusPlus);
+					(creator as CfgCreatorPort100TxPoeuS6393).PortPoePowerLimits = this;
 					break;
 				case 2:
 				case 3:
-					if (Version >= 71) creator = new IXNEREN.Simuland4.Ports.CfgCreatorPortSFP10G6393v071(idx, PortRemap);
-					else creator = new IXNEREN.Simuland4.Ports.CfgCreatorPortSFP10G6393v068(idx, PortRemap);
+					if (Version >= 71) creator = new CfgCreatorPortSFP10G6393v071(idx, PortRemap);
+					else creator = new CfgCreatorPortSFP10G6393v068(idx, PortRemap);
 					break;
 			}
 			return creator;

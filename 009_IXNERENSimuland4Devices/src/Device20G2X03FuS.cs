@@ -13,21 +13,21 @@ namespace IXNEREN.Simuland4.Devices
 		/// The three copper ports use the device as their PoE power-limit source; the SFP template
 		/// changes at version 71.
 		/// </summary>
-		protected override IXNEREN.Simuland4.Ports.CfgCreatorPort NewPortCfgCreator(int idx)
+		protected override CfgCreatorPort NewPortCfgCreator(int idx)
 		{
-			var creator = (IXNEREN.Simuland4.Ports.CfgCreatorPort)null;
+			var creator = (CfgCreatorPort)null;
 			switch (idx)
 			{
 				case 0:
 				case 1:
 				case 2:
-					creator = new IXNEREN.Simuland4.Ports.CfgCreatorPort100TxPoeuS6393(idx, PortRemap, IXNEREN.Simuland4.Ports.PortPoeMType.HiPoE_PlusPlus);
-					(creator as IXNEREN.Simuland4.Ports.CfgCreatorPort100TxPoeuS6393).PortPoePowerLimits = this;
+					creator = new CfgCreatorPort100TxPoeuS6393(idx, PortRemap, PortPoeMType.HiPoE_PlusPlus);
+					(creator as CfgCreatorPort100TxPoeuS6393).PortPoePowerLimits = this;
 					break;
 				case 3:
 				case 4:
-					if(Version >= 71) creator = new IXNEREN.Simuland4.Ports.CfgCreatorPortSFP10G6393v071(idx, PortRemap);
-					else creator = new IXNEREN.Simuland4.Ports.CfgCreatorPortSFP10G6393v068(idx, PortRemap);
+					if(Version >= 71) creator = new CfgCreatorPortSFP10G6393v071(idx, PortRemap);
+					else creator = new CfgCreatorPortSFP10G6393v068(idx, PortRemap);
 					break;
 			}
 			return creator;

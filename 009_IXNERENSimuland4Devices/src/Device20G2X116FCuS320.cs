@@ -26,13 +26,13 @@ namespace IXNEREN.Simuland4.Devices
 				return 0;
 			}
 		}
-		protected override IXNEREN.Simuland4.Ports.CfgCreatorPort NewPortCfgCreator(int idx)
+		protected override CfgCreatorPort NewPortCfgCreator(int idx)
 		{
 			// From version 69 the base picks the templates; it enables PoE for idx less than
 			// TotalPoEPorts, which is 8 here.
 			if(Version >= 69)
 				return base.NewPortCfgCreator(idx);
-			var creator = (IXNEREN.Simuland4.Ports.CfgCreatorPort)null;
+			var creator = (CfgCreatorPort)null;
 			switch (idx)
 			{
 				case 0:
@@ -45,9 +45,9 @@ namespace IXNEREN.Simuland4.Devices
 				case 7:
 					// Before version 69, ports 0 to 7 have PoE and ports 8 to 15 do not.
 					if (Version >= 67)
-						creator = new IXNEREN.Simuland4.Ports.CfgCreatorPort100Tx2X124v067(idx, PortRemap, true) { PortPoePowerLimits = this };
+						creator = new CfgCreatorPort100Tx2X124v067(idx, PortRemap, true) { PortPoePowerLimits = this };
 					else
-						creator = new IXNEREN.Simuland4.Ports.CfgCreatorPort100Tx2X124v065(idx, PortRemap, true) { PortPoePowerLimits = this };
+						creator = new CfgCreatorPort100Tx2X124v065(idx, PortRemap, true) { PortPoePowerLimits = this };
 					break;
 				case 8:
 				case 9:
@@ -57,18 +57,18 @@ namespace IXNEREN.Simuland4.Devices
 				case 13:
 				case 14:
 				case 15:
-					if (Version >= 67) creator = new IXNEREN.Simuland4.Ports.CfgCreatorPort100Tx2X124v067(idx, PortRemap, false);
-					else creator = new IXNEREN.Simuland4.Ports.CfgCreatorPort100Tx2X124v065(idx, PortRemap, false);
+					if (Version >= 67) creator = new CfgCreatorPort100Tx2X124v067(idx, PortRemap, false);
+					else creator = new CfgCreatorPort100Tx2X124v065(idx, PortRemap, false);
 					break;
 				case 16:
 				case 17:
-					if(Version >= 71) creator = new IXNEREN.Simuland4.Ports.CfgCreatorPortSFP2X124v071(idx, PortRemap);
-					else if (Version >= 67) creator = new IXNEREN.Simuland4.Ports.CfgCreatorPortSFP2X124v067(idx, PortRemap);
-					else creator = new IXNEREN.Simuland4.Ports.CfgCreatorPortSFP2X124v065(idx, PortRemap);
+					if(Version >= 71) creator = new CfgCreatorPortSFP2X124v071(idx, PortRemap);
+					else if (Version >= 67) creator = new CfgCreatorPortSFP2X124v067(idx, PortRemap);
+					else creator = new CfgCreatorPortSFP2X124v065(idx, PortRemap);
 					break;
 				case 18:
-					if (Version >= 67) creator = new IXNEREN.Simuland4.Ports.CfgCreatorPort1000T2X124v067(idx, PortRemap, false);
-					else creator = new IXNEREN.Simuland4.Ports.CfgCreatorPort1000T2X124v065(idx, PortRemap);
+					if (Version >= 67) creator = new CfgCreatorPort1000T2X124v067(idx, PortRemap, false);
+					else creator = new CfgCreatorPort1000T2X124v065(idx, PortRemap);
 					break;
 			}
 			return creator;

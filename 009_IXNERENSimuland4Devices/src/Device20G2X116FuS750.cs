@@ -20,9 +20,9 @@ namespace IXNEREN.Simuland4.Devices
 				return 0;
 			}
 		}
-		protected override IXNEREN.Simuland4.Ports.CfgCreatorPort NewPortCfgCreator(int idx)
+		protected override CfgCreatorPort NewPortCfgCreator(int idx)
 		{
-			var creator = (IXNEREN.Simuland4.Ports.CfgCreatorPort)null;
+			var creator = (CfgCreatorPort)null;
 			switch (idx)
 			{
 				case 00:
@@ -44,21 +44,21 @@ namespace IXNEREN.Simuland4.Devices
 					// From version 69 PoE depends on idx less than TotalPoEPorts, which a subclass
 					// can lower. Before that all 16 ports have PoE.
 					if (Version >= 69)
-						creator = new IXNEREN.Simuland4.Ports.CfgCreatorPort100Tx2X124v067(idx, PortRemap, idx < this.TotalPoEPorts) { PortPoePowerLimits = this };
+						creator = new CfgCreatorPort100Tx2X124v067(idx, PortRemap, idx < this.TotalPoEPorts) { PortPoePowerLimits = this };
 					else if (Version >= 67)
-						creator = new IXNEREN.Simuland4.Ports.CfgCreatorPort100Tx2X124v067(idx, PortRemap, true) { PortPoePowerLimits = this };
+						creator = new CfgCreatorPort100Tx2X124v067(idx, PortRemap, true) { PortPoePowerLimits = this };
 					else
-						creator = new IXNEREN.Simuland4.Ports.CfgCreatorPort100Tx2X124v065(idx, PortRemap, true) { PortPoePowerLimits = this };
+						creator = new CfgCreatorPort100Tx2X124v065(idx, PortRemap, true) { PortPoePowerLimits = this };
 					break;
 				case 16:
 				case 17:
-					if(Version >= 71) creator = new IXNEREN.Simuland4.Ports.CfgCreatorPortSFP2X124v071(idx, PortRemap);
-					else if (Version >= 67) creator = new IXNEREN.Simuland4.Ports.CfgCreatorPortSFP2X124v067(idx, PortRemap);
-					else creator = new IXNEREN.Simuland4.Ports.CfgCreatorPortSFP2X124v065(idx, PortRemap);
+					if(Version >= 71) creator = new CfgCreatorPortSFP2X124v071(idx, PortRemap);
+					else if (Version >= 67) creator = new CfgCreatorPortSFP2X124v067(idx, PortRemap);
+					else creator = new CfgCreatorPortSFP2X124v065(idx, PortRemap);
 					break;
 				case 18:
-					if (Version >= 67) creator = new IXNEREN.Simuland4.Ports.CfgCreatorPort1000T2X124v067(idx, PortRemap, false);
-					else creator = new IXNEREN.Simuland4.Ports.CfgCreatorPort1000T2X124v065(idx, PortRemap);
+					if (Version >= 67) creator = new CfgCreatorPort1000T2X124v067(idx, PortRemap, false);
+					else creator = new CfgCreatorPort1000T2X124v065(idx, PortRemap);
 					break;
 			}
 			return creator;

@@ -6,7 +6,7 @@ namespace IXNEREN.Simuland4.Devices
     /// <summary>
     /// Four PoE ports, one gigabit copper port and two 10G SFP ports, seven in all.
     /// </summary>
-    [Translates.InDevelopment(true)]
+    [InDevelopment(true)]
     internal class Device20G2X14FuS : Device20G2X30FuS
     {
         public Device20G2X14FuS() : base() { }

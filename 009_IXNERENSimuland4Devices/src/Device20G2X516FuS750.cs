@@ -8,7 +8,7 @@ namespace IXNEREN.Simuland4.Devices
     /// 4x            1G PoE
     /// 2xSFP
     /// </summary>
-    [Translates.InDevelopment(true)]
+    [InDevelopment(true)]
     class Device20G2X516FuS750 : Device20G2X116FuS750, IPoePowerPerPortConfig
     {
         public Device20G2X516FuS750() : base() { }

@@ -47,15 +47,15 @@ namespace IXNEREN.Simuland4.Devices
             {
                 if (Version >= 73)
                 {
-                    ccreator = new CfgCreatorPort100TxPoeuS6097V073(idx, PortRemap, CfgCreatorPort100TxPoeuS6097.PortPoeMType.HiPoE_PlusPlus);
+                    ccreator = new CfgCreatorPort100TxPoeuS6097V073(idx, PortRemap, PortPoeMType.HiPoE_PlusPlus);
                 }
                 else if (Version >= 64)
                 {
-                    ccreator = new CfgCreatorPort100TxPoeuS6097V064(idx, PortRemap, CfgCreatorPort100TxPoeuS6097.PortPoeMType.HiPoE_PlusPlus);
+                    ccreator = new CfgCreatorPort100TxPoeuS6097V064(idx, PortRemap, PortPoeMType.HiPoE_PlusPlus);
                 }
                 else
                 {
-                    ccreator = new CfgCreatorPort100TxPoeuS6097(idx, PortRemap, CfgCreatorPort100TxPoeuS6097.PortPoeMType.HiPoE_PlusPlus);
+                    ccreator = new CfgCreatorPort100TxPoeuS6097(idx, PortRemap, PortPoeMType.HiPoE_PlusPlus);
                 }                
                 (ccreator as CfgCreatorPort100TxPoeuS6097).PortPoePowerLimits = this;
             }

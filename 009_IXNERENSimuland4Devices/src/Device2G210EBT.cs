@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
+using IXNEREN.Share;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -608,7 +608,7 @@ namespace IXNEREN.Simuland4.Devices
     /// <summary>
     /// Picks the port section by index and Version; indexes outside 0..6 return null.
     /// </summary>
-    protected override Simuland4.CfgCreatorPort NewPortCfgCreator(int idx)
+    protected override CfgCreatorPort NewPortCfgCreator(int idx)
     {
       CfgCreatorPort retVal = null;
 

@@ -32,7 +32,7 @@ namespace IXNEREN.Simuland4.Devices
     /// Only indexes 0..3 differ from the base, using PoE-plus sections from Version 24; indexes
     /// 4..6 follow the same Version steps as 2G214E.
     /// </summary>
-    protected override Simuland4.CfgCreatorPort NewPortCfgCreator(int idx)
+    protected override CfgCreatorPort NewPortCfgCreator(int idx)
     {
       CfgCreatorPort retVal = null;
 

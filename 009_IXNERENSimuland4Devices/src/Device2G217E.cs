@@ -152,7 +152,7 @@ namespace IXNEREN.Simuland4.Devices
     /// <summary>
     /// Index 7 (P8) has a single section for every Version; indexes outside 0..10 return null.
     /// </summary>
-    protected override Simuland4.CfgCreatorPort NewPortCfgCreator (int idx)
+    protected override CfgCreatorPort NewPortCfgCreator (int idx)
     {
       CfgCreatorPort retVal = null;
 

@@ -58,7 +58,7 @@ namespace IXNEREN.Simuland4.Devices
             base.InitConfig();
             if (this.Version >= 54)
             {
-                CfgCreatorTopologyMode topologyMode = new CfgCreatorTopologyMode(checkUAT:true);
+                CfgCreatorTopologyMode topologyMode = new CfgCreatorTopologyMode(supportsRing: true);
                 AddFromCreator(topologyMode);
                 // The per-port topology entries are added before the list is built, so the list
                 // wraps entries that already exist in Configs.
@@ -81,7 +81,7 @@ namespace IXNEREN.Simuland4.Devices
                 if (Configs.OfType<MiosGeneralBaseConfig>().Count() > 0)
                 {
                     Configs.Remove(Configs.OfType<MiosGeneralBaseConfig>().SingleOrDefault());
-                    CfgCreatorMiosV50 cfgMiosV50 = new CfgCreatorMiosV50(dot1x: true, lldp: false, cdp: true);
+                    CfgCreatorMiosV50 cfgMiosV50 = new CfgCreatorMiosV50(Bus1Used: true, Bus2Used: false, SyslogUsed: true);
                     AddFromCreator(cfgMiosV50);
                 }
             }

@@ -217,7 +217,7 @@ namespace IXNEREN.Simuland4.Devices
                 int TotalE;
                 // The Syslog flag depends on a SyslogBaseConfig already being in Configs, so this
                 // must run after base.InitConfig and the creators above.
-                CfgCreatorMiosV50 creatorMIOS = new CfgCreatorMiosV50(E01X: true, E20X: false, Syslog: Configs.OfType<SyslogBaseConfig>().Count() > 0);
+                CfgCreatorMiosV50 creatorMIOS = new CfgCreatorMiosV50(Bus1Used: true, Bus2Used: false, SyslogUsed: Configs.OfType<SyslogBaseConfig>().Count() > 0);
                 AddFromCreator(creatorMIOS);
                 CfgCreatorMiosDevices creatorMIOSDev = new CfgCreatorMiosDevices();
                 AddFromCreator(creatorMIOSDev);

@@ -94,7 +94,7 @@ namespace IXNEREN.Simuland4.Devices
             base.InitConfig();
             if (this.Version >= 54)
             {
-                CfgCreatorTopologyMode topologyMode = new CfgCreatorTopologyMode(checkUAT: true);
+                CfgCreatorTopologyMode topologyMode = new CfgCreatorTopologyMode(supportsRing: true);
                 AddFromCreator(topologyMode);
                 AddRstpPorts();
                 _rstpPorts = new TopologyRstpPortListConfig(Configs);
@@ -110,7 +110,7 @@ namespace IXNEREN.Simuland4.Devices
 
                 for (int i = 0; i < 4; i++)
                 {
-                    CfgCreatorRing10V54 cfg = new CfgCreatorRing10V54(i, order: true);
+                    CfgCreatorRing10V54 cfg = new CfgCreatorRing10V54(i, withStatus: true);
                     AddFromCreator(cfg);
                 }
             }
@@ -141,7 +141,7 @@ namespace IXNEREN.Simuland4.Devices
                 if (Configs.OfType<MiosGeneralBaseConfig>().Count() > 0)
                 {
                     Configs.Remove(Configs.OfType<MiosGeneralBaseConfig>().SingleOrDefault());
-                    CfgCreatorMiosV50 cfgMiosV50 = new CfgCreatorMiosV50(dot1x: true, lldp: false, cdp: true);
+                    CfgCreatorMiosV50 cfgMiosV50 = new CfgCreatorMiosV50(Bus1Used: true, Bus2Used: false, SyslogUsed: true);
                     AddFromCreator(cfgMiosV50);
                 }
             }
@@ -187,7 +187,7 @@ namespace IXNEREN.Simuland4.Devices
                 case 5:
                 case 6:
                     if (Version >= 57)
-                        result = new CfgCreatorPort100Fx6097V057(idx, PortRemap, checkRing: true);
+                        result = new CfgCreatorPort100Fx6097V057(idx, PortRemap, extensionStatistics: true);
                     else if (this.Version >= 50)
                         result = new CfgCreatorPort100Fx6097v050(idx, PortRemap);
                     else
@@ -196,7 +196,7 @@ namespace IXNEREN.Simuland4.Devices
                 case 7:
                 case 8:
                     if (Version >= 57)
-                        result = new CfgCreatorPort1000X6097v057(idx, PortRemap, checkRing: true);
+                        result = new CfgCreatorPort1000X6097v057(idx, PortRemap, extensionStatistics: true);
                     else if (Version >= 55)
                         result = new CfgCreatorPort1000X6097v055(idx, PortRemap);
                     else if (this.Version >= 50)
@@ -206,7 +206,7 @@ namespace IXNEREN.Simuland4.Devices
                     break;
                 case 9:
                     if (Version >= 57)
-                        result = new CfgCreatorPort1000T6097v057(idx, PortRemap, checkRing: true);
+                        result = new CfgCreatorPort1000T6097v057(idx, PortRemap, extensionStatistics: true);
                     else if (Version >= 55)
                         result = new CfgCreatorPort1000T6097v055(idx, PortRemap);
                     else if (this.Version >= 50)

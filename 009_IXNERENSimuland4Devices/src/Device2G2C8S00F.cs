@@ -76,7 +76,7 @@ namespace IXNEREN.Simuland4.Devices
 
             for (int i = 0; i < 5; i++)
             {
-                CfgCreatorRing10V54 cfg = new CfgCreatorRing10V54(i, order: true);
+                CfgCreatorRing10V54 cfg = new CfgCreatorRing10V54(i, withStatus: true);
                 AddFromCreator(cfg);
             }
         }

@@ -476,9 +476,9 @@ namespace IXNEREN.Simuland4.Devices
             {
 
                 CfgCreatorMiosV50 addCfgCreatorMiosV50 = new CfgCreatorMiosV50(
-                    trapBitmapIsIont: true,
-                    smartHarnessIsInst: false,
-                    hasSyslog: this.Configs.OfType<SyslogBaseConfig>().Count() > 0);
+                    Bus1Used: true,
+                    Bus2Used: false,
+                    SyslogUsed: this.Configs.OfType<SyslogBaseConfig>().Count() > 0);
                 this.AddFromCreator(addCfgCreatorMiosV50);
 
                 CfgCreatorMiosDevices addCfgCreatorMiosDevices = new CfgCreatorMiosDevices();

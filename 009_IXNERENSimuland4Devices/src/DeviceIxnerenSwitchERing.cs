@@ -168,11 +168,11 @@ namespace IXNEREN.Simuland4.Devices
                 {
                     // Under UNI the membership template includes the CPU port. Otherwise it holds
                     // only the mapped ports.
-                    cc.SetTemplate<MultiBools>(() => cc.Memberships, GetPortMultiBoolsWithCpuPort(true));
+                    cc.SetTemplate(() => cc.Memberships, GetPortMultiBoolsWithCpuPort(true));
                 }
                 else
                 {
-                    cc.SetTemplate<MultiBools>(() => cc.Memberships, GetStaticMacMultiBools());
+                    cc.SetTemplate(() => cc.Memberships, GetStaticMacMultiBools());
                 }
             }
             // The list is built from all Configs after the loop, so it sees every entry added
@@ -505,17 +505,17 @@ namespace IXNEREN.Simuland4.Devices
                 if (c is RemapRingIoConfig)
                 {
                     RemapRingIoConfig cc = (RemapRingIoConfig)c;
-                    cc.SetTemplate<MultiBools>(() => cc.InputSegments, GetInputSegmentsMultiBools());
-                    cc.SetTemplate<MultiBools>(() => cc.OutputDevices, GetOutputDevicesMultiBools());
-                    cc.SetTemplate<MultiBools>(() => cc.OutputPins, GetOutputPinsMultiBools());
+                    cc.SetTemplate(() => cc.InputSegments, GetInputSegmentsMultiBools());
+                    cc.SetTemplate(() => cc.OutputDevices, GetOutputDevicesMultiBools());
+                    cc.SetTemplate(() => cc.OutputPins, GetOutputPinsMultiBools());
 
                 }
                 else if (c is RemapRingIo2Config)
                 {
                     RemapRingIo2Config cc = (RemapRingIo2Config)c;
-                    cc.SetTemplate<MultiBools>(() => cc.InputSegments, GetInputSegmentsMultiBools());
-                    cc.SetTemplate<MultiBools>(() => cc.OutputDevices, GetOutputDevicesMultiBools());
-                    cc.SetTemplate<MultiBools>(() => cc.OutputPins, GetOutputPinsMultiBools());
+                    cc.SetTemplate(() => cc.InputSegments, GetInputSegmentsMultiBools());
+                    cc.SetTemplate(() => cc.OutputDevices, GetOutputDevicesMultiBools());
+                    cc.SetTemplate(() => cc.OutputPins, GetOutputPinsMultiBools());
                 }
             }
             _remap = new RemapList(Configs);
@@ -554,8 +554,8 @@ namespace IXNEREN.Simuland4.Devices
                     cc.PinName = GetSegmentName(cc.Index);
                     cc.PinDevice = GetSegmentDevice(cc.Index);
 
-                    cc.SetTemplate<MultiBools>(() => cc.OutputDevices, GetOutputDevicesMultiBools());
-                    cc.SetTemplate<MultiBools>(() => cc.OutputPins, GetOutputPinsMultiBools());
+                    cc.SetTemplate(() => cc.OutputDevices, GetOutputDevicesMultiBools());
+                    cc.SetTemplate(() => cc.OutputPins, GetOutputPinsMultiBools());
                 }
             }
             _segments = new SegmentList(Configs);
@@ -618,7 +618,7 @@ namespace IXNEREN.Simuland4.Devices
                     {
                         // For the V54 ring config, Off reports NONE and any other setting reports
                         // LAN_RINGMIX.
-                        if ((RingConfig as RingIxnerenConfigV54).Version == RingIxnerenConfigV54.eEnRing.Off)
+                        if ((RingConfig as RingIxnerenConfigV54).Version == RingIxnerenVersion.None)
                         {
                             return IXNEREN.Simuland4.Devices.TopologyMode.NONE;
                         }

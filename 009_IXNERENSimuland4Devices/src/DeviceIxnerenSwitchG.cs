@@ -1,5 +1,4 @@
 using IXNEREN.Share;
-using SimulandFileConverter;
 using System;
 using System.Diagnostics;
 using System.Linq;

@@ -1,6 +1,5 @@
 
 
-using DevExp = IXNEREN.Devices.Metrex485MiniLan485.Exp;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -3,7 +3,6 @@ using System;
 
 
 
-using DevExp = IXNEREN.Devices.Metrex485MiniLan485.Exp;
 
 namespace IXNEREN.Simuland4.Devices
 {

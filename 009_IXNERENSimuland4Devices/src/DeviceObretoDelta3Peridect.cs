@@ -1,5 +1,4 @@
 using DeviceGenerator;
-using SimulandFileConverter;
 using System;
 
 namespace IXNEREN.Simuland4.Devices

@@ -1,5 +1,4 @@
 using DeviceGenerator;
-using SimulandFileConverter;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,5 +1,4 @@
 using DeviceGenerator;
-using SimulandFileConverter;
 using System;
 using System.Collections.Generic;
 using System.Linq;

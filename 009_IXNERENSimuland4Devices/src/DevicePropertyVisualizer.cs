@@ -132,12 +132,12 @@ namespace IXNEREN.Simuland4.Devices
                 object instance = CreateInstance(node.Type);
                 if (instance != null)
                 {
-                    var temps = GetPropertyValue<TemperatureSensors>(instance, nameof(DeviceIxnerenIp.AvailableTemperatureSensors));
-                    var fans = GetPropertyValue<Fans>(instance, nameof(DeviceIxnerenIp.AvailableFans));
+                    var temps = GetPropertyValue<TemperatureSensors>(instance, "AvailableTemperatureSensors");
+                    var fans = GetPropertyValue<Fans>(instance, "AvailableFans");
 
                     // Check if property is overridden
-                    bool tempOverridden = IsPropertyOverriddenInType(node.Type, nameof(DeviceIxnerenIp.AvailableTemperatureSensors));
-                    bool fansOverridden = IsPropertyOverriddenInType(node.Type, nameof(DeviceIxnerenIp.AvailableFans));
+                    bool tempOverridden = IsPropertyOverriddenInType(node.Type, "AvailableTemperatureSensors");
+                    bool fansOverridden = IsPropertyOverriddenInType(node.Type, "AvailableFans");
 
                     tempStr = FormatEnumValue(temps, tempOverridden);
                     fansStr = FormatEnumValue(fans, fansOverridden);

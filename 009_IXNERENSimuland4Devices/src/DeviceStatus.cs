@@ -623,9 +623,9 @@ namespace IXNEREN.Simuland4.Devices
             {
                 string p = null;
                 string v = null;
-                var cs = from c in Configs
-                         where c.Key.Equals(pair.Key)
-                         select c;
+                var cs = from cfg in Configs
+                         where cfg.Key.Equals(pair.Key)
+                         select cfg;
                 // The source has a config this device lacks. If that config carries a Product
                 // value, it is compared with this device's product.
                 if (cs.Count() != 1)

@@ -83,7 +83,7 @@ namespace IXNEREN.Simuland4.Devices
             for (int j = 0; j < IpWatch.Count; j++)
             {
 
-                IpWatchItem ipWatch = IpWatch[j];
+                IpWatchBaseConfig ipWatch = IpWatch[j];
             }
 
             CfgCreatorSntpV49 creatorSntp = new CfgCreatorSntpV49();

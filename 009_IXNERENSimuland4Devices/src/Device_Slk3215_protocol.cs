@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Threading;
 using Microsoft.Win32;
-using IXNEREN.COM;
 
 namespace IXNEREN.Simuland4.Devices; 
 

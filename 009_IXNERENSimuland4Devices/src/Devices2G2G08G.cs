@@ -244,13 +244,13 @@ namespace IXNEREN.Simuland4.Devices
                     if (Version >= 150)
                         cfgPort = new CfgCreatorPort1000T6165v050(idx, this.PortRemap);
                     else if (Version >= 73)
-                        cfgPort = new CfgCreatorPort1000T6165v064_UNI(idx, PortRemap, hasPoe: true, hasMdi: true);
+                        cfgPort = new CfgCreatorPort1000T6165v064_UNI(idx, PortRemap, jumboEna: true, extensionStatistics: true);
                     else if (Version >= 64)
-                        cfgPort = new CfgCreatorPort1000T6165v064(idx, PortRemap, hasPoe: true, hasMdi: true);
+                        cfgPort = new CfgCreatorPort1000T6165v064(idx, PortRemap, jumboEna: true, extensionStatistics: true);
                     else if (Version >= 58)
-                        cfgPort = new CfgCreatorPort1000T6165v058(idx, PortRemap, hasPoe: true, hasMdi: true);
+                        cfgPort = new CfgCreatorPort1000T6165v058(idx, PortRemap, jumboEna: true, extensionStatistics: true);
                     else if (Version >= 57)
-                        cfgPort = new CfgCreatorPort1000T6165v057(idx, PortRemap, hasPoe: false, hasMdi: true);
+                        cfgPort = new CfgCreatorPort1000T6165v057(idx, PortRemap, jumboEna: false, extensionStatistics: true);
                     else if (Version >= 55)
                         cfgPort = new CfgCreatorPort1000T6165v055(idx, PortRemap);
                     else

@@ -11,5 +11,10 @@ namespace IXNEREN.Simuland4.Devices
         {
 
         }
+
+        public override void Add<TItem>(TItem item)
+        {
+            Add((InputsEntry)(object)item);
+        }
     }
 }

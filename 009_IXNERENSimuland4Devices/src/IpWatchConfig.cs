@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace IXNEREN.Simuland4.Devices
 {
-    public class IpWatchBaseConfig : IndexConfig, TranslatesIxnerenShare.Events.ILabel_IpWatchdog, TranslatesIxnerenShare.Events.IEvent_IpWatchdog
+    public class IpWatchBaseConfig : IndexConfig, ILabel_IpWatchdog, IEvent_IpWatchdog
     {
         [ValueDoNotDisplay]
         public string PortName { get; set; }

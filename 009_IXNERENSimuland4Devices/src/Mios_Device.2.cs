@@ -118,7 +118,7 @@ namespace IXNEREN.Simuland4.Devices
 
         string IBasicBaseConfig.Description
         {
-            get { return Description.Value; }
+            get { return (string)Description.Value; }
             set { Description.Value = value; }
         }
 

@@ -46,10 +46,10 @@ namespace IXNEREN.Simuland4.Devices
 				case E_Protocol.Pgm:
 					this.ForcedProtocol = DevProtocol.Pgm;
 					break;
-				case E_Protocol.Snmpv2c:
+				case E_Protocol.Snmp2:
 					this.ForcedProtocol = DevProtocol.Snmpv2c;
 					break;
-				case E_Protocol.Snmpv3:
+				case E_Protocol.Snmp3:
 					this.ForcedProtocol = DevProtocol.Snmpv3;
 					break;
 				default:
@@ -61,7 +61,7 @@ namespace IXNEREN.Simuland4.Devices
 		}
 
 		public NewEthIxnerenConnection(String ip, IAuthenticationPasswords autentication)
-			: this(IPAddress.Parse(ip), autentication, E_Protocol.Unkwnown)
+			: this(IPAddress.Parse(ip), autentication, E_Protocol.NULL)
 		{
 		}
 

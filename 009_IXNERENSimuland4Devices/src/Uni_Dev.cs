@@ -70,12 +70,12 @@ public class Uni_Dev {
 		// CZ and PL fall back to English when their text is empty; if English is empty too the key
 		// itself is returned.
 		switch (Language) {
-		case E_Language.CZ:
+		case E_Language.Czech:
 			if (uni_Translate.cs.Length > 0) {
 				return uni_Translate.cs;
 			}
 			break;
-		case E_Language.PL:
+		case E_Language.Polish:
 			if (uni_Translate.pl.Length > 0) {
 				return uni_Translate.pl;
 			}
@@ -85,7 +85,7 @@ public class Uni_Dev {
 				return uni_Translate.en;
 			}
 			break;
-		case E_Language.EN:
+		case E_Language.English:
 			break;
 		}
 		if (uni_Translate.en.Length > 0) {
@@ -100,12 +100,12 @@ public class Uni_Dev {
 			return p;
 		}
 		switch (Language) {
-		case E_Language.CZ:
+		case E_Language.Czech:
 			if (uni_Translate.cs.Length > 0) {
 				return uni_Translate.cs;
 			}
 			break;
-		case E_Language.PL:
+		case E_Language.Polish:
 			if (uni_Translate.pl.Length > 0) {
 				return uni_Translate.pl;
 			}
@@ -115,7 +115,7 @@ public class Uni_Dev {
 				return uni_Translate.en;
 			}
 			break;
-		case E_Language.EN:
+		case E_Language.English:
 			break;
 		}
 		if (uni_Translate.en.Length > 0) {

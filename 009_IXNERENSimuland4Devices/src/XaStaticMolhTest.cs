@@ -1,5 +1,4 @@
 using IXNEREN.Share;
-using FileConverter = SimulandFileConverter.SimulandFileConverter;
 using IXNEREN.Devices;
 
 

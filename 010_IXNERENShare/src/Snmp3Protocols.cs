@@ -3,9 +3,10 @@ namespace IXNEREN.Share
     public enum Snmp3AuthProtocols
     {
         /// <summary>
-        /// Values start at 3 and are explicit, so they must not be renumbered; ValueDoNotDisplay
+        /// Values are explicit (the last number of the USM protocol OID), so they must not be renumbered; ValueDoNotDisplay
         /// hides members from selection lists.
         /// </summary>
+        MD5 = 2,
         SHA1 = 3,
         [ValueDoNotDisplay]
         SHA224 = 4,
@@ -19,8 +20,9 @@ namespace IXNEREN.Share
     public enum Snmp3PrivProtocols
     {
         /// <summary>
-        /// Explicit numbering starting at 4; hidden members remain valid when they are read back.
+        /// Explicit numbering (the last number of the USM protocol OID); hidden members remain valid when they are read back.
         /// </summary>
+        DES = 2,
         AES128 = 4,
         [ValueDoNotDisplay]
         AES192 = 5,

@@ -2,14 +2,6 @@ using System;
 
 namespace IXNEREN.Simuland4.Devices.Migration
 {
-    public enum MatchType
-    {
-        Exact,
-        SourceInheritsDest,
-        DestInheritsSource,
-        Unmatched
-    }
-
     public class ConfigMatch
     {
         public ConfigMatch(BaseConfig source, BaseConfig destination, Type commonAncestor, MatchType kind)

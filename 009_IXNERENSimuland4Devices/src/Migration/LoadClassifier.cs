@@ -40,7 +40,7 @@ namespace IXNEREN.Simuland4.Devices.Migration
 
          if (srcProduct == dstProduct)
          {
-            return new LoadClassification(srcVersion == dstVersion ? LoadScenario.SameVersion : LoadScenario.VersionUpgrade);
+            return new LoadClassification(srcVersion == dstVersion ? LoadScenario.Identical : LoadScenario.SameProductVersion);
          }
 
          if (!_policy.CanMigrate(srcProduct, dstProduct))

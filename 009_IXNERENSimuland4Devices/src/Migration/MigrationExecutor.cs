@@ -125,7 +125,7 @@ namespace IXNEREN.Simuland4.Devices.Migration
                       TM_Text.MigrationDetailConfigNotAvailable);
 
                   entry.ConfigDisplayName = configName;
-                  entry.PropertyDisplayName = CfgTranslate.ConfigProperty((DeviceGenerator.IKey)match.Source, prop.Key);
+                  entry.PropertyDisplayName = CfgTranslate.ConfigProperty((IKey)match.Source, prop.Key);
                   entry.SourceValueText = MigrationValueFormatter.Format(prop.Value);
                   report.Add(entry);
                }
@@ -152,7 +152,7 @@ namespace IXNEREN.Simuland4.Devices.Migration
 
                   var entry = MigrationReportEntry.Info(key, prop.Key, TM_Text.MigrationDetailDefaultsApplied);
                   entry.ConfigDisplayName = configName;
-                  entry.PropertyDisplayName = CfgTranslate.ConfigProperty((DeviceGenerator.IKey)match.Destination, prop.Key);
+                  entry.PropertyDisplayName = CfgTranslate.ConfigProperty((IKey)match.Destination, prop.Key);
                   entry.DestValueText = MigrationValueFormatter.Format(prop.Value);
                   report.Add(entry);
                }

@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 using System.ComponentModel;
 
 
-namespace IXNEREN.COM
+namespace IXNEREN.Simuland4.Devices
 {
     /// <summary>
     /// Typed wrapper over CollectionBase that gives added items the collection's Project and raises

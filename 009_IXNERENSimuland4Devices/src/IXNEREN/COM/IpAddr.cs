@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 
-namespace IXNEREN.COM
+namespace IXNEREN.Simuland4.Devices
 {
 	public class IpAddr
 	{

@@ -1,3 +1,4 @@
+using DeviceGenerator;
 using IXNEREN.Simuland4.Devices.Resources;
 using System;
 using System.Text;
