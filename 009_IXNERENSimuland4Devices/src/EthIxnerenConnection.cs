@@ -157,10 +157,10 @@ namespace IXNEREN.Simuland4.Devices
                             if (read.Count == 1)
                             {
                                 //撤去コード受け取り
-                                if (read[0] == (uint8_t)PgmSendError.ConnNotFound
-                                    || read[0] == (uint8_t)PgmSendError.ConnNotCommunitating
-                                    || read[0] == (uint8_t)PgmSendError.ConnAlreadyConnected
-                                    || read[0] == (uint8_t)PgmSendError.ConnBusy)
+                                if (read[0] == (uint8_t)PgmSendError.SendErrorInSize
+                                    || read[0] == (uint8_t)PgmSendError.SendErrorInData
+                                    || read[0] == (uint8_t)PgmSendError.SendErrorInAccess
+                                    || read[0] == (uint8_t)PgmSendError.SendErrorInValue)
                                 {
                                     //デバイス側が通信不可状態になった
                                     State = EthernetState.Connecting;
@@ -196,10 +196,10 @@ namespace IXNEREN.Simuland4.Devices
                     if (read.Count == 1)
                     {
                         //撤去コード受け取り
-                        if (read[0] == (uint8_t)PgmSendError.ConnNotFound
-                            || read[0] == (uint8_t)PgmSendError.ConnNotCommunitating
-                            || read[0] == (uint8_t)PgmSendError.ConnAlreadyConnected
-                            || read[0] == (uint8_t)PgmSendError.ConnBusy)
+                        if (read[0] == (uint8_t)PgmSendError.SendErrorInSize
+                            || read[0] == (uint8_t)PgmSendError.SendErrorInData
+                            || read[0] == (uint8_t)PgmSendError.SendErrorInAccess
+                            || read[0] == (uint8_t)PgmSendError.SendErrorInValue)
                         {
                             //デバイス側が通信不可状態になった
                             throw new PgmSendErorrException("PGM communication error", (PgmSendError)read[0]);
