@@ -7,6 +7,7 @@ using IXNEREN.Simuland4.Devices;
 using IXNEREN.Simuland4.SnmpSharpNet;
 using IXNEREN.Translates;
 using DeviceGenerator;
+using StringNameAttribute = IXNEREN.Share.StringNameAttribute;
 using ShareIxneren.Devices;
 using ShareIxneren.Interfaces;
 using System;

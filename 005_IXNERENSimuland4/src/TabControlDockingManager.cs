@@ -283,7 +283,7 @@ namespace IXNEREN.Simuland4
 				else if (controlsWith_I_Close.Count > 1)
 				{
 					confirm = MessageBox.WPFMessageBox.Show(TM_Text.Confirm_SaveChanges + "\n" + header, TM_Text.Form_Confirm,
-						MessageBox.MessageBoxButton.YesNoCancelYesToAllNoToAll, MessageBoxImage.Question, MessageBox.MessageBoxResult.Yes);
+						MessageBox.MessageBoxButton.YesYesToAllNoNoToAllCancel, MessageBoxImage.Question, MessageBox.MessageBoxResult.Yes);
 				}
 
 				Form_ProcessScreen.ShowDialog();

@@ -41,7 +41,7 @@ namespace IXNEREN.Simuland4.Devices
             {
 
                 // An age is reported only for per-port entries; other states in 1 to 7 give -1.
-                if (entryState == ATU_EntryState.Per_Port_8101)
+                if (entryState == ATU_EntryState.DynamicUnicast)
                 {
                     return atuAge;
                 }
@@ -65,12 +65,12 @@ namespace IXNEREN.Simuland4.Devices
                 // any other value falls through to Empty.
                 if (atuAge == -1)
                 {
-                    return ATU_EntryState.Static_NonMgmt_8100;
+                    return ATU_EntryState.StaticUnicast;
                 }
                 if (atuAge >= 1 && atuAge <= 7)
                 {
 
-                    return ATU_EntryState.Per_Port_8101;
+                    return ATU_EntryState.DynamicUnicast;
 
 
                 }
@@ -78,10 +78,10 @@ namespace IXNEREN.Simuland4.Devices
             }
             else if ((highestMacByte & 1) == 1)
             {
-                return ATU_EntryState.Static_Mgmt_8103;
+                return ATU_EntryState.StaticMulticast;
             }
 
-            return ATU_EntryState.Empty;
+            return ATU_EntryState.None;
         }
     }
 }

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Security.Cryptography;
 using System.Collections;
-using IXNEREN.Properties;
 using IXNEREN.Share.MessageBox;
 
 namespace IXNEREN.Share

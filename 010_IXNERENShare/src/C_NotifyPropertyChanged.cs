@@ -1,10 +1,11 @@
 using System.ComponentModel;
+using System.Runtime.CompilerServices;
 
 namespace IXNEREN.Share
 {
     /// <summary>
-    /// Shared INotifyPropertyChanged base. Subclasses must pass the exact property name that
-    /// bindings use.
+    /// Shared INotifyPropertyChanged base. Subclasses pass the exact property name that bindings
+    /// use, or none from within the property itself.
     /// </summary>
     public class C_NotifyPropertyChanged : C_Base, INotifyPropertyChanged
     {
@@ -12,7 +13,7 @@ namespace IXNEREN.Share
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        protected void DoPropertyChanged(string propertyName)
+        protected void DoPropertyChanged([CallerMemberName] string propertyName = null)
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }

@@ -13,6 +13,12 @@ namespace IXNEREN.Share
         TraditionalDES = 6,
         ExtendedDES = 7,
         PhpPass = 8,
-        Ldap = 9
+        Ldap = 9,
+        /// <summary>
+        /// Named by device configurations; CryptGenerator has no crypt for them.
+        /// </summary>
+        AES = 10,
+        AES256 = 11,
+        Sha384 = 12
     }
 }

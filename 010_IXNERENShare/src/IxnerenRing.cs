@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using ShareIxneren.Comm;
-using ShareIxneren.Comm.ResponseEntities;
 using ShareIxneren.Interfaces;
-using IXNEREN.Share.TranslaterLanguages.Translaters;
 
 namespace IXNEREN.Share
 {

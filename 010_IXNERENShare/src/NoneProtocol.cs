@@ -1,4 +1,3 @@
-using ShareIxneren.Comm;
 using ShareIxneren.Interfaces;
 
 namespace IXNEREN.Share

@@ -1,5 +1,4 @@
 using System;
-using IXNEREN.Share.TranslaterLanguages;
 
 namespace IXNEREN.Share
 {

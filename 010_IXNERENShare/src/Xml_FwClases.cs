@@ -1,5 +1,6 @@
 using System;
 using System.Xml.Serialization;
+using DeviceGenerator.DeviceGenerator.Enums;
 
 namespace IXNEREN.Share
 {

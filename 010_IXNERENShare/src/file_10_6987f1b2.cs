@@ -1,4 +1,5 @@
 using System;
+using IXNEREN.Translates;
 
 namespace IXNEREN.Share
 {

@@ -344,7 +344,7 @@ namespace IXNEREN.Simuland4.Topology
             }
           case Simuland4.Devices.TopologyMode.Rstp:
             {
-              list.Add(new RstpProtocol() { Enabled = true, RstpProtocolType = RstpProtocolTypes.Rstp });
+              list.Add(new RstpProtocol() { Enabled = true, RstpProtocolType = RstpProtocolTypes.RSTP });
               break;
             }
           default:

@@ -37,7 +37,11 @@ namespace IXNEREN.Share.Logging
         Normal, // message
         Success,
         Warning,
-        Error
+        Error,
+        /// <summary>
+        /// As the minimum verbosity, turns logging off.
+        /// </summary>
+        None
     }
 
     /// <summary>

@@ -7,5 +7,10 @@ namespace IXNEREN.Share.Logging
     {
         ILoggerSink Sink { get; }
         ITimer Timer { get; }
+
+        /// <summary>
+        /// Timer callback that flushes Sink once a period has elapsed.
+        /// </summary>
+        void DoCallback(object receipeiver);
     }
 }

@@ -12,6 +12,9 @@ namespace IXNEREN.Share.Logging
         void Pause();
         void Close();
         void Reset();
+        /// <summary>
+        /// Changes the interval and applies to following ticks.
+        /// </summary>
         void SetFlushPeriod(TimeSpan flushPeriod);
     }
 }

@@ -9,6 +9,11 @@ namespace IXNEREN.Share.Logging
     /// </summary>
     public interface ITimerManager
     {
+        /// <summary>
+        /// After CloseAll the manager no longer runs timers.
+        /// </summary>
+        bool IsClosed { get; }
+
         void StartAll();
         void StopAll();
         void PauseAll();

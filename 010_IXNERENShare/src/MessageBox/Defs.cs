@@ -32,5 +32,9 @@ namespace IXNEREN.Share.MessageBox
         /// Numbered apart from the standard button sets so it cannot clash with them.
         /// </summary>
         YesYesToAllNoNoToAllCancel = 10,
+        /// <summary>
+        /// A single Close button.
+        /// </summary>
+        Close = 11,
     }
 }
