@@ -171,7 +171,7 @@ namespace IXNEREN.Simuland4.Devices
                 _ipWatch = new IpWatchList(Configs);
                 for (int x = 0; x < IpWatch.Count; x++)
                 {
-                    IpWatchSwitch i = IpWatch[x];
+                    IpWatchBaseConfig i = IpWatch[x];
                 }
             }
 
