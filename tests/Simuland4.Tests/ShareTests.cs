@@ -127,6 +127,53 @@ namespace Simuland4.Tests
         }
 
         [Fact]
+        public void LogDbSavesRowsAndLoadGoesOnNumbering()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "share-log-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                var db = new LogDb { LogDir = dir };
+                db.Add(new Log_UserCmdExecute(E_Log_UserCommand.ProjectOpen));
+                Assert.Empty(db.Rows);
+                db.EnableLogging = true;
+                db.Add(new Log_UserCmdExecute(E_Log_UserCommand.ProjectOpen));
+                db.Add(new Log_UserCmdDone(E_Log_UserCommand.ProjectOpen));
+
+                var lines = File.ReadAllLines(Path.Combine(dir, "log.csv"));
+                Assert.Equal(2, lines.Length);
+                // Row, time, severity (syslog number), text, version, log type, command.
+                var cols = lines[1].Split('\t');
+                Assert.Equal(new[] { "2", "6", db.Rows[1].Text, "1", "1001003", "2001001" }, cols.Where((c, i) => i != 1));
+                Assert.False(string.IsNullOrEmpty(db.Rows[1].Text));
+
+                var reloaded = new LogDb { LogDir = dir };
+                reloaded.FileLoad();
+                Assert.True(reloaded.EnableLogging);
+                Assert.Equal(2, reloaded.LastRowNum);
+                reloaded.Add(new Log_SystemDeviceAdded("2G018E"));
+                Assert.Equal(3, reloaded.Rows.Single().RowNum);
+                Assert.StartsWith("3\t", File.ReadAllLines(Path.Combine(dir, "log.csv"))[2]);
+
+                // Rows logged while no folder is set are written later, ten at a time.
+                var offline = new LogDb { EnableLogging = true };
+                for (int i = 0; i < 12; i++)
+                    offline.Add(new Log_UserCmdDone(E_Log_UserCommand.SearchLan));
+                var later = Path.Combine(dir, "later");
+                Directory.CreateDirectory(later);
+                offline.LogDir = later;
+                offline.FileSave();
+                Assert.Equal(10, File.ReadAllLines(Path.Combine(later, "log.csv")).Length);
+                offline.FileSave();
+                Assert.Equal(12, File.ReadAllLines(Path.Combine(later, "log.csv")).Length);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void ZipStorageRoundTripsFiles()
         {
             var dir = Path.Combine(Path.GetTempPath(), "share-zip-" + Guid.NewGuid().ToString("N"));
