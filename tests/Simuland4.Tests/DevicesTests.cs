@@ -1,0 +1,100 @@
+using System;
+using System.IO;
+using System.Linq;
+using DeviceGenerator;
+using IXNEREN.Simuland4.Devices;
+using IXNEREN.Simuland4.Devices.Migration;
+using Xunit;
+
+namespace Simuland4.Tests
+{
+    public class DevicesTests
+    {
+        // A project file is SKIPJACK-sealed with its password; the same password opens it, another
+        // one is refused.
+        [Fact]
+        public void ProjectSavedWithPasswordOpensOnlyWithThatPassword()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".smlp");
+            try
+            {
+                var project = new Project { SecurePassword = "Qx7Lm2Rw9" };
+                project.SaveFile(file);
+
+                Project opened = Project.OpenFile(file, "Qx7Lm2Rw9");
+                Assert.NotNull(opened.MiosTables.GetTable("Devices"));
+                Assert.NotNull(opened.MiosTables.GetTable("SlotOutputs"));
+
+                Assert.Throws<InvalidOperationException>(() => Project.OpenFile(file, "Wrong4Pass"));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        // Weak: shorter than 8, missing a lower or upper case letter or a digit, or holding one of
+        // the product's own words.
+        [Theory]
+        [InlineData("Qx7Lm2Rw9", false)]
+        [InlineData("Qx7Lm2R", true)]
+        [InlineData("qx7lm2rw9", true)]
+        [InlineData("QX7LM2RW9", true)]
+        [InlineData("QxzLmaRwb", true)]
+        [InlineData("MyMaster42", true)]
+        [InlineData("Ixneren2024x", true)]
+        public void WeakPasswordRules(string password, bool weak)
+        {
+            Assert.Equal(weak, Project.IsStringLow(password));
+            Assert.Equal(weak, Project.CheckLowPasswordSnmp2(password));
+            Assert.Equal(weak, Project.CheckLowPasswordSnmp3("user", "Qx7Lm2Rw9", password));
+        }
+
+        // The IpRange of a config property, applied by the editor's IP view model: inside the
+        // range is taken, outside is refused and the default restored, 0.0.0.0 passes only where
+        // the attribute allows zeros.
+        [Fact]
+        public void IpRangeAttributeLimitsTheEditedAddress()
+        {
+            var multicast = (IpRangeAttribute)typeof(EthernetMiniLan485V31Config).GetProperty("RxBusAddr")
+                .GetCustomAttributes(typeof(IpRangeAttribute), true).Single();
+            var dns = (IpRangeAttribute)typeof(DnsIxnerenConfig).GetProperties()
+                .SelectMany(p => p.GetCustomAttributes(typeof(IpRangeAttribute), true)).First();
+
+            VM_IpVal Editor(IpRangeAttribute a) => new VM_IpVal
+            {
+                IpMode = EIpMode.UserRange, IpRange = a.Range, AllowZeros = a.AllowZeros,
+                Val = IpAddr.Parse("239.1.1.1"), ValDef = IpAddr.Parse("239.1.1.1")
+            };
+
+            var vm = Editor(multicast);
+            vm.ControlString = "226.1.2.3";
+            Assert.False(vm.IsError);
+            Assert.Equal("226.1.2.3", vm.ValIpAddr.ToString());
+
+            vm.ControlString = "10.0.0.1";
+            Assert.True(vm.IsError);
+            Assert.Equal("239.1.1.1", vm.ValIpAddr.ToString());
+
+            vm.ControlString = "0.0.0.0";
+            Assert.False(vm.IsError);
+
+            var vmDns = Editor(dns);
+            vmDns.ControlString = "0.0.0.0";
+            Assert.True(vmDns.IsError);
+        }
+
+        // A load of the same product is classified by version alone; an unknown product is never
+        // loaded.
+        [Fact]
+        public void LoadOfTheSameProductIsClassifiedByVersion()
+        {
+            var classifier = new LoadScenarioClassifier(null);
+            var p = ProductIxneren.Device200M104E4;
+
+            Assert.Equal(LoadScenario.Identical, classifier.Classify(p, 57, p, 57).Scenario);
+            Assert.Equal(LoadScenario.SameProductVersion, classifier.Classify(p, 55, p, 64).Scenario);
+            Assert.Equal(LoadScenario.Invalid, classifier.Classify(ProductIxneren.Unknown, 57, p, 57).Scenario);
+        }
+    }
+}
