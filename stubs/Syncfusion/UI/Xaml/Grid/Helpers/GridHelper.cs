@@ -1,0 +1,69 @@
+// Stand-in for the Syncfusion WPF control library: helpers that reach into a grid's rows.
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Controls;
+using System.Windows.Media;
+using Syncfusion.UI.Xaml.ScrollAxis;
+
+namespace Syncfusion.UI.Xaml.Grid.Helpers
+{
+    public class DataRowBase
+    {
+        internal DataRowBase(int rowIndex, object rowData)
+        {
+            RowIndex = rowIndex;
+            RowData = rowData;
+        }
+
+        public int RowIndex { get; }
+        public object RowData { get; }
+    }
+
+    /// <summary>The rows of a grid that are currently realized on screen.</summary>
+    public class RowGenerator
+    {
+        private readonly SfDataGrid _grid;
+
+        internal RowGenerator(SfDataGrid grid)
+        {
+            _grid = grid;
+        }
+
+        public List<DataRowBase> Items
+        {
+            get
+            {
+                var rows = new List<DataRowBase>();
+                Collect(_grid, rows);
+                return rows;
+            }
+        }
+
+        private void Collect(System.Windows.DependencyObject parent, List<DataRowBase> rows)
+        {
+            for (int i = 0; i < VisualTreeHelper.GetChildrenCount(parent); i++)
+            {
+                var child = VisualTreeHelper.GetChild(parent, i);
+                if (child is DataGridRow row) rows.Add(new DataRowBase(_grid.ResolveToRowIndex(row.Item), row.Item));
+                else Collect(child, rows);
+            }
+        }
+    }
+
+    public static class GridHelper
+    {
+        public static VisualContainer GetVisualContainer(this SfDataGrid grid) => grid.VisualContainer;
+
+        public static RowGenerator GetRowGenerator(this SfDataGrid grid) => new RowGenerator(grid);
+    }
+
+    public static class GridIndexResolver
+    {
+        public static int ResolveToRowIndex(SfDataGrid grid, object record) => grid.ResolveToRowIndex(record);
+    }
+
+    public static class SelectionHelper
+    {
+        public static int GetRecordsCount(SfDataGrid grid) => grid.Items.Count;
+    }
+}
