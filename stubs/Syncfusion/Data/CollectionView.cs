@@ -68,29 +68,29 @@ namespace Syncfusion.Data
         public object Data { get; }
     }
 
+    /// <summary>A group of records and the groups below it.</summary>
     public class Group
     {
-        internal Group(CollectionViewGroup source)
+        internal Group(object key, IEnumerable subGroups)
         {
-            Source = source;
+            Key = key;
+            Groups = subGroups?.OfType<CollectionViewGroup>().Select(g => new Group(g)).ToList() ?? new List<Group>();
         }
 
-        internal CollectionViewGroup Source { get; }
-        public object Key => Source.Name;
-        public IEnumerable<Group> Groups => Source.IsBottomLevel ? Enumerable.Empty<Group>() : Source.Items.OfType<CollectionViewGroup>().Select(g => new Group(g));
-        public int ItemsCount => Source.ItemCount;
+        private Group(CollectionViewGroup source) : this(source.Name, source.IsBottomLevel ? null : source.Items)
+        {
+        }
+
+        public object Key { get; }
+        public List<Group> Groups { get; }
     }
 
-    public class TopLevelGroup
+    /// <summary>The root of the grouping: its Groups are the outermost groups.</summary>
+    public class TopLevelGroup : Group
     {
-        private readonly ICollectionView _view;
-
-        internal TopLevelGroup(ICollectionView view)
+        internal TopLevelGroup(ICollectionView view) : base(null, view.Groups)
         {
-            _view = view;
         }
-
-        public IEnumerable<Group> Groups => _view.Groups?.OfType<CollectionViewGroup>().Select(g => new Group(g)) ?? Enumerable.Empty<Group>();
     }
 
     /// <summary>The grid's view of its records: the same sorting, grouping and filtering as the grid shows.</summary>

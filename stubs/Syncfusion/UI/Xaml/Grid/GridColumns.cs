@@ -123,6 +123,14 @@ namespace Syncfusion.UI.Xaml.Grid
 
         internal SfDataGrid Grid => DataGridOwner as SfDataGrid;
 
+        /// <summary>A template that shows the record in the cell instead of the column's own display.</summary>
+        public DataTemplate CellTemplate { get; set; }
+
+        protected override FrameworkElement GenerateElement(DataGridCell cell, object dataItem) =>
+            CellTemplate != null ? new ContentPresenter { Content = dataItem, ContentTemplate = CellTemplate } : GenerateDisplay(cell, dataItem);
+
+        protected abstract FrameworkElement GenerateDisplay(DataGridCell cell, object dataItem);
+
         protected TextBlock DisplayText(object dataItem)
         {
             var text = new TextBlock { Margin = new Thickness(2, 0, 2, 0), VerticalAlignment = VerticalAlignment.Center };
@@ -145,7 +153,7 @@ namespace Syncfusion.UI.Xaml.Grid
     {
         public TextWrapping TextWrapping { get; set; }
 
-        protected override FrameworkElement GenerateElement(DataGridCell cell, object dataItem)
+        protected override FrameworkElement GenerateDisplay(DataGridCell cell, object dataItem)
         {
             var text = DisplayText(dataItem);
             text.TextWrapping = TextWrapping;
@@ -166,7 +174,7 @@ namespace Syncfusion.UI.Xaml.Grid
         public double MinValue { get; set; } = double.MinValue;
         public double MaxValue { get; set; } = double.MaxValue;
 
-        protected override FrameworkElement GenerateElement(DataGridCell cell, object dataItem)
+        protected override FrameworkElement GenerateDisplay(DataGridCell cell, object dataItem)
         {
             var text = DisplayText(dataItem);
             text.HorizontalAlignment = HorizontalAlignment.Right;
@@ -185,7 +193,7 @@ namespace Syncfusion.UI.Xaml.Grid
 
     public class GridDateTimeColumn : GridColumn
     {
-        protected override FrameworkElement GenerateElement(DataGridCell cell, object dataItem) => DisplayText(dataItem);
+        protected override FrameworkElement GenerateDisplay(DataGridCell cell, object dataItem) => DisplayText(dataItem);
 
         protected override FrameworkElement GenerateEditingElement(DataGridCell cell, object dataItem) => EditText(dataItem);
     }
@@ -193,7 +201,7 @@ namespace Syncfusion.UI.Xaml.Grid
     /// <summary>A check box that writes its value as soon as it is clicked.</summary>
     public class GridCheckBoxColumn : GridColumn
     {
-        protected override FrameworkElement GenerateElement(DataGridCell cell, object dataItem)
+        protected override FrameworkElement GenerateDisplay(DataGridCell cell, object dataItem)
         {
             var box = new CheckBox { HorizontalAlignment = HorizontalAlignment.Center, VerticalAlignment = VerticalAlignment.Center, IsEnabled = AllowEditing };
             box.SetBinding(System.Windows.Controls.Primitives.ToggleButton.IsCheckedProperty, new Binding { Path = ValueBinding.Path, Mode = AllowEditing ? BindingMode.TwoWay : BindingMode.OneWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
@@ -210,7 +218,7 @@ namespace Syncfusion.UI.Xaml.Grid
         public string SelectedValuePath { get; set; }
         public string DisplayMemberPath { get; set; }
 
-        protected override FrameworkElement GenerateElement(DataGridCell cell, object dataItem)
+        protected override FrameworkElement GenerateDisplay(DataGridCell cell, object dataItem)
         {
             var text = new TextBlock { Margin = new Thickness(2, 0, 2, 0), VerticalAlignment = VerticalAlignment.Center };
             // The shown text is the DisplayMemberPath of the entry whose SelectedValuePath value is the cell's value.
@@ -235,10 +243,9 @@ namespace Syncfusion.UI.Xaml.Grid
 
     public class GridTemplateColumn : GridColumn
     {
-        public DataTemplate CellTemplate { get; set; }
         public DataTemplate EditTemplate { get; set; }
 
-        protected override FrameworkElement GenerateElement(DataGridCell cell, object dataItem) => new ContentPresenter { Content = dataItem, ContentTemplate = CellTemplate };
+        protected override FrameworkElement GenerateDisplay(DataGridCell cell, object dataItem) => new ContentPresenter { Content = dataItem };
 
         protected override FrameworkElement GenerateEditingElement(DataGridCell cell, object dataItem) => new ContentPresenter { Content = dataItem, ContentTemplate = EditTemplate ?? CellTemplate };
     }

@@ -396,10 +396,17 @@ namespace Syncfusion.UI.Xaml.Grid
 
         private void OnBaseColumnsChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            // Columns the DataGrid drops by itself (generated ones, when the source changes) leave Columns too.
-            if (_syncing || e.OldItems == null) return;
+            // Columns the DataGrid drops or gains by itself (generated ones, or columns given to
+            // its own collection) leave or join Columns too.
+            if (_syncing) return;
             _syncing = true;
-            foreach (var column in e.OldItems.OfType<GridColumn>()) _columns.Remove(column);
+            if (e.OldItems != null) foreach (var column in e.OldItems.OfType<GridColumn>()) _columns.Remove(column);
+            if (e.NewItems != null)
+                foreach (var column in e.NewItems.OfType<GridColumn>())
+                {
+                    _columns.Insert(Math.Min(_columns.Count, base.Columns.IndexOf(column)), column);
+                    column.ApplyEditing();
+                }
             _syncing = false;
         }
 
@@ -411,11 +418,8 @@ namespace Syncfusion.UI.Xaml.Grid
             GridColumn column = e.PropertyType == typeof(bool) || e.PropertyType == typeof(bool?) ? (GridColumn)new GridCheckBoxColumn() : new GridTextColumn();
             column.MappingName = e.PropertyName;
             column.HeaderText = e.Column.Header?.ToString() ?? e.PropertyName;
+            // The DataGrid then adds it to its columns, and from there it joins Columns.
             e.Column = column;
-            _syncing = true;
-            _columns.Add(column);
-            _syncing = false;
-            Dispatcher.BeginInvoke(new Action(column.ApplyEditing), DispatcherPriority.Send);
         }
 
         protected override void OnItemsSourceChanged(IEnumerable oldValue, IEnumerable newValue)

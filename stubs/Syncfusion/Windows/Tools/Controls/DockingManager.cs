@@ -206,12 +206,12 @@ namespace Syncfusion.Windows.Tools.Controls
         public event CancelEventHandler DocumentTabTearing;
 
         /// <summary>Shows the child and makes it the active window.</summary>
-        public void SelectItem(FrameworkElement element)
+        public void SelectItem(UIElement element)
         {
             if (element == null) return;
             var tab = DocContainer.Items.OfType<TabItem>().FirstOrDefault(t => t.Content == element);
             if (tab != null) DocContainer.SelectedItem = tab;
-            ActiveWindow = element;
+            ActiveWindow = element as FrameworkElement;
             element.Focus();
         }
 

@@ -2,7 +2,7 @@
 using System;
 using System.Windows.Input;
 
-namespace Syncfusion.Windows.Shared
+namespace Syncfusion.Windows.Tools.Controls
 {
     public class DelegateCommand : ICommand
     {
