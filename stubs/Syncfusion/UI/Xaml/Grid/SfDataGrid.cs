@@ -168,7 +168,7 @@ namespace Syncfusion.UI.Xaml.Grid
         {
             var args = new GridCopyPasteEventArgs(_grid);
             _grid.RaiseCopy(args);
-            if (!args.Handled) ApplicationCommands.Copy.Execute(null, _grid);
+            if (!args.Handled) ApplicationCommands.Copy.Execute(this, _grid);
         }
     }
 
@@ -371,7 +371,6 @@ namespace Syncfusion.UI.Xaml.Grid
         private void ApplySelectionMode()
         {
             base.SelectionMode = SelectionMode == GridSelectionMode.Single || SelectionMode == GridSelectionMode.None ? DataGridSelectionMode.Single : DataGridSelectionMode.Extended;
-            IsHitTestVisible = SelectionMode != GridSelectionMode.None || IsHitTestVisible;
         }
 
         private void OnColumnsChanged(object sender, NotifyCollectionChangedEventArgs e)

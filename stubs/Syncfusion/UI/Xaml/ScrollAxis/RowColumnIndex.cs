@@ -30,6 +30,7 @@ namespace Syncfusion.UI.Xaml.ScrollAxis
         public VisualContainer()
         {
             RowHeights = new RowHeightsCollection(this);
+            Loaded += (s, e) => { if (Grid != null) Grid.VisualContainer = this; };
         }
 
         internal SfDataGrid Grid => ItemsControl.GetItemsOwner(this) as SfDataGrid;
