@@ -24,5 +24,7 @@ namespace Syncfusion.Windows.Tools.Controls
         public bool CanExecute(object parameter) => _canExecute == null || _canExecute(parameter);
 
         public void Execute(object parameter) => _execute(parameter);
+
+        public void Execute() => _execute(null);
     }
 }
