@@ -11,7 +11,7 @@ using System.Globalization;
 using IXNEREN.Share;
 using System.Windows.Controls;
 
-namespace Adorners
+namespace TopologyGraphic.Adorners
 {
     /// <summary>
     /// Draws a text label under an element, which the user can select and drag; its offset is bound

@@ -8,7 +8,7 @@ using System.Globalization;
 using IXNEREN.Share;
 using System.Windows.Controls;
 
-namespace Adorners
+namespace TopologyGraphic.Adorners
 {
     /// <summary>
     /// Draws bold diagnostic text just above the element's top-left corner; it has no selection or

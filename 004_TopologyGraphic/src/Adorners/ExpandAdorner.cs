@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Media;
 
-namespace Adorners
+namespace TopologyGraphic.Adorners
 {
     /// <summary>
     /// Adorner that marks its element with a translucent circle, centred on the element's

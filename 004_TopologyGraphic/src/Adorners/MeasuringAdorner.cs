@@ -12,7 +12,7 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using TopologyGraphic.Global;
 
-namespace Adorners
+namespace TopologyGraphic.Adorners
 {
     /// <summary>
     /// Adorner that writes a slave device's product, description and one labelled line per

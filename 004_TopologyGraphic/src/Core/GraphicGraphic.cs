@@ -17,7 +17,7 @@ using TopologyGraphic.ExtSyncfusion;
 using TopologyGraphic.ExtSyncfusion.Connectors;
 using TopologyGraphic.Global;
 using TranslatesIxneren;
-using static TopologyGraphic.Core.Topology;
+using TopologyGraphic.Core.Topology;
 
 namespace TopologyGraphic.Core
 {

@@ -19,7 +19,7 @@ using TopologyGraphic.Global;
 using IXNEREN.Translates;
 using System.Net.Sockets;
 
-namespace TopologyGraphic.Core.Device
+namespace TopologyGraphic.Core.Device.Items
 {
     /// <summary>
     /// Interaction logic for NeighborNode.xaml

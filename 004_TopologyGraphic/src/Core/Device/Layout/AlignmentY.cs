@@ -1,13 +1,10 @@
 using ShareIxneren.Interfaces;
-using Syncfusion.Diagram.Wpf.Layout;
-using Syncfusion.UI.Xaml.Diagram.Layout;
 using Syncfusion.Windows.Diagram;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using TopologyGraphic.Core.Device.Items;
 using TopologyGraphic.Events;
-using static TopologyGraphic.Core.Device.Layout.Device;
 
 namespace TopologyGraphic.Core.Device.Layout
 {
