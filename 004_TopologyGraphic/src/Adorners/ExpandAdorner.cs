@@ -1,4 +1,3 @@
-using Syncfusion.UI.Xaml.Diagram;
 using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Media;

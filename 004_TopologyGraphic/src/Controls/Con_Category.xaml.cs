@@ -1,9 +1,7 @@
 using TopologyGraphic.Core.Category;
 
 using Syncfusion.Windows.Diagram;
-using Syncfusion.Windows.Diagram.Controls;
 
-using TopologyGraphic.Commands;
 using TopologyGraphic.Core;
 using TopologyGraphic.Global;
 

@@ -1,15 +1,11 @@
 using IXNEREN.Share;
-using CustomControls;
-using PackageViewer;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using Syncfusion.Windows.Tools;
 using Syncfusion.Windows.Shared;
 using IXNEREN.Translates;
-using Syncfusion.Diagram;
 using Syncfusion.Windows.Diagram;
-using TopologyGraphic.Devices;
 using TopologyGraphic.Core.Slaves;
 using Log = ShareIxneren.C_SharedLog;
 using ShareIxneren;

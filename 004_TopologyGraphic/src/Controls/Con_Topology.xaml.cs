@@ -1,15 +1,11 @@
 using IXNEREN.Share;
-using CustomControls;
-using PackageViewer;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Syncfusion.Windows.Tools;
 using Syncfusion.Windows.Shared;
 using IXNEREN.Translates;
-using Syncfusion.Diagram;
 using Syncfusion.Windows.Diagram;
-using TopologyGraphic.Devices;
 using TopologyGraphic.Core.Topology;
 using Log = ShareIxneren.C_SharedLog;
 using ShareIxneren;

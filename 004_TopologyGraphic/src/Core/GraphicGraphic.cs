@@ -1,9 +1,7 @@
-using ControlsIxneren;
 using Serilog;
 using ShareIxneren;
 using ShareIxneren.Global.ConfigList;
 using ShareIxneren.Interfaces;
-using Syncfusion.Windows.Controls.Diagram.Connectors;
 using Syncfusion.Windows.Diagram;
 using System;
 using System.Collections.Generic;
@@ -16,7 +14,6 @@ using System.Xml.Serialization;
 using TopologyGraphic.ExtSyncfusion;
 using TopologyGraphic.ExtSyncfusion.Connectors;
 using TopologyGraphic.Global;
-using TranslatesIxneren;
 using TopologyGraphic.Core.Topology;
 
 namespace TopologyGraphic.Core

@@ -216,7 +216,7 @@ namespace TopologyGraphic.Events
         public string Description { get; set; }
         public string ProductString { get; set; }
 
-        private NeighborType _neighborType = NeighborType.Other;
+        private NeighborType _neighborType = NeighborType.Unknown;
         /// <summary>
         /// Any IDeviceIP neighbour reads as Switch. The getter also overwrites whatever value was
         /// set earlier.

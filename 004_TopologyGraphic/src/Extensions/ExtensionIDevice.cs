@@ -9,7 +9,6 @@ using ShareIxneren.Interfaces;
 using IXNEREN.Translates;
 using TopologyGraphic.Global;
 using ShareIxneren.Devices;
-using IXNEREN.Controls.Binding;
 
 namespace TopologyGraphic.Extensions
 {

@@ -9,12 +9,10 @@ using System.Windows;
 using Syncfusion.Windows.Diagram;
 using ShareIxneren.Interfaces;
 using TopologyGraphic.ExtSyncfusion;
-using Syncfusion.Windows.Diagram.Ports;
 using System.Xml.Serialization;
 using IXNEREN.Share;
 using IXNEREN.Translates;
 using System.Windows.Media;
-using IXNEREN.Events;
 using TopologyGraphic.Global.Events;
 
 namespace TopologyGraphic.Global

@@ -9,7 +9,6 @@ using System.Linq;
 using System.Windows;
 using System.Xml.Serialization;
 using TopologyGraphic.Controls;
-using TranslatesIxneren;
 
 namespace TopologyGraphic.Global
 {

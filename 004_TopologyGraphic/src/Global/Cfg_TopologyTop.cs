@@ -5,7 +5,6 @@ using ShareIxneren.WpfTools;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TranslatesIxneren;
 using System.Xml.Serialization;
 using ShareIxneren.DataModels.Sqlp;
 

@@ -5,7 +5,6 @@ using IXNEREN.Translates;
 using Serilog;
 using ShareIxneren.Collections;
 using ShareIxneren.Interfaces;
-using Syncfusion.Windows.Controls.TreeView.Engine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -1551,7 +1550,7 @@ namespace TopologyGraphic.Global
                 foreach (var blockDev in Blocks.OfType<Cfg_BlockDev>().ToArray())
                 {
                     if (blockDev.Device != null)
-                        OtherTabControl_Model.Cut(blockDev.Device);
+                        OtherTabControl_Model.Cut(blockDev.Device, null);
                 }
 
                 IsLoaded = true;

@@ -7,9 +7,6 @@ using TopologyGraphic.Global;
 using TopologyGraphic.Extensions;
 using TopologyGraphic.Events;
 using TopologyGraphic.ExtSyncfusion;
-using TopologyGraphic.Controllers;
-using IXNEREN.Controls.Binding;
-using TopologyGraphic.Core.Topo;
 
 namespace TopologyGraphic.Global
 {

@@ -4,7 +4,6 @@ using Syncfusion.Windows.Diagram;
 using ShareIxneren.Interfaces;
 using TopologyGraphic.Global;
 using IXNEREN.Share;
-using IXNEREN.Controls.Binding;
 using TopologyGraphic.ExtSyncfusion;
 
 namespace TopologyGraphic.Global

@@ -6,8 +6,6 @@ using TopologyGraphic.Global;
 using TopologyGraphic.Extensions;
 using TopologyGraphic.Events;
 using TopologyGraphic.ExtSyncfusion;
-using IXNEREN.Controls.Binding;
-using IXNEREN.Controls.Page;
 using System.Windows;
 
 namespace TopologyGraphic.Global
@@ -187,7 +185,7 @@ namespace TopologyGraphic.Global
                 // Snapshot, because removing connections changes ep.Conns.
                 foreach (Cfg_ConnBlock conn in ep.Conns.Where(x => x.BlockHead.Equals(block) || x.BlockTail.Equals(block)).ToArray())
                 {
-                    if (conn.LabelPortVisibility != Cfg_Font.Visibility.Visible)
+                    if (conn.LabelPortVisibility != Visibility.Visible)
                     {
                         RemoveConnection(conn);
                     }

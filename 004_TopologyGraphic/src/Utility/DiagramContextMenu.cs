@@ -62,7 +62,7 @@ internal static class DiagramContextMenu
 	/// Builds a fresh menu for each call. A type with no case here yields an empty menu rather than
 	/// an error.
 	/// </summary>
-	public static ContextMenu AddContextMenu(DiagramContextMenuType type)
+	public static ContextMenu AddContextMenu(this DiagramContextMenuType type)
 	{
 		ContextMenu contextMenu = new ContextMenu();
 		switch (type)
@@ -207,7 +207,7 @@ internal static class DiagramContextMenu
 	/// Maps a menu type to its double-click action. DevicePortDetail and any type not listed throw,
 	/// so callers must only ask for listed types.
 	/// </summary>
-	public static MouseButtonEventHandler AddDoubleClickMethod(DiagramContextMenuType type)
+	public static MouseButtonEventHandler AddDoubleClickMethod(this DiagramContextMenuType type)
 	{
 		return type switch
 		{

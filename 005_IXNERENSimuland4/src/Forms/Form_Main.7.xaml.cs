@@ -549,7 +549,7 @@ namespace IXNEREN.Simuland4.Forms
 
             if (((Form_Main)Application.Current.MainWindow).Online != null && c is GraphicControl topology)
             {
-                topology.InfoMode = InfoMode.None;
+                topology.InfoMode = InfoMode.Ports;
                 ((Form_Main)Application.Current.MainWindow).Online.Stop();
             }
         }

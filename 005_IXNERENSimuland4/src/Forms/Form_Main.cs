@@ -101,11 +101,11 @@ namespace IXNEREN.Simuland4.Forms
 		}
 
 		/// <summary>
-		/// Switching the info mode to None also stops live polling and drops the Online instance.
+		/// Switching the info mode to Ports also stops live polling and drops the Online instance.
 		/// </summary>
 		private void RibbonMenuItem_InfoModePorts_Click(object sender, RoutedEventArgs e)
 		{
-			(this.GetActiveControl() as TopologyGraphic.Controls.GraphicControl).InfoMode = TopologyGraphic.Core.Topology.InfoMode.None;
+			(this.GetActiveControl() as TopologyGraphic.Controls.GraphicControl).InfoMode = TopologyGraphic.Core.Topology.InfoMode.Ports;
 			if (this.Online != null)
 			{
 				this.Online.Stop();

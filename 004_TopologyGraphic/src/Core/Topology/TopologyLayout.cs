@@ -1,4 +1,3 @@
-using ControlsIxneren;
 using IXNEREN.Share;
 using ShareIxneren.Utility;
 using Syncfusion.Windows.Diagram;
@@ -137,7 +136,7 @@ namespace TopologyGraphic.Core.Topology {
                     if ((this._graphic as TopologyGraphic).FindNode(block) == null) {
 
                         DeviceNodeExt deviceNode = Graphic.CreateNode(block);
-                        DeviceNode node = deviceNode.DeviceNode;
+                        Node node = deviceNode.DeviceNode;
 
 
                         this.SetAllowDelete(node, block);
@@ -337,7 +336,7 @@ namespace TopologyGraphic.Core.Topology {
                     SetAllowDelete(lineConnector, cfgConn);
 
                     #region setFormat
-                    if (cfgConn.LabelPortVisibility == LabelPortVisibility.HidePort) {
+                    if (cfgConn.LabelPortVisibility == Visibility.Collapsed) {
                         lineConnector.HeadDecoratorShape = DecoratorShape.None;
                         lineConnector.TailDecoratorShape = DecoratorShape.None;
                     } else {

@@ -1,6 +1,5 @@
 using ShareIxneren;
 using ShareIxneren.Interfaces;
-using Syncfusion.UI.Xaml.Diagram;
 using Syncfusion.Windows.Diagram;
 using System;
 using System.Diagnostics.CodeAnalysis;
@@ -10,9 +9,6 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using TopologyGraphic.Events;
 using TopologyGraphic.Utility;
-using LP = TopologyGraphic.Properties.Colors;
-using P_Colors = TopologyGraphic.Properties.Colors;
-using P_Images = TopologyGraphic.Properties.Images;
 
 namespace TopologyGraphic.Core.Device.Items
 {

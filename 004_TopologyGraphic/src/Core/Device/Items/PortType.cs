@@ -1,10 +1,7 @@
 using ShareIxneren.Interfaces;
-using Syncfusion.UI.Xaml.Diagram;
 using System.Windows.Controls;
 using System.Windows.Media;
 using TopologyGraphic.Events;
-using P_Images = TopologyGraphic.Properties.Images;
-using P_Colors = TopologyGraphic.Properties.Colors;
 using TopologyGraphic.Utility;
 using System.Windows;
 

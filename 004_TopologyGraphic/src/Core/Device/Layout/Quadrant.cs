@@ -1,6 +1,5 @@
 using IXNEREN;
 using ShareIxneren.Interfaces;
-using Syncfusion.UI.Xaml.Diagram;
 using TopologyGraphic.Core.Device.Items;
 using TopologyGraphic.Events;
 using IXNEREN.Translates;

@@ -35,8 +35,8 @@ namespace TopologyGraphic.Core.Device.Layout
 
         private static int CompareByXParentPosition(Node x, Node y)
         {
-            System.Drawing.Point parentLX = x.ParentNode.GetCenterPoint();
-            System.Drawing.Point parentLY = y.ParentNode.GetCenterPoint();
+            System.Drawing.Point parentLX = GraphicElement.GetCenterPoint(x.ParentNode);
+            System.Drawing.Point parentLY = GraphicElement.GetCenterPoint(y.ParentNode);
             if (parentLX.X > parentLY.X) return 1;
             else if (parentLX.X == parentLY.X) return 0;
             else return -1;
@@ -206,7 +206,7 @@ namespace TopologyGraphic.Core.Device.Layout
                     {
                         for (int i = 0; i < NodePerRow.Count; i++)
                         {
-                            double Misalignment = NodePerRow[i].ParentNode.GetCenterPoint().X - NodePerRow[i].GetCenterPoint().X;
+                            double Misalignment = GraphicElement.GetCenterPoint(NodePerRow[i].ParentNode).X - GraphicElement.GetCenterPoint(NodePerRow[i]).X;
                             // Only a rightward shift is applied here. Children that lie right of
                             // their parent are handled afterwards in AlignmentRight.
                             if (Misalignment > 0)
@@ -361,8 +361,8 @@ namespace TopologyGraphic.Core.Device.Layout
                 {
                     ((Node)shape).InvalidateMeasure();
                     // Positive means the shape's centre is to the right of its parent's centre.
-                    System.Drawing.Point center = shape.GetCenterPoint();
-                    System.Drawing.Point parentCenter = parent.GetCenterPoint();
+                    System.Drawing.Point center = GraphicElement.GetCenterPoint(shape);
+                    System.Drawing.Point parentCenter = GraphicElement.GetCenterPoint(parent);
                     return center.X - parentCenter.X;
                 }
             }
