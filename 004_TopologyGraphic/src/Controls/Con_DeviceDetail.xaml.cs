@@ -427,16 +427,16 @@ namespace TopologyGraphic.Controls
 
                                     switch (ring.Value.RingState)
                                     {
-                                        case RingState.MasterCheck:
+                                        case RingState.masterCheck:
                                             led.BlickingSequence = new RingMasterCheckBlicking();
                                             break;
-                                        case RingState.MasterOk:
+                                        case RingState.masterOk:
                                             led.BlickingSequence = new RingMasterOkBlicking();
                                             break;
-                                        case RingState.MasterBackup:
+                                        case RingState.masterBackup:
                                             led.BlickingSequence = new RingMasterBackupBlicking();
                                             break;
-                                        case RingState.MasterFail:
+                                        case RingState.masterFail:
                                             // Only a duo LED can show red itself. A single-colour
                                             // LED signals failure through the fail blink pattern
                                             // and the separate fail LED.
@@ -450,13 +450,13 @@ namespace TopologyGraphic.Controls
                                                 ledFail.State = LedState.ON;
                                             }
                                             break;
-                                        case RingState.SlaveListen:
+                                        case RingState.slaveListen:
                                             led.BlickingSequence = new RingSlaveListenBlicking();
                                             break;
-                                        case RingState.SlaveOk:
+                                        case RingState.slaveOk:
                                             led.BlickingSequence = new RingSlaveOkBlicking();
                                             break;
-                                        case RingState.SlaveFail:
+                                        case RingState.slaveFail:
                                             if (led.IsDuoLed)
                                             {
                                                 led.Color = LedColor.Red;
@@ -467,12 +467,12 @@ namespace TopologyGraphic.Controls
                                                 ledFail.State = LedState.ON;
                                             }
                                             break;
-                                        case RingState.SlaveBackup:
+                                        case RingState.slaveBackup:
                                             led.BlickingSequence = new RingSlaveBackupBlicking();
                                             break;
                                         // None, or any state not listed, turns the LED off even if
                                         // the ring is enabled.
-                                        case RingState.None:
+                                        case RingState.disabled:
                                         default:
                                             led.State = LedState.OFF;
                                             break;

@@ -7,7 +7,6 @@ using Syncfusion.Windows.Shared;
 using IXNEREN.Translates;
 using Syncfusion.Windows.Diagram;
 using TopologyGraphic.Core.Slaves;
-using Log = ShareIxneren.C_SharedLog;
 using ShareIxneren;
 
 namespace TopologyGraphic.Controls

@@ -22,6 +22,11 @@ namespace TopologyGraphic.Controls
         }
 
         #endregion
+
+        /// <summary>
+        /// The dialog's view model, the resource keyed "VM" in the XAML.
+        /// </summary>
+        internal VM_NewNeighbor VM => (VM_NewNeighbor)Resources["VM"];
 #region events
         private void NewNeighbor_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {

@@ -32,9 +32,9 @@ namespace TopologyGraphic.Controls
 
         #region ringVersion
         /// <summary>
-        /// V2Cl is preselected so the combo box shows a value when the dialog opens.
+        /// v2 is preselected so the combo box shows a value when the dialog opens.
         /// </summary>
-        private RingVersion _selectedRingVersion = RingVersion.V2Cl;
+        private RingVersion _selectedRingVersion = RingVersion.v2;
         public RingVersion SelectedRingVersion
         {
             get => _selectedRingVersion;

@@ -68,17 +68,17 @@ namespace TopologyGraphic.Controls
             }
             switch (device.ProductType)
             {
-                case ProductType.SW_POE:
+                case ProductType.Switch:
                 return "switches";
 
-                case ProductType.RCU:
+                case ProductType.ControlUnits:
                 return "controlUnits";
 
-                case ProductType.KAMERA:
-                case ProductType.CAMERA_IQ_VIEW:
+                case ProductType.CameraStatic:
+                case ProductType.CameraDome:
                 return "cameras";
 
-                case ProductType.IFM:
+                case ProductType.Mios:
                     return "mios";
 
                 default:

@@ -1,6 +1,5 @@
 using Serilog;
 using ShareIxneren;
-using ShareIxneren.Global.ConfigList;
 using ShareIxneren.Interfaces;
 using Syncfusion.Windows.Diagram;
 using System;

@@ -424,12 +424,12 @@ namespace TopologyGraphic.Core
                     {
                         // Only known enum values print their own names; any other value, such as
                         // an undefined cast, shows as Unknown.
-                        case RstpState.ERROR_TYPE:
-                        case RstpState.UNKNOWN_TYPE:
-                        case RstpState.ENABLED:
-                        case RstpState.FORWARDING:
-                        case RstpState.LEARNING:
-                        case RstpState.BLOCKING:
+                        case RstpState.Broken:
+                        case RstpState.Unknown:
+                        case RstpState.Enabled:
+                        case RstpState.Forwarding:
+                        case RstpState.Learning:
+                        case RstpState.Blocking:
                             state = _state.ToString();
                             break;
                         default: state = TM_Text.Unknown; break;

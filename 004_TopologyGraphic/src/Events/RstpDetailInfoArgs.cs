@@ -28,6 +28,7 @@ namespace TopologyGraphic.Events
         Listening,
         Learning,
         Forwarding,
-        Broken
+        Broken,
+        Enabled
     }
 }

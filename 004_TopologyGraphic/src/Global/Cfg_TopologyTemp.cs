@@ -1,8 +1,4 @@
-using ShareIxneren.DataModels;
-using ShareIxneren.DataModels.Memory;
-using ShareIxneren.DataModels.Sqlp;
 using ShareIxneren.Interfaces;
-using ShareIxneren.WpfTools;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,12 +1,8 @@
-using ShareIxneren.DataModels;
-using ShareIxneren.DataModels.Memory;
 using ShareIxneren.Interfaces;
-using ShareIxneren.WpfTools;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using ShareIxneren.DataModels.Sqlp;
 
 namespace TopologyGraphic.Global
 {

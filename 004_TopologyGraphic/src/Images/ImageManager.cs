@@ -205,7 +205,7 @@ namespace TopologyGraphic.Images
                     return new Uri("pack://application:,,,/TopologyGraphic;component/Images/Png/kam.png");
                 case ProductType.CameraDome:
                     return new Uri("pack://application:,,,/TopologyGraphic;component/Images/Png/dome.png");
-                case ProductType.Client:
+                case ProductType.PC:
                     return new Uri("pack://application:,,,/TopologyGraphic;component/Images/Png/client.png");
                 case ProductType.Server:
                     return new Uri("pack://application:,,,/TopologyGraphic;component/Images/Png/server.png");

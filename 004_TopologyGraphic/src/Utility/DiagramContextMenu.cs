@@ -47,13 +47,13 @@ internal static class DiagramContextMenu
 		return value switch
 		{
 			PredefinedIcons.CameraStatic => ShareIxneren.Devices.ProductType.CameraStatic, 
-			PredefinedIcons.Router => ShareIxneren.Devices.ProductType.RouteL3, 
+			PredefinedIcons.Router => ShareIxneren.Devices.ProductType.Router, 
 			PredefinedIcons.PC => ShareIxneren.Devices.ProductType.PC, 
 			PredefinedIcons.Switch => ShareIxneren.Devices.ProductType.Switch, 
-			PredefinedIcons.OBRETO => ShareIxneren.Devices.ProductType.OBRETO, 
+			PredefinedIcons.OBRETO => ShareIxneren.Devices.ProductType.Monitor, 
 			PredefinedIcons.Recorder => ShareIxneren.Devices.ProductType.Recorder, 
 			PredefinedIcons.Server => ShareIxneren.Devices.ProductType.Server, 
-			PredefinedIcons.CameraPtz => ShareIxneren.Devices.ProductType.CameraPtz, 
+			PredefinedIcons.CameraPtz => ShareIxneren.Devices.ProductType.CameraDome, 
 			_ => ShareIxneren.Devices.ProductType.Unknown, 
 		};
 	}
@@ -161,7 +161,7 @@ internal static class DiagramContextMenu
 		// Switches keep every item except ChangeIcon. For all other devices, only Properties and
 		// ChangeIcon stay visible. Items are matched by header text, so the headers must stay
 		// equal to the TM_Text strings used when the menu was built.
-		if (productType == ShareIxneren.Devices.ProductType.Switch || productType == ShareIxneren.Devices.ProductType.SwitchL3)
+		if (productType == ShareIxneren.Devices.ProductType.Switch)
 		{
 			using IEnumerator<MenuItem> enumerator = ((IEnumerable)(sender as ContextMenu).Items).OfType<MenuItem>().Where((MenuItem x) => x.Header.Equals(TM_Text.ChangeIcon)).GetEnumerator();
 			while (enumerator.MoveNext())
@@ -566,7 +566,7 @@ internal static class DiagramContextMenu
 	}
 
 	/// <summary>
-	/// Double-click opens the detail only for Switch and SwitchL3 devices. Other devices, and
+	/// Double-click opens the detail only for Switch devices. Other devices, and
 	/// blocks without a device, are ignored without raising an event.
 	/// </summary>
 	private static void DeviceDetail_Click(object sender, MouseButtonEventArgs e)
@@ -575,7 +575,7 @@ internal static class DiagramContextMenu
 		if (cfg_BlockDev?.Device != null)
 		{
 			ProductType productType = cfg_BlockDev.Device.ProductType;
-			if (productType == ShareIxneren.Devices.ProductType.Switch || productType == ShareIxneren.Devices.ProductType.SwitchL3)
+			if (productType == ShareIxneren.Devices.ProductType.Switch)
 			{
 				BlockClickEventArgs blockClickEventArgs = new BlockClickEventArgs();
 				blockClickEventArgs.Action = DiagramContextMenuAction.OpenDetail;

@@ -37,7 +37,7 @@ namespace TopologyGraphic.Core.Device.Items
 
         public static readonly DependencyProperty ProductTypeProperty = DependencyProperty.Register(
             "ProductType", typeof(ProductType), typeof(NeighborNode),
-            new UIPropertyMetadata(ProductType.UNKNOWN));
+            new UIPropertyMetadata(ProductType.Unknown));
 
         public static readonly DependencyProperty DescriptionProperty = DependencyProperty.Register(
             "Description", typeof(string), typeof(NeighborNode),

@@ -1,5 +1,4 @@
 using IXNEREN.Share;
-using ShareIxneren.Communication;
 using ShareIxneren.Devices;
 using ShareIxneren.Interfaces;
 using Syncfusion.Windows.Diagram;

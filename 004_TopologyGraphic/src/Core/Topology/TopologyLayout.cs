@@ -1,5 +1,4 @@
 using IXNEREN.Share;
-using ShareIxneren.Utility;
 using Syncfusion.Windows.Diagram;
 using Syncfusion.Windows.Tools.Controls;
 
@@ -433,7 +432,7 @@ namespace TopologyGraphic.Core.Topology {
                     return;
                 }
 
-                if (e.Data.GetDataPresent(typeof(TreeObjectCollection))) {
+                if (e.Data.GetDataPresent(typeof(ObservableCollection<object>))) {
                     ObservableCollection<object> dataColl = (ObservableCollection<object>)e.Data.GetData(typeof(ObservableCollection<object>));
                     bool? res = null;
                     // Accepted only if every dragged item is an SFP tree item; one other item

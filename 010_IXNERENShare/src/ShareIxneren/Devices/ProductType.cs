@@ -16,6 +16,8 @@ namespace ShareIxneren.Devices
         Router,
         Switch,
         ControlUnits,
-        Mios
+        Mios,
+        Monitor,
+        SFP
     }
 }
