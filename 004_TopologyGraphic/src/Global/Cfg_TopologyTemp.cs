@@ -1,15 +1,10 @@
-using ShareIxneren.DataModels;
-using ShareIxneren.DataModels.Memory;
-using ShareIxneren.DataModels.Sqlp;
 using ShareIxneren.Interfaces;
-using ShareIxneren.WpfTools;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Xml.Serialization;
 using TopologyGraphic.Controls;
-using TranslatesIxneren;
 
 namespace TopologyGraphic.Global
 {
