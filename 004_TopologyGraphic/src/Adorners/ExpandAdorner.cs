@@ -1,9 +1,8 @@
-using Syncfusion.UI.Xaml.Diagram;
 using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Media;
 
-namespace Adorners
+namespace TopologyGraphic.Adorners
 {
     /// <summary>
     /// Adorner that marks its element with a translucent circle, centred on the element's
