@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using IXNEREN;
 using IXNEREN.Share;
 using IXNEREN.Devices;
-using IXNEREN.Devices.LAN;
 using IXNEREN.Projects;
 
 namespace IXNEREN.Simuland4

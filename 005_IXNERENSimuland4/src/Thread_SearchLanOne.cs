@@ -1,6 +1,5 @@
 using IXNEREN;
 using IXNEREN.Share;
-using IXNEREN.Devices.LAN;
 using IXNEREN.Projects;
 
 namespace IXNEREN.Simuland4

@@ -1,4 +1,3 @@
-using IXNEREN.Share.Serialization;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -15,8 +15,8 @@ namespace IXNEREN.Simuland4.Converters
         return false;
       // Any IXNEREN device in the list decides the result: true only if every one of them offers a
       // firmware upgrade. A value that is not IEnumerable throws here.
-      if( ( value as IEnumerable ).OfType<Cfg_DeviceIXNERENFound>().Any() )
-        return ( value as IEnumerable ).OfType<Cfg_DeviceIXNERENFound>().All( x => x.OfferFwForUpgrade );
+      if( ( value as IEnumerable ).OfType<Cfg_DeviceIxnerenFound>().Any() )
+        return ( value as IEnumerable ).OfType<Cfg_DeviceIxnerenFound>().All( x => x.OfferFwForUpgrade );
       // Mios devices are checked only when there are no IXNEREN devices, and any Mios device is
       // enough to return true.
       if( ( value as IEnumerable ).OfType<Cfg_DeviceMiosFound>().Any() )

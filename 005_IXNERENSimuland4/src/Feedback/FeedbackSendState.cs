@@ -1,6 +1,5 @@
 using System.IO.Compression;
 using System.Windows.Media.Animation;
-using ProjectsIxneren.Projects;
 
 namespace IXNEREN.Simuland4.Feedback
 {

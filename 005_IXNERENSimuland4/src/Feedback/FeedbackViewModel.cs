@@ -350,13 +350,13 @@ namespace IXNEREN.Simuland4.Feedback
       {
         // Send runs on the thread pool. The await resumes on the UI thread, so the state and
         // status setters below run on the dispatcher.
-        result = await Task.Run( () => new IXNERENWebFeedback().Send( report, token ) );
+        result = await Task.Run( () => new IxnerenWebFeedback().Send( report, token ) );
       }
       catch ( Exception ex )
       {
         // Any unexpected throw is treated as a server error, so the UI follows the normal retry
         // path.
-        result = FeedbackSendResult.Failure( FeedbackSendFailureKind.ServerError, null );
+        result = FeedbackSendResult.Failure( FeedbackSendFailureKind.Unknown, null );
         Log.Error( ex, "Feedback send threw unexpectedly. corr={CorrelationId}", report.CorrelationId );
       }
       if ( result.Ok )

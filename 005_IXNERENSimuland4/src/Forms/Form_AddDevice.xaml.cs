@@ -1,4 +1,3 @@
-using Renci.SshNet;
 using Syncfusion.Windows.Shared;
 using Syncfusion.Windows.Tools.Controls;
 using IXNEREN.Projects;

@@ -1,4 +1,3 @@
-using Renci.SshNet.Common;
 using Syncfusion.Windows.Shared;
 using IXNEREN.Projects;
 using IXNEREN.Share;

@@ -1,21 +1,10 @@
 using IXNEREN.Simuland4.Devices;
-using IXNEREN.Simuland4.Devices.Common;
-using IXNEREN.Simuland4.Devices.DeviceDefines;
 using IXNEREN.Share;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 namespace IXNEREN.Simuland4.Forms
 {
-	enum UsbActions
-	{
-		DumpMemory = 0,
-		ClearMacb,
-		ClearSyslog,
-		ClearUptime,
-		DoBoot
-	}
-
 	/// <summary>
 	/// Cancel is 0, so the default value means cancel; None is the last value.
 	/// </summary>

@@ -1,12 +1,4 @@
 namespace IXNEREN.Simuland4.Forms {
-	using Devices;
-	using Projects;
-	using Controls;
-	using Share;
-	using Share.MessageBox;
-	using Simuland4.Devices.Ip;
-	using Simuland4.INet;
-	using Simuland4.SnmpSharpNet;
 	using System;
 	using System.ComponentModel;
 	using System.Collections;
@@ -19,7 +11,6 @@ namespace IXNEREN.Simuland4.Forms {
 	using System.Windows.Input;
 	using IO = System.IO;
 	using IXNEREN.Controls;
-	using IXNEREN.Devices.Convertors;
 	using IXNEREN.Translates;
 	using MessageBoxButton = Share.MessageBox.MessageBoxButton;
 	using MessageBoxResult = Share.MessageBox.MessageBoxResult;

@@ -537,7 +537,7 @@ namespace IXNEREN.Simuland4.Forms
         private void CanExe_DevUpload(object sender, CanExecuteRoutedEventArgs e)
         {
             if (App_Global.CurrentProject == null) { e.CanExecute = false; }
-            else if ((App_Global.CurrentLogin == null) || (App_Global.CurrentLogin.Permission.Level >= UserPermissionLevel.Operator)) { e.CanExecute = true; }
+            else if ((App_Global.CurrentLogin == null) || (App_Global.CurrentLogin.Permission.Level >= PermissionsLevels.Level1)) { e.CanExecute = true; }
             else { e.CanExecute = false; }
             e.Handled = true;
         }
@@ -627,14 +627,14 @@ namespace IXNEREN.Simuland4.Forms
         private void CanExe_DoUpgrade(object sender, CanExecuteRoutedEventArgs e)
         {
             if (!x_VM.IsProjectOpen) { e.CanExecute = false; }
-            else if ((App_Global.CurrentLogin == null) || (App_Global.CurrentLogin.Permission.Level >= UserPermissionLevel.Operator)) { e.CanExecute = true; }
+            else if ((App_Global.CurrentLogin == null) || (App_Global.CurrentLogin.Permission.Level >= PermissionsLevels.Level1)) { e.CanExecute = true; }
             else { e.CanExecute = false; }
             e.Handled = true;
         }
         private void CanExe_DoNewUpgrade(object sender, CanExecuteRoutedEventArgs e)
         {
             if (!x_VM.IsProjectOpen) { e.CanExecute = false; }
-            else if ((App_Global.CurrentLogin == null) || (App_Global.CurrentLogin.Permission.Level >= UserPermissionLevel.Operator)) { e.CanExecute = true; }
+            else if ((App_Global.CurrentLogin == null) || (App_Global.CurrentLogin.Permission.Level >= PermissionsLevels.Level1)) { e.CanExecute = true; }
             else { e.CanExecute = false; }
             e.Handled = true;
         }

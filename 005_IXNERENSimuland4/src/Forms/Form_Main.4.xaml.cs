@@ -14,18 +14,12 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media.Effects;
-using DevicesIxneren;
 using IXNEREN.Controls;
-using IXNEREN.GlobalApp;
 using IXNEREN.Projects;
 using IXNEREN.Share.MessageBox;
 using IXNEREN.Simuland4.Tools;
 using IXNEREN.Share;
 using IXNEREN.Translates;
-using IXNEREN.Windows.Forms;
-using ProjectsIxneren;
-using ProjectsIxneren.Forms;
-using ShareIxneren.File;
 using Syncfusion.Data.Extensions;
 using Syncfusion.Windows.Shared;
 using Syncfusion.Windows.Tools.Controls;
@@ -33,12 +27,7 @@ using System.Windows.Interop;
 using Syncfusion.SfSkinManager;
 using Syncfusion.Windows.Grid;
 using Com = IXNEREN.Simuland4.Forms.Form_Main;
-using IXNEREN.Simuland4.DeviceConfig;
-using IXNEREN.Topology.CommandResolver;
-using IXNEREN.Topology2.Project_device_status;
-using Renci.SshNet.Messages;
 using ShareIxneren.Interfaces;
-using ShareIxneren.Verification;
 using TopologyGraphic.Global;
 using FormMessageBox = IXNEREN.Share.MessageBox.WPFMessageBox;
 using MB = System.Windows.MessageBox;
@@ -356,7 +345,7 @@ namespace IXNEREN.Simuland4.Forms
 
             // add user access log
             App_Global.CurrentProject.Devices2.CollectionChanged += Devices2_CollectionChanged;
-            App_Global.AddLog(new Log_UserCmdExecute(E_Log_UserCommand.OpenProject2001001));
+            App_Global.AddLog(new Log_UserCmdExecute(E_Log_UserCommand.ProjectOpen));
             // Master devices are checked first; a single warning is shown either way, and the mios
             // check runs only when no master needs a firmware check.
             if (condev.VM.MyList.Where(x => x is Cfg_DeviceIxneren).Any(x => ((x as Cfg_DeviceIxneren).FwVerStatus == FwVersionStatus.FwCheckRequired)))
@@ -487,7 +476,7 @@ namespace IXNEREN.Simuland4.Forms
         /// <returns></returns>
         private Boolean SaveProject(Boolean askToSave)
         {
-            App_Global.AddLog(new Log_UserCmdExecute(E_Log_UserCommand.SaveProject2001003));
+            App_Global.AddLog(new Log_UserCmdExecute(E_Log_UserCommand.ProjectSave));
             if (App_Global.CurrentProject != null)
             {
                 // save all topology tabs to topology
@@ -556,7 +545,7 @@ namespace IXNEREN.Simuland4.Forms
         {
             // Logged before the globals are reset, while the current project is still reachable
             // for the log.
-            App_Global.AddLog(new Log_UserCmdExecute(E_Log_UserCommand.CloseProject2001002));
+            App_Global.AddLog(new Log_UserCmdExecute(E_Log_UserCommand.ProjectClose));
             // set visibility to project manager
             x_VM.IsProjectOpen = false;
             x_VM.Vis_Projects = Visibility.Visible;
@@ -627,7 +616,7 @@ namespace IXNEREN.Simuland4.Forms
             {
                 // The failure is written to the project log; CurrentProject is expected to be set,
                 // since the save button is shown only with an open project.
-                App_Global.CurrentProject.Logs.Add(new Log_UserCmdFailed(E_Log_UserCommand.SaveProject2001003));
+                App_Global.CurrentProject.Logs.Add(new Log_UserCmdFailed(E_Log_UserCommand.ProjectSave));
                 FormMessageBox.Show(this, exception.Message, TM_Text.SaveError, MessageBoxButton.OK, MessageBoxImage.Error);
                 return;
             }
@@ -658,7 +647,7 @@ namespace IXNEREN.Simuland4.Forms
             }
             catch (Exception exception)
             {
-                App_Global.CurrentProject.Logs.Add(new Log_UserCmdFailed(E_Log_UserCommand.SaveProject2001003));
+                App_Global.CurrentProject.Logs.Add(new Log_UserCmdFailed(E_Log_UserCommand.ProjectSave));
                 FormMessageBox.Show(this, exception.Message, TM_Text.SaveError, MessageBoxButton.OK, MessageBoxImage.Error);
                 return;
             }

@@ -1,12 +1,9 @@
-using DevicesIxneren;
 using IXNEREN.Controls;
 using IXNEREN.Devices;
 using IXNEREN.Projects;
 using IXNEREN.Share;
-using IXNEREN.Topology;
 using IXNEREN.Translates;
 using Microsoft.Win32;
-using PingIxneren;
 using Serilog;
 using ShareIxneren.Interfaces;
 using Syncfusion.Windows.Tools.Controls;
@@ -23,21 +20,8 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using IXNEREN.Share.MessageBox;
-using Feedback;
-using Feedback.Mail;
-using IXNEREN.Controls.Dashboard.Processes;
-using IXNEREN.Simuland4.Forms.Processes;
 using IXNEREN.Simuland4.Devices;
-using Simuland4.Controls;
-using IXNEREN.Simuland4.Controls.Flash;
-using IXNEREN.Simuland4.Controls.Network;
-using IXNEREN.Simuland4.Controls.Discovery;
-using IXNEREN.Simuland4.Forms.Processes.Upload;
-using IXNEREN.Simuland4.Controls.Upload;
-using IXNEREN.Controls.Tables.CyclicAssigment;
-using IXNEREN.Controls.Dashboard.Processes.CyclicAssigment;
 using static IXNEREN.Share.MessageBox.WPFInbuiltMessageBox;
-using IXNEREN.Projects.Resources;
 
 
 
@@ -59,7 +43,7 @@ namespace IXNEREN.Simuland4.Forms
         /// </summary>
         void SearchMios(Cfg_Device[] dd1, bool askDownload)
         {
-            App_Global.AddLog(new Log_UserCmdExecute(IXNEREN.Share.E_Log_UserCommand.MiosSearch));
+            App_Global.AddLog(new Log_UserCmdExecute(IXNEREN.Share.E_Log_UserCommand.SearchMios));
 
             Form_SearchMios frm = new Form_SearchMios() { Owner = (Window)this };
 
@@ -365,7 +349,7 @@ namespace IXNEREN.Simuland4.Forms
                     (sender as Con_DeviceConfig).ConfigSyncSuccess = rVal;
                     if(!rVal)
                     {
-                        App_Global.AddLog(new Log_UserCmdFailed(E_Log_UserCommand.DevSyncConfigLocalFail));
+                        App_Global.AddLog(new Log_UserCmdFailed(E_Log_UserCommand.DevConfigRunningBootSync));
                     }
                     return;
                 }
@@ -399,7 +383,7 @@ namespace IXNEREN.Simuland4.Forms
 
             // A null login is treated as full access, the same as Director level or higher. The
             // same rule is used in both admin CanExecute handlers below.
-            if (App_Global.CurrentLogin == null || App_Global.CurrentLogin.Permission.Level >= E_UserLevel.Director)
+            if (App_Global.CurrentLogin == null || App_Global.CurrentLogin.Permission.Level >= PermissionsLevels.Level3)
             {
                 FM_DevicePasswords(true);
             }
@@ -411,7 +395,7 @@ namespace IXNEREN.Simuland4.Forms
 
         public void CanExe_HasAdminAccess(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e)
         {
-            if (App_Global.CurrentLogin == null || App_Global.CurrentLogin.Permission.Level >= E_UserLevel.Director)
+            if (App_Global.CurrentLogin == null || App_Global.CurrentLogin.Permission.Level >= PermissionsLevels.Level3)
             {
                 e.CanExecute = true;
             }
@@ -429,7 +413,7 @@ namespace IXNEREN.Simuland4.Forms
 
         public void CanExe_CertificateUpdate(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e)
         {
-            if (App_Global.CurrentLogin == null || App_Global.CurrentLogin.Permission.Level >= E_UserLevel.Director)
+            if (App_Global.CurrentLogin == null || App_Global.CurrentLogin.Permission.Level >= PermissionsLevels.Level3)
             {
                 e.CanExecute = true;
             }

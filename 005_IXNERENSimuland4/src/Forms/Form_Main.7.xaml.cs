@@ -22,45 +22,13 @@ using MessageBoxResult = IXNEREN.Share.MessageBox.MessageBoxResult;
 
 namespace IXNEREN.Simuland4.Forms
 {
-    public class Form_Main : RibbonWindow, System.Windows.Markup.IComponentConnector
+    public partial class Form_Main : RibbonWindow, System.Windows.Markup.IComponentConnector
     {
-        public TabControlDockingManager TabControlManager;
-        private IXNEREN.Controls.Con_DeviceList condev;
-        private IXNEREN.Controls.Con_ProjectList conprj;
-        private TopologyCore _topologyCore;
-
-        // wpf controls
-
-        internal VM_MainForm x_VM;
-
-        internal RibbonTab x_Project;
-
-        internal RibbonTab x_Event;
-
-        internal RibbonTab x_topology;
-
-        internal RibbonBar bar_OnlineSync;
-
-        internal RibbonButton btn_OnlineInfo;
-
-        internal DropDownButton btn_Diagnostics;
-
-        internal RibbonTab x_config;
-
-        internal Syncfusion.Windows.Tools.Controls.DockingManager x_dock;
-
-        private IList<OnlineDiagnostic> _topologyOnline;
-
-        //  Properties
-
-        public TopologyOnline Online { get; set; }
-
-
         // Methods
 
         private void cmd_Search_Lan()
         {
-            App_Global.AddLog(new Log_UserCmdExecute(E_Log_UserCommand.SearchInLAN));
+            App_Global.AddLog(new Log_UserCmdExecute(E_Log_UserCommand.SearchLan));
             var wndVM = new VM_SearchLan();
             var searchInLanWnd = new Form_SearchLan() { DataContext = wndVM };
             if (x_VM.IsVpnEnabled)

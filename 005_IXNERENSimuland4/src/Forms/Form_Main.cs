@@ -1,8 +1,6 @@
 using System;
 using System.Windows;
 
-using IXNEREN.Common;
-using IXNEREN.Simuland4.Projects;
 using IXNEREN.Simuland4.Topology;
 
 using TopologyGraphic.Enums;

@@ -2,7 +2,6 @@ using IXNEREN.Controls;
 using IXNEREN.Projects;
 using IXNEREN.Share;
 using IXNEREN.Simuland4.Properties;
-using IXNEREN.Simuland4.Settings;
 using IXNEREN.Simuland4.Tools;
 using IXNEREN.Simuland4.Topology;
 using IXNEREN.Simuland4.UpdateCertificate;

@@ -5,7 +5,6 @@ using System.Windows.Input;
 using IXNEREN.Common;
 using IXNEREN.Share.MessageBox;
 using IXNEREN.Simuland4.Devices;
-using IXNEREN.Simuland4.Projects;
 using IXNEREN.Simuland4.Topology;
 
 using Syncfusion.Windows.Shared;

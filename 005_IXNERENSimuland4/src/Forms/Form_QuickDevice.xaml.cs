@@ -1,14 +1,10 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using Renci.SshNet.Messages;
 using IXNEREN.Simuland4.Devices;
-using IXNEREN.Simuland4.Devices.DeviceDefines;
 using IXNEREN.Share;
 using System.Windows.Shell;
 using System.Linq.Expressions;
-using DocumentFormat.OpenXml.ExtendedProperties;
-using IXNEREN.Simuland4.BackupRestoreFunctions;
 using Syncfusion.UI.Xaml.Grid.Helpers;
 using System.Net.NetworkInformation;
 

@@ -8,9 +8,7 @@ using System.Windows.Documents;
 using Syncfusion.UI.Xaml.Grid;
 using Syncfusion.Windows.Shared;
 using DeviceGenerator;
-using IXNEREN.Common;
 using IXNEREN.Simuland4.Forms;
-using IXNEREN.Simuland4.Classes;
 using IXNEREN.Projects;
 using IXNEREN.Simuland4.Devices;
 

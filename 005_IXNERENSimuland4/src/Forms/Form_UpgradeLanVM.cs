@@ -14,7 +14,6 @@ using IXNEREN.Translates;
 using IXNEREN.Share;
 using IXNEREN.Projects;
 using IXNEREN.Simuland4.Devices;
-using IXNEREN.ShareIxneren.Enums;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Threading;

@@ -15,7 +15,6 @@ using IXNEREN.Devices;
 using IXNEREN.Projects;
 using IXNEREN.Share;
 using IXNEREN.Simuland4.Devices;
-using IXNEREN.Simuland4.Topology.Module;
 using IXNEREN.Translates;
 
 namespace IXNEREN.Simuland4.Forms {

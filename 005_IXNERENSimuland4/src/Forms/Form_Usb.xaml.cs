@@ -18,7 +18,7 @@ using System.Windows.Threading;
 using MessageBoxButton = IXNEREN.Share.MessageBox.MessageBoxButton;
 using MessageBoxResult = IXNEREN.Share.MessageBox.MessageBoxResult;
 
-using static IXNEREN.Simuland4.Forms.Commands;
+using static IXNEREN.Simuland4.Commands;
 
 namespace IXNEREN.Simuland4.Forms
 {
@@ -987,16 +987,16 @@ namespace IXNEREN.Simuland4.Forms
             {
                 if (!e.CanExecute)
                 {
-                    App_Global.AddLog(new Share.Log_UserCmdExecute(Share.E_Log_UserCommand.D_SC_READCONFIG_MENU));
-                    App_Global.AddLog(new Share.Log_UserCmdFailed(Share.E_Log_UserCommand.D_SC_READCONFIG_MENU));
+                    App_Global.AddLog(new Share.Log_UserCmdExecute(Share.E_Log_UserCommand.DevConfigRead));
+                    App_Global.AddLog(new Share.Log_UserCmdFailed(Share.E_Log_UserCommand.DevConfigRead));
                 }
             }
             else if (e.Command == WriteConfigPage )
             {
                 if (!e.CanExecute)
                 {
-                    App_Global.AddLog(new Share.Log_UserCmdExecute(Share.E_Log_UserCommand.D_SC_WRITECONFIG_MENU));
-                    App_Global.AddLog(new Share.Log_UserCmdFailed(Share.E_Log_UserCommand.D_SC_WRITECONFIG_MENU));
+                    App_Global.AddLog(new Share.Log_UserCmdExecute(Share.E_Log_UserCommand.DevConfigWrite));
+                    App_Global.AddLog(new Share.Log_UserCmdFailed(Share.E_Log_UserCommand.DevConfigWrite));
                 }
             }
         }

@@ -1,7 +1,6 @@
 namespace IXNEREN.Simuland4.Forms
 {
     using IXNEREN.Controls;
-    using IXNEREN.Controls.NUPO;
     using IXNEREN.Projects;
     using IXNEREN.Share;
     using IXNEREN.Translates;

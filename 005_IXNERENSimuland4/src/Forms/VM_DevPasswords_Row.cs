@@ -3,7 +3,6 @@ using IXNEREN.Projects;
 using IXNEREN.Share;
 using IXNEREN.Simuland4.Devices;
 using IXNEREN.Translates;
-using IXNEREN.Simuland4.Service;
 using System.Windows.Controls;
 
 namespace IXNEREN.Simuland4.Forms

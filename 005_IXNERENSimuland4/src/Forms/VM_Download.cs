@@ -4,7 +4,6 @@ using IXNEREN.Devices.Resources;
 using IXNEREN.Projects;
 using IXNEREN.Share;
 using IXNEREN.Simuland4.Devices;
-using IXNEREN.Simuland4.Service;
 using IXNEREN.Translates;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using IXNEREN.Controls;
 using IXNEREN.Projects;
 using IXNEREN.Share;
 using IXNEREN.Simuland4.Devices;
-using IXNEREN.Simuland4.Service;
 using IXNEREN.Translates;
 using System;
 using System.Collections.Generic;

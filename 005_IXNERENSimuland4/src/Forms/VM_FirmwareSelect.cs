@@ -2,7 +2,6 @@ using IXNEREN.Controls;
 using IXNEREN.Devices.Resources;
 using IXNEREN.Projects;
 using IXNEREN.Simuland4.Devices;
-using IXNEREN.Simuland4.Service;
 using IXNEREN.Translates;
 using System.Collections.ObjectModel;
 using System.Windows.Controls;

@@ -1,6 +1,5 @@
 using IXNEREN.Controls;
 using IXNEREN.Share;
-using IXNEREN.Simuland4.Service;
 using IXNEREN.Translates;
 using System;
 using System.Collections.Generic;

@@ -163,7 +163,7 @@ namespace IXNEREN.Simuland4.Forms
                     return false;
                 else if (App_Global.CurrentLogin.Permission == null)
                     return false;
-                else if (App_Global.CurrentLogin.Permission.Level >= EL_PermissionLevel.Setting)
+                else if (App_Global.CurrentLogin.Permission.Level >= PermissionsLevels.Level2)
                     return true;
                 else
                     return false;
@@ -183,7 +183,7 @@ namespace IXNEREN.Simuland4.Forms
                     return false;
                 else if (App_Global.CurrentLogin.Permission == null)
                     return false;
-                else if (App_Global.CurrentLogin.Permission.Level >= EL_PermissionLevel.Administration)
+                else if (App_Global.CurrentLogin.Permission.Level >= PermissionsLevels.Level3)
                     return true;
                 else
                     return false;

@@ -19,7 +19,6 @@ namespace IXNEREN.Simuland4.Forms
             Modes = new ObservableCollection<KeyValuePair<QuickTableMode, string>>();
             foreach (QuickTableMode qtm in System.Enum.GetValues(typeof(QuickTableMode)))
             {
-                // Each label is the translated text of the mode's EnumDesc key.
                 Modes.Add(new KeyValuePair<QuickTableMode, string>(qtm, Translate.GetEnumString(qtm)));
             }
             ModeSelected = Modes.FirstOrDefault();
@@ -59,25 +58,6 @@ namespace IXNEREN.Simuland4.Forms
         }
 
 
-    }
-    /// <summary>
-    /// The order here is the order the modes appear in the selector, and the first value is the
-    /// default.
-    /// </summary>
-    public enum QuickTableMode
-    {
-        [EnumDesc("QuickIp.Name")]
-        Ip,
-        [EnumDesc("QuickDns.Name")]
-        Dns,
-        [EnumDesc("QuickPoe.Name")]
-        Poe,
-        [EnumDesc("QuickAtu.Name")]
-        Atu,
-        [EnumDesc("QuickLearning.Name")]
-        Learning,
-        [EnumDesc("QuickWatchdog.Name")]
-        Watchdog,
     }
 
 }

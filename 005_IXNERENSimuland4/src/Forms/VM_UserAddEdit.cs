@@ -131,7 +131,7 @@ namespace IXNEREN.Simuland4.Forms
         {
             get
             {
-                if (this.Source.Permission.Level == PermissionsLevels.FactoryRestore)
+                if (this.Source.Permission.Level == PermissionsLevels.Level4)
                 {
                     this.Level = PermissionsLevels.Level1;
                 }

@@ -1,10 +1,7 @@
 using IXNEREN.Projects;
 using IXNEREN.Share;
-using IXNEREN.Share.AuxFunc;
 using IXNEREN.Share.MessageBox;
 using IXNEREN.Simuland4.Devices;
-using IXNEREN.Simuland4.Devices.Devices_v4.Base;
-using IXNEREN.Simuland4.Devices.Devices_v4.Interface;
 using IXNEREN.Simuland4.Forms;
 using IXNEREN.Translates;
 using ShareIxneren.Interfaces;
