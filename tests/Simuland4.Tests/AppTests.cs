@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using IXNEREN.Share;
 using IXNEREN.Simuland4.Feedback;
 using Serilog;
 using Xunit;
@@ -54,6 +57,37 @@ namespace Simuland4.Tests
                 Assert.EndsWith("[INF] fourth", tail);
                 Assert.Null(SerilogTailReader.ReadRecentExceptions(0));
             });
+        }
+
+        // The program's own argument table (what ApplicationArgs.Instance parses at start), fed an
+        // App command line; the checks follow how the main window reads the arguments.
+        static ApplicationArgs ProgramArgs(params string[] commandLine)
+        {
+            var args = (ApplicationArgs)typeof(ApplicationArgs)
+                .GetMethod("SetupApplicationArgs", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            args.ParseCMD(new[] { "Simuland4.exe" }.Concat(commandLine).ToArray());
+            return args;
+        }
+
+        [Fact]
+        public void ProgramArgumentsGiveLoginProjectAndTitleText()
+        {
+            var args = ProgramArgs("-u", "admin", "extra", "-password", "secret", "-project", "Plant 1", "-doBackup", "--pUpgrade");
+            Assert.Equal("admin", args.GetArg("username").GetValues().Single());
+            Assert.Equal("secret", args.GetArg("p").GetValues().FirstOrDefault());
+            Assert.Equal("Plant 1", args.GetArg("project").GetValues().FirstOrDefault());
+            Assert.True(args.IsArgSet("doBackup"));
+            Assert.False(args.IsArgSet("allowMacbWd"));
+            // Login, project and backup stay out of the window title; the developer switches show.
+            Assert.Equal(" --pUpgrade", args.GetCurrentlySetArgsAsText());
+
+            // An option given without a value is set but empty: the window warns with the alias used.
+            var bare = ProgramArgs("-project", "-u");
+            Assert.True(bare.IsArgSet("project"));
+            Assert.Empty(bare.GetArg("project").GetValues());
+            Assert.Equal("u", bare.GetArg("username").AliasMatchedWith);
+            Assert.Empty(bare.GetArg("username").GetValues());
+            Assert.Equal(string.Empty, bare.GetCurrentlySetArgsAsText());
         }
     }
 }
