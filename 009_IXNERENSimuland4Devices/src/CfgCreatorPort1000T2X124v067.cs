@@ -1,7 +1,5 @@
 using IXNEREN.Share;
-using IXNEREN.Simuland4.DeviceGenerator;
 using System.Linq;
-using static IXNEREN.Simuland4.Devices.DesignHelpers.MiscFunctions;
 
 namespace IXNEREN.Simuland4.Devices
 {

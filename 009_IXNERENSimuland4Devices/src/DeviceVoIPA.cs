@@ -1,4 +1,3 @@
-using IXNEREN.Simuland4.Devices.Configs;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -84,7 +83,7 @@ namespace IXNEREN.Simuland4.Devices
             for (int j = 0; j < IpWatch.Count; j++)
             {
 
-                IpWatchItem ipWatch = IpWatch[j];
+                IpWatchBaseConfig ipWatch = IpWatch[j];
             }
 
             CfgCreatorSntpV49 creatorSntp = new CfgCreatorSntpV49();

@@ -4,10 +4,8 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.ComponentModel;
 
-using IXNEREN.Simuland4.Framework;
-using IXNEREN.Simuland4.Framework.Events;
 
-namespace IXNEREN.COM
+namespace IXNEREN.Simuland4.Devices
 {
     /// <summary>
     /// Typed wrapper over CollectionBase that gives added items the collection's Project and raises
