@@ -2,10 +2,6 @@ using System.IO;
 
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
-using Renci.SshNet.Common;
-using UpdateWeb;
-using Org.BouncyCastle.Bcpg;
-using System.Management.Automation;
 
 namespace IXNEREN.Simuland4.FirmwareCheck
 {
