@@ -28,25 +28,25 @@ namespace IXNEREN.Simuland4 {
 		public FwFile Firmware { get; set; }
 
 		public void UpgradeModeEnter() {
-			DoCmd(UpgCmd.UpgEnter, 0, null);
+			DoCmd(UpgCmd.UPG_ENABLE, 0, null);
 		}
 
 		public void UpgradeModeLeave() {
-			DoCmd(UpgCmd.UpgLeave, 0, null);
+			DoCmd(UpgCmd.UPG_DISABLE, 0, null);
 		}
 
 		public void StartBoot(string serial) {
 			// The serial must parse as an int, and it is sent big-endian, so 258 gives bytes 00 00
 			// 01 02.
 			int w = int.Parse(serial);
-			DoCmd(UpgCmd.StartBoot, 4, new byte[] {
+			DoCmd(UpgCmd.SET_BTL, 4, new byte[] {
 				(byte)((w >> 24) & 0xFF), (byte)((w >> 16) & 0xFF), (byte)((w >> 8) & 0xFF), (byte)(w & 0xFF),
 			});
 		}
 
 		public byte[] BtlQuery(byte[] dataIn) {
 			bool found = false;
-			DoCmd(UpgCmd.UpgStorage, dataIn.Length, dataIn);
+			DoCmd(UpgCmd.WRITE, dataIn.Length, dataIn);
 			// Polls for idle mode up to 200 times every 15 ms, about 3 seconds, then returns null.
 			for (int i = 0; i < 200; i++) {
 				System.Threading.Thread.Sleep(15);
@@ -57,7 +57,7 @@ namespace IXNEREN.Simuland4 {
 			}
 
 			if (found) {
-				return DoCmd(UpgCmd.UpgGetStorage, 30, null);
+				return DoCmd(UpgCmd.READ, 30, null);
 			}
 
 			return null;

@@ -7,7 +7,6 @@ using IXNEREN.Share;
 using IXNEREN.Simuland4.Devices;
 using IXNEREN.Translates;
 using System.Security.Cryptography;
-using Renci.SshNet.Common;
 using DeviceGenerator;
 
 namespace IXNEREN.Simuland4 {

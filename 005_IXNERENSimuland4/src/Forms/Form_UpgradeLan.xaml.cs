@@ -187,7 +187,7 @@ namespace IXNEREN.Simuland4.Forms
                         }
 
                         // if is from user folder and files are the same
-                        if ((fw.FwParsedFrom == FwParsedFrom.UserFolder)
+                        if ((fw.FwParsedFrom == FwParsedFrom.Path)
                             && ((fi.FullName != System.IO.Path.Combine(
                                     x_VM.UserFwFolderPath,
                                     fi.Name))
@@ -250,7 +250,7 @@ namespace IXNEREN.Simuland4.Forms
                         }
 
                         // if is from user folder and files are the same
-                        if ((fw.FwParsedFrom == FwParsedFrom.UserFolder)
+                        if ((fw.FwParsedFrom == FwParsedFrom.Path)
                             && ((fi.FullName != System.IO.Path.Combine(
                                     x_VM.UserFwFolderPath,
                                     fi.Name))

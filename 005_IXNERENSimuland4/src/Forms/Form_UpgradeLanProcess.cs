@@ -633,7 +633,7 @@ public partial class Form_UpgradeLanProcess : ChromelessWindow
         // configuration is kept.
         if (!_process.WasError && device != null && File.Exists(device.ConfigFilenameFull))
         {
-            if (!(_process.UpgradeIxnerenDevice is UpgradeIxnerenDevice dev) || dev.Firmware.FwHeader.FwData.FwType != FwType.IXNEREN_MANAGE && dev.Firmware.FwHeader.FwData.FwType != FwType.IXNEREN_SIMMONS)
+            if (!(_process.UpgradeIxnerenDevice is UpgradeIxnerenDevice dev) || dev.Firmware.FwHeader.FwData.FwType != FwType.MPoE && dev.Firmware.FwHeader.FwData.FwType != FwType.uSemi)
             {
                 device.IsLoaded = false;
                 File.Delete(device.ConfigDownloadFilenameFull);

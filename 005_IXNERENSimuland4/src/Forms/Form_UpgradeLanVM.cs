@@ -14,7 +14,6 @@ using IXNEREN.Translates;
 using IXNEREN.Share;
 using IXNEREN.Projects;
 using IXNEREN.Simuland4.Devices;
-using IXNEREN.ShareIxneren.Enums;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Threading;
@@ -509,7 +508,7 @@ namespace IXNEREN.Simuland4.Forms
             Type type = this.SelectedFirmware.GetType();
             // Both database branches check only that the file exists. User-path firmware also
             // needs a folder path to be set.
-            if (this.SelectedFirmware.FwParsedFrom == FwParsedFrom.Database)
+            if (this.SelectedFirmware.FwParsedFrom == FwParsedFrom.DB)
             {
                 if (type == typeof(FwIxnerenMain) || type == typeof(FwMiosMain))
                 {
@@ -526,7 +525,7 @@ namespace IXNEREN.Simuland4.Forms
                     }
                 }
             }
-            else if (this.SelectedFirmware.FwParsedFrom == FwParsedFrom.UserPath)
+            else if (this.SelectedFirmware.FwParsedFrom == FwParsedFrom.Path)
             {
                 if (!string.IsNullOrEmpty(this.UserFwFolderPath))
                 {
@@ -579,7 +578,7 @@ namespace IXNEREN.Simuland4.Forms
 
                     // Every database firmware is tagged with its source, which UpgradeCheck later
                     // relies on. A null result keeps the existing, now empty, list.
-                    FirmwaresAvailable = fwBases?.Select(fw => { fw.FwParsedFrom = FwParsedFrom.Database; return fw; }).ToObservableCollection() ?? FirmwaresAvailable;
+                    FirmwaresAvailable = fwBases?.Select(fw => { fw.FwParsedFrom = FwParsedFrom.DB; return fw; }).ToObservableCollection() ?? FirmwaresAvailable;
                     SelectedFirmware = fwBases?.FirstOrDefault();
                 }
                 else
@@ -592,7 +591,7 @@ namespace IXNEREN.Simuland4.Forms
 
                         fwBases = FwContainer.Instance.GetFirmwaresForProduct((Enum)ixnerenDevice.IxnerenProduct);
 
-                        FirmwaresAvailable = fwBases?.Select(fw => { fw.FwParsedFrom = FwParsedFrom.Database; return fw; }).ToObservableCollection() ?? FirmwaresAvailable;
+                        FirmwaresAvailable = fwBases?.Select(fw => { fw.FwParsedFrom = FwParsedFrom.DB; return fw; }).ToObservableCollection() ?? FirmwaresAvailable;
                         SelectedFirmware = fwBases?.FirstOrDefault();
                     }
                 }
@@ -676,7 +675,7 @@ namespace IXNEREN.Simuland4.Forms
                             // User files are sorted by version before being appended. A single
                             // match is auto-selected. With several matches the user has to choose.
                             FwContainerGenerationHelper.SortFwsListByVersion(fwBases);
-                            fwBases.ForEach(fw => { fw.FwParsedFrom = FwParsedFrom.UserPath; FirmwaresAvailable.Add(fw); });
+                            fwBases.ForEach(fw => { fw.FwParsedFrom = FwParsedFrom.Path; FirmwaresAvailable.Add(fw); });
                             if (fwBases.Count == 1)
                             {
                                 SelectedFirmware = FirmwaresAvailable[FirmwaresAvailable.Count - 1];
@@ -693,12 +692,12 @@ namespace IXNEREN.Simuland4.Forms
                     if (invalidProductCount > 0 && correctFileCount == 0)
                     {
                         SelectedFirmware = null;
-                        FirmwarePathValidationError = IXNEREN.Share.FirmwareHandler.Firmware.FirmwarePathValidationError.InvalidProduct;
+                        FirmwarePathValidationError = IXNEREN.Share.FirmwareHandler.Firmware.FirmwarePathValidationError.FirmwareFoundIncompatible;
                     }
                     if (invalidFileCount > 0 && correctFileCount == 0 && invalidProductCount == 0)
                     {
                         SelectedFirmware = null;
-                        FirmwarePathValidationError = IXNEREN.Share.FirmwareHandler.Firmware.FirmwarePathValidationError.InvalidFile;
+                        FirmwarePathValidationError = IXNEREN.Share.FirmwareHandler.Firmware.FirmwarePathValidationError.NoFirmwareFound;
                         return;
                     }
                     // When files exist but none match and none are rejected, for example when no
@@ -708,14 +707,14 @@ namespace IXNEREN.Simuland4.Forms
                 else
                 {
                     SelectedFirmware = null;
-                    FirmwarePathValidationError = IXNEREN.Share.FirmwareHandler.Firmware.FirmwarePathValidationError.InvalidFile;
+                    FirmwarePathValidationError = IXNEREN.Share.FirmwareHandler.Firmware.FirmwarePathValidationError.NoFirmwareFound;
                     return;
                 }
             }
             else
             {
                 SelectedFirmware = null;
-                FirmwarePathValidationError = IXNEREN.Share.FirmwareHandler.Firmware.FirmwarePathValidationError.BadPath;
+                FirmwarePathValidationError = IXNEREN.Share.FirmwareHandler.Firmware.FirmwarePathValidationError.PathInvalid;
                 return;
             }
         }
@@ -1157,15 +1156,15 @@ namespace IXNEREN.Simuland4.Forms
                         return null;
                     }
 
-                    if (FirmwarePathValidationError == IXNEREN.Share.FirmwareHandler.Firmware.FirmwarePathValidationError.BadPath)
+                    if (FirmwarePathValidationError == IXNEREN.Share.FirmwareHandler.Firmware.FirmwarePathValidationError.PathInvalid)
                     {
                         return TM_Text.FwPathValidation_PathInvalid;
                     }
-                    if (FirmwarePathValidationError == IXNEREN.Share.FirmwareHandler.Firmware.FirmwarePathValidationError.InvalidFile)
+                    if (FirmwarePathValidationError == IXNEREN.Share.FirmwareHandler.Firmware.FirmwarePathValidationError.NoFirmwareFound)
                     {
                         return TM_Text.FwPathValidation_NoFwFound;
                     }
-                    if (FirmwarePathValidationError == IXNEREN.Share.FirmwareHandler.Firmware.FirmwarePathValidationError.InvalidProduct)
+                    if (FirmwarePathValidationError == IXNEREN.Share.FirmwareHandler.Firmware.FirmwarePathValidationError.FirmwareFoundIncompatible)
                     {
                         return TM_Text.FwPathValidation_FwFoundIncompatible;
                     }

@@ -17,23 +17,20 @@ using System.Windows;
 using System.Windows.Data;
 using System.Xml;
 using DeviceGenerator;
-using IXNEREN.DevicesIxneren;
 using IXNEREN.Projects;
 using IXNEREN.Share;
 using IXNEREN.Share.FirmwareHandler;
-using IXNEREN.Share.GrpcBridge;
 using IXNEREN.Share.MessageBox;
 using IXNEREN.Simuland4.Converters;
 using IXNEREN.Simuland4.FirmwareCheck;
 using IXNEREN.Simuland4.Forms;
-using IXNEREN.Simuland4.Interfaces;
 using IXNEREN.Simuland4.Models;
-using IXNEREN.Topology.Graphic.Classes;
 using IXNEREN.Translates;
 using Serilog;
 using ShareIxneren.Interfaces;
 using Syncfusion.Data.Extensions;
 using Syncfusion.UI.Xaml.Grid;
+using DeviceGenerator.DeviceGenerator.Enums;
 using FirmwarePathValidationError = IXNEREN.Share.FirmwareHandler.Firmware.FirmwarePathValidationError;
 using MessageBoxButton = IXNEREN.Share.MessageBox.MessageBoxButton;
 using MessageBoxResult = IXNEREN.Share.MessageBox.MessageBoxResult;
@@ -279,24 +276,24 @@ public class VM_UpgradeSearch : DependencyObject, INotifyPropertyChanged, IDataE
                     return null;
                 }
 
-                if (FirmwarePathValidationError == FirmwarePathValidationError.Invalid)
+                if (FirmwarePathValidationError == FirmwarePathValidationError.PathInvalid)
                 {
                     ErrorValidationText = TM_Text.FwPathValidation_PathInvalid;
                     return TM_Text.FwPathValidation_PathInvalid;
                 }
 
-                if (FirmwarePathValidationError == FirmwarePathValidationError.NoFirmware)
+                if (FirmwarePathValidationError == FirmwarePathValidationError.NoFirmwareFound)
                 {
                     ErrorValidationText = TM_Text.FwPathValidation_NoFwFound;
                     return TM_Text.FwPathValidation_NoFwFound;
                 }
 
-                if (FirmwarePathValidationError == FirmwarePathValidationError.WrongMajor)
+                if (FirmwarePathValidationError == FirmwarePathValidationError.FirmwareFoundIncompatible)
                 {
                     ErrorValidationText = TM_Text.FwPathValidation_FwFoundIncompatible;
                     return TM_Text.FwPathValidation_FwFoundIncompatible;
                 }
-                if (FirmwarePathValidationError == FirmwarePathValidationError.FwFiltered)
+                if (FirmwarePathValidationError == FirmwarePathValidationError.FirmwareWasFiltered)
                 {
                     ErrorValidationText = TM_Text.FwPathValidation_FwWasFiltered;
                     return TM_Text.FwPathValidation_FwWasFiltered;
@@ -485,7 +482,7 @@ public class VM_UpgradeSearch : DependencyObject, INotifyPropertyChanged, IDataE
                 FirmwaresAvailable = FwContainer.Instance.GetFirmwaresForProduct(miosDevice.MiosProduct)
                     ?.Select(fw =>
                     {
-                        fw.FwParsedFrom = FwParsedFrom.Database;
+                        fw.FwParsedFrom = FwParsedFrom.DB;
                         return fw;
                     })
                     .ToObservableCollection() ?? FirmwaresAvailable;
@@ -498,7 +495,7 @@ public class VM_UpgradeSearch : DependencyObject, INotifyPropertyChanged, IDataE
                 FirmwaresAvailable = FwContainer.Instance.GetFirmwaresForProduct(ixnerenDevice.IxnerenProduct)
                     ?.Select(fw =>
                     {
-                        fw.FwParsedFrom = FwParsedFrom.Database;
+                        fw.FwParsedFrom = FwParsedFrom.DB;
                         return fw;
                     })
                     .ToObservableCollection() ?? FirmwaresAvailable;
@@ -523,7 +520,7 @@ public class VM_UpgradeSearch : DependencyObject, INotifyPropertyChanged, IDataE
     {
         var project = device.BasedProject;
 
-        if (device.BasedProject == E_Projects.IXNEREN_4 && newFirmware.FwType == FwType.IXNEREN_App)
+        if (device.BasedProject == E_Projects.IXNEREN_4 && newFirmware.FwType == FwType.Application)
         {
             FwVersion currentVersion;
 
@@ -577,7 +574,7 @@ public class VM_UpgradeSearch : DependencyObject, INotifyPropertyChanged, IDataE
 
                 foreach (var file in filesToCheck)
                 {
-                    var fw = _fwParserHandler?.ParseFile(file, checkIfPathExists: false);
+                    var fw = _fwParserHandler?.ParseFile(file, ignoreInvalidParse: false);
 
                     if (fw != null && SelectedProduct != null)
                     {
@@ -629,7 +626,7 @@ public class VM_UpgradeSearch : DependencyObject, INotifyPropertyChanged, IDataE
                         FwContainerGenerationHelper.SortFwsListByVersion(fw_promise);
                         fw_promise.ForEach(fw =>
                         {
-                            fw.FwParsedFrom = FwParsedFrom.EquipmentOrSelected;
+                            fw.FwParsedFrom = FwParsedFrom.Path;
                             FirmwaresAvailable?.Add(fw);
                             if (!ApplicationArgs.Instance.IsArgSet("suppressFirmwareFilter"))
                             {
@@ -657,31 +654,31 @@ public class VM_UpgradeSearch : DependencyObject, INotifyPropertyChanged, IDataE
                 if (fwMiosDontMatchProductCount > 0 && fwMatchedCount == 0)
                 {
                     SelectedFirmware = null;
-                    FirmwarePathValidationError = FirmwarePathValidationError.WrongMajor;
+                    FirmwarePathValidationError = FirmwarePathValidationError.FirmwareFoundIncompatible;
                 }
 
                 if (invalidFileCount > 0 && fwMatchedCount == 0 && fwMiosDontMatchProductCount == 0)
                 {
                     SelectedFirmware = null;
-                    FirmwarePathValidationError = FirmwarePathValidationError.NoFirmware;
+                    FirmwarePathValidationError = FirmwarePathValidationError.NoFirmwareFound;
                 }
 
                 if (fwWasFiltered)
                 {
                     SelectedFirmware = null;
-                    FirmwarePathValidationError = FirmwarePathValidationError.FwFiltered;
+                    FirmwarePathValidationError = FirmwarePathValidationError.FirmwareWasFiltered;
                 }
             }
             else
             {
                 SelectedFirmware = null;
-                FirmwarePathValidationError = FirmwarePathValidationError.NoFirmware;
+                FirmwarePathValidationError = FirmwarePathValidationError.NoFirmwareFound;
             }
         }
         else
         {
             SelectedFirmware = null;
-            FirmwarePathValidationError = FirmwarePathValidationError.Invalid;
+            FirmwarePathValidationError = FirmwarePathValidationError.PathInvalid;
         }
     }
 
@@ -764,8 +761,6 @@ public class VM_UpgradeSearch : DependencyObject, INotifyPropertyChanged, IDataE
                             break;
                         }
                     case AuthenticationStatus.Invalid:
-                    case AuthenticationStatus.Malformed:
-                    case AuthenticationStatus.Error:
                     default:
                         {
                             Form_ProcessScreen.CustomWindowCloseProcessDispatcher();
@@ -830,14 +825,14 @@ public class VM_UpgradeSearch : DependencyObject, INotifyPropertyChanged, IDataE
                         else if (foundProduct is { } ixnerenFoundProduct)
                         {
                             var expectedProductName = ixnerenFoundProduct.IxnerenProduct.GetUpgradeNameFromValue<ProductIxneren>();
-                            var expectedApplicationType = AppType.Undefined;
+                            var expectedApplicationType = AppType.None;
 
                             if (SelectedFirmware is FwIxnerenApp)
                             {
                                 expectedApplicationType = ixnerenFoundProduct.IxnerenProduct.GetApplicationEnumFromValue<ProductIxneren>();
                             }
 
-                            if (expectedApplicationType != AppType.Undefined && xmlHeader.FwData.AppType != expectedApplicationType)
+                            if (expectedApplicationType != AppType.None && xmlHeader.FwData.AppType != expectedApplicationType)
                             {
                                 foundErrorInFirmware = true;
                                 break;
@@ -1058,7 +1053,7 @@ public class VM_UpgradeSearch : DependencyObject, INotifyPropertyChanged, IDataE
         var fwType = SelectedFirmware.GetType();
 
         //In case is a generated firmware (Its returned by the primary source)
-        if (SelectedFirmware.FwParsedFrom == FwParsedFrom.Database)
+        if (SelectedFirmware.FwParsedFrom == FwParsedFrom.DB)
         {
             if (fwType == typeof(FwIxnerenMain) || fwType == typeof(FwMiosMain))
             {
@@ -1070,7 +1065,7 @@ public class VM_UpgradeSearch : DependencyObject, INotifyPropertyChanged, IDataE
                     fileIsExistent = true;
             }
         }
-        else if (SelectedFirmware.FwParsedFrom == FwParsedFrom.EquipmentOrSelected)
+        else if (SelectedFirmware.FwParsedFrom == FwParsedFrom.Path)
         {
             if (!string.IsNullOrEmpty(UserFwFolderPath))
             {
