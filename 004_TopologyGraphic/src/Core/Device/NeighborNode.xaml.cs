@@ -19,7 +19,7 @@ using TopologyGraphic.Global;
 using IXNEREN.Translates;
 using System.Net.Sockets;
 
-namespace TopologyGraphic.Core.Device
+namespace TopologyGraphic.Core.Device.Items
 {
     /// <summary>
     /// Interaction logic for NeighborNode.xaml
@@ -37,7 +37,7 @@ namespace TopologyGraphic.Core.Device
 
         public static readonly DependencyProperty ProductTypeProperty = DependencyProperty.Register(
             "ProductType", typeof(ProductType), typeof(NeighborNode),
-            new UIPropertyMetadata(ProductType.UNKNOWN));
+            new UIPropertyMetadata(ProductType.Unknown));
 
         public static readonly DependencyProperty DescriptionProperty = DependencyProperty.Register(
             "Description", typeof(string), typeof(NeighborNode),
