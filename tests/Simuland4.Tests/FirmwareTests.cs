@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography.Xml;
 using System.Xml;
@@ -137,6 +138,46 @@ namespace Simuland4.Tests
             Assert.Equal(-1, cmp.CompareImageVersion(new FwVersion("1.2"), new FwVersion("1.2.1")));
         }
 
+        // The upgrade window decrypts an encrypted ImageData with the embedded resource
+        // IXNEREN.Simuland4.Embed.key (VM_UpgradeSearch.DecryptData, a WPF view model that cannot
+        // run here). The key is the maker's and is not in this build: the encrypted firmware is
+        // still listed from its clear header, but there is no key to decrypt it, so the window's
+        // error path refuses it.
+        [Fact]
+        public void EncryptedFirmwareIsListedButHasNoKeyToDecrypt()
+        {
+            var dir = TempDir();
+            try
+            {
+                var doc = ToXml(Firmware("69.2", FwType.CpuModule, TargetCPU.Main, new FwDevice { ProductName = "200M-2.1.0" }));
+                var imageData = (XmlElement)doc.GetElementsByTagName("ImageData")[0];
+                using (var aes = new RijndaelManaged())
+                {
+                    var encrypted = new EncryptedData
+                    {
+                        Type = EncryptedXml.XmlEncElementUrl,
+                        EncryptionMethod = new EncryptionMethod(EncryptedXml.XmlEncAES256Url),
+                        CipherData = new CipherData(new EncryptedXml().EncryptData(imageData, aes, false))
+                    };
+                    EncryptedXml.ReplaceElement(imageData, encrypted, false);
+                }
+                var path = Path.Combine(dir, "encrypted.xml");
+                doc.Save(path);
+
+                var fw = Assert.IsType<FwIxnerenMain>(new FwParserHandler().ParseFile(new FileInfo(path), false));
+                Assert.Equal("69.2", fw.Version.ToString());
+                var saved = new XmlDocument();
+                saved.Load(path);
+                Assert.Equal(1, saved.GetElementsByTagName("EncryptedData").Count);
+                Assert.Equal(0, saved.GetElementsByTagName("ImageData").Count);
+                Assert.Null(typeof(AuthenticationStatus).Assembly.GetManifestResourceStream("IXNEREN.Simuland4.Embed.key"));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
         static AuthenticationStatus Validate(XmlDocument doc)
         {
             var validator = typeof(AuthenticationStatus).Assembly.GetType("IXNEREN.Simuland4.FirmwareCheck.FirmwareFileValidator");
@@ -190,7 +231,7 @@ namespace Simuland4.Tests
 
             // Signed by a throwaway certificate of the expected name: the signature itself checks out,
             // but the chain does not reach the maker's certificate.
-            var cert = SelfSigned("CN=fw.firmware.example");
+            var cert = SelfSigned("CN=fw.vendor.example");
             var doc = ToXml(fw);
             Sign(doc, cert);
             var check = new SignedXml(doc);
