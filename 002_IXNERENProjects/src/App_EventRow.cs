@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using IXNEREN.Share;
 using IXNEREN.Simuland4.Devices;
-using IXNEREN.Simuland4.Drivers;
 
 namespace IXNEREN.Projects
 {

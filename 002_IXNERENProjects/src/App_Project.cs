@@ -1,7 +1,5 @@
-using IXNEREN.Projects.Build;
 using IXNEREN.Share;
 using ShareIxneren.Interfaces;
-using ShareIxneren.Agenda;
 using System.Collections.Concurrent;
 
 namespace IXNEREN.Projects

@@ -207,6 +207,31 @@ namespace IXNEREN.Projects
             return GetKey(c, true);
         }
 
+        /// <summary>
+        /// Ports are keyed by their name and inputs and outputs by IN/OUT with their one-based
+        /// number, as the device model names them; these keys are also the prefix. Any other
+        /// config is keyed by its own Key; its prefix is the translated name of the first
+        /// KeyInterfaces interface it implements with its one-based index, or empty, so that
+        /// NewLabel falls back to the translated config name.
+        /// </summary>
+        private static string GetKey(IKey c, bool prefix)
+        {
+            if (c is IPortConfig)
+                return ((IPortConfig)c).PortName;
+            var ic = c as IIndexConfig;
+            if (ic != null && (c is ILabel_Digital || c is ILabel_Alarm))
+                return GetKeyInput(ic.Index);
+            if (ic != null && c is ILabel_Relay)
+                return GetKeyOutput(ic.Index);
+            if (!prefix)
+                return c.Key;
+            var t = KeyInterfaces.Where(w => w.IsAssignableFrom(c.GetType())).FirstOrDefault();
+            if (t == null)
+                return "";
+            var name = Translate.GetConfigString(t.Name);
+            return ic == null ? name : string.Format("{0} {1}", name, ic.Index + 1);
+        }
+
         private static string GetKeyInput(int idx)
         {
             return string.Format("IN{0}", idx+1);

@@ -1,9 +1,7 @@
 using IXNEREN.Share;
-using Prism.Interactivity.InteractionRequest;
 using System.Windows.Threading;
 using IXNEREN.Simuland4.Devices;
 using ShareIxneren;
-using IxnerenDevicesShare.TableInfo;
 using IXNEREN.Translates;
 
 namespace IXNEREN.Projects

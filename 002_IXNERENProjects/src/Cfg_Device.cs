@@ -348,7 +348,7 @@ namespace IXNEREN.Projects
 
         protected string _product = null;
 
-        [ValueIsEditable(false)]
+        [Simuland4.Devices.ValueIsEditable(false)]
         [StringName("Product")]
         public virtual string Product
         {

@@ -51,7 +51,7 @@ namespace IXNEREN.Projects
 		/// <summary>
 		/// Marks Product as editable by the user for cameras.
 		/// </summary>
-		[ValueIsEditable(true)]
+		[Simuland4.Devices.ValueIsEditable(true)]
 		public override string Product { get => base.Product; set => base.Product = value; }
 
 	}

@@ -505,7 +505,7 @@ namespace IXNEREN.Projects
         }
 
         [XmlIgnore]
-        [StringName("ConnectionIp")]
+        [Share.StringName("ConnectionIp")]
         public override IPAddress IpConn
         {
             get

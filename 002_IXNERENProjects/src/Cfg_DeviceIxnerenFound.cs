@@ -6,21 +6,15 @@ using System.Windows;
 
 using IXNEREN.Translates;
 using IXNEREN.Devices;
-using IXNEREN.Protocols;
 using IXNEREN.Simuland4.Devices;
 
-using IXNEREN.Simuland4.INMSnode;
-using IXNEREN.Simuland4.Operators;
 using IXNEREN.Simuland4.SnmpSharpNet;
-using IXNEREN.Simuland4.SnmpAgent;
-using IXNEREN.Simuland4.SnmpMib;
 
 using ShareIxneren;
 using System.Windows.Threading;
 using System.Net.NetworkInformation;
 using IXNEREN.Share;
 using System.ComponentModel.Design;
-using IXNEREN.Devices.NMSServer;
 using System.Runtime;
 using DeviceGenerator;
 
@@ -33,7 +27,7 @@ namespace IXNEREN.Projects
         {
             this.IsInProject = false;
             this.InBoot = false;
-            this.CPU_Id = HwModel.Ixneren;
+            this.CPU_Id = HwModel.Zero;
             this.IxnerenProduct = ProductIxneren.Ixneren_Unknown;
         }
 
@@ -56,7 +50,7 @@ namespace IXNEREN.Projects
             this.Serial = ancestor.Serial;
             this.IsInProject = false;            
             this.InBoot = false;            
-            this.CPU_Id = HwModel.Ixneren;
+            this.CPU_Id = HwModel.Zero;
         }
 
 
@@ -238,7 +232,7 @@ namespace IXNEREN.Projects
         {
             if (source.Auth != null)
                 this.Auth = source.Auth;
-            if (source.CPU_Id != HwModel.Ixneren)
+            if (source.CPU_Id != HwModel.Zero)
                 this.CPU_Id = source.CPU_Id;
             if (source.Description != "")
                 this.Description = source.Description;

@@ -2,15 +2,7 @@ using System;
 using System.Linq;
 using System.Xml.Serialization;
 using IXNEREN.Devices;
-using IXNEREN.Devices.NMSServer;
-using IXNEREN.DevicesConfig;
-using IXNEREN.Protocols;
-using IXNEREN.Simuland4.Defines;
 using IXNEREN.Simuland4.Devices;
-using IXNEREN.Simuland4.INMSnode;
-using IXNEREN.Simuland4.Operators;
-using IXNEREN.Simuland4.SnmpAgent;
-using IXNEREN.Simuland4.SnmpMib;
 using IXNEREN.Simuland4.SnmpSharpNet;
 
 namespace IXNEREN.Projects

@@ -9,8 +9,6 @@ using System.Reflection;
 using ShareIxneren;
 
 using IXNEREN.Simuland4.SnmpSharpNet;
-using IXNEREN.Simuland4.Operators;
-using IXNEREN.Simuland4.INMSnode;
 
 namespace IXNEREN.Projects
 {

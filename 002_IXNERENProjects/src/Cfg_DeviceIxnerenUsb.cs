@@ -1,10 +1,6 @@
 using System;
 using System.Xml.Serialization;
-using IXNEREN.Protocols;
 using IXNEREN.Simuland4.Devices;
-using IXNEREN.Simuland4.INMSnode;
-using IXNEREN.Simuland4.Operators;
-using IXNEREN.Simuland4.SnmpMib;
 using IXNEREN.Simuland4.SnmpSharpNet;
 using DeviceGenerator;
 using System.Threading;

@@ -1,14 +1,9 @@
 using DeviceGenerator;
 using IXNEREN.Devices;
 using IXNEREN.Devices.Resources;
-using IXNEREN.Projects.LibIxneren;
 using IXNEREN.Projects.Properties;
 using IXNEREN.Share;
-using IXNEREN.Simuland4.Devices.ZhTcpComm;
-using IXNEREN.Simuland4.DllDev;
-using IXNEREN.Tools.Devices;
 using IXNEREN.Translates;
-using IXNEREN.WPF;
 using ShareIxneren;
 using ShareIxneren.Devices;
 using ShareIxneren.Interfaces;

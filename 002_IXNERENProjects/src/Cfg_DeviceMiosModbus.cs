@@ -1,6 +1,4 @@
 using IXNEREN.Devices;
-using IXNEREN.Tools.Devices;
-using IXNEREN.Wrappers.WrapTools.WrapTrace;
 using ShareIxneren;
 using ShareIxneren.Devices;
 using ShareIxneren.Interfaces;

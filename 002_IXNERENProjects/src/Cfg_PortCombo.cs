@@ -1,14 +1,9 @@
-using previous = IXNEREN.Mios1Platform;
-using compensation = IXNEREN.Compensation;
 using ShareIxneren;
-using DevicesIxneren;
 
 using system = System;
 using sharemetel = ShareIxneren;
 
 using ShareIxneren.Devices;
-using ShareIxneren.Devices.Modifications;
-using ShareIxneren.Devices.Modifications.Properties;
 
 namespace IXNEREN.Projects
     {

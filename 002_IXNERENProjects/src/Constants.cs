@@ -1,29 +1,8 @@
-using DevicesIxneren;
-using DevicesIxneren.Axis;
 using IXNEREN.Devices;
-using IXNEREN.General.CustomCommands.Login;
-using IXNEREN.Projects.Config.Anytone;
-using IXNEREN.Projects.Config.Anytone.BN;
-using IXNEREN.Projects.Config.Axis;
-using IXNEREN.Projects.Config.Codan;
-using IXNEREN.Projects.Config.Hytera;
-using IXNEREN.Projects.Config.Kenwood;
-using IXNEREN.Projects.Config.Motorola;
-using IXNEREN.Projects.Config.Samsung;
-using IXNEREN.Projects.Config.Simuland;
-using IXNEREN.Projects.Config.Vertex;
-using IXNEREN.Projects.Config.Wouxon;
-using IXNEREN.Projects.Config.Yaesu;
 using IXNEREN.Share;
-using ProjectsIxneren;
-using ProjectsIxneren.EntitiesB3;
-using ProjectsIxneren.EntitiesB3.Cfg;
-using ProjectsIxneren.view;
 using ShareIxneren;
-using ShareIxneren.Model;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using TranslatesIxneren;
 
 namespace IXNEREN.Projects
 {
@@ -96,6 +75,12 @@ namespace IXNEREN.Projects
     {
         string PortName { get; set; }
     }
+    public interface ICfg_PortPx : ICfg_Port { }
+    public interface ICfg_PortEth : ICfg_Port { }
+    public interface ICfg_PortIn : ICfg_Port { }
+    public interface ICfg_PortPwr : ICfg_Port { }
+    public interface ICfg_PortOut : ICfg_Port { }
+    public interface ICfg_PortBus : ICfg_Port { }
     /// <summary>
     /// Stored or compared by numeric value unless a serializer maps names, so reordering these
     /// members changes their meaning.

@@ -1,13 +1,11 @@
 using IXNEREN.Projects.Converters;
 using IXNEREN.Share;
 using IXNEREN.Simuland4.Devices;
-using IXNEREN.Simuland4.Devices.DeviceInputHandlers;
 using IXNEREN.Translates;
 using ShareIxneren;
 using System;
 using System.Collections.Generic;
 using System.Windows.Threading;
-using IXNEREN.Simuland4.Devices.SnmpValues;
 using System.ComponentModel;
 
 namespace IXNEREN.Projects

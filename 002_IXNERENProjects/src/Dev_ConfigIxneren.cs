@@ -70,7 +70,7 @@ namespace IXNEREN.Projects
 
         public PortsList Ports { get { return er.Ports; } }
         public PortsList PortsDef { get { return DcDownload.Ports; } }
-        public override IEnumerable<IKey> Configs { get { return IsNonProject ? (IEnumerable<IKey>)er.Configs : dev3 != null ? (IEnumerable<IKey>)((Device)dev3).Configs : (IEnumerable<IKey>)er.Configs; } }
+        public override IEnumerable<IKey> Configs { get { return IsNonProject ? (IEnumerable<IKey>)er.Configs : dev3 != null ? (IEnumerable<IKey>)((Simuland4.Devices.Device)dev3).Configs : (IEnumerable<IKey>)er.Configs; } }
         public override IEnumerable<IKey> ConfigsDef { get { return DcDownload.Configs; } }
 
         public override bool Save()
@@ -291,7 +291,7 @@ namespace IXNEREN.Projects
 
             // Runs right after connecting and before login, because the login branch below depends
             // on ProtocolConn.
-            CheckAndRepairSnmpVersion(dev3 as Device, dm);
+            CheckAndRepairSnmpVersion(dev3, dm);
 
             // Settings on the connection are applied after Connect, so they take effect for the
             // login and later traffic.

@@ -249,7 +249,7 @@ namespace IXNEREN.Projects {
                 Dc.CopyFromDevice(dev3);
             } else {
                 // Older firmware needs delays between reads.
-                Dc.CopyFromDeviceDelayed(dev3, delay: 5, delayMs: 200);
+                Dc.CopyFromDeviceDelayed(dev3, group: 5, delayMs: 200);
             }
             Dc.SaveCacheDefault();
         }
@@ -401,7 +401,7 @@ namespace IXNEREN.Projects {
         /// </summary>
         private void ReadItems(VM_Val_Group c) {
             foreach (var item in c.Items) {
-                if (item.Visibility == VM_Type.E_Visibility.Visible && item.IsReadable) {
+                if (item.Visibility == System.Windows.Visibility.Visible && item.IsReadable) {
                     if (item.ItemVm.IsEditable) {
                         if (devc.MapAny.ContainsKey(item.ItemVm)) {
                             var cit = (Dev_ItemMios)devc.MapAny[item.ItemVm];

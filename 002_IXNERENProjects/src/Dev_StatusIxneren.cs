@@ -2,7 +2,6 @@ using IXNEREN.Simuland4.Devices;
 using IXNEREN.Share;
 using IXNEREN.Simuland4.Devices.Resources;
 using IXNEREN.Translates;
-using SimulandFileConverter;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -128,7 +127,7 @@ namespace IXNEREN.Projects
 			if (this.IsFile)
 			{
 				this.dev3 = DeviceIxneren.GetVirtualDevice(this.DevMet.IxnerenProduct, this.DevMet.IxnerenVersion, this.DevMet.IpConn.ToString());
-				this.Ds = new DeviceStatus((Device)this.dev3);
+				this.Ds = new DeviceStatus((Simuland4.Devices.Device)this.dev3);
 
 				this.Ds.CopyFromCache(DeviceStatus.LoadFromFile(this.dm.StatusFilenameFull));
 				return;
@@ -141,10 +140,10 @@ namespace IXNEREN.Projects
 			{
 				dev3 = d.Dev;
 			}
-			this.Ds = new DeviceStatus((Device)this.dev3);
+			this.Ds = new DeviceStatus((Simuland4.Devices.Device)this.dev3);
 			// The values read from the device become the default snapshot before the connection is
 			// closed again.
-			Ds.CopyFromDevice((Device)this.dev3);
+			Ds.CopyFromDevice((Simuland4.Devices.Device)this.dev3);
 			Ds.SaveAsDefault();
 			Disconnect();
 		}
@@ -180,7 +179,7 @@ namespace IXNEREN.Projects
 			this.devs.MapAny.Clear();
 			if (this.Ds == null)
 			{
-				this.Ds = new DeviceStatus((Device)this.dm.Dev);
+				this.Ds = new DeviceStatus((Simuland4.Devices.Device)this.dm.Dev);
 			}
 			List<BaseConfig> bcs = new List<BaseConfig>();
 			bcs.AddRange(this.Ds.Configs);

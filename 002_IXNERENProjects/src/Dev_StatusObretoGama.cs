@@ -44,6 +44,23 @@ namespace IXNEREN.Projects
         }
         public DeviceStatus Ds;
 
+        bool _ShowKeys;
+        /// <summary>
+        /// Source of the ShowKeys bindings of the groups built here.
+        /// </summary>
+        public bool ShowKeys
+        {
+            get
+            {
+                return _ShowKeys;
+            }
+            set
+            {
+                _ShowKeys = value;
+                DoPropertyChanged("ShowKeys");
+            }
+        }
+
 
         #region Methods (8) 
 

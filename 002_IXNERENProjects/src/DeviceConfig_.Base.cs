@@ -1,5 +1,4 @@
 using IXNEREN.Simuland4.Devices;
-using IXNEREN.Simuland4.Devices.DeviceInputHandlers;
 using IXNEREN.Translates;
 using ShareIxneren;
 using System.Collections.ObjectModel;

@@ -39,7 +39,7 @@ namespace IXNEREN.Projects
                 Em_TreeItem itc = new Em_TreeItem();
                 // One Em_Byte4 serves every channel. This works because GetBytes is called right
                 // after each Val change, before the next change.
-                b4.Val = (UInt32)i;
+                b4.Val = i;
                 Byte[] bb1 = b4.GetBytes();
                 // bb1 is the array passed down, so the group bytes must be merged into it before
                 // the mode level adds its own.

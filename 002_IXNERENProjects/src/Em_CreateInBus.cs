@@ -30,7 +30,7 @@ namespace IXNEREN.Projects
             {
                 Em_TreeItem itc = new Em_TreeItem();
                 // The bus number is the index among IEvent_Bus entries, not a global index.
-                b4.Val = (UInt32)i;
+                b4.Val = i;
                 Byte[] bb1 = b4.GetBytes();
                 // The group bytes must be merged in before the subject level adds its own, or the
                 // leaves would miss them.

@@ -31,7 +31,7 @@ namespace IXNEREN.Projects
             for (int i = 0; i < arr.Length; i++)
             {
                 Em_TreeItem itc = new Em_TreeItem();
-                b4.Val = (UInt32)i;
+                b4.Val = i;
                 Byte[] bb1 = b4.GetBytes();
                 Em_Byte4.OrBytes(bb1, bb0);
                 itc.DescPrefix = C_Label.GetPrefix(arr[i]);
@@ -49,7 +49,7 @@ namespace IXNEREN.Projects
                     Em_TreeItem itc = new Em_TreeItem();
                     // Tampers are numbered after the real channels. With 3 channels, "TAMPER 1"
                     // gets channel number 3.
-                    b4.Val = (UInt32)(i + arr.Length);
+                    b4.Val = i + arr.Length;
                     Byte[] bb1 = b4.GetBytes();
                     Em_Byte4.OrBytes(bb1, bb0);
                     // A tamper has no configuration item, so it is shown by Desc instead of a

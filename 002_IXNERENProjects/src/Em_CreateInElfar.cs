@@ -1,6 +1,5 @@
 using System.Text;
 using System.Windows;
-using MET.Share;
 
 namespace IXNEREN.Projects
 {

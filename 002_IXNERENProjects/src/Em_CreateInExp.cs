@@ -1,5 +1,4 @@
 using IXNEREN.Simuland4.Devices;
-using SimulandFileConverter;
 using System.Text;
 
 namespace IXNEREN.Projects

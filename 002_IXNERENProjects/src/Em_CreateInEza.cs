@@ -1,4 +1,3 @@
-using SimulandFileConverter;
 using System.Text;
 
 namespace IXNEREN.Projects

@@ -27,9 +27,9 @@ namespace IXNEREN.Projects
             Em_TreeItem tim = new Em_TreeItem();
             tim.Desc = "MAMBA";
             tim.SubDesc = "SOURCE";
-            // The bitShift value is the fixed source code for MAMBA, placed in the top byte shared
+            // The val value is the fixed source code for MAMBA, placed in the top byte shared
             // by every code below.
-            tim.Byte4 = new Em_Byte4( bitFrom: 31, bitTo: 24, bitShift: 26 );
+            tim.Byte4 = new Em_Byte4( msb: 31, lsb: 24, val: 26 );
 
             // The first byte is the same for all lines 
             byte[] amb_bb = tim.Byte4.GetBytes();

@@ -18,8 +18,8 @@ namespace IXNEREN.Projects
             Em_TreeItem tim = new Em_TreeItem();
             tim.Desc = "MIOS";
             tim.SubDesc = "CHANNEL";
-            // bitShift is the MIOS source code written into the top byte.
-            tim.Byte4 = new Em_Byte4(bitFrom: 31, bitTo: 24, bitShift: 8);
+            // val is the MIOS source code written into the top byte.
+            tim.Byte4 = new Em_Byte4(msb: 31, lsb: 24, val: 8);
 
             // The first byte is the same for all lines 
             byte[] mios_bb = tim.Byte4.GetBytes();

@@ -16,8 +16,8 @@ namespace IXNEREN.Projects
             Em_TreeItem tim = new Em_TreeItem();
             tim.Desc = "MODBUS Master";
             tim.SubDesc = "SLOT";
-            // bitShift is the Modbus master source code for the top byte.
-            tim.Byte4 = new Em_Byte4(bitFrom: 31, bitTo: 24, bitShift: 24);
+            // val is the Modbus master source code for the top byte.
+            tim.Byte4 = new Em_Byte4(msb: 31, lsb: 24, val: 24);
 
             // The first byte is the same for all lines 
             byte[] mios_bb = tim.Byte4.GetBytes();

@@ -11,8 +11,8 @@ namespace IXNEREN.Projects
             Em_TreeItem tim = new Em_TreeItem();
             tim.Desc = "MODBUS Slave";
             tim.SubDesc = "REGISTER";
-            // bitShift is the Modbus slave source code for the top byte.
-            tim.Byte4 = new Em_Byte4(bitFrom: 31, bitTo: 24, bitShift: 23);
+            // val is the Modbus slave source code for the top byte.
+            tim.Byte4 = new Em_Byte4(msb: 31, lsb: 24, val: 23);
 
             // The first byte is the same for all lines 
             byte[] bb = tim.Byte4.GetBytes();

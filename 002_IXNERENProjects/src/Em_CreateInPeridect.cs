@@ -13,8 +13,8 @@ namespace IXNEREN.Projects
             Em_TreeItem tim = new Em_TreeItem();
             tim.Desc = "PERIDECT";
             tim.SubDesc = "BUS / PVJ";
-            // bitShift is the PERIDECT source code for the top byte.
-            tim.Byte4 = new Em_Byte4( bitFrom: 31, bitTo: 24, bitShift: 10 );
+            // val is the PERIDECT source code for the top byte.
+            tim.Byte4 = new Em_Byte4( msb: 31, lsb: 24, val: 10 );
 
             // The first byte is the same for all lines
             byte[] bb = tim.Byte4.GetBytes();

@@ -363,7 +363,7 @@ namespace IXNEREN.Projects
                         // ReadPGM then returns null.
                         fw_version = Int32.Parse(fw_version_subversion.Split('.')[0]);
 
-                        cfg_DeviceIxnerenFound.CPU_Id = (cfg as BasicIxnerenConfigV54).CpuType;
+                        cfg_DeviceIxnerenFound.CPU_Id = (HwModel)(cfg as BasicIxnerenConfigV54).CpuType;
                         cfg_DeviceIxnerenFound.Mac = (cfg as BasicIxnerenConfigV54).MacAddr.MacBytes;
                     }
                     else

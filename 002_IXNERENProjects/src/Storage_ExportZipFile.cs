@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using IXNEREN.Share;
-using IXNEREN.Share.IO;
 
 namespace IXNEREN.Projects
 {

@@ -29,7 +29,25 @@ namespace IXNEREN.Projects {
         }
     }
 
+    /// <summary>
+    /// The keys written to the device, one PM_Item per key. WriteToDev replaces the item held
+    /// under the same key; GetKeys and GetKeysAndDefault return the items held, in write order.
+    /// </summary>
     public partial class NewDev   {
+        private static readonly System.Collections.Generic.List<PM_Item> _Items = new System.Collections.Generic.List<PM_Item>();
+
+        public static System.Collections.Generic.List<PM_Item> GetKeys() {
+            return _Items;
+        }
+
+        public static System.Collections.Generic.List<PM_Item> GetKeysAndDefault() {
+            return _Items;
+        }
+
+        public static void WriteToDev(PM_Item item) {
+            _Items.RemoveAll(w => w.Key == item.Key);
+            _Items.Add(item);
+        }
     }
 
     /// <summary>

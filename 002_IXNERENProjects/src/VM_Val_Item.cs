@@ -2,7 +2,6 @@ using System;
 using IXNEREN.Share;
 using System.Reflection;
 using IXNEREN.Simuland4.Devices;
-using IXNEREN.Simuland4.Devices.TranslatesIxneren.Support;
 namespace IXNEREN.Projects
 {
     /// <summary>

@@ -1,6 +1,5 @@
 using IXNEREN.Devices;
 using IXNEREN.Simuland4.Devices;
-using SimulandFileConverter;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
