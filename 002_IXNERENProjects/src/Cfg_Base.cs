@@ -33,7 +33,7 @@ namespace IXNEREN.Projects
             {
                 if (device_to_repair.Protocol.Equals(Converters.SnmpConvertor.Convert(device.Con.ProtocolDetected)))
                 {
-                    device_to_repair.ProtocolConn = E_Protocol.AsDefine;
+                    device_to_repair.ProtocolConn = E_Protocol.NULL;
                 }
                 else
                 {

@@ -57,7 +57,7 @@ namespace IXNEREN.Projects
             Description = "";
             Product = ProductBaseString = "Unknown";
             IsLoaded = false;
-            ProductType = ProductType.Standard;
+            ProductType = ProductType.Unknown;
             // The file name is the generated id zero-padded to ten digits, e.g. id 42 gives
             // "0000000042", shared by the config, download, status and backup files.
             ConfigFilename = string.Format("{0:D10}", C_ShareGlobal.GenId());
@@ -379,7 +379,7 @@ namespace IXNEREN.Projects
             {
                 // Actually the value inside the element can be a string or took by device type
                 // I've devices that implements multiple devices types inside the GenericDevice key
-                var ixnerenProduct = value.ToProductIxneren();
+                var ixnerenProduct = IXNEREN.Devices.EnumExtensions.ToProductIxneren(value);
 
                 if (ixnerenProduct != DeviceGenerator.ProductIxneren.Unknown)
                 {
@@ -915,11 +915,11 @@ namespace IXNEREN.Projects
         }
 
         /// <summary>
-        /// The base class treats every firmware version as Ok.
+        /// The base class treats every firmware version as LatestVersion.
         /// </summary>
         public virtual FwVersionStatus ValidateFwVerStatus()
         {
-            return FwVersionStatus.Ok;
+            return FwVersionStatus.LatestVersion;
         }
 
         #region SPECIFIC FUNCTIONS BY PRODUCT

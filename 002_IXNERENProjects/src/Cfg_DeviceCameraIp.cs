@@ -27,13 +27,13 @@ namespace IXNEREN.Projects
 			switch (model)
 			{
 				case E_CamModel.Fixed:
-					return ProductType.FixCamera;
+					return ProductType.CameraStatic;
 
 				case E_CamModel.Ptz:
-					return ProductType.PtzCamera;
+					return ProductType.CameraDome;
 
 				default:
-					return ProductType.FixCamera;
+					return ProductType.CameraStatic;
 			}
 		}
 

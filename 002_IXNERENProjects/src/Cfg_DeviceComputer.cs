@@ -17,7 +17,7 @@ namespace IXNEREN.Projects
 			this.Model = E_ComputerModel.Client;
 			this.CaseComputer = E_ComputerCase.Desktop;
 
-			this.ProductType = ProductType.Computer;
+			this.ProductType = ProductType.PC;
 		}
 
 		public E_ComputerModel Model { get; set; }

@@ -75,16 +75,16 @@ namespace IXNEREN.Projects
 
             switch (product)
             {
-                case ProductType.Fixed:
+                case ProductType.CameraStatic:
                     device = new Cfg_DeviceCameraIp { Model = E_CamModel.Fixed };
                     break;
-                case ProductType.Ptz:
+                case ProductType.CameraDome:
                     device = new Cfg_DeviceCameraIp { Model = E_CamModel.Ptz };
                     break;
                 case ProductType.Server:
                     device = new Cfg_DeviceServer();
                     break;
-                case ProductType.Computer:
+                case ProductType.PC:
                     device = new Cfg_DeviceComputer();
                     break;
                 case ProductType.Recorder:

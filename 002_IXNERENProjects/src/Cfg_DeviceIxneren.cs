@@ -57,7 +57,7 @@ namespace IXNEREN.Projects
             this.Auth = null;
             // These setters raise PropertyChanged before the handler below is attached, so this
             // initialisation does not trigger the handler.
-            this.Protocol = E_Protocol.V3;
+            this.Protocol = E_Protocol.Snmp3;
             this.PropertyChanged += this.Cfg_DeviceIxneren_PropertyChanged;
             this.Mioses.CollectionChanged += this.Mioses_CollectionChanged;
 
@@ -246,19 +246,19 @@ namespace IXNEREN.Projects
                 Dev.Con.sim4FastTest = fast;
                 switch (this.ProtocolConn)
                 {
-                    case E_Protocol.V1V2V3:
+                    case E_Protocol.Pgm:
                         Cfg_AuthPgm prog = new Cfg_AuthPgm();
                         prog.CopyFrom(Authentification.PgmMaster);
-                        Dev.Login(LoginLevelIxnerenDevice.Admin, prog.Pwd);
+                        Dev.Login(LoginLevelIxnerenDevice.Master, prog.Pwd);
                         break;
-                    case E_Protocol.V2c:
+                    case E_Protocol.Snmp2:
                         Cfg_AuthSnmp2 sn2 = new Cfg_AuthSnmp2();
                         sn2.CopyFrom(Authentification.Snmp2Write);
                          
                         
                         Dev.LoginSnmpV2c(sn2.Community);
                         break;
-                    case E_Protocol.V3:
+                    case E_Protocol.Snmp3:
                         Cfg_AuthSnmp3 sn = new Cfg_AuthSnmp3();
                         sn.CopyFrom(Authentification.Snmp3Master);
                             
@@ -405,7 +405,7 @@ namespace IXNEREN.Projects
             {
                 return Settings.Default.CheckObsoleteFirmwares
                     ? ValidateFwVerStatus()
-                    : FwVersionStatus.Unknown;
+                    : FwVersionStatus.None;
             }
         }
 
@@ -437,14 +437,14 @@ namespace IXNEREN.Projects
         {
             switch (p)
             {
-                case DevProtocol.ixneren:
-                    return E_Protocol.V1V2V3;
-                case DevProtocol.v2c:
-                    return E_Protocol.V2c;
-                case DevProtocol.v3:
-                    return E_Protocol.V3;
+                case DevProtocol.Pgm:
+                    return E_Protocol.Pgm;
+                case DevProtocol.Snmpv2c:
+                    return E_Protocol.Snmp2;
+                case DevProtocol.Snmpv3:
+                    return E_Protocol.Snmp3;
                 default:
-                    return E_Protocol.Unknown;
+                    return E_Protocol.NULL;
             }
         }
 
@@ -453,11 +453,11 @@ namespace IXNEREN.Projects
             switch (p)
             {
                 case SnmpVersion.Ver2:
-                    return E_Protocol.V2c;
+                    return E_Protocol.Snmp2;
                 case SnmpVersion.Ver3:
-                    return E_Protocol.V3;
+                    return E_Protocol.Snmp3;
                 default:
-                    return E_Protocol.Unknown;
+                    return E_Protocol.NULL;
             }
         }
 
@@ -670,9 +670,9 @@ namespace IXNEREN.Projects
             
             get
             {
-                // None means no separate connection protocol has been set, so the device protocol
+                // NULL means no separate connection protocol has been set, so the device protocol
                 // is used.
-                if (_ProtocolConn == E_Protocol.None)
+                if (_ProtocolConn == E_Protocol.NULL)
                 {
                     return Protocol;
                 }
@@ -701,7 +701,7 @@ namespace IXNEREN.Projects
             {
                 // Only a connection protocol that differs from Protocol is written. A missing
                 // element leaves the current value as it is.
-                if (_ProtocolConn == E_Protocol.None)
+                if (_ProtocolConn == E_Protocol.NULL)
                 {
                     return null;
                 }
@@ -732,10 +732,10 @@ namespace IXNEREN.Projects
         {
             switch (p)
             {
-                case IXNEREN.Share.E_Protocol.V2c:
+                case IXNEREN.Share.E_Protocol.Snmp2:
                     return "v2c";
                     
-                case IXNEREN.Share.E_Protocol.V3:
+                case IXNEREN.Share.E_Protocol.Snmp3:
                     return "v3";
                     
                 default:
@@ -1153,9 +1153,9 @@ namespace IXNEREN.Projects
                 
                 switch (this.Protocol)
                 {
-                    case E_Protocol.V2c:
+                    case E_Protocol.Snmp2:
                         return 2;
-                    case E_Protocol.V3:
+                    case E_Protocol.Snmp3:
                         return 3;
                     default:
                         return -1;
@@ -1187,7 +1187,7 @@ namespace IXNEREN.Projects
 
         public override FwVersionStatus ValidateFwVerStatus()
         {
-            var retval = FwVersionStatus.Unknown;
+            var retval = FwVersionStatus.None;
 
             // Only the main firmware entry flagged as the latest found is used as the reference.
             var fw =
@@ -1204,14 +1204,14 @@ namespace IXNEREN.Projects
                 switch (major)
                 {
                     case -1:
-                        return FwVersionStatus.OutDated;
+                        return FwVersionStatus.MajorVersionAvailable;
 
                     case 0:
 
                         if (build < 0)
                         {
-                            // An older build within the same major counts as OutDated, and a newer
-                            // one counts as Clever.
+                            // An older build within the same major counts as MajorVersionAvailable, and a newer
+                            // one counts as UnsupportedVersion.
                             goto case -1;
                         }
 
@@ -1222,11 +1222,11 @@ namespace IXNEREN.Projects
 
                         // Je na stejně version
 
-                        return FwVersionStatus.Latest;
+                        return FwVersionStatus.LatestVersion;
 
                     case 1:
 
-                        return FwVersionStatus.Clever;
+                        return FwVersionStatus.UnsupportedVersion;
 
                     default:
                         throw new InvalidOperationException();
@@ -1246,7 +1246,7 @@ namespace IXNEREN.Projects
                 switch (major)
                 {
                     case -1:
-                        return FwVersionStatus.OutDated;
+                        return FwVersionStatus.MajorVersionAvailable;
 
                     case 0:
 
@@ -1271,11 +1271,11 @@ namespace IXNEREN.Projects
                             goto case 1;
                         }
 
-                        return FwVersionStatus.Latest;
+                        return FwVersionStatus.LatestVersion;
 
                     case 1:
 
-                        return FwVersionStatus.Clever;
+                        return FwVersionStatus.UnsupportedVersion;
 
                     default:
                         throw new InvalidOperationException();
@@ -1285,10 +1285,10 @@ namespace IXNEREN.Projects
             if (fw != null)
             {
                 // Version 0 or -1, or a missing parsed firmware, means there is nothing to
-                // compare, so the status stays Unknown.
+                // compare, so the status stays None.
                 if (FwVerDevice == null || IxnerenVersion == 0 || IxnerenVersion == -1)
                 {
-                    return FwVersionStatus.Unknown;
+                    return FwVersionStatus.None;
                 }
 
                 if (BasedProject == E_Projects.SwitchG)
@@ -1302,13 +1302,13 @@ namespace IXNEREN.Projects
 
             }
 
-            // For these two projects a version of 150 or more returns Release at once, overriding
+            // For these two projects a version of 150 or more returns LatestVersion at once, overriding
             // any status computed above and skipping the RC and serial checks below.
             if (BasedProject == E_Projects.Alletra4dio8din || BasedProject == E_Projects.Edge)
             {
                 if (IxnerenVersion >= 150)
                 {
-                    return FwVersionStatus.Release;
+                    return FwVersionStatus.LatestVersion;
                 }
             }
 
@@ -1316,20 +1316,20 @@ namespace IXNEREN.Projects
             // throws; the null guard above only covers the case where a latest firmware was found.
             if (FwVerDevice.IsRCVersion)
             {
-                retval = FwVersionStatus.TooNew;
+                retval = FwVersionStatus.RcVersion;
             }
 
 
             int serialYear;
             // The first four characters of Serial are read as a year. A serial made by SerialId,
             // such as "00000000000001", parses to 0, so it never matches the year rules below.
-            if (ProductType == ProductType.IxnerenSwitch && this.Serial != null && this.Serial.Length >= 4 && Int32.TryParse(this.Serial.Substring(0, 4), out serialYear))
+            if (ProductType == ProductType.Switch && this.Serial != null && this.Serial.Length >= 4 && Int32.TryParse(this.Serial.Substring(0, 4), out serialYear))
             {
                 if (BasedProject == E_Projects.Alletra4dio8din)
                 {
                     if (IxnerenVersion < 49 && serialYear >= 2013)
                     {
-                        retval = FwVersionStatus.Obsolete;
+                        retval = FwVersionStatus.CriticalVersionAvailable;
                     }
 
                 }
@@ -1337,12 +1337,12 @@ namespace IXNEREN.Projects
                 {
                     if (IxnerenVersion < 60 && serialYear >= 2013)
                     {
-                        retval = FwVersionStatus.Obsolete;
+                        retval = FwVersionStatus.CriticalVersionAvailable;
                     }
 
                     if (IxnerenVersion == 69)
                     {
-                        retval = FwVersionStatus.Obsolete;
+                        retval = FwVersionStatus.CriticalVersionAvailable;
                     }
                 }
                 

@@ -16,7 +16,7 @@ namespace IXNEREN.Projects
         #region "Init configuration"
         public Cfg_DeviceIxnerenEdge() : base()
         {
-            this.ProductType = ShareIxneren.Devices.ProductType.Edge;
+            this.ProductType = ShareIxneren.Devices.ProductType.ControlUnits;
         }
 
         public Cfg_DeviceIxnerenEdge(Cfg_DeviceIxnerenEdge srcCopy)

@@ -12,7 +12,7 @@ namespace IXNEREN.Projects
         #region "Init configuration"
         public Cfg_DeviceIxnerenObretoGama() : base()
         {
-            this.ProductType = ShareIxneren.Devices.ProductType.Edge;
+            this.ProductType = ShareIxneren.Devices.ProductType.ControlUnits;
         }
 
         /// <summary>

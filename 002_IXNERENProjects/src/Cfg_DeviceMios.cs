@@ -36,7 +36,7 @@ namespace IXNEREN.Projects
 			this.SerialId = 0;
 			this.FwVerDeviceString = "0";
 			this.isSlave = true;
-			this.ProductType = ProductType.DeviceMios;
+			this.ProductType = ProductType.Mios;
 
 			this.PropertyChanged += Cfg_DeviceMios_PropertyChanged;
 
@@ -344,14 +344,14 @@ namespace IXNEREN.Projects
 		protected FwVersion _fwVerDevice;
 
 		/// <summary>
-		/// Reports Unknown whenever the obsolete-firmware check is switched off in settings.
+		/// Reports None whenever the obsolete-firmware check is switched off in settings.
 		/// </summary>
 		[XmlIgnore]
 		public FwVersionStatus FwVerStatus
 		{
 			get
 			{
-				if (!Settings.Default.CheckObsoleteFirmwares) { return FwVersionStatus.Unknown; }
+				if (!Settings.Default.CheckObsoleteFirmwares) { return FwVersionStatus.None; }
 
 				return this.ValidateFwVerStatus();
 			}
@@ -586,11 +586,11 @@ namespace IXNEREN.Projects
 
 		/// <summary>
 		/// Compares the device firmware with the latest main firmware known for the product; with
-		/// none known the status stays Unknown.
+		/// none known the status stays None.
 		/// </summary>
 		public override FwVersionStatus ValidateFwVerStatus()
 		{
-			var resultCode = FwVersionStatus.Unknown;
+			var resultCode = FwVersionStatus.None;
 
 			var mios = ProductMiosExtensions.GetValueFromStringName<ProductMios>(Product);
 
@@ -601,7 +601,7 @@ namespace IXNEREN.Projects
 			if (firstMainFound != null)
 			{
 				// Something went wrong and current device firmware is not initialized or device level is invalid for establishing connection
-				if (FwVerDevice == null || this.MiosVersion == 0 || this.MiosVersion == -1) { return FwVersionStatus.Unknown; }
+				if (FwVerDevice == null || this.MiosVersion == 0 || this.MiosVersion == -1) { return FwVersionStatus.None; }
 
 				int major = FwVersionPositionalComparer.Default.CompareMajorVersion(this.FwVerDevice, firstMainFound.Version, project);
 				int micro = FwVersionPositionalComparer.Default.CompareBuildVersion(this.FwVerDevice, firstMainFound.Version);
@@ -611,22 +611,22 @@ namespace IXNEREN.Projects
 				switch (major)
 				{
 					case -1:
-						resultCode = FwVersionStatus.DeviceFirmwareOld;
+						resultCode = FwVersionStatus.MajorVersionAvailable;
 						break;
 					case 0:
 						if (micro < 0)
 						{
-							resultCode = FwVersionStatus.DeviceFirmwareOld;
+							resultCode = FwVersionStatus.MajorVersionAvailable;
 						}
 						else if (micro > 0)
 						{
-							resultCode = FwVersionStatus.DeviceFirmwareNew;
+							resultCode = FwVersionStatus.UnsupportedVersion;
 						}
-						else resultCode = FwVersionStatus.OK;
+						else resultCode = FwVersionStatus.LatestVersion;
 
 						break;
 					case 1:
-						resultCode = FwVersionStatus.DeviceFirmwareNew;
+						resultCode = FwVersionStatus.UnsupportedVersion;
 						break;
 					default:
 						throw new InvalidOperationException();

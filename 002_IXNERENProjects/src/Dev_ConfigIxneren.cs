@@ -134,11 +134,11 @@ namespace IXNEREN.Projects
                 E_Protocol configDeviceIxnerenConnProtocolBefore = dm.ProtocolConn;
                 switch (er.Snmp.Version)
                 {
-                    case Simuland4.Devices.SnmpConfigVersion.V2:
-                        dm.Protocol = E_Protocol.SNMPv2c;
+                    case Simuland4.Devices.SnmpConfigVersion.Ver2:
+                        dm.Protocol = E_Protocol.Snmp2;
                         break;
-                    case Simuland4.Devices.SnmpConfigVersion.V3:
-                        dm.Protocol = E_Protocol.SNMPv3;
+                    case Simuland4.Devices.SnmpConfigVersion.Ver3:
+                        dm.Protocol = E_Protocol.Snmp3;
                         break;
                     default:
                         dm.Protocol = default(E_Protocol);
@@ -163,16 +163,16 @@ namespace IXNEREN.Projects
             {
                 switch (er.Snmp.Version)
                 {
-                    case Simuland4.Devices.SnmpConfigVersion.V2:
-                        if (dm.ProtocolConn != E_Protocol.SNMPv2c)
+                    case Simuland4.Devices.SnmpConfigVersion.Ver2:
+                        if (dm.ProtocolConn != E_Protocol.Snmp2)
                         {
-                            dm.ProtocolConn = E_Protocol.SNMPv2c;
+                            dm.ProtocolConn = E_Protocol.Snmp2;
                         }
                         break;
-                    case Simuland4.Devices.SnmpConfigVersion.V3:
-                        if (dm.ProtocolConn != E_Protocol.SNMPv3)
+                    case Simuland4.Devices.SnmpConfigVersion.Ver3:
+                        if (dm.ProtocolConn != E_Protocol.Snmp3)
                         {
-                            dm.ProtocolConn = E_Protocol.SNMPv3;
+                            dm.ProtocolConn = E_Protocol.Snmp3;
                         }
                         break;
                     default:
@@ -303,17 +303,17 @@ namespace IXNEREN.Projects
             // authentication data. A protocol not listed here skips login entirely.
             switch (dm.ProtocolConn)
             {
-                case Share.E_Protocol.RC:
+                case Share.E_Protocol.Pgm:
                     Cfg_AuthPgm Pgm = new Cfg_AuthPgm();
                     Pgm.CopyFrom(dm.Authentification.PgmMaster);
                     dev3.Login(LoginLevelIxnerenDevice.Master, Pgm.Pwd);
                     break;
-                case Share.E_Protocol.SNMPv2c:
+                case Share.E_Protocol.Snmp2:
                     Cfg_AuthSnmp2 Snmp2 = new Cfg_AuthSnmp2();
                     Snmp2.CopyFrom(dm.Authentification.Snmp2Write);
                     dev3.LoginSnmpV2c(Snmp2.Community);
                     break;
-                case Share.E_Protocol.SNMPv3:
+                case Share.E_Protocol.Snmp3:
                     Cfg_AuthSnmp3 snmp3 = new Cfg_AuthSnmp3();
                     snmp3.CopyFrom(dm.Authentification.Snmp3Master);
                     dev3.LoginSnmpV3(snmp3.User, snmp3.Auth, snmp3.AuthProtocol, snmp3.Priv, snmp3.PrivProtocol);
@@ -544,7 +544,7 @@ namespace IXNEREN.Projects
             if (er == null || DcDownload == null)
                 return true;
 
-            ConfigSchemaCompatibility.SchemaComparisonResult compatibilityResult = null;
+            ConfigSchemaCompatibility compatibilityResult = null;
 
             // Both the working file and the download file must match their configurator schema
             // exactly; the first mismatch returns false.
@@ -760,14 +760,14 @@ namespace IXNEREN.Projects
                 {
                     switch (attr.ReevaluationLogic)
                     {
-                        case ConditionalProperty_ReevaluationLogic.DisableOnlyIfAllControlsDontsMatch:
+                        case ConditionalProperty_ReevaluationLogic.AND:
                             ReevaluationLogic_DisableOnlyIfAllControlsDontsMatch();
                             break;
-                        case ConditionalProperty_ReevaluationLogic.DisableIfAnyControlMatches:
+                        case ConditionalProperty_ReevaluationLogic.OR:
                             ReevaluationLogic_DisableIfAnyControlMatches();
                             break;
 
-                        case ConditionalProperty_ReevaluationLogic.Default:
+                        case ConditionalProperty_ReevaluationLogic.None:
                         default:
                             throw new NotImplementedException();
                     }
@@ -805,14 +805,14 @@ namespace IXNEREN.Projects
             {
                 switch (attr.ReevaluationLogic)
                 {
-                    case ConditionalProperty_ReevaluationLogic.DisableOnlyIfAllControlsDontsMatch:
+                    case ConditionalProperty_ReevaluationLogic.AND:
                         ReevaluationLogic_DisableOnlyIfAllControlsDontsMatch();
                         break;
-                    case ConditionalProperty_ReevaluationLogic.DisableIfAnyControlMatches:
+                    case ConditionalProperty_ReevaluationLogic.OR:
                         ReevaluationLogic_DisableIfAnyControlMatches();
                         break;
                     
-                    case ConditionalProperty_ReevaluationLogic.Default:
+                    case ConditionalProperty_ReevaluationLogic.None:
                     default:
                         // The default logic is not supported; an attribute using it throws while
                         // the tree is built.
@@ -1576,7 +1576,7 @@ namespace IXNEREN.Projects
                     #region IpControl
                     else if (a.PropertyType.Equals(typeof(IpAddr)))
                     {
-                        EIpMode EIpMode = EIpMode.Default;
+                        EIpMode EIpMode = EIpMode.Any;
                         IPAddressRange range = null;
                         // IP values allow zeros unless a range attribute or the device IP config
                         // says otherwise.
@@ -1584,7 +1584,7 @@ namespace IXNEREN.Projects
                         var ipRangeAttributes = a.GetCustomAttributes(typeof(IpRangeAttribute), true);
                         if (ipRangeAttributes.Length != 0)
                         {
-                            EIpMode = EIpMode.Range;
+                            EIpMode = EIpMode.UserRange;
                             range = (ipRangeAttributes.First() as IpRangeAttribute).Range;
                             allowZeros = (ipRangeAttributes.First() as IpRangeAttribute).AllowZeros;
                         }
@@ -1599,7 +1599,7 @@ namespace IXNEREN.Projects
                         else if (c is IpIxnerenConfig)
                         {
                             // Device IP configs use the device mode and never allow zeros.
-                            EIpMode = EIpMode.Ixneren;
+                            EIpMode = EIpMode.DeviceOnly;
                             allowZeros = false;
                         }
                         x.ItemVm = new VM_IpVal() { Label = name, Val = Val, ValDef = val_deff, IpMode = EIpMode, IpRange = range, AllowZeros = allowZeros };

@@ -345,11 +345,11 @@ namespace IXNEREN.Projects {
                     g.ItemText = Enumerable.Range(0, 1).Select(q => String.Format("{0}", UniDev.GetDesc(mi.Desc))).Single();
                     var vm = new VM_ButtonVal() { Label = g.ItemText };
                     if (mi.Oid.Name == "h2o_calib_dry") {
-                        vm.ButEnum = ValueButtonEnum.btnCalibDry;
+                        vm.ButEnum = ValueButtonEnum.MiosH2OCalibrationDryButton;
                     } else if (mi.Oid.Name == "h2o_calib_wet") {
-                        vm.ButEnum = ValueButtonEnum.btnCalibWet;
+                        vm.ButEnum = ValueButtonEnum.MiosH2OCalibrationWetButton;
                     } else {
-                        vm.ButEnum = ValueButtonEnum.btnRegular;
+                        vm.ButEnum = ValueButtonEnum.MiosButton;
                     }
                     // A click only marks the button's fixed value as changed; it is sent when
                     // Write runs.

@@ -648,13 +648,13 @@ namespace IXNEREN.Projects
                     }
                     else if (objType.Equals(typeof(IpAddr)))
                     {
-                        var mode = EIpMode.None;
+                        var mode = EIpMode.Any;
                         IPAddressRange ipr = null;
                         var allowZeros = true;
                         var hiprr = pi.GetCustomAttributes(typeof(IpRangeAttribute), true);
                         if (hiprr.Length > 0)
                         {
-                            mode = EIpMode.Range;
+                            mode = EIpMode.UserRange;
                             ipr = (hiprr.First() as IpRangeAttribute).Range;
                             allowZeros = (hiprr.First() as IpRangeAttribute).AllowZeros;
                         }
@@ -664,7 +664,7 @@ namespace IXNEREN.Projects
                             mode = EIpMode.Multicast;
                         else if (c is IpIxnerenConfig)
                         {
-                            mode = EIpMode.All;
+                            mode = EIpMode.DeviceOnly;
                             allowZeros = false;
                         }
                         i.ItemVm = new VM_IpVal() { Label = x, Val = val, ValDef = defaultVal, IpMode = mode, IpRange = ipr, AllowZeros = allowZeros };

@@ -2,6 +2,7 @@ using IXNEREN.Simuland4.Devices;
 using IXNEREN.Share;
 using IXNEREN.Simuland4.Devices.Resources;
 using IXNEREN.Translates;
+using SimulandFileConverter;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -68,19 +69,19 @@ namespace IXNEREN.Projects
 
 				// The login level and the credentials used depend on the detected protocol. Any
 				// other protocol proceeds without a login.
-				case DevProtocol.IxnerenSim4:
+				case DevProtocol.Pgm:
 					var authPgm = new Cfg_AuthPgm();
 					authPgm.CopyFrom(DevMet.Authentification.PgmMaster);
-					dev3.Login(LoginLevelIxnerenDevice.Programm, authPgm.Pwd);
+					dev3.Login(LoginLevelIxnerenDevice.Master, authPgm.Pwd);
 					break;
 
-				case DevProtocol.SnmpV2c:
+				case DevProtocol.Snmpv2c:
 					var authSnmp2 = new Cfg_AuthSnmp2();
 					authSnmp2.CopyFrom(DevMet.Authentification.Snmp2Write);
 					dev3.LoginSnmpV2c(authSnmp2.Community);
 					break;
 
-				case DevProtocol.SnmpV3:
+				case DevProtocol.Snmpv3:
 					var authSnmp3 = new Cfg_AuthSnmp3();
 					authSnmp3.CopyFrom(DevMet.Authentification.Snmp3Master);
 					dev3.LoginSnmpV3(authSnmp3.User, authSnmp3.Auth, authSnmp3.AuthProtocol, authSnmp3.Priv, authSnmp3.PrivProtocol);

@@ -45,7 +45,7 @@ namespace IXNEREN.Projects
 		}
 		/// <summary>
 		/// Replaces dev3 with a new device object on every call; a protocol other than Snmp2 or
-		/// Snmp3m leaves it created but not connected.
+		/// Snmp3 leaves it created but not connected.
 		/// </summary>
 		public override void Connect()
 		{
@@ -58,7 +58,7 @@ namespace IXNEREN.Projects
 					s2.CopyFrom(dm.ConnToDevice.Authentification.Snmp2Write);
 					dev3.ConnectSnmpV2(s2.Community);
 					break;
-				case E_Protocol.Snmp3m:
+				case E_Protocol.Snmp3:
 					Cfg_AuthSnmp3 s3m = new Cfg_AuthSnmp3();
 					s3m.CopyFrom(dm.ConnToDevice.Authentification.Snmp3Master);
 					dev3.ConnectSnmpV3(s3m.User, s3m.Auth, s3m.AuthProtocol, s3m.Priv, s3m.PrivProtocol);

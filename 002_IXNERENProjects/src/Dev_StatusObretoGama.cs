@@ -549,7 +549,7 @@ namespace IXNEREN.Projects
                 }
                 else if (t.Equals(typeof(IpAddr)))
                 {
-                    EIpMode eip = EIpMode.Normal;
+                    EIpMode eip = EIpMode.Any;
                     IPAddressRange ipr = null;
                     // Zeros are allowed unless an IpRange attribute forbids them or the value is
                     // an IpIxnerenConfig address.
@@ -559,7 +559,7 @@ namespace IXNEREN.Projects
                     // device-config type check; the first match decides the mode.
                     if (oRange.Length > 0)
                     {
-                        eip = EIpMode.Range;
+                        eip = EIpMode.UserRange;
                         ipr = (oRange.First() as IpRangeAttribute).Range;
                         zr = (oRange.First() as IpRangeAttribute).AllowZeros;
                     }
@@ -573,7 +573,7 @@ namespace IXNEREN.Projects
                     }
                     else if (c is IpIxnerenConfig)
                     {
-                        eip = EIpMode.IpIxneren;
+                        eip = EIpMode.DeviceOnly;
                         zr = false;
                     }
                     gi.ItemVm = new VM_IpVal { Label = gs, Val = o, ValDef = d, IpMode = eip, IpRange = ipr, AllowZeros = zr };

@@ -1,4 +1,5 @@
 using IXNEREN.Simuland4.Devices;
+using SimulandFileConverter;
 using System.Text;
 
 namespace IXNEREN.Projects

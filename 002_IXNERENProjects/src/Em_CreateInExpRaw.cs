@@ -1,3 +1,4 @@
+using SimulandFileConverter;
 using System.Text;
 
 namespace IXNEREN.Projects

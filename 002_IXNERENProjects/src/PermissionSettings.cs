@@ -55,7 +55,7 @@ namespace IXNEREN.Projects
         {
             List = new Dictionary<string, List<UserPermission>>();
             FilteredUsername = string.Empty;
-            ProductType = ProductType.Null;
+            ProductType = ProductType.Unknown;
         }
 
         /// <summary>
@@ -236,9 +236,9 @@ namespace IXNEREN.Projects
             {
                 switch (ProductType)
                 {
-                    case ProductType.IndustrialSwitch:
+                    case ProductType.Switch:
                         return FilteredAllowAllSwitch ?? FilteredAllowAll;
-                    case ProductType.ControlUnit:
+                    case ProductType.ControlUnits:
                         return FilteredAllowAllControlUnits ?? FilteredAllowAll;
                     case ProductType.Mios:
                         return FilteredAllowAllMios ?? FilteredAllowAll;

@@ -308,7 +308,7 @@ namespace IXNEREN.Projects
                     var btl_dev0 = new DeviceIxnerenBoot(cfg_DeviceIxnerenFound.Ip.ToString());
                     btl_dev0.Connect();
                     btl_dev0.CmdTest();
-                    cfg_DeviceIxnerenFound.Product = btl_dev0.Product.GetEnumString();
+                    cfg_DeviceIxnerenFound.Product = Translate.GetEnumString(btl_dev0.Product);
                     cfg_DeviceIxnerenFound.Serial = btl_dev0.Serial;
                     cfg_DeviceIxnerenFound.Description = btl_dev0.Description;
                     btl_dev0.Disconnect();
@@ -327,7 +327,7 @@ namespace IXNEREN.Projects
                     // Disconnect, so the Dev object handed on uses SNMP again.
                     device.Con.SkipSnmp = true;
                     device.Connect();
-                    device.Login(LoginLevelIxnerenDevice.Low, "");
+                    device.Login(LoginLevelIxnerenDevice.Anonymous, "");
 
                     // GetDevice may return a more specific subclass, so the Basic config type is
                     // read from the returned device.
@@ -374,7 +374,7 @@ namespace IXNEREN.Projects
 
                     cfg_DeviceIxnerenFound.Description = cfg.Description;
                     cfg_DeviceIxnerenFound.Serial = cfg.Serial;
-                    cfg_DeviceIxnerenFound.Product = (cfg.Product.GetEnumString());
+                    cfg_DeviceIxnerenFound.Product = (Translate.GetEnumString(cfg.Product));
                     cfg_DeviceIxnerenFound.FwVerDeviceString = fw_version_subversion;
                     cfg_DeviceIxnerenFound.IxnerenVersion = fw_version;
                     cfg_DeviceIxnerenFound.IxnerenProduct = (cfg.Product);
@@ -439,7 +439,7 @@ namespace IXNEREN.Projects
                     cfg_DeviceIxnerenFound.Serial = Encoding.UTF8.GetString((response[SERIAL_OID].Value as OctetString).GetData());
                     cfg_DeviceIxnerenFound.FwVerDeviceString = (response[FIRMWARE_OID].Value as Integer32).Value.ToString();
                     cfg_DeviceIxnerenFound.IxnerenVersion = (response[FIRMWARE_OID].Value as Integer32).Value;
-                    cfg_DeviceIxnerenFound.IxnerenProduct = cfg_DeviceIxnerenFound.Product.ToProductIxneren();
+                    cfg_DeviceIxnerenFound.IxnerenProduct = IXNEREN.Devices.EnumExtensions.ToProductIxneren(cfg_DeviceIxnerenFound.Product);
                     cfg_DeviceIxnerenFound.Description = Encoding.UTF8.GetString((response[DESCRIPTION_OID].Value as OctetString).GetData()); ;
 
                     try

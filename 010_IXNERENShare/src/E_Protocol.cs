@@ -7,6 +7,7 @@ namespace IXNEREN.Share{
         Auto = 1,
         Pgm = 2,
         Snmp2 = 3,
-        Snmp3 = 4
+        Snmp3 = 4,
+        Btl = 5
     }
 }

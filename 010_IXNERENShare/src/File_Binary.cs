@@ -25,6 +25,8 @@ namespace IXNEREN.Share
                     return HashMD5.ComputeHash(f.StreamRead);
                 case Files.E_HashType.SHA1:
                     return HashSHA1.ComputeHash(f.StreamRead);
+                case Files.E_HashType.SHA512:
+                    using (var sha512 = System.Security.Cryptography.SHA512.Create()) return sha512.ComputeHash(f.StreamRead);
             }
             throw new NotImplementedException();
 

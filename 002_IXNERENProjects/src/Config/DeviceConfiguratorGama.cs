@@ -1,5 +1,6 @@
 using IXNEREN.Devices;
 using IXNEREN.Simuland4.Devices;
+using SimulandFileConverter;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

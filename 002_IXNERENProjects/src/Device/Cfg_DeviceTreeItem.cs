@@ -54,7 +54,7 @@ namespace IXNEREN.Projects.Device
 		/// </summary>
 		public Cfg_DeviceTreeItem(ProductType device)
 		{
-			Key      = device.GetEnumString();
+			Key      = Translate.GetEnumString(device);
 			Group    = null;
 			Device   = device;
 		}

@@ -9,6 +9,7 @@ namespace IXNEREN.Share.Files
     public enum E_HashType
     {
         MD5,
-        SHA1
+        SHA1,
+        SHA512
     }
 }

@@ -16,6 +16,7 @@ namespace ShareIxneren.Devices
         Router,
         Switch,
         ControlUnits,
-        Mios
+        Mios,
+        NIXOS_X86, TERAE_CIB, TERAE_PowerNode, TERAE_PowerNode_PLUS, TERAE_PowerNode_PRO, NIXOS_PowerNode_PRO, NIXOS_DC_PowerNode_PRO
     }
 }
