@@ -506,7 +506,7 @@ namespace IXNEREN.Projects
         }
 
         [XmlIgnore]
-        [Share.StringName("ConnectionIp")]
+        [StringName("ConnectionIp")]
         public override IPAddress IpConn
         {
             get

@@ -11,6 +11,7 @@ using System.Xml.Serialization;
 using System.Text;
 using IXNEREN.Translates;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using ShareIxneren.Interfaces;
 using System.Threading;

@@ -1,3 +1,5 @@
+using System;
+
 namespace IXNEREN.Projects {
     public class Doit {
         /// <summary>
