@@ -704,7 +704,7 @@ namespace IXNEREN.Projects
                                     var finded1 = this.Configs.Where(key => labelType.IsAssignableFrom(key.GetType())).ToArray();
                                     for (int j = 0; j < finded1.Length; j++)
                                     {
-                                        IXNEREN.Simuland4.Devices.C_Enum_Translate newItem = new C_Enum_Translate { Value = j, Enabled = true, ReadOnly = false, DoNotDisplay = false };
+                                        C_Enum_Translate newItem = new C_Enum_Translate { Value = j, Enabled = true, ReadOnly = false, DoNotDisplay = false };
                                         if (labelType != null)
                                         {
                                             var c_label = C_Label.GetLabel(this.Device.Labels, finded1[j]);
