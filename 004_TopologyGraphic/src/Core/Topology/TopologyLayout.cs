@@ -1,6 +1,4 @@
-using ControlsIxneren;
 using IXNEREN.Share;
-using ShareIxneren.Utility;
 using Syncfusion.Windows.Diagram;
 using Syncfusion.Windows.Tools.Controls;
 
@@ -137,7 +135,7 @@ namespace TopologyGraphic.Core.Topology {
                     if ((this._graphic as TopologyGraphic).FindNode(block) == null) {
 
                         DeviceNodeExt deviceNode = Graphic.CreateNode(block);
-                        DeviceNode node = deviceNode.DeviceNode;
+                        Node node = deviceNode.DeviceNode;
 
 
                         this.SetAllowDelete(node, block);
@@ -337,7 +335,7 @@ namespace TopologyGraphic.Core.Topology {
                     SetAllowDelete(lineConnector, cfgConn);
 
                     #region setFormat
-                    if (cfgConn.LabelPortVisibility == LabelPortVisibility.HidePort) {
+                    if (cfgConn.LabelPortVisibility == Visibility.Collapsed) {
                         lineConnector.HeadDecoratorShape = DecoratorShape.None;
                         lineConnector.TailDecoratorShape = DecoratorShape.None;
                     } else {
@@ -434,7 +432,7 @@ namespace TopologyGraphic.Core.Topology {
                     return;
                 }
 
-                if (e.Data.GetDataPresent(typeof(TreeObjectCollection))) {
+                if (e.Data.GetDataPresent(typeof(ObservableCollection<object>))) {
                     ObservableCollection<object> dataColl = (ObservableCollection<object>)e.Data.GetData(typeof(ObservableCollection<object>));
                     bool? res = null;
                     // Accepted only if every dragged item is an SFP tree item; one other item

@@ -17,6 +17,8 @@ namespace ShareIxneren.Devices
         Switch,
         ControlUnits,
         Mios,
+        Monitor,
+        SFP,
         NIXOS_X86, TERAE_CIB, TERAE_PowerNode, TERAE_PowerNode_PLUS, TERAE_PowerNode_PRO, NIXOS_PowerNode_PRO, NIXOS_DC_PowerNode_PRO
     }
 }
