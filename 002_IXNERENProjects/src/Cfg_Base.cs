@@ -1,9 +1,7 @@
 using IXNEREN.Share;
-using Prism.Interactivity.InteractionRequest;
 using System.Windows.Threading;
 using IXNEREN.Simuland4.Devices;
 using ShareIxneren;
-using IxnerenDevicesShare.TableInfo;
 using IXNEREN.Translates;
 
 namespace IXNEREN.Projects
@@ -35,7 +33,7 @@ namespace IXNEREN.Projects
             {
                 if (device_to_repair.Protocol.Equals(Converters.SnmpConvertor.Convert(device.Con.ProtocolDetected)))
                 {
-                    device_to_repair.ProtocolConn = E_Protocol.AsDefine;
+                    device_to_repair.ProtocolConn = E_Protocol.NULL;
                 }
                 else
                 {

@@ -27,13 +27,13 @@ namespace IXNEREN.Projects
 			switch (model)
 			{
 				case E_CamModel.Fixed:
-					return ProductType.FixCamera;
+					return ProductType.CameraStatic;
 
 				case E_CamModel.Ptz:
-					return ProductType.PtzCamera;
+					return ProductType.CameraDome;
 
 				default:
-					return ProductType.FixCamera;
+					return ProductType.CameraStatic;
 			}
 		}
 
@@ -51,7 +51,7 @@ namespace IXNEREN.Projects
 		/// <summary>
 		/// Marks Product as editable by the user for cameras.
 		/// </summary>
-		[ValueIsEditable(true)]
+		[Simuland4.Devices.ValueIsEditable(true)]
 		public override string Product { get => base.Product; set => base.Product = value; }
 
 	}

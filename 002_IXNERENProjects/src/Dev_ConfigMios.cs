@@ -249,7 +249,7 @@ namespace IXNEREN.Projects {
                 Dc.CopyFromDevice(dev3);
             } else {
                 // Older firmware needs delays between reads.
-                Dc.CopyFromDeviceDelayed(dev3, delay: 5, delayMs: 200);
+                Dc.CopyFromDeviceDelayed(dev3, group: 5, delayMs: 200);
             }
             Dc.SaveCacheDefault();
         }
@@ -345,11 +345,11 @@ namespace IXNEREN.Projects {
                     g.ItemText = Enumerable.Range(0, 1).Select(q => String.Format("{0}", UniDev.GetDesc(mi.Desc))).Single();
                     var vm = new VM_ButtonVal() { Label = g.ItemText };
                     if (mi.Oid.Name == "h2o_calib_dry") {
-                        vm.ButEnum = ValueButtonEnum.btnCalibDry;
+                        vm.ButEnum = ValueButtonEnum.MiosH2OCalibrationDryButton;
                     } else if (mi.Oid.Name == "h2o_calib_wet") {
-                        vm.ButEnum = ValueButtonEnum.btnCalibWet;
+                        vm.ButEnum = ValueButtonEnum.MiosH2OCalibrationWetButton;
                     } else {
-                        vm.ButEnum = ValueButtonEnum.btnRegular;
+                        vm.ButEnum = ValueButtonEnum.MiosButton;
                     }
                     // A click only marks the button's fixed value as changed; it is sent when
                     // Write runs.
@@ -401,7 +401,7 @@ namespace IXNEREN.Projects {
         /// </summary>
         private void ReadItems(VM_Val_Group c) {
             foreach (var item in c.Items) {
-                if (item.Visibility == VM_Type.E_Visibility.Visible && item.IsReadable) {
+                if (item.Visibility == System.Windows.Visibility.Visible && item.IsReadable) {
                     if (item.ItemVm.IsEditable) {
                         if (devc.MapAny.ContainsKey(item.ItemVm)) {
                             var cit = (Dev_ItemMios)devc.MapAny[item.ItemVm];

@@ -10,17 +10,11 @@ using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using IXNEREN.Project.Config;
-using IXNEREN.Project.Views.DeviceView;
-using IXNEREN.Project.Views.ProjectView;
-using IXNEREN.Project.Views.ReportPrintView;
 using IXNEREN.Simuland4.Devices;
 using IXNEREN.Simuland4.Devices.Resources;
 using IXNEREN.Share;
 using IXNEREN.Translates;
-using Results = IXNEREN.Simuland4.Devices.Results;
 using Debug = System.Diagnostics.Debug;
-using IXNEREN.Simuland4.ProjectView;
 using System.Net.NetworkInformation;
 using Binding = System.Windows.Data.Binding;
 using IXNEREN.Devices;
@@ -654,13 +648,13 @@ namespace IXNEREN.Projects
                     }
                     else if (objType.Equals(typeof(IpAddr)))
                     {
-                        var mode = EIpMode.None;
+                        var mode = EIpMode.Any;
                         IPAddressRange ipr = null;
                         var allowZeros = true;
                         var hiprr = pi.GetCustomAttributes(typeof(IpRangeAttribute), true);
                         if (hiprr.Length > 0)
                         {
-                            mode = EIpMode.Range;
+                            mode = EIpMode.UserRange;
                             ipr = (hiprr.First() as IpRangeAttribute).Range;
                             allowZeros = (hiprr.First() as IpRangeAttribute).AllowZeros;
                         }
@@ -670,7 +664,7 @@ namespace IXNEREN.Projects
                             mode = EIpMode.Multicast;
                         else if (c is IpIxnerenConfig)
                         {
-                            mode = EIpMode.All;
+                            mode = EIpMode.DeviceOnly;
                             allowZeros = false;
                         }
                         i.ItemVm = new VM_IpVal() { Label = x, Val = val, ValDef = defaultVal, IpMode = mode, IpRange = ipr, AllowZeros = allowZeros };
@@ -710,7 +704,7 @@ namespace IXNEREN.Projects
                                     var finded1 = this.Configs.Where(key => labelType.IsAssignableFrom(key.GetType())).ToArray();
                                     for (int j = 0; j < finded1.Length; j++)
                                     {
-                                        IXNEREN.Simuland4.Devices.C_Enum_Translate newItem = new C_Enum_Translate { Value = j, Enabled = true, ReadOnly = false, DoNotDisplay = false };
+                                        C_Enum_Translate newItem = new C_Enum_Translate { Value = j, Enabled = true, ReadOnly = false, DoNotDisplay = false };
                                         if (labelType != null)
                                         {
                                             var c_label = C_Label.GetLabel(this.Device.Labels, finded1[j]);

@@ -18,6 +18,7 @@ namespace ShareIxneren.Devices
         ControlUnits,
         Mios,
         Monitor,
-        SFP
+        SFP,
+        NIXOS_X86, TERAE_CIB, TERAE_PowerNode, TERAE_PowerNode_PLUS, TERAE_PowerNode_PRO, NIXOS_PowerNode_PRO, NIXOS_DC_PowerNode_PRO
     }
 }
