@@ -1,9 +1,8 @@
-using iMedusa.BoardData.DeviceConfig;
-using IXNEREN.Share.ProductProvider;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
+using IXNEREN.Share;
 
 namespace IXNEREN.Simuland4.Devices
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using IXNEREN.Simuland4.Devices.v011;
 
 namespace IXNEREN.Simuland4.Devices
 {
@@ -477,9 +476,9 @@ namespace IXNEREN.Simuland4.Devices
             {
 
                 CfgCreatorMiosV50 addCfgCreatorMiosV50 = new CfgCreatorMiosV50(
-                    trapBitmapIsIont: true,
-                    smartHarnessIsInst: false,
-                    hasSyslog: this.Configs.OfType<SyslogBaseConfig>().Count() > 0);
+                    Bus1Used: true,
+                    Bus2Used: false,
+                    SyslogUsed: this.Configs.OfType<SyslogBaseConfig>().Count() > 0);
                 this.AddFromCreator(addCfgCreatorMiosV50);
 
                 CfgCreatorMiosDevices addCfgCreatorMiosDevices = new CfgCreatorMiosDevices();

@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TranslatesIxnerenShare.Translations;
 
 namespace IXNEREN.Simuland4.Devices
 {
-    public class IpWatchBaseConfig : IndexConfig, TranslatesIxnerenShare.Events.ILabel_IpWatchdog, TranslatesIxnerenShare.Events.IEvent_IpWatchdog
+    public class IpWatchBaseConfig : IndexConfig, ILabel_IpWatchdog, IEvent_IpWatchdog
     {
         [ValueDoNotDisplay]
         public string PortName { get; set; }
