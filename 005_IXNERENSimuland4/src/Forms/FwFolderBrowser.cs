@@ -21,7 +21,7 @@ namespace IXNEREN.Simuland4.Forms
             using (var dialog = new FolderBrowserDialog { Description = Title, ShowNewFolderButton = showNewFolderButton })
             {
                 var result = owner != null ? dialog.ShowDialog(C_OldWindow.GetIWin32Window(owner)) : dialog.ShowDialog();
-                if (result != DialogResult.OK)
+                if (result != System.Windows.Forms.DialogResult.OK)
                     return false;
 
                 ResultPath = dialog.SelectedPath;
