@@ -1,5 +1,4 @@
 using IXNEREN.Share;
-using Serilog;
 using Syncfusion.Data;
 using Syncfusion.Data.Extensions;
 using Syncfusion.UI.Xaml.Grid;
@@ -26,10 +25,12 @@ using MessageBoxImage = System.Windows.MessageBoxImage;
 using MessageBoxButton = IXNEREN.Share.MessageBox.MessageBoxButton;
 using TextBox = System.Windows.Controls.TextBox;
 using ProductIxneren = DeviceGenerator.ProductIxneren;
+using AppType = DeviceGenerator.DeviceGenerator.Enums.AppType;
 using ProductMios = DeviceGenerator.ProductMios;
 using ProductIxnerenExtensions = DeviceGenerator.ProductIxnerenExtensions;
 using ProductMiosExtensions = DeviceGenerator.ProductMiosExtensions;
 using static DeviceGenerator.ProductMios;
+using static DeviceGenerator.ProductMiosExtensions;
 using System.IO;
 using System.Diagnostics;
 using Button = System.Windows.Controls.Button;

@@ -19,6 +19,10 @@ namespace DeviceGenerator.DeviceGenerator.Enums
         MG,
         Sick,
         VAlert,
-        GSM
+        GSM,
+        /// <summary>
+        /// The main firmware, which carries no application.
+        /// </summary>
+        Main
     }
 }

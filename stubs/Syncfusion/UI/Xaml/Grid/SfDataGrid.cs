@@ -75,6 +75,9 @@ namespace Syncfusion.UI.Xaml.Grid
     public class GroupColumnDescription
     {
         public string ColumnName { get; set; }
+
+        /// <summary>Orders the groups by their keys; null keeps the order in which they come.</summary>
+        public IComparer<object> Comparer { get; set; }
     }
 
     public class SortColumnDescription
@@ -589,7 +592,10 @@ namespace Syncfusion.UI.Xaml.Grid
             if (GroupColumnDescriptions.Count == 0 && Items.GroupDescriptions.Count == 0) return;
             Items.GroupDescriptions.Clear();
             foreach (var description in GroupColumnDescriptions)
-                Items.GroupDescriptions.Add(new PropertyGroupDescription(description.ColumnName));
+                Items.GroupDescriptions.Add(new PropertyGroupDescription(description.ColumnName)
+                {
+                    CustomSort = description.Comparer == null ? null : new GroupKeyComparer(description.Comparer)
+                });
             if (GroupStyle.Count > 0) return;
             var header = new FrameworkElementFactory(typeof(TextBlock));
             header.SetBinding(TextBlock.TextProperty, new MultiBinding { StringFormat = "{0} - {1} Items", Bindings = { new Binding("Name"), new Binding("ItemCount") } });
@@ -612,6 +618,16 @@ namespace Syncfusion.UI.Xaml.Grid
                 if (ItemContainerGenerator.ContainerFromItem(group) is GroupItem item && VisualTreeHelper.GetChildrenCount(item) > 0 && VisualTreeHelper.GetChild(item, 0) is Expander expander)
                     expander.IsExpanded = expanded;
             }
+        }
+
+        /// <summary>Compares two groups of the view by their keys.</summary>
+        private class GroupKeyComparer : IComparer
+        {
+            private readonly IComparer<object> _comparer;
+
+            public GroupKeyComparer(IComparer<object> comparer) => _comparer = comparer;
+
+            public int Compare(object x, object y) => _comparer.Compare((x as CollectionViewGroup)?.Name, (y as CollectionViewGroup)?.Name);
         }
 
         private class DirectedComparer : IComparer
