@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using IXNEREN.Controls;
 using IXNEREN.Projects;
-using IXNEREN.Simuland4.Projekts;
 using static System.Net.Mime.MediaTypeNames;
 
 

@@ -151,7 +151,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 		{
 			VM_ButtonVal vM_ButtonVal = (VM_ButtonVal)(e.OriginalSource as Button).DataContext;
 			VM_ButtonClick(vM_ButtonVal);
-			if (vM_ButtonVal.ButEnum == ValueButtonEnum.ExportConfig || vM_ButtonVal.ButEnum == ValueButtonEnum.TriggerAnEvent)
+			if (vM_ButtonVal.ButEnum == ValueButtonEnum.ExportConfig || vM_ButtonVal.ButEnum == ValueButtonEnum.EventTest)
 			{
 				e.Handled = true;
 				C_ConfigButton c_ConfigButton = new C_ConfigButton();
@@ -186,7 +186,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 	{
 		switch (b.ButEnum)
 		{
-		case ValueButtonEnum.SetTime:
+		case ValueButtonEnum.SntpSetTime:
 		{
 			Form_ProcessScreen.ShowDialog();
 			Form_ConfigSetTime form_ConfigSetTime = new Form_ConfigSetTime();
@@ -199,7 +199,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 			try
 			{
 				Dev_ConfigAny devConfig = Dev_ConfigAny.NewDevice(VM.Dev);
-				devConfig.Connect(writeDefault: false);
+				devConfig.Connect(fast: false);
 				if ((int)devConfig.Con.SnmpGetIxneren("10.1.0", 1) == 0)
 				{
 					WPFMessageBox.Show("Mios disabled");
@@ -214,7 +214,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 				WPFMessageBox.Show("ERROR");
 			}
 			break;
-		case ValueButtonEnum.TriggerAnEvent:
+		case ValueButtonEnum.EventTest:
 		{
 			// The task is scheduled on the UI synchronization context, and .Result then blocks
 			// that same thread. RunEventTest opens dialogs and writes through THopWrite, so any
@@ -232,7 +232,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 			try
 			{
 				Dev_ConfigAny devConfig = Dev_ConfigAny.NewDevice(VM.Dev);
-				devConfig.Connect(writeDefault: false);
+				devConfig.Connect(fast: false);
 				if ((int)devConfig.Con.SnmpGetIxneren("10.1.0", 1) == 0)
 				{
 					WPFMessageBox.Show("Mios disabled");
@@ -251,7 +251,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 			try
 			{
 				Dev_ConfigAny devConfig = Dev_ConfigAny.NewDevice(VM.Dev);
-				devConfig.Connect(writeDefault: false);
+				devConfig.Connect(fast: false);
 				if ((int)devConfig.Con.SnmpGetIxneren("10.1.0", 1) == 0)
 				{
 					WPFMessageBox.Show("Mios disabled");
@@ -270,7 +270,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 			try
 			{
 				Dev_ConfigAny devConfig = Dev_ConfigAny.NewDevice(VM.Dev);
-				devConfig.Connect(writeDefault: false);
+				devConfig.Connect(fast: false);
 				if ((int)devConfig.Con.SnmpGetIxneren("10.1.0", 1) == 0)
 				{
 					WPFMessageBox.Show("Mios disabled");
@@ -285,7 +285,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 				WPFMessageBox.Show("ERROR");
 			}
 			break;
-		case ValueButtonEnum.WriteLicenceKey:
+		case ValueButtonEnum.WriteKey:
 		{
 			Form_EnterLicenceForm licenceForm = new Form_EnterLicenceForm
 			{
@@ -306,7 +306,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 						string userLicense = stringBuilder.ToString();
 						Form_ProcessScreen.ShowDialog();
 						Dev_ConfigAny devConfig = Dev_ConfigAny.NewDevice(VM.Dev);
-						devConfig.Connect(writeDefault: false);
+						devConfig.Connect(fast: false);
 						devConfig.Con.SnmpSetIxneren("1.8.200.10.0", userLicense);
 						// The licence is read back after the write so the confirmation shows what
 						// the device actually holds.
@@ -330,7 +330,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 			{
 				Form_ProcessScreen.ShowDialog();
 				Dev_ConfigAny devConfig = Dev_ConfigAny.NewDevice(VM.Dev);
-				devConfig.Connect(writeDefault: false);
+				devConfig.Connect(fast: false);
 				// The value 2 is written before 1 so that the 1 always arrives as a change, even
 				// if the device already holds 1.
 				devConfig.Con.SnmpSetIxneren("1.8.2.1.0", 2);
@@ -354,7 +354,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 			// it.
 			Form_ProcessScreen.CustomWindowClose();
 			break;
-		case ValueButtonEnum.CalibrateDry:
+		case ValueButtonEnum.MiosH2OCalibrationDryButton:
 			new Form_CalibrationZaltanorH2O(TM_Text.PlaceIntoDry)
 			{
 				Owner = Application.Current.MainWindow,
@@ -364,7 +364,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 				})
 			}.ShowDialog();
 			break;
-		case ValueButtonEnum.CalibrateWet:
+		case ValueButtonEnum.MiosH2OCalibrationWetButton:
 			new Form_CalibrationZaltanorH2O(TM_Text.PlaceIntoWet)
 			{
 				Owner = Application.Current.MainWindow,
@@ -374,15 +374,15 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 				})
 			}.ShowDialog();
 			break;
-		case ValueButtonEnum.WriteValue:
+		case ValueButtonEnum.MiosButton:
 			WriteButtonValue(b, runInOwnThread: true);
 			break;
-		case ValueButtonEnum.Dot1xEapolInitPortPush:
-		case ValueButtonEnum.Dot1xEapolPortReauthPush:
+		case ValueButtonEnum.PortDot1xPaeConfig_Initialize:
+		case ValueButtonEnum.PortDot1xPaeConfig_Reauthenticate:
 			try
 			{
 				Dev_Config.Dispatcher = Dispatcher;
-				Dev_Config.Connect(writeDefault: false);
+				Dev_Config.Connect(fast: false);
 				Dev_ItemIxneren cit = (Dev_ItemIxneren)VM.MapAny[b];
 				// First() throws when the read configs have no entry of the same type and key.
 				// That lands in the catch and shows the failure text.
@@ -392,9 +392,9 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 				// are present. Otherwise the push is written without the check.
 				if (readCfg is PortDot1xPaeConfig portConfig && mainConfig is Dot1xSystemConfig)
 				{
-					if (portConfig.PortMode == Dot1xPortPaeMode.Disabled || !mainConfig.Enabled)
+					if (portConfig.PortMode == Dot1xPortPaeMode.None || !mainConfig.Enabled)
 					{
-						string notEnabledText = ((b.ButEnum != ValueButtonEnum.Dot1xEapolInitPortPush) ? TM_Text.dot1X_isNotEnabled_reauthentication : TM_Text.dot1X_isNotEnabled_initialization);
+						string notEnabledText = ((b.ButEnum != ValueButtonEnum.PortDot1xPaeConfig_Initialize) ? TM_Text.dot1X_isNotEnabled_reauthentication : TM_Text.dot1X_isNotEnabled_initialization);
 						WPFMessageBox.Show(notEnabledText, string.Empty, MessageBoxButton.OK, MessageBoxImage.Asterisk);
 						Dev_Config.Disconnect();
 						break;
@@ -407,10 +407,10 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 				string resultText = "OK";
 				switch (b.ButEnum)
 				{
-				case ValueButtonEnum.Dot1xEapolInitPortPush:
+				case ValueButtonEnum.PortDot1xPaeConfig_Initialize:
 					resultText = TM_Text.Initialize_OK;
 					break;
-				case ValueButtonEnum.Dot1xEapolPortReauthPush:
+				case ValueButtonEnum.PortDot1xPaeConfig_Reauthenticate:
 					resultText = TM_Text.Reauthenticate_OK;
 					break;
 				}
@@ -421,17 +421,17 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 				string errorText = "ERROR";
 				switch (b.ButEnum)
 				{
-				case ValueButtonEnum.Dot1xEapolInitPortPush:
+				case ValueButtonEnum.PortDot1xPaeConfig_Initialize:
 					errorText = TM_Text.Initialize_Failed;
 					break;
-				case ValueButtonEnum.Dot1xEapolPortReauthPush:
+				case ValueButtonEnum.PortDot1xPaeConfig_Reauthenticate:
 					errorText = TM_Text.Reauthenticate_Failed;
 					break;
 				}
 				WPFMessageBox.Show(errorText);
 			}
 			break;
-		case ValueButtonEnum.ChangePassword:
+		case ValueButtonEnum.PasswordChange:
 		{
 			VM_PasswordVal vM_PasswordVal = VM.SelectedGroup.Items.Select((VM_Val_Item item) => item.ItemVm).OfType<VM_PasswordVal>().FirstOrDefault();
 			if (vM_PasswordVal == null)
@@ -677,14 +677,14 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 		// entries.
 		this.Dispatcher.Invoke(() =>
 		{
-			App_Project.AddLog(new Log_UserCmdExecute(E_Log_UserCommand.ReadDeviceConfig));
+			App_Project.AddLog(new Log_UserCmdExecute(E_Log_UserCommand.DevConfigRead));
 		});
 
 		try
 		{
 			Dev_ConfigAny dev_ConfigAny = Dev_Config;
 			dev_ConfigAny.Dispatcher = Dispatcher;
-			dev_ConfigAny.Connect(writeDefault: false);
+			dev_ConfigAny.Connect(fast: false);
 			dev_ConfigAny.Read(x_VM);
 			dev_ConfigAny.Disconnect();
 			wasSuccess = true;
@@ -693,7 +693,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 		{
 			this.Dispatcher.Invoke(() =>
 			{
-				App_Project.AddLog(new Log_UserCmdFailed(E_Log_UserCommand.ReadDeviceConfig));
+				App_Project.AddLog(new Log_UserCmdFailed(E_Log_UserCommand.DevConfigRead));
 				WPFMessageBox.Show(Application.Current.MainWindow, ex.Message, TM_Text.Error, MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.OK);
 			});
 		}
@@ -701,7 +701,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 		{
 			this.Dispatcher.Invoke(() =>
 			{
-				App_Project.AddLog(new Log_UserCmdFailed(E_Log_UserCommand.ReadDeviceConfig));
+				App_Project.AddLog(new Log_UserCmdFailed(E_Log_UserCommand.DevConfigRead));
 				WPFMessageBox.Show(Application.Current.MainWindow, TM_Text.ErrorDuringRead, TM_Text.Error, MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.OK);
 			});
 		}
@@ -711,7 +711,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 		this.Dispatcher.Invoke(() =>
 		{
 			VM.IsOperationEnabled = true;
-			App_Project.AddLog(new Log_UserCmdDone(E_Log_UserCommand.ReadDeviceConfig));
+			App_Project.AddLog(new Log_UserCmdDone(E_Log_UserCommand.DevConfigRead));
 			if (wasSuccess)
 			{
 				if (x_VM.IsUsb)
@@ -741,7 +741,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 
 		this.Dispatcher.Invoke(() =>
 		{
-			App_Project.AddLog(new Log_UserCmdExecute(E_Log_UserCommand.WriteDeviceConfig));
+			App_Project.AddLog(new Log_UserCmdExecute(E_Log_UserCommand.DevConfigWrite));
 		});
 
 		try
@@ -771,7 +771,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 		{
 			this.Dispatcher.Invoke(() =>
 			{
-				App_Project.AddLog(new Log_UserCmdFailed(E_Log_UserCommand.WriteDeviceConfig));
+				App_Project.AddLog(new Log_UserCmdFailed(E_Log_UserCommand.DevConfigWrite));
 				WPFMessageBox.Show(Application.Current.MainWindow, ex.Message, TM_Text.Error, MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.OK);
 			});
 			wasSuccess = false;
@@ -780,7 +780,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 		{
 			this.Dispatcher.Invoke(() =>
 			{
-				App_Project.AddLog(new Log_UserCmdFailed(E_Log_UserCommand.WriteDeviceConfig));
+				App_Project.AddLog(new Log_UserCmdFailed(E_Log_UserCommand.DevConfigWrite));
 				WPFMessageBox.Show(Application.Current.MainWindow, "Connection to the device was lost after writing configuration.", TM_Text.Error, MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.OK);
 			});
 			wasSuccess = false;
@@ -789,7 +789,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 		{
 			this.Dispatcher.Invoke(() =>
 			{
-				App_Project.AddLog(new Log_UserCmdFailed(E_Log_UserCommand.WriteDeviceConfig));
+				App_Project.AddLog(new Log_UserCmdFailed(E_Log_UserCommand.DevConfigWrite));
 				WPFMessageBox.Show(Application.Current.MainWindow, TM_Text.ErrorDuringWrite, TM_Text.Error, MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.OK);
 			});
 			wasSuccess = false;
@@ -800,7 +800,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 			VM.IsOperationEnabled = true;
 			if (wasSuccess)
 			{
-				App_Project.AddLog(new Log_UserCmdDone(E_Log_UserCommand.WriteDeviceConfig));
+				App_Project.AddLog(new Log_UserCmdDone(E_Log_UserCommand.DevConfigWrite));
 				OnWriteSuccess?.Invoke(configOnWriteStart);
 				if (VM.IsUsb)
 				{
@@ -810,11 +810,11 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 				{
 					Task_RunningBootSync.CheckSync(VM.Dev);
 				}
-				// A successful write stops the reboot armed in opWrite. The USB path passes send0
+				// A successful write stops the reboot armed in opWrite. The USB path passes doConnect
 				// false, matching how the reboot was set.
 				if (VM.IsUsb && VM.StartRebootBeforeEachWrite)
 				{
-					x_VM.Dev.StopDelayedReboot(send0: false);
+					x_VM.Dev.StopDelayedReboot(doConnect: false);
 					Task_DelayedReboot.CheckPendingRebootUSB(VM.Dev);
 				}
 				else if (VM.StartRebootBeforeEachWrite)
@@ -832,14 +832,14 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 		dev_ConfigAny.Dispatcher = Dispatcher;
 		try
 		{
-			dev_ConfigAny.Connect(writeDefault: false);
+			dev_ConfigAny.Connect(fast: false);
 			// The delayed reboot is armed before the configuration is written. A device left
 			// unreachable by the new settings then reboots on its own.
 			if (VM.Dev.StartRebootBeforeEachWrite)
 			{
 				if (VM.IsUsb)
 				{
-					VM.Dev.SetDelayedReboot(VM.Dev.DoRebootAfterSecs.GetValueOrDefault(), send0: false);
+					VM.Dev.SetDelayedReboot(VM.Dev.DoRebootAfterSecs.GetValueOrDefault(), doConnect: false);
 					Task_DelayedReboot.CheckPendingRebootUSB(VM.Dev);
 				}
 				else
@@ -1144,8 +1144,8 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 		LoadClassification loadClassification = new LoadScenarioClassifier(new MigrationPolicy()).Classify(srcProduct, srcVersion, cfg_DeviceIxneren.IxnerenProduct, cfg_DeviceIxneren.IxnerenVersion);
 		switch (loadClassification.Scenario)
 		{
-		case LoadScenario.SameProductSameVersion:
-		case LoadScenario.SameProductOtherVersion:
+		case LoadScenario.Identical:
+		case LoadScenario.SameProductVersion:
 			RunSameProductMigration(fileName, cache, srcProduct, srcVersion, cfg_DeviceIxneren);
 			break;
 		case LoadScenario.CrossProduct:
@@ -1159,7 +1159,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 
 	private void LoadDirect(string fileName)
 	{
-		Dev_ConfigAny dev_ConfigAny = Dev_ConfigAny.NewDevice(VM.Dev, ignore: true);
+		Dev_ConfigAny dev_ConfigAny = Dev_ConfigAny.NewDevice(VM.Dev, isFile: true);
 		BaseError[] errs = dev_ConfigAny.TryLoadFile(fileName);
 		ShowResidualErrorsAndRead(dev_ConfigAny, errs);
 	}
@@ -1202,7 +1202,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 	private static MigrationLoadOutcome ComputeSameProduct(Cfg_Device devModel, ConfigCache srcCache, ProductIxneren srcProduct, int srcVersion, ProductIxneren dstProduct, int dstVersion, IProgress<MigrationLoadProgress> progress)
 	{
 		progress.Report(new MigrationLoadProgress(1, 4, TM_Text.MigrationPhaseReadingDevice));
-		Dev_ConfigIxneren dev_ConfigIxneren = (Dev_ConfigIxneren)Dev_ConfigAny.NewDevice(devModel, ignore: true);
+		Dev_ConfigIxneren dev_ConfigIxneren = (Dev_ConfigIxneren)Dev_ConfigAny.NewDevice(devModel, isFile: true);
 		ConfigCache liveBaselineSnapshot = dev_ConfigIxneren.GetLiveBaselineSnapshot();
 		progress.Report(new MigrationLoadProgress(2, 4, TM_Text.MigrationPhaseAnalyzingSource));
 		DeviceIxneren virtualDevice = DeviceIxneren.GetVirtualDevice(srcProduct, srcVersion);
@@ -1264,7 +1264,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 	private static MigrationLoadOutcome ComputeCrossProduct(Cfg_Device devModel, ConfigCache srcCache, ProductIxneren srcProduct, int srcVersion, ProductIxneren dstProduct, int dstVersion, IProgress<MigrationLoadProgress> progress)
 	{
 		progress.Report(new MigrationLoadProgress(1, 3, TM_Text.MigrationPhaseReadingDevice));
-		Dev_ConfigIxneren dev_ConfigIxneren = (Dev_ConfigIxneren)Dev_ConfigAny.NewDevice(devModel, ignore: true);
+		Dev_ConfigIxneren dev_ConfigIxneren = (Dev_ConfigIxneren)Dev_ConfigAny.NewDevice(devModel, isFile: true);
 		ConfigCache liveBaselineSnapshot = dev_ConfigIxneren.GetLiveBaselineSnapshot();
 		progress.Report(new MigrationLoadProgress(2, 3, TM_Text.MigrationPhaseMatching));
 		MigrationPlan plan = new MigrationPlanBuilder(new MigrationPolicy(), new ReflectionConfigMatcher(), new PortMapper()).Build(srcProduct, srcVersion, dstProduct, dstVersion);
@@ -1467,9 +1467,9 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 				Dev_Config.SaveFile(saveFileDialog.FileName, VM, VM.MyRoot);
 				return;
 			}
-			// The tree is written into a separate device instance created with ignore set, so
+			// The tree is written into a separate device instance created in file mode, so
 			// saving to a file leaves the shared Dev_Config untouched.
-			Dev_ConfigAny dev_ConfigAny = Dev_ConfigAny.NewDevice(VM.Dev, ignore: true);
+			Dev_ConfigAny dev_ConfigAny = Dev_ConfigAny.NewDevice(VM.Dev, isFile: true);
 			dev_ConfigAny.Write(x_VM);
 			dev_ConfigAny.SaveFile(saveFileDialog.FileName);
 		}
@@ -1676,7 +1676,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 					}
 					else
 					{
-						bool flag = VM.Dev.BlockCopyRunningToBootIfBusy(concealOnError: true);
+						bool flag = VM.Dev.BlockCopyRunningToBootIfBusy(doConnect: true);
 						Task_RunningBootSync.CheckSync(VM.Dev);
 						if (!flag)
 						{
@@ -1708,7 +1708,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 				uiCtx.Post((System.Threading.SendOrPostCallback)delegate
 				{
 					Form_ProcessScreen.ShowDialog();
-					if (!VM.Dev.CopyRunningConfigToBoot(send0: false))
+					if (!VM.Dev.CopyRunningConfigToBoot(doConnect: false))
 					{
 						Form_ProcessScreen.CustomWindowCloseProcessDispatcher();
 						Dispatcher.Invoke((Action)delegate

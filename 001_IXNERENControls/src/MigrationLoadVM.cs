@@ -2,7 +2,6 @@ using System.Windows;
 using DeviceGenerator;
 using IXNEREN.Projects;
 using IXNEREN.Simuland4.Devices.Migration;
-using ShareIxneren.DialogService;
 using IXNEREN.Devices;
 
 namespace IXNEREN.Controls;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using IXNEREN.Projects;
 using IXNEREN.Share;
-using Syncfusion.XlsIO.Implementation.Protection;
 using static IXNEREN.Translates.TM_Text;
 
 

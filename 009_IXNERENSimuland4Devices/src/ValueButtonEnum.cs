@@ -28,5 +28,17 @@ public enum ValueButtonEnum
     PortDot1xPaeConfig_Reauthenticate,
     PasswordChange,
 
-
+    /// <summary>
+    /// Buttons the configuration editor handles (the MIOS module commands) or lets pass.
+    /// </summary>
+    MiosReset,
+    MiosSaveConfig,
+    MiosLoadConfig,
+    MiosFactoryDefaults,
+    None,
+    ExportConfig,
+    ImportConfig,
+    ResetToDefault,
+    Reboot,
+    FirmwareUpgrade,
 }
