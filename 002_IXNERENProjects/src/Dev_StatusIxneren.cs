@@ -69,19 +69,19 @@ namespace IXNEREN.Projects
 
 				// The login level and the credentials used depend on the detected protocol. Any
 				// other protocol proceeds without a login.
-				case DevProtocol.IxnerenSim4:
+				case DevProtocol.Pgm:
 					var authPgm = new Cfg_AuthPgm();
 					authPgm.CopyFrom(DevMet.Authentification.PgmMaster);
-					dev3.Login(LoginLevelIxnerenDevice.Programm, authPgm.Pwd);
+					dev3.Login(LoginLevelIxnerenDevice.Master, authPgm.Pwd);
 					break;
 
-				case DevProtocol.SnmpV2c:
+				case DevProtocol.Snmpv2c:
 					var authSnmp2 = new Cfg_AuthSnmp2();
 					authSnmp2.CopyFrom(DevMet.Authentification.Snmp2Write);
 					dev3.LoginSnmpV2c(authSnmp2.Community);
 					break;
 
-				case DevProtocol.SnmpV3:
+				case DevProtocol.Snmpv3:
 					var authSnmp3 = new Cfg_AuthSnmp3();
 					authSnmp3.CopyFrom(DevMet.Authentification.Snmp3Master);
 					dev3.LoginSnmpV3(authSnmp3.User, authSnmp3.Auth, authSnmp3.AuthProtocol, authSnmp3.Priv, authSnmp3.PrivProtocol);
@@ -128,7 +128,7 @@ namespace IXNEREN.Projects
 			if (this.IsFile)
 			{
 				this.dev3 = DeviceIxneren.GetVirtualDevice(this.DevMet.IxnerenProduct, this.DevMet.IxnerenVersion, this.DevMet.IpConn.ToString());
-				this.Ds = new DeviceStatus((Device)this.dev3);
+				this.Ds = new DeviceStatus((Simuland4.Devices.Device)this.dev3);
 
 				this.Ds.CopyFromCache(DeviceStatus.LoadFromFile(this.dm.StatusFilenameFull));
 				return;
@@ -141,10 +141,10 @@ namespace IXNEREN.Projects
 			{
 				dev3 = d.Dev;
 			}
-			this.Ds = new DeviceStatus((Device)this.dev3);
+			this.Ds = new DeviceStatus((Simuland4.Devices.Device)this.dev3);
 			// The values read from the device become the default snapshot before the connection is
 			// closed again.
-			Ds.CopyFromDevice((Device)this.dev3);
+			Ds.CopyFromDevice((Simuland4.Devices.Device)this.dev3);
 			Ds.SaveAsDefault();
 			Disconnect();
 		}
@@ -180,7 +180,7 @@ namespace IXNEREN.Projects
 			this.devs.MapAny.Clear();
 			if (this.Ds == null)
 			{
-				this.Ds = new DeviceStatus((Device)this.dm.Dev);
+				this.Ds = new DeviceStatus((Simuland4.Devices.Device)this.dm.Dev);
 			}
 			List<BaseConfig> bcs = new List<BaseConfig>();
 			bcs.AddRange(this.Ds.Configs);
