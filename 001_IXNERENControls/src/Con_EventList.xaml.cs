@@ -1,5 +1,6 @@
 #nullable enable
 using IXNEREN.Projects;
+using IXNEREN.Share;
 using IXNEREN.Simuland4.Devices;
 using System;
 using System.Collections.Generic;
