@@ -177,6 +177,9 @@ namespace IXNEREN.Simuland4.Forms
 
         private void ui_About_Click(object sender, RoutedEventArgs e)
         {
+            Window about = new Form_About();
+            about.Owner = this;
+            about.ShowDialog();
         }
 
         void InitProject()

@@ -182,7 +182,9 @@ namespace IXNEREN.Simuland4.Forms
 
         private void UpgradeFirmware_Click(object sender, RoutedEventArgs e)
         {
-
+            Window dialogWindow = new Form_UpgradeLan();
+            dialogWindow.Owner = this;
+            dialogWindow.ShowDialog();
         }
 
         /// <summary>

@@ -68,13 +68,13 @@ namespace IXNEREN.Simuland4.Forms {
         private void button_Click(object sender, RoutedEventArgs e) {
             if (e.Source is Button && (e.Source as Button).Name != null && (e.Source as Button).Name != "") {
                 switch ((e.Source as Button).Name) {
-                    case "FromProject": Result = DialogResult.FromProject; break;
-                    case "FromDevice": Result = DialogResult.FromDevice; break;
-                    case "Cancel": Result = DialogResult.Cancel; break;
-                    default: Result = DialogResult.None; break;
+                    case "FromProject": Result = Forms.DialogResult.FromProject; break;
+                    case "FromDevice": Result = Forms.DialogResult.FromDevice; break;
+                    case "Cancel": Result = Forms.DialogResult.Cancel; break;
+                    default: Result = Forms.DialogResult.None; break;
                 }
             }
-            else Result = DialogResult.None;
+            else Result = Forms.DialogResult.None;
 
             Close();
         }
