@@ -501,8 +501,8 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 			// user sees. Copies of ValDef and Val are kept so they can be swapped back afterwards.
 			if (vM_BaseVal.IsChanged)
 			{
-				valDefCopy = Copy(vM_BaseVal.ValDef);
-				valCopy = Copy(vM_BaseVal.Val);
+				valDefCopy = vM_BaseVal.ValDef.Copy();
+				valCopy = vM_BaseVal.Val.Copy();
 				THopWrite(group);
 				// IsChanged still being set after the write means the write failed, and the test
 				// is aborted.

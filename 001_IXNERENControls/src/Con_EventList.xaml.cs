@@ -89,7 +89,7 @@ namespace IXNEREN.Controls
             {
 
                 //from one device
-                rInNew.Val = RemapRow.Merge(rNew.EvIn.EvVal.Val, rNew.EvOut.EvVal.Val);
+                rInNew.Val = RemapRow.Merge((RemapRow)rNew.EvIn.EvVal.Val, (RemapRow)rNew.EvOut.EvVal.Val);
                 rInNew.Used = true;
             }
             else
@@ -102,10 +102,10 @@ namespace IXNEREN.Controls
 
                 // The input device sends on the chosen channel and the output device listens on
                 // the same channel, linking the two devices.
-                rInNew.Val = RemapRow.Merge(rNew.EvIn.EvVal.Val, RemapRow.NewEthOut(iKeyNew));
+                rInNew.Val = RemapRow.Merge((RemapRow)rNew.EvIn.EvVal.Val, RemapRow.NewEthOut(iKeyNew));
                 rInNew.Used = true;
 
-                rOutNew.Val = RemapRow.Merge(RemapRow.NewEthIn(iKeyNew), rNew.EvOut.EvVal.Val);
+                rOutNew.Val = RemapRow.Merge(RemapRow.NewEthIn(iKeyNew), (RemapRow)rNew.EvOut.EvVal.Val);
                 rOutNew.Used = true;
             }
 
@@ -171,7 +171,7 @@ namespace IXNEREN.Controls
             {
 
                 //from one device
-                rIn.Val = RemapRow.Merge(rNew.EvIn.EvVal.Val, rNew.EvOut.EvVal.Val);
+                rIn.Val = RemapRow.Merge((RemapRow)rNew.EvIn.EvVal.Val, (RemapRow)rNew.EvOut.EvVal.Val);
                 rIn.Used = true;
             }
             else
@@ -181,10 +181,10 @@ namespace IXNEREN.Controls
                 //from two devices
                 if (iKeyNew < 0) return;
 
-                rIn.Val = RemapRow.Merge(rNew.EvIn.EvVal.Val, RemapRow.NewEthOut(iKeyNew));
+                rIn.Val = RemapRow.Merge((RemapRow)rNew.EvIn.EvVal.Val, RemapRow.NewEthOut(iKeyNew));
                 rIn.Used = true;
 
-                rOut.Val = RemapRow.Merge(RemapRow.NewEthIn(iKeyNew), rNew.EvOut.EvVal.Val);
+                rOut.Val = RemapRow.Merge(RemapRow.NewEthIn(iKeyNew), (RemapRow)rNew.EvOut.EvVal.Val);
                 rOut.Used = true;
             }
 
