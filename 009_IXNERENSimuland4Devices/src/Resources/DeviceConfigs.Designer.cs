@@ -49,5 +49,265 @@ namespace IXNEREN.Simuland4.Devices.Resources {
                 resourceCulture = value;
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] Device200MAdam2_v057 {
+            get {
+                object obj = ResourceManager.GetObject("Device200MAdam2_v057", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] Device200MAdam8_v057 {
+            get {
+                object obj = ResourceManager.GetObject("Device200MAdam8_v057", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] Device200MEva2_v057 {
+            get {
+                object obj = ResourceManager.GetObject("Device200MEva2_v057", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] Device200MEva8_v057 {
+            get {
+                object obj = ResourceManager.GetObject("Device200MEva8_v057", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] Device2G214E_v057 {
+            get {
+                object obj = ResourceManager.GetObject("Device2G214E_v057", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] Device2G214E_v073 {
+            get {
+                object obj = ResourceManager.GetObject("Device2G214E_v073", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] Device2G214_v057 {
+            get {
+                object obj = ResourceManager.GetObject("Device2G214_v057", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] Device2G2S02F_v057 {
+            get {
+                object obj = ResourceManager.GetObject("Device2G2S02F_v057", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] DeviceEipi_v057 {
+            get {
+                object obj = ResourceManager.GetObject("DeviceEipi_v057", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] DeviceLan485Mini_v057 {
+            get {
+                object obj = ResourceManager.GetObject("DeviceLan485Mini_v057", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] DeviceObretoDelta1_v057 {
+            get {
+                object obj = ResourceManager.GetObject("DeviceObretoDelta1_v057", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] DeviceObretoGamaG1_v057 {
+            get {
+                object obj = ResourceManager.GetObject("DeviceObretoGamaG1_v057", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] DeviceObretoGamaG2E_v057 {
+            get {
+                object obj = ResourceManager.GetObject("DeviceObretoGamaG2E_v057", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] DeviceObretoGamaG2_v057 {
+            get {
+                object obj = ResourceManager.GetObject("DeviceObretoGamaG2_v057", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] DeviceObretoGamaG3_v057 {
+            get {
+                object obj = ResourceManager.GetObject("DeviceObretoGamaG3_v057", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] MCX1010_v002 {
+            get {
+                object obj = ResourceManager.GetObject("MCX1010_v002", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] MEC2008_10_v002 {
+            get {
+                object obj = ResourceManager.GetObject("MEC2008_10_v002", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] MEC2008_v002 {
+            get {
+                object obj = ResourceManager.GetObject("MEC2008_v002", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] MET10798A_v002 {
+            get {
+                object obj = ResourceManager.GetObject("MET10798A_v002", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] MET10798_v002 {
+            get {
+                object obj = ResourceManager.GetObject("MET10798_v002", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] MGF1001_v002 {
+            get {
+                object obj = ResourceManager.GetObject("MGF1001_v002", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] MMB1001_v002 {
+            get {
+                object obj = ResourceManager.GetObject("MMB1001_v002", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] MMB1002_v002 {
+            get {
+                object obj = ResourceManager.GetObject("MMB1002_v002", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] MSI1001_v002 {
+            get {
+                object obj = ResourceManager.GetObject("MSI1001_v002", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] MSV1011_v002 {
+            get {
+                object obj = ResourceManager.GetObject("MSV1011_v002", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] MVD1001_v002 {
+            get {
+                object obj = ResourceManager.GetObject("MVD1001_v002", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
     }
 }

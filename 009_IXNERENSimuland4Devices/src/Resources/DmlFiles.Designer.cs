@@ -49,5 +49,203 @@ namespace IXNEREN.Simuland4.Devices.Resources {
                 resourceCulture = value;
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MCX1010_c {
+            get {
+                return ResourceManager.GetString("MCX1010_c", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MCX1010_s {
+            get {
+                return ResourceManager.GetString("MCX1010_s", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MEC2008_10_c {
+            get {
+                return ResourceManager.GetString("MEC2008_10_c", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MEC2008_10_s {
+            get {
+                return ResourceManager.GetString("MEC2008_10_s", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MEC2008_c {
+            get {
+                return ResourceManager.GetString("MEC2008_c", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MEC2008_s {
+            get {
+                return ResourceManager.GetString("MEC2008_s", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MET10798A_c {
+            get {
+                return ResourceManager.GetString("MET10798A_c", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MET10798A_s {
+            get {
+                return ResourceManager.GetString("MET10798A_s", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MET10798_c {
+            get {
+                return ResourceManager.GetString("MET10798_c", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MET10798_s {
+            get {
+                return ResourceManager.GetString("MET10798_s", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MGF1001_c {
+            get {
+                return ResourceManager.GetString("MGF1001_c", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MGF1001_s {
+            get {
+                return ResourceManager.GetString("MGF1001_s", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MMB1001_c {
+            get {
+                return ResourceManager.GetString("MMB1001_c", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MMB1001_s {
+            get {
+                return ResourceManager.GetString("MMB1001_s", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MMB1002_c {
+            get {
+                return ResourceManager.GetString("MMB1002_c", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MMB1002_s {
+            get {
+                return ResourceManager.GetString("MMB1002_s", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MSI1001_c {
+            get {
+                return ResourceManager.GetString("MSI1001_c", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MSI1001_s {
+            get {
+                return ResourceManager.GetString("MSI1001_s", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MSV1011_c {
+            get {
+                return ResourceManager.GetString("MSV1011_c", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MSV1011_s {
+            get {
+                return ResourceManager.GetString("MSV1011_s", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MVD1001_c {
+            get {
+                return ResourceManager.GetString("MVD1001_c", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MVD1001_s {
+            get {
+                return ResourceManager.GetString("MVD1001_s", resourceCulture);
+            }
+        }
     }
 }

@@ -49,5 +49,1706 @@ namespace IXNEREN.Simuland4.Devices.Resources {
                 resourceCulture = value;
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device200M005FC_v073 {
+            get {
+                return ResourceManager.GetString("Device200M005FC_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device200M201E_v073 {
+            get {
+                return ResourceManager.GetString("Device200M201E_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device200M204ECA_v073 {
+            get {
+                return ResourceManager.GetString("Device200M204ECA_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device200M204ECB_v073 {
+            get {
+                return ResourceManager.GetString("Device200M204ECB_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device200M210E_v073 {
+            get {
+                return ResourceManager.GetString("Device200M210E_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device200M210_v073 {
+            get {
+                return ResourceManager.GetString("Device200M210_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device200M214EPlus_v073 {
+            get {
+                return ResourceManager.GetString("Device200M214EPlus_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device200M214E_v073 {
+            get {
+                return ResourceManager.GetString("Device200M214E_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device200M214_v073 {
+            get {
+                return ResourceManager.GetString("Device200M214_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device200MAdam2_v073 {
+            get {
+                return ResourceManager.GetString("Device200MAdam2_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device200MAdam8_v073 {
+            get {
+                return ResourceManager.GetString("Device200MAdam8_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device200MEva2_v073 {
+            get {
+                return ResourceManager.GetString("Device200MEva2_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device200MEva8_v073 {
+            get {
+                return ResourceManager.GetString("Device200MEva8_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device200MRSE4_v073 {
+            get {
+                return ResourceManager.GetString("Device200MRSE4_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device200MRSE5_v073 {
+            get {
+                return ResourceManager.GetString("Device200MRSE5_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device200MRSE6_v073 {
+            get {
+                return ResourceManager.GetString("Device200MRSE6_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device20G2X02FuS_v073 {
+            get {
+                return ResourceManager.GetString("Device20G2X02FuS_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device20G2X03FuS_v073 {
+            get {
+                return ResourceManager.GetString("Device20G2X03FuS_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device20G2X116FCuS320_v073 {
+            get {
+                return ResourceManager.GetString("Device20G2X116FCuS320_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device20G2X116FuS320_v073 {
+            get {
+                return ResourceManager.GetString("Device20G2X116FuS320_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device20G2X116FuS750_v073 {
+            get {
+                return ResourceManager.GetString("Device20G2X116FuS750_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device20G2X124FuS320_v073 {
+            get {
+                return ResourceManager.GetString("Device20G2X124FuS320_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device20G2X124FuS750_v073 {
+            get {
+                return ResourceManager.GetString("Device20G2X124FuS750_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device20G2X14FuS_v073 {
+            get {
+                return ResourceManager.GetString("Device20G2X14FuS_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device20G2X30FuS_v073 {
+            get {
+                return ResourceManager.GetString("Device20G2X30FuS_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device20G2X516FuS750_v073 {
+            get {
+                return ResourceManager.GetString("Device20G2X516FuS750_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device20G2X80F_v073 {
+            get {
+                return ResourceManager.GetString("Device20G2X80F_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device20G2X80G_v073 {
+            get {
+                return ResourceManager.GetString("Device20G2X80G_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device20G2X8C0FDC_v073 {
+            get {
+                return ResourceManager.GetString("Device20G2X8C0FDC_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device20G2X8C0F_v073 {
+            get {
+                return ResourceManager.GetString("Device20G2X8C0F_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device20G2X8C0G_v073 {
+            get {
+                return ResourceManager.GetString("Device20G2X8C0G_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G014E_v073 {
+            get {
+                return ResourceManager.GetString("Device2G014E_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G014_v073 {
+            get {
+                return ResourceManager.GetString("Device2G014_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G018EC_v073 {
+            get {
+                return ResourceManager.GetString("Device2G018EC_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G018E_v073 {
+            get {
+                return ResourceManager.GetString("Device2G018E_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G10SF_v073 {
+            get {
+                return ResourceManager.GetString("Device2G10SF_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G1C08FCPlus_v073 {
+            get {
+                return ResourceManager.GetString("Device2G1C08FCPlus_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G1C08FCuS_v073 {
+            get {
+                return ResourceManager.GetString("Device2G1C08FCuS_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G1C08GC1uS_v073 {
+            get {
+                return ResourceManager.GetString("Device2G1C08GC1uS_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G1C08GCuS_v073 {
+            get {
+                return ResourceManager.GetString("Device2G1C08GCuS_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G1S03FCR_v073 {
+            get {
+                return ResourceManager.GetString("Device2G1S03FCR_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G201E_v073 {
+            get {
+                return ResourceManager.GetString("Device2G201E_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G204ECA_v073 {
+            get {
+                return ResourceManager.GetString("Device2G204ECA_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G204ECB_v073 {
+            get {
+                return ResourceManager.GetString("Device2G204ECB_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G210EBT_v073 {
+            get {
+                return ResourceManager.GetString("Device2G210EBT_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G210E_v073 {
+            get {
+                return ResourceManager.GetString("Device2G210E_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G210_v073 {
+            get {
+                return ResourceManager.GetString("Device2G210_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G214EPlus_v073 {
+            get {
+                return ResourceManager.GetString("Device2G214EPlus_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G214E_v073 {
+            get {
+                return ResourceManager.GetString("Device2G214E_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G214_v073 {
+            get {
+                return ResourceManager.GetString("Device2G214_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G217EElFar_v073 {
+            get {
+                return ResourceManager.GetString("Device2G217EElFar_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G217E_v073 {
+            get {
+                return ResourceManager.GetString("Device2G217E_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2214F_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2214F_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G230E_v073 {
+            get {
+                return ResourceManager.GetString("Device2G230E_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2710F_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2710F_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2C08F1uS_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2C08F1uS_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2C08FHP_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2C08FHP_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2C08FPlus_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2C08FPlus_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2C08FuS_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2C08FuS_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2C08G1uS_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2C08G1uS_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2C08GuS_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2C08GuS_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2C8S00F1_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2C8S00F1_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2C8S00F_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2C8S00F_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2C8S00G1_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2C8S00G1_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2C8S00G_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2C8S00G_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S02F1P_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S02F1P_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S02F1Plus_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S02F1Plus_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S02F1uS_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S02F1uS_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S02F2uS_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S02F2uS_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S02FHP_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S02FHP_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S02FP_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S02FP_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S02FPlus_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S02FPlus_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S02F_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S02F_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S02FuS_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S02FuS_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S02GuS_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S02GuS_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S03F1uS_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S03F1uS_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S03F2uS_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S03F2uS_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S03FC_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S03FC_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S03FP_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S03FP_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S03FPlus_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S03FPlus_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S03F_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S03F_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S03FuS_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S03FuS_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S03GC_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S03GC_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S03GuS_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S03GuS_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S14F1uS60_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S14F1uS60_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S14F1uS_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S14F1uS_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S14FHP_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S14FHP_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S14FPlus_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S14FPlus_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S14F_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S14F_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S14FuS_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S14FuS_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S14G1uS_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S14G1uS_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S14GuS_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S14GuS_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S30F1_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S30F1_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S30F_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S30F_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G2S30G_v073 {
+            get {
+                return ResourceManager.GetString("Device2G2S30G_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G6S116E_v073 {
+            get {
+                return ResourceManager.GetString("Device2G6S116E_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2G6S116F_v073 {
+            get {
+                return ResourceManager.GetString("Device2G6S116F_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2GRSE4_v073 {
+            get {
+                return ResourceManager.GetString("Device2GRSE4_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2GRSE5_v073 {
+            get {
+                return ResourceManager.GetString("Device2GRSE5_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string Device2GRSE6_v073 {
+            get {
+                return ResourceManager.GetString("Device2GRSE6_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceBackbone22_v073 {
+            get {
+                return ResourceManager.GetString("DeviceBackbone22_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceEipi_v073 {
+            get {
+                return ResourceManager.GetString("DeviceEipi_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceLan232Mini_v073 {
+            get {
+                return ResourceManager.GetString("DeviceLan232Mini_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceLan42Mini_v073 {
+            get {
+                return ResourceManager.GetString("DeviceLan42Mini_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceLan485MiniEza_v073 {
+            get {
+                return ResourceManager.GetString("DeviceLan485MiniEza_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceLan485Mini_v073 {
+            get {
+                return ResourceManager.GetString("DeviceLan485Mini_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceLan485_v073 {
+            get {
+                return ResourceManager.GetString("DeviceLan485_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceLan4B2Mini_v073 {
+            get {
+                return ResourceManager.GetString("DeviceLan4B2Mini_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceLanIF01GMini_v073 {
+            get {
+                return ResourceManager.GetString("DeviceLanIF01GMini_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceLanIF01Mini_v073 {
+            get {
+                return ResourceManager.GetString("DeviceLanIF01Mini_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceLanIF02GMini_v073 {
+            get {
+                return ResourceManager.GetString("DeviceLanIF02GMini_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceLanIF02Mini_v073 {
+            get {
+                return ResourceManager.GetString("DeviceLanIF02Mini_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceLanIF05Mini_v073 {
+            get {
+                return ResourceManager.GetString("DeviceLanIF05Mini_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceLanIF12Mini_v073 {
+            get {
+                return ResourceManager.GetString("DeviceLanIF12Mini_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceLanIF15GMini_v073 {
+            get {
+                return ResourceManager.GetString("DeviceLanIF15GMini_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceLanIF15Mini_v073 {
+            get {
+                return ResourceManager.GetString("DeviceLanIF15Mini_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceLanIF21Mini_v073 {
+            get {
+                return ResourceManager.GetString("DeviceLanIF21Mini_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceLanIF22GMini_v073 {
+            get {
+                return ResourceManager.GetString("DeviceLanIF22GMini_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceLanIF23Mini_v073 {
+            get {
+                return ResourceManager.GetString("DeviceLanIF23Mini_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceLanIFMini_v073 {
+            get {
+                return ResourceManager.GetString("DeviceLanIFMini_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceObretoDelta1ElFar_v073 {
+            get {
+                return ResourceManager.GetString("DeviceObretoDelta1ElFar_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceObretoDelta1Eza_v073 {
+            get {
+                return ResourceManager.GetString("DeviceObretoDelta1Eza_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceObretoDelta1Geutebruck_v073 {
+            get {
+                return ResourceManager.GetString("DeviceObretoDelta1Geutebruck_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceObretoDelta1MambaGeutebruck_v073 {
+            get {
+                return ResourceManager.GetString("DeviceObretoDelta1MambaGeutebruck_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceObretoDelta1Mamba_v073 {
+            get {
+                return ResourceManager.GetString("DeviceObretoDelta1Mamba_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceObretoDelta1PeridectPlus_v073 {
+            get {
+                return ResourceManager.GetString("DeviceObretoDelta1PeridectPlus_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceObretoDelta1R62_v073 {
+            get {
+                return ResourceManager.GetString("DeviceObretoDelta1R62_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceObretoDelta1Redwall_v073 {
+            get {
+                return ResourceManager.GetString("DeviceObretoDelta1Redwall_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceObretoDelta1Sick_v073 {
+            get {
+                return ResourceManager.GetString("DeviceObretoDelta1Sick_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceObretoDelta1_v073 {
+            get {
+                return ResourceManager.GetString("DeviceObretoDelta1_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceObretoDelta2GSM_v073 {
+            get {
+                return ResourceManager.GetString("DeviceObretoDelta2GSM_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceObretoDelta2_v073 {
+            get {
+                return ResourceManager.GetString("DeviceObretoDelta2_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceObretoDelta3Peridect_v073 {
+            get {
+                return ResourceManager.GetString("DeviceObretoDelta3Peridect_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceObretoDelta3VAlert_v073 {
+            get {
+                return ResourceManager.GetString("DeviceObretoDelta3VAlert_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceObretoDelta3_v073 {
+            get {
+                return ResourceManager.GetString("DeviceObretoDelta3_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceObretoDeltaVoIP_v073 {
+            get {
+                return ResourceManager.GetString("DeviceObretoDeltaVoIP_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceObretoGamaG1_v073 {
+            get {
+                return ResourceManager.GetString("DeviceObretoGamaG1_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceObretoGamaG2E_v073 {
+            get {
+                return ResourceManager.GetString("DeviceObretoGamaG2E_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceObretoGamaG2_v073 {
+            get {
+                return ResourceManager.GetString("DeviceObretoGamaG2_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceObretoGamaG3_v073 {
+            get {
+                return ResourceManager.GetString("DeviceObretoGamaG3_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceObretoMbus_v073 {
+            get {
+                return ResourceManager.GetString("DeviceObretoMbus_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceRingIo_v073 {
+            get {
+                return ResourceManager.GetString("DeviceRingIo_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceVoIPA_v073 {
+            get {
+                return ResourceManager.GetString("DeviceVoIPA_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceWrt17_02_MBus_v073 {
+            get {
+                return ResourceManager.GetString("DeviceWrt17_02_MBus_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceWrt17_02_RS485_IO14_v073 {
+            get {
+                return ResourceManager.GetString("DeviceWrt17_02_RS485_IO14_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceWrt17_02_RS485_MBus_v073 {
+            get {
+                return ResourceManager.GetString("DeviceWrt17_02_RS485_MBus_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceWrt17_02_RS485_v073 {
+            get {
+                return ResourceManager.GetString("DeviceWrt17_02_RS485_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceWrt17_02_v073 {
+            get {
+                return ResourceManager.GetString("DeviceWrt17_02_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceWrt32x_02_135x_MBus_v073 {
+            get {
+                return ResourceManager.GetString("DeviceWrt32x_02_135x_MBus_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceWrt32x_02_135x_RS485_MBus_v073 {
+            get {
+                return ResourceManager.GetString("DeviceWrt32x_02_135x_RS485_MBus_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceWrt32x_02_135x_RS485_v073 {
+            get {
+                return ResourceManager.GetString("DeviceWrt32x_02_135x_RS485_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceWrt32x_02_135x_v073 {
+            get {
+                return ResourceManager.GetString("DeviceWrt32x_02_135x_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceWrt32x_02_MBus_v073 {
+            get {
+                return ResourceManager.GetString("DeviceWrt32x_02_MBus_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceWrt32x_02_RS485_IO14_MBus_RS485_v073 {
+            get {
+                return ResourceManager.GetString("DeviceWrt32x_02_RS485_IO14_MBus_RS485_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceWrt32x_02_RS485_IO14_MBus_v073 {
+            get {
+                return ResourceManager.GetString("DeviceWrt32x_02_RS485_IO14_MBus_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceWrt32x_02_RS485_IO14_v073 {
+            get {
+                return ResourceManager.GetString("DeviceWrt32x_02_RS485_IO14_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceWrt32x_02_RS485_MBus_v073 {
+            get {
+                return ResourceManager.GetString("DeviceWrt32x_02_RS485_MBus_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceWrt32x_02_RS485_v073 {
+            get {
+                return ResourceManager.GetString("DeviceWrt32x_02_RS485_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceWrt32x_02_v073 {
+            get {
+                return ResourceManager.GetString("DeviceWrt32x_02_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceWrt32x_32_135x_MBus_v073 {
+            get {
+                return ResourceManager.GetString("DeviceWrt32x_32_135x_MBus_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceWrt32x_32_135x_RS485_MBus_v073 {
+            get {
+                return ResourceManager.GetString("DeviceWrt32x_32_135x_RS485_MBus_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceWrt32x_32_135x_RS485_v073 {
+            get {
+                return ResourceManager.GetString("DeviceWrt32x_32_135x_RS485_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceWrt32x_32_135x_v073 {
+            get {
+                return ResourceManager.GetString("DeviceWrt32x_32_135x_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceWrt32x_32_MBus_v073 {
+            get {
+                return ResourceManager.GetString("DeviceWrt32x_32_MBus_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceWrt32x_32_RS485_IO14_v073 {
+            get {
+                return ResourceManager.GetString("DeviceWrt32x_32_RS485_IO14_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceWrt32x_32_RS485_MBus_v073 {
+            get {
+                return ResourceManager.GetString("DeviceWrt32x_32_RS485_MBus_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string DeviceWrt32x_32_RS485_v073 {
+            get {
+                return ResourceManager.GetString("DeviceWrt32x_32_RS485_v073", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MCX1010_v002 {
+            get {
+                return ResourceManager.GetString("MCX1010_v002", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MEC2008_10_v002 {
+            get {
+                return ResourceManager.GetString("MEC2008_10_v002", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MEC2008_v002 {
+            get {
+                return ResourceManager.GetString("MEC2008_v002", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MET10798A_v002 {
+            get {
+                return ResourceManager.GetString("MET10798A_v002", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MET10798_v002 {
+            get {
+                return ResourceManager.GetString("MET10798_v002", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MGF1001_v002 {
+            get {
+                return ResourceManager.GetString("MGF1001_v002", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MMB1001_v002 {
+            get {
+                return ResourceManager.GetString("MMB1001_v002", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MMB1002_v002 {
+            get {
+                return ResourceManager.GetString("MMB1002_v002", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MSI1001_v002 {
+            get {
+                return ResourceManager.GetString("MSI1001_v002", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MSV1011_v002 {
+            get {
+                return ResourceManager.GetString("MSV1011_v002", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string MVD1001_v002 {
+            get {
+                return ResourceManager.GetString("MVD1001_v002", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string X1AW2VM_v002 {
+            get {
+                return ResourceManager.GetString("X1AW2VM_v002", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string X1AW2V_v002 {
+            get {
+                return ResourceManager.GetString("X1AW2V_v002", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string X1IPIOM10_v002 {
+            get {
+                return ResourceManager.GetString("X1IPIOM10_v002", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string X1IPIOM_v002 {
+            get {
+                return ResourceManager.GetString("X1IPIOM_v002", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string X1IPR_v002 {
+            get {
+                return ResourceManager.GetString("X1IPR_v002", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string X1PIO10_v002 {
+            get {
+                return ResourceManager.GetString("X1PIO10_v002", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string X1PIO_v002 {
+            get {
+                return ResourceManager.GetString("X1PIO_v002", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string X2AW2M_v002 {
+            get {
+                return ResourceManager.GetString("X2AW2M_v002", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string X2AW2_v002 {
+            get {
+                return ResourceManager.GetString("X2AW2_v002", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string X2PERIMETER_v002 {
+            get {
+                return ResourceManager.GetString("X2PERIMETER_v002", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.String.
+        /// </summary>
+        internal static string X4W100_v002 {
+            get {
+                return ResourceManager.GetString("X4W100_v002", resourceCulture);
+            }
+        }
     }
 }

@@ -16,12 +16,18 @@ namespace IXNEREN.Devices
         ETH_NONE,
     }
 
+    /// <summary>
+    /// XmlSerializer refuses an enum without members, so each of these two holds its "none" value,
+    /// as X_Eth does.
+    /// </summary>
     public enum X_InModel
     {
+        IN_NONE,
     }
 
     public enum X_OutModel
     {
+        OUT_NONE,
     }
 
     /// <summary>
