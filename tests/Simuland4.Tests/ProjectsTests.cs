@@ -1,7 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using IXNEREN.Projects;
+using IXNEREN.Share;
+using IXNEREN.Simuland4.Devices;
 using ShareIxneren.Devices;
 using Xunit;
 
@@ -35,6 +39,117 @@ namespace Simuland4.Tests
             p.FilteredUsername = user;
             p.ProductType = type;
             return p;
+        }
+
+
+
+        // The export reads each project file the way Storage_Directory does, with "/" for Mono.
+        static void ExportProject(Storage_ExportZipFile export, Cfg_ProjectSmall project)
+        {
+            foreach (var f in project.GetProjectFiles())
+            {
+                var bytes = File.ReadAllBytes(Path.Combine(project.RootDir, f.SubDir, f.FileName));
+                f.StreamWrite.Write(bytes, 0, bytes.Length);
+                export.SaveFile(f);
+            }
+        }
+
+        [Fact]
+        public void ProjectExportedToAnArchiveImportsBackWithItsPassword()
+        {
+            var list = new Cfg_ProjectList { RootDir = _dir };
+            var project = new Cfg_ProjectSmall { ProjectName = "site", Description = "north gate" };
+            list.CreateProject(project);
+            var files = new[] { "list.dev.sim4", "options.sim4p", "0000000007.sml.sim4" };
+            foreach (var name in files)
+                File.WriteAllText(Path.Combine(project.ProjectDirFull, name), "<data of " + name + "/>");
+
+            const string password = "gate 7";
+            var zip = Path.Combine(_dir, "export.zip");
+            var export = Storage_ExportZipFile.Create(zip);
+            export.IsEnabledCrypt = true;
+            export.PasswordSHA256 = SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes(password));
+            export.CryptSHA256 = File_Base.GetCryptKey(password);
+            ExportProject(export, project);
+            export.Close();
+
+            var import = Storage_ExportZipFile.Open(zip);
+            Assert.True(import.IsEnabledCrypt);
+            Assert.Equal(SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes(password)), import.PasswordSHA256);
+            var all = import.GetFiles().OfType<File_Sim4>().ToArray();
+            // The descriptor is stored without encryption, so projects can be listed before the
+            // password is asked for.
+            var descriptor = all.Single(f => f.SubDir.Length == 0);
+            import.LoadFile(descriptor);
+            var imported = Cfg_ProjectSmall.Load(descriptor.StreamRead);
+            Assert.Equal("site", imported.ProjectName);
+            Assert.Equal("north gate", imported.Description);
+
+            var data = all.Where(f => f.SubDir == imported.ProjectDir).ToArray();
+            Assert.Equal(files.OrderBy(n => n), data.Select(f => f.FileName).OrderBy(n => n));
+            import.CryptSHA256 = File_Base.GetCryptKey(password);
+            foreach (var f in data)
+            {
+                import.LoadFile(f);
+                Assert.Equal("<data of " + f.FileName + "/>", Encoding.UTF8.GetString(f.StreamRead.ToArray()));
+            }
+
+            // A wrong password does not decrypt the project files.
+            var wrong = Storage_ExportZipFile.Open(zip);
+            wrong.CryptSHA256 = File_Base.GetCryptKey("gate 8");
+            var ex = Record.Exception(() => wrong.LoadFile(wrong.GetFiles().OfType<File_Sim4>().First(f => f.SubDir.Length > 0)));
+            Assert.True(ex is CryptographicException || ex is InvalidDataException, ex?.ToString());
+
+            // Without a password the archive carries no password hash and plain files.
+            var plainZip = Path.Combine(_dir, "plain.zip");
+            var plain = Storage_ExportZipFile.Create(plainZip);
+            ExportProject(plain, project);
+            plain.Close();
+            var plainImport = Storage_ExportZipFile.Open(plainZip);
+            Assert.False(plainImport.IsEnabledCrypt);
+            Assert.Null(plainImport.PasswordSHA256);
+            var listFile = plainImport.GetFiles().OfType<File_Sim4>().Single(f => f.FileName == "list.dev.sim4");
+            plainImport.LoadFile(listFile);
+            Assert.Equal("<data of list.dev.sim4/>", Encoding.UTF8.GetString(listFile.StreamRead.ToArray()));
+        }
+
+        [Fact]
+        public void EventMatrixRowReadsAndEditsThroughTheDeviceTrees()
+        {
+            // The trees that Em_Common.CreateTree builds for a device with Modbus slave registers
+            // and an EXP-C bus (default counts: 16 coils, 8 words).
+            var ec = new Em_Common { Cfgs = new IKey[0] };
+            ec.Inp = new Em_TreeItem();
+            Em_CreateInNone.None(ec.Inp, ec);
+            Em_CreateInModbusSlave.ModbusSlave(ec.Inp, ec);
+            ec.Outp = new Em_TreeItem();
+            Em_CreateOutNone.None(ec.Outp, ec);
+            Em_CreateOutExp.Exp(ec.Outp, ec);
+            Em_CreateOutExpRaw.ExpRaw(ec.Outp, ec);
+
+            var registers = ec.Inp.SubItems[1].SubItems;
+            // 16 coils, 8 16-bit words, 7 32-bit word pairs.
+            Assert.Equal(16 + 8 + 7, registers.Count);
+            Assert.Equal("HOLDING 8, 7 (4x) (32bit)", registers.Last().Desc);
+
+            // Input: Modbus slave, 16-bit holding register 3, Direct, Zero. Output: EXP-C BIN
+            // device 2 output 3 (k * 6 + l = 1 * 6 + 2), Override On, Reset.
+            byte expc = (byte)StaticCode.OutSource.EXPC;
+            var row = new RemapRow(new byte[] { 23, 130, 2, 1, expc, 8, (byte)StaticCode.RelayMode.OvrrideOn, (byte)StaticCode.OvrrideValue.RVR });
+            var ev = new VM_EventVal(ec) { Val = row };
+            Assert.Equal("MODBUS Slave:HOLDING 3 (4x) (16bit):Direct:Zero", ev.InString);
+            Assert.Equal("EXP-C BIN:DEV2/OUT3:Override On:Reset", ev.OutString);
+            Assert.Equal("17:82:02:01: " + expc.ToString("X2") + ":08:04:01", ev.BytesString);
+
+            // Picking another output takes the first complete code below it.
+            ev.Outp.MyItems[1].SelectedIndex = 0;
+            Assert.Equal("EXP-C BIN:DEV1/OUT1:Set only", ev.OutString);
+            Assert.Equal(new byte[] { expc, 0, 0, 0 }, ((RemapRow)ev.Val).RowBytes.Skip(4));
+
+            // A code that no tree holds shows the NONE entry.
+            var unknown = new VM_EventVal(ec) { Val = new RemapRow(new byte[] { 23, 199, 2, 0, 0, 0, 0, 0 }) };
+            Assert.Equal("NONE", unknown.InString);
+            Assert.Equal("NONE", unknown.OutString);
         }
 
         [Fact]
