@@ -41,8 +41,6 @@ namespace Simuland4.Tests
             return p;
         }
 
-
-
         // The export reads each project file the way Storage_Directory does, with "/" for Mono.
         static void ExportProject(Storage_ExportZipFile export, Cfg_ProjectSmall project)
         {
