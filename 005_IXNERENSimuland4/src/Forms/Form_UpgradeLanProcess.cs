@@ -209,7 +209,7 @@ public partial class Form_UpgradeLanProcess : ChromelessWindow
         {
             // Any failure while finding the project device returns None, which is not Cancel, so
             // the caller still continues with the upgrade warning.
-            return DialogResult.None;
+            return Forms.DialogResult.None;
         }
         
         // The loop repeats only when the user picks the device copy but the download did not
@@ -219,7 +219,7 @@ public partial class Form_UpgradeLanProcess : ChromelessWindow
             bool? result = SaveFromDevice(out string path);
             if (result == null)
             {
-                return DialogResult.Cancel;
+                return Forms.DialogResult.Cancel;
             }
 
             // The project option is offered only when the device is in the current project and its
@@ -230,7 +230,7 @@ public partial class Form_UpgradeLanProcess : ChromelessWindow
             form_save.Owner = Owner;
             form_save.ShowDialog();
 
-            if (form_save.Result == DialogResult.Cancel)
+            if (form_save.Result == Forms.DialogResult.Cancel)
                 return form_save.Result;
 
             // The open configuration tab is looked up for the project device and closed
@@ -240,7 +240,7 @@ public partial class Form_UpgradeLanProcess : ChromelessWindow
 
             switch (form_save.Result)
             {
-                case DialogResult.FromProject:
+                case Forms.DialogResult.FromProject:
                     {
                         // The tab is closed before copying from the project file; configPage is
                         // then cleared so it is not closed a second time below.
@@ -252,7 +252,7 @@ public partial class Form_UpgradeLanProcess : ChromelessWindow
                         SaveAs(deviceInProject, deviceInProject.ConfigFilenameFull);
                         break;
                     }
-                case DialogResult.FromDevice:
+                case Forms.DialogResult.FromDevice:
                     {
                         if (result == true)
                         {
@@ -378,8 +378,8 @@ public partial class Form_UpgradeLanProcess : ChromelessWindow
                                                         // BadPasswordException for Telnet/SSH and
                                                         // SnmpException for SNMP. Any other failure counts
                                                         // as a general download error.
-                                                        if (((e is BadPasswordException) && (_process.UpgradeIxnerenDevice as Cfg_DeviceIxneren).ProtocolConn == E_Protocol.TELNET_SSH)
-                                                            || ((e is SnmpException) && (_process.UpgradeIxnerenDevice as Cfg_DeviceIxneren).ProtocolConn == E_Protocol.SNMP))
+                                                        if (((e is BadPasswordException) && (_process.UpgradeIxnerenDevice as Cfg_DeviceIxneren).ProtocolConn == E_Protocol.Pgm)
+                                                            || ((e is SnmpException) && ((_process.UpgradeIxnerenDevice as Cfg_DeviceIxneren).ProtocolConn == E_Protocol.Snmp2 || (_process.UpgradeIxnerenDevice as Cfg_DeviceIxneren).ProtocolConn == E_Protocol.Snmp3)))
                                                         {
                                                             Dispatcher.Invoke(new Action(() =>
                                                                                          {
@@ -558,7 +558,7 @@ public partial class Form_UpgradeLanProcess : ChromelessWindow
         // warning; without it, the window is shown modelessly so several upgrades can run at once.
         if (askForSaveBefore)
         {
-            if (SaveConfiguration() != DialogResult.Cancel)
+            if (SaveConfiguration() != Forms.DialogResult.Cancel)
             {
                 string customMessage = string.Empty;
 

@@ -800,7 +800,7 @@ namespace IXNEREN.Simuland4.Forms
                     device.ErrorLog = null;
                     return true;
                 }
-                else if (device.CPU_Id == 7901)
+                else if (device.CPU_Id == HwModel.Dev1512)
                 {
                     device.IsValidCpu = true;
                     device.ErrorLog = null;

@@ -711,7 +711,7 @@ namespace IXNEREN.Simuland4.Models
 
                     ThrowIfCancellationRequested(token);
 
-                    device.Product = deviceBoot.Product.GetEnumString();
+                    device.Product = Translate.GetEnumString(deviceBoot.Product);
 
                     ThrowIfCancellationRequested(token);
 
@@ -727,7 +727,7 @@ namespace IXNEREN.Simuland4.Models
 
                     ThrowIfCancellationRequested(token);
 
-                    device.Protocol = E_Protocol.Pgm04Buffered;
+                    device.Protocol = E_Protocol.Btl;
 
                     ThrowIfCancellationRequested(token);
 
@@ -763,7 +763,7 @@ namespace IXNEREN.Simuland4.Models
 
                     ThrowIfCancellationRequested(token);
 
-                    dev.Login(LoginLevelIxnerenDevice.GetBasicConfig, "");
+                    dev.Login(LoginLevelIxnerenDevice.Anonymous, "");
 
                     // An unknown product means the device is not supported, and it is treated as
                     // not read.
@@ -846,7 +846,7 @@ namespace IXNEREN.Simuland4.Models
 
                         ThrowIfCancellationRequested(token);
 
-                        device.CPU_Id = ((BasicIxnerenConfigV54)basic).CpuType;
+                        device.CPU_Id = (HwModel)((BasicIxnerenConfigV54)basic).CpuType;
 
                         ThrowIfCancellationRequested(token);
 
@@ -873,7 +873,7 @@ namespace IXNEREN.Simuland4.Models
 
                     ThrowIfCancellationRequested(token);
 
-                    device.Product = basic.Product.GetEnumString();
+                    device.Product = Translate.GetEnumString(basic.Product);
 
                     ThrowIfCancellationRequested(token);
 
@@ -1337,7 +1337,7 @@ namespace IXNEREN.Simuland4.Models
                     device.IsValidCpu = true;
                     device.ErrorLog = null;
                 }
-                else if (device.CPU_Id == 7901)
+                else if (device.CPU_Id == HwModel.Dev1512)
                 {
                     device.IsValidCpu = true;
                     device.ErrorLog = null;

@@ -533,8 +533,8 @@ public class VM_UpgradeSearch : DependencyObject, INotifyPropertyChanged, IDataE
                 currentVersion = new FwVersion(device.IxnerenVersion);
             }
 
-            if (FwVersionPositionalComparer.Default.CompareMajorVersion(currentVersion, new FwVersion("68"), project) <= 0) { device.UpgradeProtocol = E_UpgradeProtocolTypes.Old; }
-            else if (FwVersionPositionalComparer.Default.CompareMajorVersion(currentVersion, new FwVersion("69"), project) >= 0) { device.UpgradeProtocol = E_UpgradeProtocolTypes.New; }
+            if (FwVersionPositionalComparer.Default.CompareMajorVersion(currentVersion, new FwVersion("68"), project) <= 0) { device.UpgradeProtocol = E_UpgradeProtocolTypes.Unencrypted; }
+            else if (FwVersionPositionalComparer.Default.CompareMajorVersion(currentVersion, new FwVersion("69"), project) >= 0) { device.UpgradeProtocol = E_UpgradeProtocolTypes.Encrypted; }
 
 			if ((FwVersionPositionalComparer.Default.CompareMajorVersion(currentVersion, new FwVersion("68"), project) <= 0
 				&& FwVersionPositionalComparer.Default.CompareMajorVersion(newFirmware.Version, new FwVersion("69.0"), project) <= 0) ||
@@ -865,7 +865,7 @@ public class VM_UpgradeSearch : DependencyObject, INotifyPropertyChanged, IDataE
 
                         var project = foundProduct.Product.GetValueFromStringName<ProductIxneren>().GetProjectFromProduct();
 
-                        if (project == E_Projects.IXNEREN_4 && foundProduct.UpgradeProtocol == E_UpgradeProtocolTypes.Old &&
+                        if (project == E_Projects.IXNEREN_4 && foundProduct.UpgradeProtocol == E_UpgradeProtocolTypes.Unencrypted &&
                             FwVersionPositionalComparer.Default.CompareMajorVersion(SelectedFirmware.Version, new FwVersion("69.0"), project) == 0)
                         {
                             var msgbox = new Form_CustomMessageBox(_view, TM_Text.Label_ActionWarning.ToUpper(), TM_Text.WarningImpossibleDowngrade, "pack://application:,,,/Images/ico/128/warning_ico.png",
