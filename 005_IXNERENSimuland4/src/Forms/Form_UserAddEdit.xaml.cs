@@ -1,0 +1,55 @@
+using System;
+using System.Windows;
+using Syncfusion.Windows.Shared;
+
+namespace IXNEREN.Simuland4.Forms
+{
+    /// <summary>
+    /// Creates a user (no source) or edits the given one. An edit works on a copy that is applied
+    /// to the source only when the dialog closes with OK.
+    /// </summary>
+    public partial class Form_UserAddEdit : ChromelessWindow
+    {
+        public Form_UserAddEdit(Login source = null)
+        {
+            InitializeComponent();
+            VM = new VM_UserAddEdit(source);
+            VM.BeginEdit();
+            DataContext = VM;
+
+            // The access level and own permissions are set only by an administrator, so a user
+            // editing his own account cannot raise his level.
+            bool isAdministrator = App_Global.CurrentLogin == null || App_Global.CurrentLogin.Permission.Level >= PermissionsLevels.Level3;
+            x_Level.IsEnabled = isAdministrator;
+            x_UseOwnPermissions.IsEnabled = isAdministrator;
+        }
+
+        public VM_UserAddEdit VM { get; private set; }
+
+        private void x_Password_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            VM.PasswordChanged = true;
+            VM.Password = x_Password.Password;
+            VM.PasswordAgain = x_PasswordAgain.Password;
+            x_PasswordsDiffer.Visibility = VM.PasswordsAreTheSame ? Visibility.Collapsed : Visibility.Visible;
+        }
+
+        /// <summary>
+        /// The dialog is confirmed only with a user name and matching passwords.
+        /// </summary>
+        private void ui_Ok_Click(object sender, RoutedEventArgs e)
+        {
+            if (!string.IsNullOrEmpty(VM[nameof(VM.Username)]) || !VM.PasswordsAreTheSame)
+                return;
+
+            VM.EndEdit();
+            DialogResult = true;
+        }
+
+        private void ChromelessWindow_Closed(object sender, EventArgs e)
+        {
+            if (DialogResult != true)
+                VM.CancelEdit();
+        }
+    }
+}
