@@ -118,7 +118,7 @@ namespace IXNEREN.Simuland4.Forms
                     if (!hasDoNotDisplayAttribute)
                     {
                         // Pridobi string iz enuma in preprost prevod
-                        string keyString = new Share.Converters.EnumToStringConverter().Convert(value, typeof(string), null, CultureInfo.CurrentCulture) as string;
+                        string keyString = EnumExtensions.GetDescriptionFromValue<PermissionsLevels>(value);
                         string translateValue = Translates.TM_Text.ResourceManager.GetString(keyString);
                         dict[value] = string.IsNullOrEmpty(translateValue) ? keyString : translateValue;
                     }
