@@ -78,7 +78,7 @@ namespace IXNEREN.Simuland4.Forms
           device.Con.sim4FastTest = true;
           // Starts detection from SNMP v2c; after Connect the detected protocol must match the one
           // the user chose.
-          device.Con.ProtocolDetected = DevProtocol.Snmp_v2c;
+          device.Con.ProtocolDetected = DevProtocol.Snmpv2c;
           device.Connect();
           vm.Test = TM_Progress.Login;
           if (vm.ProtocolSelected.Key != Cfg_DeviceIxneren.GetProtocol(device.Con.ProtocolDetected))
@@ -90,18 +90,18 @@ namespace IXNEREN.Simuland4.Forms
           {
             switch (vm.ProtocolSelected.Key)
             {
-              case E_Protocol.LOCAL_PGM:
-                device.Login(LoginLevelIxnerenDevice.MASTER, vm.VmPgm.Pgm.Pwd);
+              case E_Protocol.Pgm:
+                device.Login(LoginLevelIxnerenDevice.Master, vm.VmPgm.Pgm.Pwd);
                 break;
-              case E_Protocol.SNMP_v2c:
+              case E_Protocol.Snmp2:
                 device.LoginSnmpV2c(vm.VmSnmp2.Snmp2.Community);
                 break;
-              case E_Protocol.SNMP_v3:
+              case E_Protocol.Snmp3:
                 device.LoginSnmpV3(vm.VmSnmp3.Snmp3.User, vm.VmSnmp3.Snmp3.Auth, vm.VmSnmp3.Snmp3.AuthProtocol, vm.VmSnmp3.Snmp3.Priv, vm.VmSnmp3.Snmp3.PrivProtocol);
                 break;
             }
-            // A login below MASTER still counts as success but is reported as read only.
-            if (device.Level != LoginLevelIxnerenDevice.MASTER)
+            // A login below Master still counts as success but is reported as read only.
+            if (device.Level != LoginLevelIxnerenDevice.Master)
             {
               vm.Test = TM_Progress.Ok + " (" + TM_Text.ReadOnly + ")";
               device.Disconnect();
@@ -130,15 +130,15 @@ namespace IXNEREN.Simuland4.Forms
     {
       switch (VM.ProtocolSelected.Key)
       {
-        case E_Protocol.LOCAL_PGM:
+        case E_Protocol.Pgm:
           // Fields are copied into the existing objects, so the project defaults themselves are
           // never changed by later edits.
           VM.VmPgm.Pgm.CopyFrom(App_Global.CurrentProject.AuthDefault.PgmMaster);
           break;
-        case E_Protocol.SNMP_v2c:
+        case E_Protocol.Snmp2:
           VM.VmSnmp2.Snmp2.CopyFrom(App_Global.CurrentProject.AuthDefault.Snmp2Write);
           break;
-        case E_Protocol.SNMP_v3:
+        case E_Protocol.Snmp3:
           VM.VmSnmp3.Snmp3.CopyFrom(App_Global.CurrentProject.AuthDefault.Snmp3Master);
           break;
         default:

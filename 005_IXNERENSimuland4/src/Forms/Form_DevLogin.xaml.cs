@@ -48,9 +48,9 @@ namespace IXNEREN.Simuland4.Forms
         dev.Owner = Application.Current.MainWindow;
         switch (device.Dev.Con.ProtocolDetected)
         {
-          case DevProtocol.Snmp_v2c: dev.VM.Protocol = E_Protocol.SNMP_v2c; break;
-          case DevProtocol.Snmp_v3: dev.VM.Protocol = E_Protocol.SNMP_v3; break;
-          default: dev.VM.Protocol = E_Protocol.LOCAL_PGM; break;
+          case DevProtocol.Snmpv2c: dev.VM.Protocol = E_Protocol.Snmp2; break;
+          case DevProtocol.Snmpv3: dev.VM.Protocol = E_Protocol.Snmp3; break;
+          default: dev.VM.Protocol = E_Protocol.Pgm; break;
         }
         formResult = dev.ShowDialog();
         // Auth is replaced with defaults and then filled with the entered values whatever the
@@ -58,10 +58,10 @@ namespace IXNEREN.Simuland4.Forms
         device.Auth = Cfg_AuthIxneren.Default;
         switch (device.Dev.Con.ProtocolDetected)
         {
-          case DevProtocol.Snmp_v2c: 
+          case DevProtocol.Snmpv2c: 
             device.Auth.Snmp2Write = new Cfg_AuthSnmp2() { Community = dev.VM.VmSnmp2.Snmp2.Community };
             break;
-          case DevProtocol.Snmp_v3:
+          case DevProtocol.Snmpv3:
             device.Auth.Snmp3Master = new Cfg_AuthSnmp3() {
               User = dev.VM.VmSnmp3.Snmp3.User,
               Auth = dev.VM.VmSnmp3.Snmp3.Auth, AuthProtocol = dev.VM.VmSnmp3.Snmp3.AuthProtocol,

@@ -109,7 +109,7 @@ namespace IXNEREN.Simuland4.Forms {
 					device = DeviceIxneren.GetIxnerenDevice((IXNEREN.Projects.IxnerenProduct)vm.Device.IxnerenProduct, vm.Device.IxnerenVersion, ((Cfg_DeviceIp)vm.Device).Ip.ToString());
 					device.Con.sim4FastTest = true;
 					// Preset before Connect so detection starts from SNMPv3.
-					device.Con.ProtocolDetected = DevProtocol.SNMPv3;
+					device.Con.ProtocolDetected = DevProtocol.Snmpv3;
 			
 					device.Connect();
 
@@ -117,20 +117,20 @@ namespace IXNEREN.Simuland4.Forms {
 
 					E_Protocol protocol = Cfg_DeviceIxneren.GetProtocol(device.Con.ProtocolDetected);
 					switch (protocol) {
-					case E_Protocol.P350:
-						device.Login(LoginLevelIxnerenDevice.Supervisor, vm.LoginPgm.Pwd);
+					case E_Protocol.Pgm:
+						device.Login(LoginLevelIxnerenDevice.Master, vm.LoginPgm.Pwd);
 						break;
-					case E_Protocol.SnmpV2c:
+					case E_Protocol.Snmp2:
 						device.LoginSnmpV2c(vm.LoginSnmp2.Community);
 						break;
-					case E_Protocol.SnmpV3:
+					case E_Protocol.Snmp3:
 						device.LoginSnmpV3(vm.LoginSnmp3.User, vm.LoginSnmp3.Auth, vm.LoginSnmp3.AuthProtocol, vm.LoginSnmp3.Priv, vm.LoginSnmp3.PrivProtocol);
 						break;
 					}
 
-					// Only a Supervisor login counts as success; any lower level leaves OK
+					// Only a Master login counts as success; any lower level leaves OK
 					// disabled.
-					if (device.Level != LoginLevelIxnerenDevice.Supervisor) {
+					if (device.Level != LoginLevelIxnerenDevice.Master) {
 						vm.Test = TM_Progress.LoginFailed;
 						device.Disconnect();
 					} else {
@@ -146,8 +146,8 @@ namespace IXNEREN.Simuland4.Forms {
 								// Single throws unless exactly one user has row index 0 and one
 								// has index 1. That failure lands in the catch below and leaves OK
 								// disabled.
-								vm2.UserList.First(x => x.AccessLevel == AccessLevelIxnerenDevice.Root).Username = UserList.Single(x => x.Value == 0).Key;
-								vm2.UserList.First(x => x.AccessLevel == AccessLevelIxnerenDevice.Supervisor).Username = UserList.Single(x => x.Value == 1).Key;
+								vm2.UserList.First(x => x.AccessLevel == AccessLevelIxnerenDevice.ReadOnly).Username = UserList.Single(x => x.Value == 0).Key;
+								vm2.UserList.First(x => x.AccessLevel == AccessLevelIxnerenDevice.ReadWrite).Username = UserList.Single(x => x.Value == 1).Key;
 							} catch (Exception) {
 								vm.Test = TM_Progress.Error;
 								return;
@@ -170,7 +170,7 @@ namespace IXNEREN.Simuland4.Forms {
 		}
 		bool isChangingPw = false;
 		/// <summary>
-		/// Retries up to 4 times only for a Supervisor SNMPv3 change, where the change is split
+		/// Retries up to 4 times only for a read-write (master) user SNMPv3 change, where the change is split
 		/// into steps: user name, then auth password, then priv password, one per pass. When a step
 		/// throws, the login credentials are advanced to the value just written and the loop
 		/// reconnects, so the next pass logs in with what the device now expects.
@@ -182,13 +182,13 @@ namespace IXNEREN.Simuland4.Forms {
 			LoginLevelIxnerenDevice levelAnonymous = LoginLevelIxnerenDevice.Anonymous;
 			if(vm.VmSelected is VM_ChangePasswordSnmp3_v1) {
 				switch(vm.VmSnmp3v1.SelectedUser.AccessLevel) {
-					case AccessLevelIxnerenDevice.Root: levelAnonymous = LoginLevelIxnerenDevice.Manager; break;
-					case AccessLevelIxnerenDevice.Supervisor: levelAnonymous = LoginLevelIxnerenDevice.Supervisor; break;
+					case AccessLevelIxnerenDevice.ReadOnly: levelAnonymous = LoginLevelIxnerenDevice.User; break;
+					case AccessLevelIxnerenDevice.ReadWrite: levelAnonymous = LoginLevelIxnerenDevice.Master; break;
 				}
 			}
-			// Supervisor gets 4 passes: three change steps plus one final pass that finds nothing
+			// The master user gets 4 passes: three change steps plus one final pass that finds nothing
 			// left to change. Every other level gets one pass.
-			int maxAnonymousLogins = (levelAnonymous == LoginLevelIxnerenDevice.Supervisor ? 4 : 1);
+			int maxAnonymousLogins = (levelAnonymous == LoginLevelIxnerenDevice.Master ? 4 : 1);
 			for (int i = 0; i < maxAnonymousLogins; i++) {
 				try {
 					vm.Test = TM_Progress.Connecting;
@@ -198,31 +198,31 @@ namespace IXNEREN.Simuland4.Forms {
 					vm.Test = TM_Progress.Login;
 					E_Protocol protocol = Cfg_DeviceIxneren.GetProtocol(device.Con.ProtocolDetected);
 					switch (protocol) {
-					case E_Protocol.P350:
-						device.Login(LoginLevelIxnerenDevice.Supervisor, vm.LoginPgm.Pwd);
+					case E_Protocol.Pgm:
+						device.Login(LoginLevelIxnerenDevice.Master, vm.LoginPgm.Pwd);
 						break;
-					case E_Protocol.SnmpV2c:
+					case E_Protocol.Snmp2:
 						device.LoginSnmpV2c(vm.LoginSnmp2.Community);
 						break;
-					case E_Protocol.SnmpV3:
+					case E_Protocol.Snmp3:
 						device.LoginSnmpV3(vm.LoginSnmp3.User, vm.LoginSnmp3.Auth, vm.LoginSnmp3.AuthProtocol, vm.LoginSnmp3.Priv, vm.LoginSnmp3.PrivProtocol);
 						break;
 					}
-					if (device.Level != LoginLevelIxnerenDevice.Supervisor) {
+					if (device.Level != LoginLevelIxnerenDevice.Master) {
 						vm.Test = TM_Progress.LoginFailed; device.Disconnect();
 
 						break;
 					}
 					vm.Test = TM_Progress.Changing;
 					switch(protocol) {
-						case E_Protocol.P350:
-							device.ChangePassword(LoginLevelIxnerenDevice.Supervisor, vm.VmPgm.Pgm.Pwd);
+						case E_Protocol.Pgm:
+							device.ChangePassword(LoginLevelIxnerenDevice.Master, vm.VmPgm.Pgm.Pwd);
 							break;
-						case E_Protocol.SnmpV2c:
-							device.ChangeSnmpv2c(LoginLevelIxnerenDevice.Supervisor, vm.VmSnmp2.Snmp2.Community);
+						case E_Protocol.Snmp2:
+							device.ChangeSnmpv2c(LoginLevelIxnerenDevice.Master, vm.VmSnmp2.Snmp2.Community);
 							break;
-						case E_Protocol.SnmpV3:
-							if(levelAnonymous == LoginLevelIxnerenDevice.Supervisor) {
+						case E_Protocol.Snmp3:
+							if(levelAnonymous == LoginLevelIxnerenDevice.Master) {
 								// Only one field changes per pass, in the order name, auth, priv.
 								// The other two stay as the current login values so the session
 								// stays valid until the change lands.
@@ -233,7 +233,7 @@ namespace IXNEREN.Simuland4.Forms {
 										// A catch after a write is taken to mean the write reached
 										// the device and then dropped the session. The next pass
 										// logs in with the new name.
-										if(levelAnonymous == LoginLevelIxnerenDevice.Supervisor) {
+										if(levelAnonymous == LoginLevelIxnerenDevice.Master) {
 											vm.LoginSnmp3.User = vm.VmSnmp3v1.SelectedUser.Username;
 										}
 										continue;
@@ -280,7 +280,7 @@ namespace IXNEREN.Simuland4.Forms {
 					continue;
 				}
 				// Reached only after a pass finishes without a continue, or after a login below
-				// Supervisor; both end the retry loop.
+				// Master; both end the retry loop.
 				break;
 			}
 			// Cleared before Close is queued, because the Closing handler cancels the close while
@@ -333,7 +333,7 @@ namespace IXNEREN.Simuland4.Forms {
 		private void th_ChangePasswordViaSnmp(object obj) {
 			var vm = this.VM;
 			isChangingPw = true;
-			AccessLevelIxnerenDevice access = AccessLevelIxnerenDevice.Anonymous;
+			AccessLevelIxnerenDevice access = AccessLevelIxnerenDevice.Unknown;
 
 			try {
 				vm.Test = TM_Progress.Connecting;
@@ -372,9 +372,9 @@ namespace IXNEREN.Simuland4.Forms {
 				this.VM.IsRetryEnabled = true;
 			}
 
-			// Only a Supervisor change updates the stored credentials, since those are the ones
+			// Only a change of the read-write (master) user updates the stored credentials, since those are the ones
 			// this dialog uses to log in. A Root change leaves them untouched.
-			if (access == AccessLevelIxnerenDevice.Supervisor) {
+			if (access == AccessLevelIxnerenDevice.ReadWrite) {
 				try {
 					// Builds a fresh copy, modifies it, then assigns it back, so the device's
 					// existing Authentification object is never mutated.

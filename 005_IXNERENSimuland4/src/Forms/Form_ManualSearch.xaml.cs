@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 
-using IXNEREN.Common;
 using IXNEREN.Share.MessageBox;
 using IXNEREN.Simuland4.Devices;
 using IXNEREN.Simuland4.Topology;
@@ -14,7 +13,6 @@ using TopologyGraphic.Core;
 using System;
 using System.Net;
 
-using ApplicationCommands = IXNEREN.Common.ApplicationCommands;
 using MessageBoxButton = IXNEREN.Share.MessageBox.MessageBoxButton;
 using IXNEREN.Translates;
 

@@ -1,14 +1,12 @@
 using System.Windows;
 using System.Windows.Input;
 
-using IXNEREN.Common;
 using IXNEREN.Simuland4.Devices;
 using IXNEREN.Share.MessageBox;
 
 using Syncfusion.UI.Xaml.Grid;
 using Syncfusion.Windows.Shared;
 
-using ApplicationcommnetsCommon = IXNEREN.Common.ApplicationCommands;
 using MessageBoxButton = IXNEREN.Share.MessageBox.MessageBoxButton;
 
 using IXNEREN.Controls.Controls;

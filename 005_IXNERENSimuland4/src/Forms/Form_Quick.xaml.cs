@@ -19,12 +19,10 @@ using IXNEREN.Simuland4.Devices;
 using IXNEREN.Devices.Resources;
 using IXNEREN.Share;
 using IXNEREN.Translates;
-using Syncfusion.UI.Xaml.Editors;
 using Syncfusion.UI.Xaml.Grid;
-using Syncfusion.UI.Xaml.GridCommon.ScrollAxis;
+using Syncfusion.UI.Xaml.ScrollAxis;
 using Syncfusion.Windows.Controls;
 using Syncfusion.Windows.Shared;
-using Syncfusion.Xaml.Controls.Input;
 
 
 namespace IXNEREN.Simuland4.Forms {

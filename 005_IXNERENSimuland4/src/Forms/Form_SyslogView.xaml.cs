@@ -865,8 +865,8 @@ namespace IXNEREN.Simuland4.Forms
                 // sets.
                 switch (x_VM.DevIxneren.ProtocolConn)
                 {
-                    case E_Protocol.SNMPv2: conn.SnmpVer = SnmpVersion.Ver2; break;
-                    case E_Protocol.SNMPv3: conn.SnmpVer = SnmpVersion.Ver3; break;
+                    case E_Protocol.Snmp2: conn.SnmpVer = SnmpVersion.Ver2; break;
+                    case E_Protocol.Snmp3: conn.SnmpVer = SnmpVersion.Ver3; break;
                 }
                 conn.ConnectToSnmp();
                 this.Dev.Con = conn;

@@ -196,19 +196,19 @@ namespace IXNEREN.Simuland4.Forms {
             di.Msg = TM_Progress.Login;
 
             switch (didev.ProtocolConn) {
-                case E_Protocol.SshV2: {
+                case E_Protocol.Pgm: {
                         Cfg_AuthPgm a = new Cfg_AuthPgm();
                         a.CopyFrom(didev.Authentification.PgmMaster);
                         dev2.Login(LoginLevelIxnerenDevice.Master, a.Pwd);
                         break;
                     }
-                case E_Protocol.SnmpV2c: {
+                case E_Protocol.Snmp2: {
                         Cfg_AuthSnmp2 a = new Cfg_AuthSnmp2();
                         a.CopyFrom(didev.Authentification.Snmp2Write);
                         dev2.LoginSnmpV2c(a.Community);
                         break;
                     }
-                case E_Protocol.SnmpV3: {
+                case E_Protocol.Snmp3: {
                         Cfg_AuthSnmp3 a = new Cfg_AuthSnmp3();
                         a.CopyFrom(didev.Authentification.Snmp3Master);
                         dev2.LoginSnmpV3(a.User, a.Auth, a.AuthProtocol, a.Priv, a.PrivProtocol);
@@ -319,13 +319,13 @@ namespace IXNEREN.Simuland4.Forms {
             di.Msg = TM_Progress.Login;
 
             switch (didev.ConnToDevice.ProtocolConn) {
-                case E_Protocol.SnmpV2c: {
+                case E_Protocol.Snmp2: {
                         Cfg_AuthSnmp2 a = new Cfg_AuthSnmp2();
                         a.CopyFrom(didev.ConnToDevice.Authentification.Snmp2Write);
                         dev2.ConnectSnmpV2(a.Community);
                         break;
                     }
-                case E_Protocol.SnmpV3: {
+                case E_Protocol.Snmp3: {
                         Cfg_AuthSnmp3 a = new Cfg_AuthSnmp3();
                         a.CopyFrom(didev.ConnToDevice.Authentification.Snmp3Master);
                         dev2.ConnectSnmpV3(a.User, a.Auth, a.AuthProtocol, a.Priv, a.PrivProtocol);
@@ -410,10 +410,10 @@ namespace IXNEREN.Simuland4.Forms {
                     }
                     if (u2 is SnmpSwitchConfig) {
                         switch ((u2 as SnmpSwitchConfig).Version) {
-                            case SnmpConfigVersion.V2: if (didev.Protocol != E_Protocol.SnmpV2c) didev.Protocol = E_Protocol.SnmpV2c; break;
-                            case SnmpConfigVersion.V3: if (didev.Protocol != E_Protocol.SnmpV3) didev.Protocol = E_Protocol.SnmpV3; break;
+                            case SnmpConfigVersion.V2: if (didev.Protocol != E_Protocol.Snmp2) didev.Protocol = E_Protocol.Snmp2; break;
+                            case SnmpConfigVersion.V3: if (didev.Protocol != E_Protocol.Snmp3) didev.Protocol = E_Protocol.Snmp3; break;
                         }
-                        didev.ProtocolConn = E_Protocol.None;
+                        didev.ProtocolConn = E_Protocol.NULL;
                     }
                 }));
             }

@@ -381,12 +381,12 @@ namespace IXNEREN.Simuland4.Forms
 
                     if ( 
                         requestUserCredentials && 
-                        !RequestUserCredentials(form_devLogin, Share.E_Protocol.USBASCII))
+                        !RequestUserCredentials(form_devLogin, Share.E_Protocol.Pgm))
                     {
                         return false;
                     }
 
-                    d.Login(LoginLevelIxnerenDevice.fabrica, form_devLogin.VM.VmPgm.Pgm.Pwd);
+                    d.Login(LoginLevelIxnerenDevice.Ixneren, form_devLogin.VM.VmPgm.Pgm.Pwd);
 
                     break;
 
@@ -394,7 +394,7 @@ namespace IXNEREN.Simuland4.Forms
 
                     if (
                         requestUserCredentials &&
-                        !RequestUserCredentials(form_devLogin, Share.E_Protocol.SNMPV2C))
+                        !RequestUserCredentials(form_devLogin, Share.E_Protocol.Snmp2))
                     {
                         return false;
                     }
@@ -407,7 +407,7 @@ namespace IXNEREN.Simuland4.Forms
 
                     if (
                         requestUserCredentials &&
-                        !RequestUserCredentials(form_devLogin, Share.E_Protocol.SNMPV3))
+                        !RequestUserCredentials(form_devLogin, Share.E_Protocol.Snmp3))
                     {
                         return false;
                     }
@@ -419,7 +419,7 @@ namespace IXNEREN.Simuland4.Forms
 
             try 
             { 
-                if (d.Level != LoginLevelIxnerenDevice.fabrica) 
+                if (d.Level != LoginLevelIxnerenDevice.Ixneren) 
                     throw new BadPasswordException(); 
             } 
             catch (Exception errPass) 

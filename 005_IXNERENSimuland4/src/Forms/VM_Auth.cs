@@ -77,21 +77,21 @@ namespace IXNEREN.Simuland4.Forms
 
         private void FillSupportedSnmpProtocols(Cfg_DeviceIxneren device_ixneren)
         {
-           // SSH and NON are never listed. Both SNMP entries are dropped when the device reports
+           // NULL, Auto and Btl (no login of their own) are never listed. Both SNMP entries are dropped when the device reports
            // no SNMP support.
            var snmp_supported = ((Cfg_DeviceIp)device_ixneren).IsSnmpSupported;
 
             Protocols.Clear();
             foreach (E_Protocol proto in System.Enum.GetValues(typeof(E_Protocol)))
             {
-                if (proto.Equals(E_Protocol.NON))
+                if (proto.Equals(E_Protocol.NULL))
                     continue;
-                if (proto.Equals(E_Protocol.SSH))
+                if (proto.Equals(E_Protocol.Auto) || proto.Equals(E_Protocol.Btl))
                     continue;
 
-                if (proto.Equals(E_Protocol.SNMP1_2) && snmp_supported == false)
+                if (proto.Equals(E_Protocol.Snmp2) && snmp_supported == false)
                     continue;
-                if (proto.Equals(E_Protocol.SNMP3) && snmp_supported == false)
+                if (proto.Equals(E_Protocol.Snmp3) && snmp_supported == false)
                     continue;
 
                 Protocols.Add(new KeyValuePair<E_Protocol, string>(
@@ -101,7 +101,7 @@ namespace IXNEREN.Simuland4.Forms
 
             // Selecting the first entry runs the ProtocolSelected switch, so VmSelected is always
             // set after a device is assigned. An empty list gives the default pair, whose key is
-            // handled by no case unless it equals NON.
+            // handled by no case unless it equals NULL.
             ProtocolSelected = Protocols.FirstOrDefault<KeyValuePair<E_Protocol, string>>();
         }
 
@@ -132,19 +132,19 @@ namespace IXNEREN.Simuland4.Forms
 
                 switch (ProtocolSelected.Key)
                 {
-                    case E_Protocol.NON:
+                    case E_Protocol.NULL:
                         break;
 
-                    case E_Protocol.TELNET:
+                    case E_Protocol.Pgm:
                         VmSelected = VmPgm;
                         break;
 
-                    case E_Protocol.SNMP1_2:
+                    case E_Protocol.Snmp2:
                         // SNMPv1 and SNMPv2 has the same parameters.
                         VmSelected = VmSnmp2;
                         break;
 
-                    case E_Protocol.SNMP3:
+                    case E_Protocol.Snmp3:
                         int ixnerenVersion;
 
                         // Versions of 150 and above are folded down by 100 before the threshold

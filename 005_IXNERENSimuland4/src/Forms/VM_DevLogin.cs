@@ -53,22 +53,22 @@ namespace IXNEREN.Simuland4.Forms
                 _Protocol = value;
                 DoPropertyChanged("Protocol");
 
-                // Setting Protocol is what selects the login view model. NON leaves the previous
+                // Setting Protocol is what selects the login view model. NULL leaves the previous
                 // selection in place.
                 switch (Protocol)
                 {
-                    case E_Protocol.NON:
+                    case E_Protocol.NULL:
                         break;
 
-                    case E_Protocol.TELNET:
+                    case E_Protocol.Pgm:
                         VmSelected = VmPgm;
                         break;
 
-                    case E_Protocol.SNMP1_2:
+                    case E_Protocol.Snmp2:
                         VmSelected = VmSnmp2;
                         break;
 
-                    case E_Protocol.SNMP3:
+                    case E_Protocol.Snmp3:
                         VmSelected = VmSnmp3;
                         break;
                 }

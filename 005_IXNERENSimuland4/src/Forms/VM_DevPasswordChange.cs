@@ -90,10 +90,10 @@ namespace IXNEREN.Simuland4.Forms
         {
             // The first user with write access is selected by default; this is null when no such
             // user is listed.
-            VmSnmp3v1.SelectedUser = VmSnmp3v1.UserList.FirstOrDefault(x => x.AccessLevel == AccessLevelIxnerenDevice.WRITE);
+            VmSnmp3v1.SelectedUser = VmSnmp3v1.UserList.FirstOrDefault(x => x.AccessLevel == AccessLevelIxnerenDevice.ReadWrite);
             // The cast makes this read the v1 type's UserList, which is the same list v2 was
             // filled through unless v2 hides it with its own.
-            VmSnmp3v2.SelectedUser = ((VM_ChangePasswordSnmp3_v1)VmSnmp3v2).UserList.FirstOrDefault(x => x.AccessLevel == AccessLevelIxnerenDevice.WRITE);
+            VmSnmp3v2.SelectedUser = ((VM_ChangePasswordSnmp3_v1)VmSnmp3v2).UserList.FirstOrDefault(x => x.AccessLevel == AccessLevelIxnerenDevice.ReadWrite);
         }
         /// <summary>
         /// Users for older firmware offer only SHA authentication and AES128 privacy.
@@ -102,7 +102,7 @@ namespace IXNEREN.Simuland4.Forms
         {
             var user1 = new USM_user();
             user1.Username = "user";
-            user1.AccessLevel = global::IXNEREN.Simuland4.Devices.AccessLevelIxnerenDevice.READ;
+            user1.AccessLevel = global::IXNEREN.Simuland4.Devices.AccessLevelIxnerenDevice.ReadOnly;
             user1.SupportedAuthProto = new[] { Snmp3AuthProtocols.SHA };
             user1.SelectedAuthProto = Snmp3AuthProtocols.SHA;
             user1.SupportedPrivProto = new[] { Snmp3PrivProtocols.AES128 };
@@ -110,7 +110,7 @@ namespace IXNEREN.Simuland4.Forms
 
             var user2 = new USM_user();
             user2.Username = "master";
-            user2.AccessLevel = global::IXNEREN.Simuland4.Devices.AccessLevelIxnerenDevice.WRITE;
+            user2.AccessLevel = global::IXNEREN.Simuland4.Devices.AccessLevelIxnerenDevice.ReadWrite;
             user2.SupportedAuthProto = new[] { Snmp3AuthProtocols.SHA };
             user2.SelectedAuthProto = Snmp3AuthProtocols.SHA;
             user2.SupportedPrivProto = new[] { Snmp3PrivProtocols.AES128 };
@@ -128,7 +128,7 @@ namespace IXNEREN.Simuland4.Forms
         {
             var user1 = new USM_user();
             user1.Username = "user";
-            user1.AccessLevel = global::IXNEREN.Simuland4.Devices.AccessLevelIxnerenDevice.READ;
+            user1.AccessLevel = global::IXNEREN.Simuland4.Devices.AccessLevelIxnerenDevice.ReadOnly;
             user1.SupportedAuthProto = EnumExtensions.GetDisplayedValues<Snmp3AuthProtocols>();
             user1.SelectedAuthProto = Snmp3AuthProtocols.SHA;
             user1.SupportedPrivProto = EnumExtensions.GetDisplayedValues<Snmp3PrivProtocols>();
@@ -136,7 +136,7 @@ namespace IXNEREN.Simuland4.Forms
 
             var user2 = new USM_user();
             user2.Username = "master";
-            user2.AccessLevel = global::IXNEREN.Simuland4.Devices.AccessLevelIxnerenDevice.WRITE;
+            user2.AccessLevel = global::IXNEREN.Simuland4.Devices.AccessLevelIxnerenDevice.ReadWrite;
             user2.SupportedAuthProto = EnumExtensions.GetDisplayedValues<Snmp3AuthProtocols>();
             user2.SelectedAuthProto = Snmp3AuthProtocols.SHA;
             user2.SupportedPrivProto = EnumExtensions.GetDisplayedValues<Snmp3PrivProtocols>();
@@ -209,18 +209,18 @@ namespace IXNEREN.Simuland4.Forms
 
                 switch (Protocol)
                 {
-                    case E_Protocol.NON:
+                    case E_Protocol.NULL:
                         break;
 
-                    case E_Protocol.TELNET:
+                    case E_Protocol.Pgm:
                         VmSelected = VmPgm;
                         break;
 
-                    case E_Protocol.SNMP1_2:
+                    case E_Protocol.Snmp2:
                         VmSelected = VmSnmp2;
                         break;
 
-                    case E_Protocol.SNMP3:
+                    case E_Protocol.Snmp3:
                         int ixnerenVersion;
 
                         // Same version folding as in the authentication form: 150 and above lose
