@@ -164,7 +164,7 @@ namespace IXNEREN.Simuland4.Forms
 					if (cfgdeviceIxneren.IsSnmpSupported)
 					{
 						var t = Task.Factory.StartNew(() =>
-							cfgdeviceIxneren.CopyRunningConfigToBoot(ignoreException: true),
+							cfgdeviceIxneren.CopyRunningConfigToBoot(doConnect: true),
 							cToken.Token,
 							TaskCreationOptions.AttachedToParent,
 							TaskScheduler.Current);
@@ -176,7 +176,7 @@ namespace IXNEREN.Simuland4.Forms
 						{
 							var t0 =
 								Task.Factory.StartNew(() =>
-										cfgdeviceIxneren.BlockCopyRunningToBootIfBusy(ignoreException: true),
+										cfgdeviceIxneren.BlockCopyRunningToBootIfBusy(doConnect: true),
 									cToken.Token,
 									TaskCreationOptions.LongRunning | TaskCreationOptions.AttachedToParent,
 									TaskScheduler.Current);
@@ -191,8 +191,8 @@ namespace IXNEREN.Simuland4.Forms
 									infoList.Single(x => x.Device.Equals(cfgdeviceIxneren)).Msg = TM_Text.ConfigSync_SingleDeviceCopyOK;
 									AddLog($"{TM_Text.Product} {cfgdeviceIxneren.Product}, IP: {cfgdeviceIxneren.Ip}, {TM_Text.ConfigSync_SingleDeviceCopyOK}", LogImageType.OK);
 									// After a successful copy, the sync state is re-checked with
-									// messages suppressed.
-									Task_RunningBootSync.CheckSync(cfgdeviceIxneren, ignoreMessages: true);
+									// the check interval ignored.
+									Task_RunningBootSync.CheckSync(cfgdeviceIxneren, ignoreTimer: true);
 								}
 								));
 							}

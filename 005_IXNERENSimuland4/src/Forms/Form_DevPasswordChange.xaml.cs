@@ -12,6 +12,11 @@ namespace IXNEREN.Simuland4.Forms {
 	using IO = System.IO;
 	using IXNEREN.Controls;
 	using IXNEREN.Translates;
+	using IXNEREN.Projects;
+	using IXNEREN.Share;
+	using IXNEREN.Share.MessageBox;
+	using IXNEREN.Simuland4.Devices;
+	using IXNEREN.Simuland4.SnmpSharpNet;
 	using MessageBoxButton = Share.MessageBox.MessageBoxButton;
 	using MessageBoxResult = Share.MessageBox.MessageBoxResult;
 	
@@ -99,14 +104,14 @@ namespace IXNEREN.Simuland4.Forms {
 						vm.Test = TM_Progress.Logout;
 						con.Disconnect();
 						vm.VmChangeOnWeb.Url = string.Format("https://{0}/ixneren/webui/en/system/passwords/snmp_usm_users/",((Cfg_DeviceIp)vm.Device).Ip);
-						vm.Protocol = E_Protocol_Converter.From(con.ForcedProtocol);
+						vm.Protocol = con.ForcedProtocol.HasValue ? Cfg_DeviceIxneren.GetProtocol(con.ForcedProtocol.Value) : E_Protocol.NULL;
 						vm.Test = TM_Progress.Ok;
 					} else {
 						con.Disconnect();
 						vm.Test = TM_Progress.LoginFailed;
 					}
 				} else {
-					device = DeviceIxneren.GetIxnerenDevice((IXNEREN.Projects.IxnerenProduct)vm.Device.IxnerenProduct, vm.Device.IxnerenVersion, ((Cfg_DeviceIp)vm.Device).Ip.ToString());
+					device = DeviceIxneren.GetIxnerenDevice(vm.Device.IxnerenProduct, vm.Device.IxnerenVersion, ((Cfg_DeviceIp)vm.Device).Ip.ToString());
 					device.Con.sim4FastTest = true;
 					// Preset before Connect so detection starts from SNMPv3.
 					device.Con.ProtocolDetected = DevProtocol.Snmpv3;
@@ -192,7 +197,7 @@ namespace IXNEREN.Simuland4.Forms {
 			for (int i = 0; i < maxAnonymousLogins; i++) {
 				try {
 					vm.Test = TM_Progress.Connecting;
-					device = DeviceIxneren.GetIxnerenDevice((IXNEREN.Projects.IxnerenProduct)vm.Device.IxnerenProduct, vm.Device.IxnerenVersion, ((Cfg_DeviceIp)vm.Device).Ip.ToString());
+					device = DeviceIxneren.GetIxnerenDevice(vm.Device.IxnerenProduct, vm.Device.IxnerenVersion, ((Cfg_DeviceIp)vm.Device).Ip.ToString());
 					device.Con.sim4FastTest = true;
 					device.Connect();
 					vm.Test = TM_Progress.Login;

@@ -207,6 +207,94 @@ namespace IXNEREN.Simuland4.Forms {
         }
 
         /// <summary>
+        /// Same matching by port name as WritePoeToConfig. The ATU settings sit on port config types
+        /// of their own, so they are written through the property name, as WriteToDc does.
+        /// </summary>
+        private void WriteAtuToConfig(VM_Quick_Item q) {
+            for(int i = 0; i < PortNames.Count(); i++) {
+                Cfg_PortAtuQuick p = q.PortsAtu[i];
+                if(!p.IsAvailable)
+                    continue;
+                for(int j = 0; j < q.Config.Ports.Count; j++) {
+                    if(!q.Config.Ports[j].PortName.Equals(PortNames[i]))
+                        continue;
+                    q.Config.Ports[j].Atu.GetType().GetProperty("EgressMode").SetValue(q.Config.Ports[j].Atu, p.AtuEgressMode, null);
+                }
+            }
+        }
+
+        private void WriteLearningToConfig(VM_Quick_Item q) {
+            for(int i = 0; i < PortNames.Count(); i++) {
+                Cfg_PortBoolQuick p = q.PortsLearning[i];
+                if(!p.IsAvailable)
+                    continue;
+                for(int j = 0; j < q.Config.Ports.Count; j++) {
+                    if(!q.Config.Ports[j].PortName.Equals(PortNames[i]))
+                        continue;
+                    q.Config.Ports[j].Atu.GetType().GetProperty("LearnDisable").SetValue(q.Config.Ports[j].Atu, p.Val, null);
+                }
+            }
+        }
+
+        /// <summary>
+        /// PortNames becomes every port name of the listed devices, in the order first met, and
+        /// each row gets one PoE, ATU and learning cell per name. A cell is available where the
+        /// device has that port with the setting; its default comes from the downloaded config
+        /// and its value from the project config, so a cell that differs starts as changed.
+        /// </summary>
+        private void CreatePorts() {
+            PortNames.Clear();
+            foreach(VM_Quick_Item q in x_VM.MyList) {
+                foreach(PortAllGroup port in q.Config.Ports) {
+                    if(!PortNames.Contains(port.PortName))
+                        PortNames.Add(port.PortName);
+                }
+            }
+
+            foreach(VM_Quick_Item q in x_VM.MyList) {
+                foreach(string name in PortNames) {
+                    PortAllGroup port = q.Config.Ports.FirstOrDefault(w => w.PortName.Equals(name));
+                    PortAllGroup portDef = q.Config.PortsDef.FirstOrDefault(w => w.PortName.Equals(name));
+
+                    Cfg_PortPoeQuick poe = new Cfg_PortPoeQuick();
+                    poe.IsAvailable = port?.PoeControl != null && portDef?.PoeControl != null;
+                    if(poe.IsAvailable) {
+                        poe.PoeEnabled = portDef.PoeControl.Enabled;
+                        poe.SetDefault();
+                        poe.PoeEnabled = port.PoeControl.Enabled;
+                    }
+                    q.PortsPoe.Add(poe);
+
+                    Cfg_PortAtuQuick atu = new Cfg_PortAtuQuick();
+                    object egress = ReadPortSetting(port?.Atu, "EgressMode");
+                    object egressDef = ReadPortSetting(portDef?.Atu, "EgressMode");
+                    atu.IsAvailable = egress is PortAtu6097EgressMode && egressDef is PortAtu6097EgressMode;
+                    if(atu.IsAvailable) {
+                        atu.AtuEgressMode = (PortAtu6097EgressMode)egressDef;
+                        atu.SetDefault();
+                        atu.AtuEgressMode = (PortAtu6097EgressMode)egress;
+                    }
+                    q.PortsAtu.Add(atu);
+
+                    Cfg_PortBoolQuick learning = new Cfg_PortBoolQuick();
+                    object learn = ReadPortSetting(port?.Atu, "LearnDisable");
+                    object learnDef = ReadPortSetting(portDef?.Atu, "LearnDisable");
+                    learning.IsAvailable = learn is bool && learnDef is bool;
+                    if(learning.IsAvailable) {
+                        learning.Val = (bool)learnDef;
+                        learning.SetDefault();
+                        learning.Val = (bool)learn;
+                    }
+                    q.PortsLearning.Add(learning);
+                }
+            }
+        }
+
+        private static object ReadPortSetting(BaseConfig config, string property) {
+            return config?.GetType().GetProperty(property)?.GetValue(config, null);
+        }
+
+        /// <summary>
         /// Val is reset and SetDefault called first, so a device whose read fails starts out false
         /// and unchanged. Any exception turns the flag off for that row.
         /// </summary>
@@ -361,14 +449,11 @@ namespace IXNEREN.Simuland4.Forms {
         }
 
         private void AddTableAtu() {
-            // NotSet has an empty label so a port without a known mode shows a blank cell instead
-            // of a translated name.
             KeyValuePair<PortAtu6097EgressMode, String>[] comboSource = new KeyValuePair<PortAtu6097EgressMode, String>[] {
-                        new KeyValuePair<PortAtu6097EgressMode, string>(PortAtu6097EgressMode.Unmodified, Translate.GetEnumString(PortAtu6097EgressMode.Unmodified)),
-                        new KeyValuePair<PortAtu6097EgressMode, string>(PortAtu6097EgressMode.Unterminated, Translate.GetEnumString(PortAtu6097EgressMode.Unterminated)),
-                        new KeyValuePair<PortAtu6097EgressMode, string>(PortAtu6097EgressMode.Untagged, Translate.GetEnumString(PortAtu6097EgressMode.Untagged)),
-                        new KeyValuePair<PortAtu6097EgressMode, string>(PortAtu6097EgressMode.Tagged, Translate.GetEnumString(PortAtu6097EgressMode.Tagged)),
-                        new KeyValuePair<PortAtu6097EgressMode, string>(PortAtu6097EgressMode.NotSet, "")
+                        new KeyValuePair<PortAtu6097EgressMode, string>(PortAtu6097EgressMode.NoUnknownDa, Translate.GetEnumString(PortAtu6097EgressMode.NoUnknownDa)),
+                        new KeyValuePair<PortAtu6097EgressMode, string>(PortAtu6097EgressMode.NoMulticastDa, Translate.GetEnumString(PortAtu6097EgressMode.NoMulticastDa)),
+                        new KeyValuePair<PortAtu6097EgressMode, string>(PortAtu6097EgressMode.NoUnicastDa, Translate.GetEnumString(PortAtu6097EgressMode.NoUnicastDa)),
+                        new KeyValuePair<PortAtu6097EgressMode, string>(PortAtu6097EgressMode.All, Translate.GetEnumString(PortAtu6097EgressMode.All))
                     };
 
             for(int i = 0; i < PortNames.Count(); i++) {

@@ -410,8 +410,8 @@ namespace IXNEREN.Simuland4.Forms {
                     }
                     if (u2 is SnmpSwitchConfig) {
                         switch ((u2 as SnmpSwitchConfig).Version) {
-                            case SnmpConfigVersion.V2: if (didev.Protocol != E_Protocol.Snmp2) didev.Protocol = E_Protocol.Snmp2; break;
-                            case SnmpConfigVersion.V3: if (didev.Protocol != E_Protocol.Snmp3) didev.Protocol = E_Protocol.Snmp3; break;
+                            case SnmpConfigVersion.Ver2: if (didev.Protocol != E_Protocol.Snmp2) didev.Protocol = E_Protocol.Snmp2; break;
+                            case SnmpConfigVersion.Ver3: if (didev.Protocol != E_Protocol.Snmp3) didev.Protocol = E_Protocol.Snmp3; break;
                         }
                         didev.ProtocolConn = E_Protocol.NULL;
                     }

@@ -103,16 +103,16 @@ namespace IXNEREN.Simuland4.Forms
             var user1 = new USM_user();
             user1.Username = "user";
             user1.AccessLevel = global::IXNEREN.Simuland4.Devices.AccessLevelIxnerenDevice.ReadOnly;
-            user1.SupportedAuthProto = new[] { Snmp3AuthProtocols.SHA };
-            user1.SelectedAuthProto = Snmp3AuthProtocols.SHA;
+            user1.SupportedAuthProto = new[] { Snmp3AuthProtocols.SHA1 };
+            user1.SelectedAuthProto = Snmp3AuthProtocols.SHA1;
             user1.SupportedPrivProto = new[] { Snmp3PrivProtocols.AES128 };
             user1.SelectedPrivProto = Snmp3PrivProtocols.AES128;
 
             var user2 = new USM_user();
             user2.Username = "master";
             user2.AccessLevel = global::IXNEREN.Simuland4.Devices.AccessLevelIxnerenDevice.ReadWrite;
-            user2.SupportedAuthProto = new[] { Snmp3AuthProtocols.SHA };
-            user2.SelectedAuthProto = Snmp3AuthProtocols.SHA;
+            user2.SupportedAuthProto = new[] { Snmp3AuthProtocols.SHA1 };
+            user2.SelectedAuthProto = Snmp3AuthProtocols.SHA1;
             user2.SupportedPrivProto = new[] { Snmp3PrivProtocols.AES128 };
             user2.SelectedPrivProto = Snmp3PrivProtocols.AES128;
 
@@ -130,7 +130,7 @@ namespace IXNEREN.Simuland4.Forms
             user1.Username = "user";
             user1.AccessLevel = global::IXNEREN.Simuland4.Devices.AccessLevelIxnerenDevice.ReadOnly;
             user1.SupportedAuthProto = EnumExtensions.GetDisplayedValues<Snmp3AuthProtocols>();
-            user1.SelectedAuthProto = Snmp3AuthProtocols.SHA;
+            user1.SelectedAuthProto = Snmp3AuthProtocols.SHA1;
             user1.SupportedPrivProto = EnumExtensions.GetDisplayedValues<Snmp3PrivProtocols>();
             user1.SelectedPrivProto = Snmp3PrivProtocols.AES128;
 
@@ -138,7 +138,7 @@ namespace IXNEREN.Simuland4.Forms
             user2.Username = "master";
             user2.AccessLevel = global::IXNEREN.Simuland4.Devices.AccessLevelIxnerenDevice.ReadWrite;
             user2.SupportedAuthProto = EnumExtensions.GetDisplayedValues<Snmp3AuthProtocols>();
-            user2.SelectedAuthProto = Snmp3AuthProtocols.SHA;
+            user2.SelectedAuthProto = Snmp3AuthProtocols.SHA1;
             user2.SupportedPrivProto = EnumExtensions.GetDisplayedValues<Snmp3PrivProtocols>();
             user2.SelectedPrivProto = Snmp3PrivProtocols.AES128;
 
