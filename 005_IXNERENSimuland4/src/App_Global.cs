@@ -1,3 +1,4 @@
+using DeviceGenerator;
 using IXNEREN.Projects;
 using IXNEREN.Share;
 using Serilog;
@@ -407,9 +408,8 @@ namespace IXNEREN.Simuland4
         // help file name depends from Language
         string helpFilename = Config.Language switch
         {
-            Share.E_Language.Cs => @"HelpSrc\Change_log_SIMv4.chm",
-            Share.E_Language.En => @"HelpSrc\Change_log_SIMv4.chm",
-            Share.E_Language.Fr => @"HelpSrc\Change_log_SIMv4.chm",
+            Share.E_Language.Czech => @"HelpSrc\Change_log_SIMv4.chm",
+            Share.E_Language.English => @"HelpSrc\Change_log_SIMv4.chm",
             _ => @"HelpSrc\Change_log_SIMv4.chm",
         };
 

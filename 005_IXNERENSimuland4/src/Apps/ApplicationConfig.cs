@@ -110,7 +110,7 @@ namespace IXNEREN.Simuland4.Apps
 					Share.C_ShareGlobal.CurrentCultureInfo = new CultureInfo("pl");
 					HelpFile = @"HELP_pl";
 					break;
-				case Share.E_Language.Ukrainian:
+				case Share.E_Language.Ukraine:
 					Share.C_ShareGlobal.CurrentCultureInfo = new CultureInfo("uk");
 					HelpFile = @"HELP_uk";
 					break;

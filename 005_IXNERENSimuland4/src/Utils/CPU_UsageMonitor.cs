@@ -74,8 +74,8 @@ namespace IXNEREN.Simuland4.Utils {
             _lastCheckTime = currentCheckTime;
 
             App_Global.UpdateTitleMonitorStats(
-                cpuUsageMono: cpuUsage,
-                cpuUsageMulti: cpuUsageTotal
+                mainThreadUsage: cpuUsage,
+                cpuAvgUsage: cpuUsageTotal
                 );
         }
     }

@@ -57,9 +57,9 @@ namespace IXNEREN.Simuland4.Utils {
             long memoryWorkingSet = _process.WorkingSet64;
 
             App_Global.UpdateTitleMonitorStats(
-                memoryGC_Usage : memoryGC_Usage,
-                memoryPrivate : memoryPrivate,
-                memoryWorkingSet : memoryWorkingSet
+                managedMemUsage : memoryGC_Usage,
+                privateMemUsage : memoryPrivate,
+                sharedMemUsage : memoryWorkingSet
                 );
         }
     }

@@ -53,7 +53,7 @@ namespace IXNEREN.Simuland4.Utils {
             int threads = _process.Threads.Count;
 
             App_Global.UpdateTitleMonitorStats(
-                threadsCount : threads
+                threadCount : threads
                 );
         }
     }
