@@ -25,7 +25,6 @@ using Syncfusion.Windows.Shared;
 using Syncfusion.Windows.Tools.Controls;
 using System.Windows.Interop;
 using Syncfusion.SfSkinManager;
-using Syncfusion.Windows.Grid;
 using Com = IXNEREN.Simuland4.Forms.Form_Main;
 using ShareIxneren.Interfaces;
 using TopologyGraphic.Global;
