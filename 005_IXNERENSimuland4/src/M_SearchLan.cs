@@ -206,7 +206,7 @@ namespace IXNEREN.Simuland4
                
                 d.Description = bcfg.Description;
                 d.Serial = bcfg.Serial;
-                d.Product = bcfg.Product.GetEnumString();
+                d.Product = Translate.GetEnumString(bcfg.Product);
                 d.ProductBaseString = bcfg.Product.ToString();
                 d.FwVerDeviceString = firmware;
                 d.IxnerenVersion = firmwareInt;

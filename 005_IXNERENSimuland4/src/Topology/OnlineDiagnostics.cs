@@ -127,7 +127,7 @@ namespace IXNEREN.Simuland4.Topology
 					{
 						var port = new PortStatus();
 
-						port.LinkStatus = ((bool)portStatus.Link.Value) ? LinkStatus.On : LinkStatus.Off;
+						port.LinkStatus = ((bool)portStatus.Link.Value) ? LinkStatus.LinkUp : LinkStatus.LinkDown;
 						r.PortStatus.Add(portStatus.PortIfName, port);
 					}
 
@@ -139,11 +139,11 @@ namespace IXNEREN.Simuland4.Topology
 					// Support and 25.x.x.x gives NoSupport.
 					if (currentFwVersion != null && currentFwVersion.VersionNumerals.Length == 4)
 					{
-						r.PoeLedFlashingStatus.Mode = PoeLedFlashingMode.NoSupport;
+						r.PoeLedFlashingStatus.Mode = PoeLedFlashingMode.uSemiNegative;
 
 						if (currentFwVersion.VersionNumerals[0] == IS_USEMI_POE_BT_FIRMWARE)
 						{
-							r.PoeLedFlashingStatus.Mode = PoeLedFlashingMode.Support;
+							r.PoeLedFlashingStatus.Mode = PoeLedFlashingMode.uSemiPositive;
 						}
 					}
 
@@ -153,18 +153,18 @@ namespace IXNEREN.Simuland4.Topology
 						{
 							// This throws if the port's link value was null, because no PortStatus
 							// entry exists for it yet.
-							r.PortStatus[portStatus.PortIfName].PoeStatus = PoeStatus.None;
+							r.PortStatus[portStatus.PortIfName].PoeStatus = PoeStatus.Unknown;
 
 							switch ((PoeStatusState)portStatus.Poe.Value)
 							{
-								case PoeStatusState.InUse:
-									r.PortStatus[portStatus.PortIfName].PoeStatus = PoeStatus.In;
+								case PoeStatusState.Ok:
+									r.PortStatus[portStatus.PortIfName].PoeStatus = PoeStatus.Up;
 									break;
-								case PoeStatusState.Fault:
-									r.PortStatus[portStatus.PortIfName].PoeStatus = PoeStatus.Fault;
+								case PoeStatusState.Fail:
+									r.PortStatus[portStatus.PortIfName].PoeStatus = PoeStatus.Fail;
 									break;
 								default:
-									r.PortStatus[portStatus.PortIfName].PoeStatus = PoeStatus.Out;
+									r.PortStatus[portStatus.PortIfName].PoeStatus = PoeStatus.Down;
 									break;
 							}
 						}
@@ -211,10 +211,10 @@ namespace IXNEREN.Simuland4.Topology
 							switch ((InputModeEnum)comIO.Mode.Value)
 							{
 								case InputModeEnum.Default:
-									auxCom.Type = InOutType.Input;
+									auxCom.Type = InOutType.InDigital;
 									break;
 								case InputModeEnum.Ezs:
-									auxCom.Type = InOutType.Ezs;
+									auxCom.Type = InOutType.InAlarm;
 									break;
 								default:
 									throw new NotImplementedException("File: " + new System.Diagnostics.StackTrace(true).GetFrame(0).GetFileName() + "\r\nLine: " + new System.Diagnostics.StackTrace(true).GetFrame(0).GetFileLineNumber().ToString());
@@ -222,7 +222,7 @@ namespace IXNEREN.Simuland4.Topology
 
 							switch (auxCom.Type)
 							{
-								case InOutType.Input:
+								case InOutType.InDigital:
 									switch ((InputStateEnum)comIO.State.Value)
 									{
 										case InputStateEnum.Enabled:
@@ -236,7 +236,7 @@ namespace IXNEREN.Simuland4.Topology
 											break;
 									}
 									break;
-								case InOutType.Ezs:
+								case InOutType.InAlarm:
 									// The alarm loop is looked up by the input's label value, so
 									// every input in this mode needs a matching loop.
 									switch ((EzsLoopStateEnum)status.ComIO.EZS.ComIOezsLoopStatus[comIO.Label.Value].State.Value)
@@ -280,7 +280,7 @@ namespace IXNEREN.Simuland4.Topology
 					{
 						if (comIO.State.Value != null)
 						{
-							var auxCom = new InOutStatus() { Type = InOutType.Output, Name = comIO.Label.Value };
+							var auxCom = new InOutStatus() { Type = InOutType.OutDigital, Name = comIO.Label.Value };
 							switch ((OutputStateEnum)comIO.State.Value)
 							{
 								case OutputStateEnum.Enabled:
@@ -323,10 +323,10 @@ namespace IXNEREN.Simuland4.Topology
 								{
 									// These four states mark the device as ring master; every
 									// other state counts as a non-master member.
-									case RingState.MasterOpen:
-									case RingState.MasterInactive:
-									case RingState.FailureMasterOpen:
-									case RingState.FailoverMasterOpen:
+									case RingState.masterOk:
+									case RingState.masterCheck:
+									case RingState.masterFail:
+									case RingState.masterBackup:
 										ringStatus.IsMaster = true;
 										break;
 									default:

@@ -209,17 +209,17 @@ namespace IXNEREN.Simuland4.Topology
         deviceIxneren.Dev.Con.sim4SkipPublic = true;
         switch (deviceIxneren.Dev.Con.ProtocolDetected)
         {
-          case DevProtocol.UPV2:
+          case DevProtocol.Pgm:
             {
               deviceIxneren.Dev.Login(LoginLevelIxnerenDevice.User, deviceIxneren.Authentification.PgmUserPass);
               break;
             }
-          case DevProtocol.SNMPv2c:
+          case DevProtocol.Snmpv2c:
             {
               deviceIxneren.Dev.LoginSnmpV2c(deviceIxneren.Authentification.SNMPv2WriteCommunity);
               break;
             }
-          case DevProtocol.SNMPv3:
+          case DevProtocol.Snmpv3:
             {
               deviceIxneren.Dev.LoginSnmpV3(
                 deviceIxneren.Authentification.SNMPv3ReadUser,
@@ -291,11 +291,11 @@ namespace IXNEREN.Simuland4.Topology
         {
           // A disabled ring is always recorded with RingID -1, so all disabled entries look alike
           // regardless of the ring they came from.
-          case Simuland4.Devices.TopologyMode.Off:
+          case Simuland4.Devices.TopologyMode.NONE:
             {
               list.Add(new IxnerenRing() { RingEnabled = false, RingID = -1 }); break;
             }
-          case Simuland4.Devices.TopologyMode.Ring:
+          case Simuland4.Devices.TopologyMode.LAN_RINGMIX:
             {
               foreach (var ring in rings)
               {
@@ -305,18 +305,18 @@ namespace IXNEREN.Simuland4.Topology
                 {
                   if (TopologyMode != null)
                   {
-                    if ((ring as RingIxnerenConfigV54).Version != RingIxnerenVersion.Off)
+                    if ((ring as RingIxnerenConfigV54).Version != RingIxnerenVersion.None)
                     {
-                      list.Add(new IxnerenRing() { RingEnabled = true, RingID = ring.RingId, RingVersion = (ring as RingIxnerenConfigV54).Version });
+                      list.Add(new IxnerenRing() { RingEnabled = true, RingID = ring.RingId, RingVersion = (RingVersion)(ring as RingIxnerenConfigV54).Version });
                     }
                     else
                     {
                       list.Add(new IxnerenRing() { RingEnabled = false, RingID = -1 });
                     }
                   }
-                  else if ((ring as RingIxnerenConfigV54).Version != RingIxnerenVersion.Off)
+                  else if ((ring as RingIxnerenConfigV54).Version != RingIxnerenVersion.None)
                   {
-                    list.Add(new IxnerenRing() { RingEnabled = true, RingID = ring.RingId, RingVersion = (ring as RingIxnerenConfigV54).Version });
+                    list.Add(new IxnerenRing() { RingEnabled = true, RingID = ring.RingId, RingVersion = (RingVersion)(ring as RingIxnerenConfigV54).Version });
                   }
                   else
                   {
@@ -326,7 +326,7 @@ namespace IXNEREN.Simuland4.Topology
                 else if (ring is RingIxnerenConfig)
                 {
                   if ((ring as RingIxnerenConfig).Enabled)
-                    list.Add(new IxnerenRing() { RingEnabled = true, RingID = ring.RingId, RingVersion = RingVersion.V14a });
+                    list.Add(new IxnerenRing() { RingEnabled = true, RingID = ring.RingId, RingVersion = RingVersion.v1 });
                   else
                     list.Add(new IxnerenRing() { RingEnabled = false, RingID = -1 });
                 }
@@ -339,7 +339,7 @@ namespace IXNEREN.Simuland4.Topology
               }
               break;
             }
-          case Simuland4.Devices.TopologyMode.Rstp:
+          case Simuland4.Devices.TopologyMode.M_RSTP:
             {
               list.Add(new RstpProtocol() { Enabled = true, RstpProtocolType = RstpProtocolTypes.RSTP });
               break;

@@ -123,7 +123,7 @@ namespace IXNEREN.Simuland4.Topology
                             // as Unknown rather than Down.
                             if (portStatusItem.Link.Value != null)
                             {
-                                portItemStatus.LinkStatus = (bool)portStatusItem.Link.Value ? LinkStatus.Up : LinkStatus.Down;
+                                portItemStatus.LinkStatus = (bool)portStatusItem.Link.Value ? LinkStatus.LinkUp : LinkStatus.LinkDown;
                             }
                             else
                             {
@@ -151,10 +151,10 @@ namespace IXNEREN.Simuland4.Topology
                                 // Port state and role are shown only while the switch runs in RSTP
                                 // mode. In any other mode they are reset to Unknown so stale
                                 // values do not show.
-                                if ((TopologyMode)sStatus.Topology.Mode.Value == TopologyMode.RSTP)
+                                if ((TopologyMode)sStatus.Topology.Mode.Value == TopologyMode.M_RSTP)
                                 {
-                                    portItemStatus.RstpStatus.State = state;
-                                    portItemStatus.RstpStatus.Role = role;
+                                    portItemStatus.RstpStatus.State = (RstpState)state;
+                                    portItemStatus.RstpStatus.Role = (RstpRole)role;
                                 }
                                 else
                                 {
@@ -173,7 +173,7 @@ namespace IXNEREN.Simuland4.Topology
                         {
                             eventReading.RstpTreeStatus = new RstpTreeStatus();
 
-                            if (sStatus.Rstp == null || (TopologyMode)sStatus.Topology.Mode.Value != TopologyMode.RSTP)
+                            if (sStatus.Rstp == null || (TopologyMode)sStatus.Topology.Mode.Value != TopologyMode.M_RSTP)
                             {
                                 eventReading.RstpTreeStatus.IsRoot = false;
                             }
@@ -203,10 +203,10 @@ namespace IXNEREN.Simuland4.Topology
                                     // Pokud je ring v následujících stavech, jedná se o ring master
                                     switch (ringStatus.RingState)
                                     {
-                                        case RingState.RM_ENABLE:
-                                        case RingState.RM_CLOSED:
-                                        case RingState.RM_ACTIVE:
-                                        case RingState.RM_ERROR:
+                                        case RingState.masterCheck:
+                                        case RingState.masterOk:
+                                        case RingState.masterBackup:
+                                        case RingState.masterFail:
                                             ringStatus.IsMaster = true;
                                             break;
                                         default:
