@@ -7,6 +7,7 @@ using System.Xml.Serialization;
 using System.Security.Cryptography;
 using System.IO.Compression;
 
+using DeviceGenerator;
 using IXNEREN.Devices;
 using IXNEREN.Devices.Resources;
 using IXNEREN.Projects;
