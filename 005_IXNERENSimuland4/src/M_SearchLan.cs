@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Net;
@@ -205,7 +206,7 @@ namespace IXNEREN.Simuland4
                
                 d.Description = bcfg.Description;
                 d.Serial = bcfg.Serial;
-                d.Product = bcfg.Product.GetEnumString();
+                d.Product = Translate.GetEnumString(bcfg.Product);
                 d.ProductBaseString = bcfg.Product.ToString();
                 d.FwVerDeviceString = firmware;
                 d.IxnerenVersion = firmwareInt;
