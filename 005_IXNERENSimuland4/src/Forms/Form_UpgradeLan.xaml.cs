@@ -415,6 +415,8 @@ namespace IXNEREN.Simuland4.Forms
         {
             // Pushes the firmware path text to the view model whenever the grid selection changes.
             UserFwPath_TextBox.GetBindingExpression(TextBox.TextProperty).UpdateSource();
+            // The view model takes each new selection as a new collection.
+            x_VM.SelectedProducts = new System.Collections.ObjectModel.ObservableCollection<object>(x_DataGrid.SelectedItems);
         }
     }
     #endregion
