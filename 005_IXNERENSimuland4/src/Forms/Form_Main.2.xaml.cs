@@ -322,7 +322,7 @@ namespace IXNEREN.Simuland4.Forms
         /// <param name="e"></param>
         public void CloseActiveTabControl(object sender, ExecutedRoutedEventArgs e)
         {
-            TabControlManager.CloseControls(x_dock.ActiveWindow);
+            TabControlManager.CloseControls(new[] { x_dock.ActiveWindow });
         }
 
         #endregion

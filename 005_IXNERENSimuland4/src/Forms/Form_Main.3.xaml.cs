@@ -340,7 +340,7 @@ namespace IXNEREN.Simuland4.Forms
                     if (fs.VM.IsClosed != true)
                         return;
 
-                    foreach (var device in fs.VM.SelectedDevices)
+                    foreach (Cfg_DeviceIxnerenFound device in fs.VM.SelectedDevices)
                     {
                         if (device.IsInProject == true)
                         {
@@ -384,7 +384,7 @@ namespace IXNEREN.Simuland4.Forms
             if (e.OriginalSource is C_ConfigButton)
             {
                 C_ConfigButton cb = (C_ConfigButton)e.OriginalSource;
-                if (cb.BtnVal.ButEnum == ValueButtonEnum.SearchMios)
+                if (cb.BtnVal.ButEnum == ValueButtonEnum.MiosScan)
                 {
                     //get selected mios's
                     Cfg_Device[] dl = App_Global.CurrentProject.Devices2.Where(w => w.Equals((ShareIxneren.Interfaces.IDevice)cb.VM.Dev)).ToArray();

@@ -349,7 +349,7 @@ namespace IXNEREN.Simuland4.Forms
             App_Global.AddLog(new Log_UserCmdExecute(E_Log_UserCommand.ProjectOpen));
             // Master devices are checked first; a single warning is shown either way, and the mios
             // check runs only when no master needs a firmware check.
-            if (condev.VM.MyList.Where(x => x is Cfg_DeviceIxneren).Any(x => ((x as Cfg_DeviceIxneren).FwVerStatus == FwVersionStatus.FwCheckRequired)))
+            if (condev.VM.MyList.Where(x => x is Cfg_DeviceIxneren).Any(x => ((x as Cfg_DeviceIxneren).FwVerStatus == FwVersionStatus.CriticalVersionAvailable)))
             {
                 if (!ignoreMessageBoxes)
                 {
@@ -357,7 +357,7 @@ namespace IXNEREN.Simuland4.Forms
                    MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
                 }
             }
-            else if (condev.VM.MyList.Where(x => x is Cfg_DeviceMios).Any(x => ((x as Cfg_DeviceMios).FwVerStatus == FwVersionStatus.FwCheckRequired)))
+            else if (condev.VM.MyList.Where(x => x is Cfg_DeviceMios).Any(x => ((x as Cfg_DeviceMios).FwVerStatus == FwVersionStatus.CriticalVersionAvailable)))
             {
                 if (!ignoreMessageBoxes)
                 {
@@ -412,7 +412,8 @@ namespace IXNEREN.Simuland4.Forms
                         conlog,
                         x_Project,
                         TabControls.LogTab,
-                        TM_Text.Logs);
+                        TM_Text.Logs,
+                        DockState.Dock);
 
                     // set location and height
                     DockingManager.SetSideInDockedMode(conlog, DockSide.Bottom);
@@ -832,7 +833,7 @@ namespace IXNEREN.Simuland4.Forms
                     foreach (Cfg_DeviceMios m in ((Cfg_DeviceIxneren)d).Mioses.ToArray())
                     {
                         App_Global.CurrentProject.Devices2.Remove(m);
-                        TabControlManager.CloseControl(m);
+                        TabControlManager.CloseControl(m, null);
                     }
                 }
                 // The Contains check skips a device already removed earlier in this loop, e.g. a
@@ -840,7 +841,7 @@ namespace IXNEREN.Simuland4.Forms
                 if (App_Global.CurrentProject.Devices2.Contains(d))
                 {
                     App_Global.CurrentProject.Devices2.Remove(d);
-                    TabControlManager.CloseControl(d);
+                    TabControlManager.CloseControl(d, null);
                     try
                     {
                         // A failed file delete shows an error per device but the device stays

@@ -235,17 +235,17 @@ namespace IXNEREN.Simuland4.Forms
                         // The first entry in the backup list supplies the firmware version. When
                         // the list is empty or the device is not a backup history, First or the
                         // cast throws, and the backup reader is built without that version.
-                        dconfig = new Dev_BackupConfigIxneren((Cfg_DeviceIxneren)dev, autoRead: true, backUpAll: false, firstBackup: ((IBackupHistory)dev).ListBackups.First().FirmwareVersion);
+                        dconfig = new Dev_BackupConfigIxneren((Cfg_DeviceIxneren)dev, force_version: ((IBackupHistory)dev).ListBackups.First().FirmwareVersion);
                     }
                     catch(Exception ex)
                     {
-                        dconfig = new Dev_BackupConfigIxneren((Cfg_DeviceIxneren)dev, autoRead: true, backUpAll: false);
+                        dconfig = new Dev_BackupConfigIxneren((Cfg_DeviceIxneren)dev);
 
                     }
                 }
                 else
                 {
-                    dconfig = Dev_ConfigAny.NewDevice(dev as Cfg_Device, autoRead: true, backupEnabled: false);
+                    dconfig = Dev_ConfigAny.NewDevice(dev as Cfg_Device);
                     // An incompatible loaded configuration is turned into an exception so it goes
                     // through the same failure path: the message and the removal of the tab.
                     if(dconfig is not null && (!dconfig.IsLoadedConfigCompatible()))
@@ -344,7 +344,7 @@ namespace IXNEREN.Simuland4.Forms
                 Cfg_DeviceIxneren dm = e.Parameter as Cfg_DeviceIxneren;
                 if(dm is not null)
                 {
-                    bool rVal = dm.CopyRunningConfigToBoot(overwriteDontAsk:true);
+                    bool rVal = dm.CopyRunningConfigToBoot();
 
                     (sender as Con_DeviceConfig).ConfigSyncSuccess = rVal;
                     if(!rVal)

@@ -130,15 +130,15 @@ namespace IXNEREN.Simuland4.Forms
                         if (snmp != null)
                         {
                             // Both the connection protocol and the stored protocol follow the
-                            // downloaded SNMP version: V0 maps to SNMPv1 and V1 to SNMPv2c. Any
+                            // downloaded SNMP version: Ver2 maps to Snmp2 and Ver3 to Snmp3. Any
                             // other version leaves both unchanged.
                             switch (snmp.Version)
                             {
-                                case SnmpConfigVersion.V0:
-                                    dev.ProtocolConn = dev.Protocol = IXNEREN.Share.E_Protocol.SNMPv1;
+                                case SnmpConfigVersion.Ver2:
+                                    dev.ProtocolConn = dev.Protocol = IXNEREN.Share.E_Protocol.Snmp2;
                                     break;
-                                case SnmpConfigVersion.V1:
-                                    dev.ProtocolConn = dev.Protocol = IXNEREN.Share.E_Protocol.SNMPv2c;
+                                case SnmpConfigVersion.Ver3:
+                                    dev.ProtocolConn = dev.Protocol = IXNEREN.Share.E_Protocol.Snmp3;
                                     break;
                             }
                         }
@@ -463,12 +463,12 @@ namespace IXNEREN.Simuland4.Forms
             // to be a RibbonButton.
             if ((sender as RibbonButton).IsSelected)
             {
-                ShowConfigKeys.Execute(Visibility.Hidden, sender);
+                ShowConfigKeys.Execute(Visibility.Hidden, sender as IInputElement);
                 (sender as RibbonButton).IsSelected = false;
             }
             else
             {
-                ShowConfigKeys.Execute(Visibility.Visible, sender);
+                ShowConfigKeys.Execute(Visibility.Visible, sender as IInputElement);
                 (sender as RibbonButton).IsSelected = true;
             }
         }

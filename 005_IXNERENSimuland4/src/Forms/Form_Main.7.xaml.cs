@@ -233,12 +233,12 @@ namespace IXNEREN.Simuland4.Forms
                 condev.VM.SelectedDevices = NewSelectedDevices.ToArray();
                 // check FW, and complex upgrade
                 // upgrade can't be download on device with FW older than recommended version
-                if (NewSelectedDevices.Where(x => x is Cfg_DeviceIxneren).Any(x => (x as Cfg_DeviceIxneren).FwVerStatus == FwVersionStatus.UpgradeReq))
+                if (NewSelectedDevices.Where(x => x is Cfg_DeviceIxneren).Any(x => (x as Cfg_DeviceIxneren).FwVerStatus == FwVersionStatus.CriticalVersionAvailable))
                 {
                     WPFMessageBox.Show(this, TM_Text.UpgradeFwIsRequired, TM_Text.Simuland,
                         MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
                 }
-                else if (NewSelectedDevices.Where(x => x is Cfg_DeviceMios).Any(x => (x as Cfg_DeviceMios).FwVerStatus == FwVersionStatus.UpgradeReq))
+                else if (NewSelectedDevices.Where(x => x is Cfg_DeviceMios).Any(x => (x as Cfg_DeviceMios).FwVerStatus == FwVersionStatus.CriticalVersionAvailable))
                 {
                     WPFMessageBox.Show(this, TM_Text.UpgradeFwIsRequired, TM_Text.Simuland,
                         MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
@@ -294,8 +294,8 @@ namespace IXNEREN.Simuland4.Forms
                     if (project_device.Authentification.Snmp3Master.AuthProtocol != Snmp3AuthProtocols.MD5)
                         project_device.Authentification.Snmp3Master.AuthProtocol = Snmp3AuthProtocols.MD5;
 
-                    if (project_device.Authentification.Snmp3Master.PrivProtocol != Snmp3PrivProtocols.AES)
-                        project_device.Authentification.Snmp3Master.PrivProtocol = Snmp3PrivProtocols.AES;
+                    if (project_device.Authentification.Snmp3Master.PrivProtocol != Snmp3PrivProtocols.AES128)
+                        project_device.Authentification.Snmp3Master.PrivProtocol = Snmp3PrivProtocols.AES128;
                 }
             }
         }

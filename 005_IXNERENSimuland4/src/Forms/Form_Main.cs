@@ -54,12 +54,12 @@ namespace IXNEREN.Simuland4.Forms
 
 		private void DrawRing_Click(object sender, RoutedEventArgs e)
 		{
-			this.SelectDrawingButton((RibbonButton)sender, DrawingParts.Oval);
+			this.SelectDrawingButton((RibbonButton)sender, DrawingParts.Ring);
 		}
 
 		private void DrawLine_Click(object sender, RoutedEventArgs e)
 		{
-			this.SelectDrawingButton((RibbonButton)sender, DrawingParts.Line);
+			this.SelectDrawingButton((RibbonButton)sender, DrawingParts.Wire);
 		}
 
 

@@ -53,6 +53,9 @@ namespace Syncfusion.Windows.Tools.Controls
 
         /// <summary>The groups shown side by side when the tab is selected.</summary>
         public ItemCollection Items => _groups.Items;
+
+        /// <summary>Whether the tab is the ribbon's selected tab.</summary>
+        public bool IsChecked { get => IsSelected; set => IsSelected = value; }
     }
 
     [ContentProperty("Items")]
