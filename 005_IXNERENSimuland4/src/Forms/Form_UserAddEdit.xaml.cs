@@ -16,12 +16,6 @@ namespace IXNEREN.Simuland4.Forms
             VM = new VM_UserAddEdit(source);
             VM.BeginEdit();
             DataContext = VM;
-
-            // The access level and own permissions are set only by an administrator, so a user
-            // editing his own account cannot raise his level.
-            bool isAdministrator = App_Global.CurrentLogin == null || App_Global.CurrentLogin.Permission.Level >= PermissionsLevels.Level3;
-            x_Level.IsEnabled = isAdministrator;
-            x_UseOwnPermissions.IsEnabled = isAdministrator;
         }
 
         public VM_UserAddEdit VM { get; private set; }
