@@ -280,7 +280,7 @@ namespace IXNEREN.Projects
 			else
 			{
 				VM_Val_Group vv2 = new VM_Val_Group();
-				vv2.GroupText = CfgTranslate.Config(cc);
+				vv2.GroupText = CfgTranslate.ConfigGroup(cc);
 				VM_TableConfig tab = this.AddTab(vv2);
 				int i = 0;
 				foreach (BaseConfig bc in cc)

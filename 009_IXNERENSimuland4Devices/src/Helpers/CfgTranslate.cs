@@ -12,7 +12,7 @@ namespace IXNEREN.Simuland4.Devices
     /// </summary>
     public static class CfgTranslate
     {
-        public static string Config(this object config)
+        public static string Config(this IKey config)
         {
             foreach (Type t in ClassChain(config.GetType()))
             {
@@ -27,7 +27,7 @@ namespace IXNEREN.Simuland4.Devices
         /// The caption of a table of configs of one kind: the "_Group" text of the first config's
         /// type, else its single name.
         /// </summary>
-        public static string ConfigGroup(this object[] configs)
+        public static string ConfigGroup(this IKey[] configs)
         {
             foreach (Type t in ClassChain(configs[0].GetType()))
             {
@@ -38,7 +38,7 @@ namespace IXNEREN.Simuland4.Devices
             return Config(configs[0]);
         }
 
-        public static string ConfigProperty(this object config, string propertyName)
+        public static string ConfigProperty(this IKey config, string propertyName)
         {
             List<Type> types = ClassChain(config.GetType());
             types.AddRange(config.GetType().GetInterfaces());
