@@ -85,18 +85,7 @@ namespace TopologyGraphic.Global
 
         public IEnumerable<Cfg_ConnBlock> FindSimilarConnection(Cfg_ConnBlock connection)
         {
-            return ConnectionsAll.Where(x => IsSimilar(x, connection)).ToArray();
-        }
-
-        /// <summary>
-        /// Two connections are the same line when both have two ends and they compare equal.
-        /// </summary>
-        private static bool IsSimilar(Cfg_ConnBlock x, Cfg_ConnBlock y)
-        {
-            if (x == null || y == null) return false;
-            if (ReferenceEquals(x, y)) return true;
-            if (x.BlockHead == null || x.BlockTail == null || y.BlockHead == null || y.BlockTail == null) return false;
-            return Cfg_ConnBlock.EqualityComparerSimple.Equals(x, y);
+            return ConnectionsAll.Where(x => Cfg_ConnBlock.EqualityComparerSimple.Equals(x, connection)).ToArray();
         }
 
         /// <summary>
@@ -123,7 +112,7 @@ namespace TopologyGraphic.Global
         /// </summary>
         public virtual bool AddBlock(Cfg_Block block)
         {
-            if (block == null || ep.Blocks.Contains(block) || FindSimilarBlocks(block).Any())
+            if (block == null || FindSimilarBlocks(block).Any())
                 return false;
             return ep.Blocks.Add(block);
         }
@@ -234,11 +223,7 @@ namespace TopologyGraphic.Global
         /// </summary>
         public void UpdateBlocks(IEnumerable nodes)
         {
-            foreach (var node in nodes.OfType<Node>())
-            {
-                if (node.Tag is Cfg_Block block && ep.Blocks.Contains(block))
-                    block.Update(node);
-            }
+            UpdateBlocks(nodes, null);
         }
 
         /// <summary>
@@ -268,7 +253,7 @@ namespace TopologyGraphic.Global
         /// </summary>
         public virtual bool AddConnection(Cfg_ConnBlock cfg_ConnBlock)
         {
-            if (cfg_ConnBlock == null || ep.Conns.Contains(cfg_ConnBlock) || FindSimilarConnection(cfg_ConnBlock).Any())
+            if (cfg_ConnBlock == null || FindSimilarConnection(cfg_ConnBlock).Any())
                 return false;
             return ep.Conns.Add(cfg_ConnBlock);
         }
@@ -347,7 +332,7 @@ namespace TopologyGraphic.Global
             bool ret = false;
             foreach (var topology in Model.Instance.Topologies.ToArray())
             {
-                foreach (var conn in topology.Conns.Where(x => lines.Contains(x) || IsSimilar(x, connection)).ToArray())
+                foreach (var conn in topology.Conns.Where(x => lines.Contains(x) || Cfg_ConnBlock.EqualityComparerSimple.Equals(x, connection)).ToArray())
                     ret |= topology.TopologyManager.RemoveConnection(conn, withUnconnectedBlocks);
             }
             return ret;
@@ -421,13 +406,12 @@ namespace TopologyGraphic.Global
 
         /// <summary>
         /// How many connections differ between the topology and the given ones (added plus
-        /// removed). Ends equal to blocks of the topology are bound to those blocks.
+        /// removed).
         /// </summary>
         public int CompareConnections(IEnumerable<Cfg_ConnBlock> connections)
         {
-            var ends = connections.SelectMany(x => new[] { x.BlockHead, x.BlockTail }).Where(x => x != null);
-            var comparer = new TopologyComparer(BlocksAll, ConnectionsAll, BlocksAll.Concat(ends).ToArray(), connections);
-            return comparer.ConnectionsForAdding.Count() + comparer.ConnectionsForRemoving.Count();
+            return ConnectionsAll.Except(connections, Cfg_ConnBlock.EqualityComparerSimple).Count()
+                + connections.Except(ConnectionsAll, Cfg_ConnBlock.EqualityComparerSimple).Count();
         }
 
         /// <summary>
