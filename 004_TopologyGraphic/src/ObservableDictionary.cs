@@ -44,8 +44,9 @@ namespace TopologyGraphic
 
         public new bool Remove(TKey key)
         {
-            if (!TryGetValue(key, out TValue value) || !base.Remove(key))
+            if (!TryGetValue(key, out TValue value))
                 return false;
+            base.Remove(key);
             CollectionChanged?.Invoke(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, new KeyValuePair<TKey, TValue>(key, value)));
             return true;
         }

@@ -470,7 +470,7 @@ namespace TopologyGraphic.Controls
                                         case RingState.slaveBackup:
                                             led.BlickingSequence = new RingSlaveBackupBlicking();
                                             break;
-                                        // None, or any state not listed, turns the LED off even if
+                                        // Disabled, or any state not listed, turns the LED off even if
                                         // the ring is enabled.
                                         case RingState.disabled:
                                         default:

@@ -43,7 +43,7 @@ namespace IXNEREN.Controls.Controls
             var properties = new MenuItem { Header = TM_Text.Properties };
             properties.Click += Properties_Click;
             ContextMenu = new ContextMenu { Items = { properties } };
-            ContextMenuOpening += (s, e) => e.Handled = DeviceItemAt(e.OriginalSource) == null;
+            ContextMenuOpening += (s, e) => e.Handled = (_menuItem = DeviceItemAt(e.OriginalSource)) == null;
             PreviewMouseLeftButtonDown += (s, e) => _dragStart = e.GetPosition(this);
             PreviewMouseMove += Tree_PreviewMouseMove;
         }
@@ -68,12 +68,6 @@ namespace IXNEREN.Controls.Controls
         }
 
         private OtherTreeViewItemModel<IDevice> _menuItem;
-
-        protected override void OnPreviewMouseRightButtonDown(MouseButtonEventArgs e)
-        {
-            base.OnPreviewMouseRightButtonDown(e);
-            _menuItem = DeviceItemAt(e.OriginalSource);
-        }
 
         private void Properties_Click(object sender, RoutedEventArgs e)
         {
