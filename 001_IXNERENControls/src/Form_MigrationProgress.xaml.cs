@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Globalization;
 using System.Threading.Tasks;
 using DeviceGenerator;
@@ -15,8 +14,6 @@ namespace IXNEREN.Controls
     /// </summary>
     public partial class Form_MigrationProgress : ChromelessWindow
     {
-        private bool _isDone;
-
         public Form_MigrationProgress()
         {
             InitializeComponent();
@@ -59,17 +56,8 @@ namespace IXNEREN.Controls
                 {
                     Outcome = t.Result;
                 }
-                _isDone = true;
                 Close();
             }, TaskScheduler.FromCurrentSynchronizationContext());
-        }
-
-        /// <summary>
-        /// The window stays open until the computation is done.
-        /// </summary>
-        private void Window_Closing(object sender, CancelEventArgs e)
-        {
-            e.Cancel = !_isDone;
         }
     }
 }
