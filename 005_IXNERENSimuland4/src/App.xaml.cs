@@ -18,9 +18,9 @@ namespace IXNEREN.Simuland4
         public static SplashScreen SplashScreen { get; private set; }
 
         /// <summary>
-        /// Set when the start-up check found an error; StartupError says which.
+        /// True when the start-up check found an error; StartupError says which.
         /// </summary>
-        public static bool FoundAsmError { get; private set; }
+        public static bool FoundAsmError => StartupError != StartupErrorType.None;
 
         public static StartupErrorType StartupError { get; private set; }
 
@@ -47,10 +47,7 @@ namespace IXNEREN.Simuland4
             {
                 StartupError = t.Result;
                 if (StartupError != StartupErrorType.None)
-                {
-                    FoundAsmError = true;
                     OnFoundError?.Invoke();
-                }
             }, TaskScheduler.FromCurrentSynchronizationContext());
 
             new Forms.Form_Main().Show();

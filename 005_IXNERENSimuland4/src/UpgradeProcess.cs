@@ -85,13 +85,10 @@ namespace IXNEREN.Simuland4 {
     private void IxnerenUpgrade(UpgradeIxnerenDevice device) {
       App_Project.AddLog(new Log_UpgradeFw(E_Log_UpgradeFw.DevUpgradeStart, device.IpConn));
       try {
-        var pages = (device.Firmware.FwImageData?.FwPrograms?.FwProgramsMain ?? new FwProgramMain[0])
+        var pages = device.Firmware.FwImageData.FwPrograms.FwProgramsMain
           .SelectMany(p => Enumerable.Range(0, (p.Data.Length + PageSize - 1) / PageSize)
-            .Select(i => new { Page = p.Page + i, Data = p.Data.Skip(i * PageSize).Take(PageSize).ToArray() }))
+            .Select(i => new { Page = p.Page + i, p.Data, Offset = i * PageSize }))
           .ToArray();
-        if (pages.Length == 0) {
-          throw new Exception("no program pages in the firmware file");
-        }
 
         if (!device.InBoot) {
           AddLog(string.Format(TM_Text.ConnectingTo + "\n", device.IpConn.ToString()));
@@ -112,7 +109,7 @@ namespace IXNEREN.Simuland4 {
           for (int i = 0; i < pages.Length; i++) {
             SetProgress(i, 0, pages.Length - 1);
             var data = Enumerable.Repeat((byte)0xFF, PageSize).ToArray();
-            Array.Copy(pages[i].Data, data, pages[i].Data.Length);
+            Array.Copy(pages[i].Data, pages[i].Offset, data, 0, Math.Min(PageSize, pages[i].Data.Length - pages[i].Offset));
             boot.CmdWritePageCrypt(pages[i].Page, data);
           }
 

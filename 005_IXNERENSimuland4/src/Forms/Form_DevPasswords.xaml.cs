@@ -22,8 +22,6 @@ namespace IXNEREN.Simuland4.Forms
         {
             InitializeComponent();
             _canChangePassword = canChangePassword;
-            x_VM.IsEnabled = true;
-            x_VM.IsEditEnabled = true;
         }
 
         private void x_DataGrid_SelectionChanged(object sender, GridSelectionChangedEventArgs e)
@@ -71,7 +69,7 @@ namespace IXNEREN.Simuland4.Forms
         private void ui_Change_Click(object sender, RoutedEventArgs e)
         {
             var row = x_VM.SelectedDevice;
-            if (row == null || !_canChangePassword)
+            if (row == null)
                 return;
 
             var form = new Form_DevPasswordChange();

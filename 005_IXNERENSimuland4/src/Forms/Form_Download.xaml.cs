@@ -67,11 +67,12 @@ namespace IXNEREN.Simuland4.Forms {
         }
 
         private void ss(object obj) {
-            foreach (VM_Download_Item di in x_VM.MyList.Where(w => w.Dc == null).ToArray()) {
+            VM_Download_Item[] toRead = x_VM.MyList.Where(w => w.Dc == null).ToArray();
+            foreach (VM_Download_Item di in toRead) {
                 di.Msg = TM_Progress.Waiting;
             }
 
-            foreach (VM_Download_Item di in x_VM.MyList.Where(w => w.Dc == null).ToArray()) {
+            foreach (VM_Download_Item di in toRead) {
                 try {
                     DoDev(di);
                     di.AnyError = false;

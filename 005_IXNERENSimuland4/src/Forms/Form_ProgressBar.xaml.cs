@@ -20,12 +20,8 @@ namespace IXNEREN.Simuland4.Forms
 
         private void ChromelessWindow_Loaded(object sender, RoutedEventArgs e)
         {
-            if (DataContext is VM_ProjectImport import)
-                import.CloseDialog += Job_CloseDialog;
-            else if (DataContext is VM_ProjectExport export)
-                export.CloseDialog += Job_CloseDialog;
-
-            Job?.LoadProgress();
+            Job.CloseDialog += Job_CloseDialog;
+            Job.LoadProgress();
         }
 
         /// <summary>
@@ -38,26 +34,18 @@ namespace IXNEREN.Simuland4.Forms
 
         private void ui_Ok_Click(object sender, RoutedEventArgs e)
         {
-            if (DataContext is VM_ProjectImport import)
-                import.OkPressed();
-            else if (DataContext is VM_ProjectExport export)
-                export.OkPressed();
-            else
-                Close();
+            Job.OkPressed();
         }
 
         private void ui_Cancel_Click(object sender, RoutedEventArgs e)
         {
-            Job?.CancelProgress();
+            Job.CancelProgress();
             Close();
         }
 
         private void ChromelessWindow_Closed(object sender, EventArgs e)
         {
-            if (DataContext is VM_ProjectImport import)
-                import.CloseDialog -= Job_CloseDialog;
-            else if (DataContext is VM_ProjectExport export)
-                export.CloseDialog -= Job_CloseDialog;
+            Job.CloseDialog -= Job_CloseDialog;
         }
     }
 }

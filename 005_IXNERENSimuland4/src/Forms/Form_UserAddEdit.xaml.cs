@@ -29,11 +29,11 @@ namespace IXNEREN.Simuland4.Forms
         }
 
         /// <summary>
-        /// The dialog is confirmed only with a user name and matching passwords.
+        /// The dialog is confirmed only with matching passwords.
         /// </summary>
         private void ui_Ok_Click(object sender, RoutedEventArgs e)
         {
-            if (!string.IsNullOrEmpty(VM[nameof(VM.Username)]) || !VM.PasswordsAreTheSame)
+            if (!VM.PasswordsAreTheSame)
                 return;
 
             VM.EndEdit();
