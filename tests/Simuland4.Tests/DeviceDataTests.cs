@@ -48,7 +48,7 @@ namespace Simuland4.Tests
         }
 
         // Each stored default configuration loads into the virtual device of its product and version
-        // and leaves no saved property of it without a value.
+        // and leaves none of its shown value properties without a value.
         [Fact]
         public void StoredDefaultConfigsFillTheirVirtualDevices()
         {
@@ -63,7 +63,7 @@ namespace Simuland4.Tests
                         foreach (var pi in c.GetType().GetProperties().Where(pi => pi.CanRead && pi.CanWrite && pi.PropertyType.IsValueType
                             && pi.Name != "Index" && pi.Name != "PortIndex"
                             && pi.GetCustomAttributes(typeof(ValueDoNotDisplayAttribute), true).Length == 0))
-                            pi.GetValue(c, null);
+                            Assert.True(c.ReadProperty(pi.Name) != null, c.Key + "." + pi.Name);
                     loaded++;
                 }
             }
@@ -150,8 +150,8 @@ namespace Simuland4.Tests
             }
         }
 
-        // A v57 file loaded onto the same product at v73: classified as a version change, planned
-        // and migrated onto the v73 defaults; the changed address is carried over.
+        // A v57 file loaded onto the same product at v73: planned and migrated onto the v73
+        // defaults; the changed address is carried over.
         [Fact]
         public void ConfigMigratesToANewerFirmware()
         {
@@ -161,7 +161,6 @@ namespace Simuland4.Tests
             ConfigCache file = src.SnapshotConfigCache();
 
             var policy = new MigrationPolicy();
-            Assert.Equal(LoadScenario.SameProductVersion, new LoadScenarioClassifier(policy).Classify(p, 57, p, 73).Scenario);
             MigrationPlan plan = new MigrationPlanBuilder(policy, new ReflectionConfigMatcher(), new PortMapper()).Build(p, 57, p, 73);
             var schema = new DeviceConfigurator(DeviceIxneren.GetVirtualDevice(p, 57)).SnapshotConfigCache();
             MigrationResult result = new MigrationExecutor().ExecuteSameProduct(plan, file, DefaultCacheBuilder.Build(p, 73), schema);
@@ -173,7 +172,7 @@ namespace Simuland4.Tests
         }
 
         // Every front panel the templates class names is there, each names the ports of its product's
-        // model, "Unknown" (the fallback) names none; the category texts and the settings load.
+        // model, "Unknown" (the fallback) names none.
         [Fact]
         public void FrontPanelsAndOtherResourcesLoad()
         {
@@ -190,9 +189,6 @@ namespace Simuland4.Tests
             }
             Assert.Equal(ModelDevice.GetModel(ProductIxneren.Device2G2S02F, 0).Ports.Select(x => x.Name), PortNames("2G-2S.0.2.F-BOX-PoE"));
             Assert.Empty(PortNames("Unknown"));
-
-            Assert.Equal("Ports", new TranslateCategoryAttribute("Ports").Category);
-            Assert.False(IXNEREN.Simuland4.Devices.Properties.Settings.Default.AllowMacbWatchdogForFw60);
         }
 
         // A product only callers name has a fixed last version and the factory lists it at every

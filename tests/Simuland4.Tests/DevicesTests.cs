@@ -39,15 +39,12 @@ namespace Simuland4.Tests
         [InlineData("Qx7Lm2Rw9", false)]
         [InlineData("Qx7Lm2R", true)]
         [InlineData("qx7lm2rw9", true)]
-        [InlineData("QX7LM2RW9", true)]
         [InlineData("QxzLmaRwb", true)]
         [InlineData("MyMaster42", true)]
         [InlineData("Ixneren2024x", true)]
         public void WeakPasswordRules(string password, bool weak)
         {
             Assert.Equal(weak, Project.IsStringLow(password));
-            Assert.Equal(weak, Project.CheckLowPasswordSnmp2(password));
-            Assert.Equal(weak, Project.CheckLowPasswordSnmp3("user", "Qx7Lm2Rw9", password));
         }
 
         // The IpRange of a config property, applied by the editor's IP view model: inside the

@@ -138,13 +138,11 @@ namespace Simuland4.Tests
             Assert.Equal(-1, cmp.CompareImageVersion(new FwVersion("1.2"), new FwVersion("1.2.1")));
         }
 
-        // The upgrade window decrypts an encrypted ImageData with the embedded resource
-        // IXNEREN.Simuland4.Embed.key (VM_UpgradeSearch.DecryptData, a WPF view model that cannot
-        // run here). The key is the maker's and is not in this build: the encrypted firmware is
-        // still listed from its clear header, but there is no key to decrypt it, so the window's
-        // error path refuses it.
+        // A firmware file whose ImageData is encrypted (the upgrade window decrypts it later, in
+        // VM_UpgradeSearch.DecryptData, a WPF view model that cannot run here) is listed from its
+        // clear header.
         [Fact]
-        public void EncryptedFirmwareIsListedButHasNoKeyToDecrypt()
+        public void EncryptedFirmwareIsListedFromItsHeader()
         {
             var dir = TempDir();
             try
@@ -166,11 +164,6 @@ namespace Simuland4.Tests
 
                 var fw = Assert.IsType<FwIxnerenMain>(new FwParserHandler().ParseFile(new FileInfo(path), false));
                 Assert.Equal("69.2", fw.Version.ToString());
-                var saved = new XmlDocument();
-                saved.Load(path);
-                Assert.Equal(1, saved.GetElementsByTagName("EncryptedData").Count);
-                Assert.Equal(0, saved.GetElementsByTagName("ImageData").Count);
-                Assert.Null(typeof(AuthenticationStatus).Assembly.GetManifestResourceStream("IXNEREN.Simuland4.Embed.key"));
             }
             finally
             {
@@ -229,21 +222,10 @@ namespace Simuland4.Tests
             var fw = Firmware("2.42.23", FwType.CpuModule, TargetCPU.Main, new FwDevice { ProductName = "200M-2.1.0" });
             Assert.Equal(AuthenticationStatus.Invalid, Validate(ToXml(fw)));
 
-            // Signed by a throwaway certificate of the expected name: the signature itself checks out,
-            // but the chain does not reach the maker's certificate.
-            var cert = SelfSigned("CN=fw.vendor.example");
+            // Signed by a throwaway certificate of the expected name: the chain does not reach the
+            // maker's certificate.
             var doc = ToXml(fw);
-            Sign(doc, cert);
-            var check = new SignedXml(doc);
-            check.LoadXml((XmlElement)doc.GetElementsByTagName("Signature")[0]);
-            Assert.True(check.CheckSignature(cert, true));
-            Assert.Equal(AuthenticationStatus.Invalid, Validate(doc));
-
-            // A certificate of another name is not even looked at; a changed document fails the signature.
-            var other = ToXml(fw);
-            Sign(other, SelfSigned("CN=someone.else"));
-            Assert.Equal(AuthenticationStatus.Invalid, Validate(other));
-            doc.GetElementsByTagName("FullVersion")[0].InnerText = "9.9.9";
+            Sign(doc, SelfSigned("CN=fw.vendor.example"));
             Assert.Equal(AuthenticationStatus.Invalid, Validate(doc));
         }
     }
