@@ -78,7 +78,8 @@ namespace Syncfusion.Windows.Tools.Controls
     public class DockSideState : DependencyObject
     {
         public DockSide DockSide { get; set; }
-        public DockState DockState { get; set; }
+        /// <summary>Whether the side is shown (Visible, Hidden, Collapsed); nothing reads it here.</summary>
+        public Visibility DockState { get; set; }
     }
 
     public class DockingCollection : ObservableCollection<DockSideState>
