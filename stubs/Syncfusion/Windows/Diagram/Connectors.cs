@@ -357,15 +357,12 @@ namespace Syncfusion.Windows.Diagram
     {
         public LineConnector() { }
 
-        public LineConnector(DiagramView view) { View = view; }
+        public LineConnector(DiagramView view) { }
 
         public LineConnector(Node source, Node sink, DiagramView view) : this(view)
         {
             HeadNode = source;
             TailNode = sink;
         }
-
-        /// <summary>The view the connector was made for, if any.</summary>
-        internal DiagramView View { get; }
     }
 }

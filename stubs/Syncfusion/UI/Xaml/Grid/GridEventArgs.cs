@@ -65,8 +65,6 @@ namespace Syncfusion.UI.Xaml.Grid
         public RowColumnIndex PreviousRowColumnIndex { get; }
     }
 
-    public delegate void CurrentCellActivatedEventHandler(object sender, CurrentCellActivatedEventArgs e);
-
     public class CurrentCellActivatingEventArgs : CancelEventArgs
     {
         public CurrentCellActivatingEventArgs(RowColumnIndex current, RowColumnIndex previous)

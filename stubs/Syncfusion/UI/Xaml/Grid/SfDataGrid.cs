@@ -252,7 +252,6 @@ namespace Syncfusion.UI.Xaml.Grid
         public new event GridSelectionChangedEventHandler SelectionChanged;
         public event GridItemsSourceChangedEventHandler ItemsSourceChanged;
         public event CurrentCellEndEditEventHandler CurrentCellEndEdit;
-        public event CurrentCellActivatedEventHandler CurrentCellActivated;
         public event CurrentCellActivatingEventHandler CurrentCellActivating;
         public event CurrentCellValueChangedEventHandler CurrentCellValueChanged;
         public event CurrentCellDropDownSelectionChangedEventHandler CurrentCellDropDownSelectionChanged;
@@ -491,7 +490,6 @@ namespace Syncfusion.UI.Xaml.Grid
             var activating = new CurrentCellActivatingEventArgs(current, previous);
             CurrentCellActivating?.Invoke(this, activating);
             _current = current;
-            CurrentCellActivated?.Invoke(this, new CurrentCellActivatedEventArgs(current, previous));
         }
 
         protected override void OnCellEditEnding(DataGridCellEditEndingEventArgs e)

@@ -48,8 +48,4 @@ namespace Syncfusion.Windows.Tools.Controls
             ContextMenu.IsOpen = true;
         }
     }
-
-    public class SplitButton : DropDownButton
-    {
-    }
 }

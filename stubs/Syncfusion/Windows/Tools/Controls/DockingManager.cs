@@ -136,7 +136,6 @@ namespace Syncfusion.Windows.Tools.Controls
         public static void SetCanClose(DependencyObject d, bool value) => d.SetValue(CanCloseProperty, value);
         public static bool GetCanClose(DependencyObject d) => (bool)d.GetValue(CanCloseProperty);
         public static void SetCanFloat(DependencyObject d, bool value) => d.SetValue(CanFloatProperty, value);
-        public static bool GetCanFloat(DependencyObject d) => (bool)d.GetValue(CanFloatProperty);
         public static void SetSideInDockedMode(DependencyObject d, DockSide value) => d.SetValue(SideInDockedModeProperty, value);
         public static DockSide GetSideInDockedMode(DependencyObject d) => (DockSide)d.GetValue(SideInDockedModeProperty);
         public static void SetDesiredWidthInDockedMode(DependencyObject d, double value) => d.SetValue(DesiredWidthInDockedModeProperty, value);
@@ -144,25 +143,16 @@ namespace Syncfusion.Windows.Tools.Controls
         public static void SetDesiredHeightInDockedMode(DependencyObject d, double value) => d.SetValue(DesiredHeightInDockedModeProperty, value);
         public static double GetDesiredHeightInDockedMode(DependencyObject d) => (double)d.GetValue(DesiredHeightInDockedModeProperty);
         public static void SetPreviousDesiredHeightInDockedMode(DependencyObject d, double value) => d.SetValue(PreviousDesiredHeightInDockedModeProperty, value);
-        public static double GetPreviousDesiredHeightInDockedMode(DependencyObject d) => (double)d.GetValue(PreviousDesiredHeightInDockedModeProperty);
         public static void SetDocumentTabOrderIndex(DependencyObject d, int value) => d.SetValue(DocumentTabOrderIndexProperty, value);
         public static int GetDocumentTabOrderIndex(DependencyObject d) => (int)d.GetValue(DocumentTabOrderIndexProperty);
         public static void SetShowDockableMenuItem(DependencyObject d, bool value) => d.SetValue(ShowDockableMenuItemProperty, value);
-        public static bool GetShowDockableMenuItem(DependencyObject d) => (bool)d.GetValue(ShowDockableMenuItemProperty);
         public static void SetShowHorizontalTabGroupMenuItem(DependencyObject d, bool value) => d.SetValue(ShowHorizontalTabGroupMenuItemProperty, value);
-        public static bool GetShowHorizontalTabGroupMenuItem(DependencyObject d) => (bool)d.GetValue(ShowHorizontalTabGroupMenuItemProperty);
         public static void SetShowVerticalTabGroupMenuItem(DependencyObject d, bool value) => d.SetValue(ShowVerticalTabGroupMenuItemProperty, value);
-        public static bool GetShowVerticalTabGroupMenuItem(DependencyObject d) => (bool)d.GetValue(ShowVerticalTabGroupMenuItemProperty);
         public static void SetShowMovetoNextTabGroupMenuItem(DependencyObject d, bool value) => d.SetValue(ShowMovetoNextTabGroupMenuItemProperty, value);
-        public static bool GetShowMovetoNextTabGroupMenuItem(DependencyObject d) => (bool)d.GetValue(ShowMovetoNextTabGroupMenuItemProperty);
         public static void SetShowMovetoPreviousTabGroupMenuItem(DependencyObject d, bool value) => d.SetValue(ShowMovetoPreviousTabGroupMenuItemProperty, value);
-        public static bool GetShowMovetoPreviousTabGroupMenuItem(DependencyObject d) => (bool)d.GetValue(ShowMovetoPreviousTabGroupMenuItemProperty);
         public static void SetCollapseDefaultContextMenuItemsInDock(DependencyObject d, bool value) => d.SetValue(CollapseDefaultContextMenuItemsInDockProperty, value);
-        public static bool GetCollapseDefaultContextMenuItemsInDock(DependencyObject d) => (bool)d.GetValue(CollapseDefaultContextMenuItemsInDockProperty);
         public static void SetCollapseDefaultContextMenuItemsInDocumentTab(DependencyObject d, bool value) => d.SetValue(CollapseDefaultContextMenuItemsInDocumentTabProperty, value);
-        public static bool GetCollapseDefaultContextMenuItemsInDocumentTab(DependencyObject d) => (bool)d.GetValue(CollapseDefaultContextMenuItemsInDocumentTabProperty);
         public static void SetCollapseDefaultContextMenuItemsInFloat(DependencyObject d, bool value) => d.SetValue(CollapseDefaultContextMenuItemsInFloatProperty, value);
-        public static bool GetCollapseDefaultContextMenuItemsInFloat(DependencyObject d) => (bool)d.GetValue(CollapseDefaultContextMenuItemsInFloatProperty);
 
         public static readonly DependencyProperty ActiveWindowProperty = DependencyProperty.Register("ActiveWindow", typeof(FrameworkElement), typeof(DockingManager),
             new PropertyMetadata(null, (d, e) => ((DockingManager)d).ActiveWindowChanged?.Invoke(d, e)));
@@ -203,8 +193,6 @@ namespace Syncfusion.Windows.Tools.Controls
         public event DockStateChangedEventHandler DockStateChanged;
         public event PropertyChangedCallback ActiveWindowChanged;
         public event CloseButtonEventHandler CloseButtonClick;
-        /// <summary>Declared for callers; tabs are never torn off into floating windows here.</summary>
-        public event CancelEventHandler DocumentTabTearing;
 
         /// <summary>Shows the child and makes it the active window.</summary>
         public void SelectItem(UIElement element)

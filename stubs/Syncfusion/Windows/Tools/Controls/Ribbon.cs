@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
-using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Media;
 
@@ -20,22 +19,6 @@ namespace Syncfusion.Windows.Tools.Controls
 
         public string RibbonTitle { get => (string)GetValue(RibbonTitleProperty); set => SetValue(RibbonTitleProperty, value); }
         public bool MinimizeRibbonOnTabSelection { get => (bool)GetValue(MinimizeRibbonOnTabSelectionProperty); set => SetValue(MinimizeRibbonOnTabSelectionProperty, value); }
-
-        /// <summary>Raised when a tab header is clicked; the event's source is the tab.</summary>
-        public event RoutedEventHandler TabClick;
-
-        protected override void OnPreviewMouseLeftButtonUp(MouseButtonEventArgs e)
-        {
-            base.OnPreviewMouseLeftButtonUp(e);
-            for (DependencyObject d = e.OriginalSource as DependencyObject; d != null && d != this; d = VisualTreeHelper.GetParent(d))
-            {
-                if (d is RibbonTab tab)
-                {
-                    TabClick?.Invoke(this, new RoutedEventArgs(ButtonBase.ClickEvent, tab));
-                    return;
-                }
-            }
-        }
     }
 
     [ContentProperty("Items")]
