@@ -1,6 +1,5 @@
 // Stand-in for the Syncfusion WPF control library: the events of the grid and what they carry.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Syncfusion.UI.Xaml.ScrollAxis;
@@ -29,14 +28,6 @@ namespace Syncfusion.UI.Xaml.Grid
 
     public class GridItemsSourceChangedEventArgs : EventArgs
     {
-        public GridItemsSourceChangedEventArgs(IEnumerable oldItemsSource, IEnumerable newItemsSource)
-        {
-            OldItemsSource = oldItemsSource;
-            NewItemsSource = newItemsSource;
-        }
-
-        public IEnumerable OldItemsSource { get; }
-        public IEnumerable NewItemsSource { get; }
     }
 
     public delegate void GridItemsSourceChangedEventHandler(object sender, GridItemsSourceChangedEventArgs e);
@@ -55,57 +46,47 @@ namespace Syncfusion.UI.Xaml.Grid
 
     public class CurrentCellActivatedEventArgs : EventArgs
     {
-        public CurrentCellActivatedEventArgs(RowColumnIndex current, RowColumnIndex previous)
+        public CurrentCellActivatedEventArgs(RowColumnIndex current)
         {
             CurrentRowColumnIndex = current;
-            PreviousRowColumnIndex = previous;
         }
 
         public RowColumnIndex CurrentRowColumnIndex { get; }
-        public RowColumnIndex PreviousRowColumnIndex { get; }
     }
 
     public class CurrentCellActivatingEventArgs : CancelEventArgs
     {
-        public CurrentCellActivatingEventArgs(RowColumnIndex current, RowColumnIndex previous)
+        public CurrentCellActivatingEventArgs(RowColumnIndex current)
         {
             CurrentRowColumnIndex = current;
-            PreviousRowColumnIndex = previous;
         }
 
         public RowColumnIndex CurrentRowColumnIndex { get; }
-        public RowColumnIndex PreviousRowColumnIndex { get; }
     }
 
     public delegate void CurrentCellActivatingEventHandler(object sender, CurrentCellActivatingEventArgs e);
 
     public class CurrentCellValueChangedEventArgs : EventArgs
     {
-        public CurrentCellValueChangedEventArgs(RowColumnIndex rowColumnIndex, object record, GridColumn column)
+        public CurrentCellValueChangedEventArgs(RowColumnIndex rowColumnIndex)
         {
             RowColumnIndex = rowColumnIndex;
-            Record = record;
-            Column = column;
         }
 
         public RowColumnIndex RowColumnIndex { get; }
-        public object Record { get; }
-        public GridColumn Column { get; }
     }
 
     public delegate void CurrentCellValueChangedEventHandler(object sender, CurrentCellValueChangedEventArgs e);
 
     public class CurrentCellDropDownSelectionChangedEventArgs : EventArgs
     {
-        public CurrentCellDropDownSelectionChangedEventArgs(RowColumnIndex rowColumnIndex, int selectedIndex, object selectedItem)
+        public CurrentCellDropDownSelectionChangedEventArgs(RowColumnIndex rowColumnIndex, object selectedItem)
         {
             RowColumnIndex = rowColumnIndex;
-            SelectedIndex = selectedIndex;
             SelectedItem = selectedItem;
         }
 
         public RowColumnIndex RowColumnIndex { get; }
-        public int SelectedIndex { get; }
         public object SelectedItem { get; }
     }
 
@@ -145,28 +126,12 @@ namespace Syncfusion.UI.Xaml.Grid
 
     public class GridSortColumnsChangedEventArgs : EventArgs
     {
-        public GridSortColumnsChangedEventArgs(GridColumn column)
-        {
-            Column = column;
-        }
-
-        public GridColumn Column { get; }
     }
 
     public delegate void GridSortColumnsChangedEventHandler(object sender, GridSortColumnsChangedEventArgs e);
 
     public class GridCellDoubleTappedEventArgs : EventArgs
     {
-        public GridCellDoubleTappedEventArgs(RowColumnIndex rowColumnIndex, object record, GridColumn column)
-        {
-            RowColumnIndex = rowColumnIndex;
-            Record = record;
-            Column = column;
-        }
-
-        public RowColumnIndex RowColumnIndex { get; }
-        public object Record { get; }
-        public GridColumn Column { get; }
     }
 
     public delegate void GridCellDoubleTappedEventHandler(object sender, GridCellDoubleTappedEventArgs e);

@@ -354,12 +354,12 @@ namespace Syncfusion.UI.Xaml.Grid
 
         internal void OnCellValueChanged(GridColumn column, object record)
         {
-            CurrentCellValueChanged?.Invoke(this, new CurrentCellValueChangedEventArgs(new RowColumnIndex(ResolveToRowIndex(record), column.DisplayIndex), record, column));
+            CurrentCellValueChanged?.Invoke(this, new CurrentCellValueChangedEventArgs(new RowColumnIndex(ResolveToRowIndex(record), column.DisplayIndex)));
         }
 
         internal void OnDropDownSelectionChanged(GridColumn column, object record, ComboBox combo)
         {
-            CurrentCellDropDownSelectionChanged?.Invoke(this, new CurrentCellDropDownSelectionChangedEventArgs(new RowColumnIndex(ResolveToRowIndex(record), column.DisplayIndex), combo.SelectedIndex, combo.SelectedItem));
+            CurrentCellDropDownSelectionChanged?.Invoke(this, new CurrentCellDropDownSelectionChangedEventArgs(new RowColumnIndex(ResolveToRowIndex(record), column.DisplayIndex), combo.SelectedItem));
         }
 
         private void OnPreviewCommand(object sender, ExecutedRoutedEventArgs e)
@@ -428,7 +428,7 @@ namespace Syncfusion.UI.Xaml.Grid
             base.OnItemsSourceChanged(oldValue, newValue);
             ApplyGrouping();
             ApplySorting();
-            ItemsSourceChanged?.Invoke(this, new GridItemsSourceChangedEventArgs(oldValue, newValue));
+            ItemsSourceChanged?.Invoke(this, new GridItemsSourceChangedEventArgs());
         }
 
         protected override void OnSelectionChanged(SelectionChangedEventArgs e)
@@ -485,10 +485,8 @@ namespace Syncfusion.UI.Xaml.Grid
         protected override void OnCurrentCellChanged(EventArgs e)
         {
             base.OnCurrentCellChanged(e);
-            var previous = _current;
             var current = CurrentCell.IsValid ? new RowColumnIndex(ResolveToRowIndex(CurrentCell.Item), CurrentCell.Column.DisplayIndex) : RowColumnIndex.Empty;
-            var activating = new CurrentCellActivatingEventArgs(current, previous);
-            CurrentCellActivating?.Invoke(this, activating);
+            CurrentCellActivating?.Invoke(this, new CurrentCellActivatingEventArgs(current));
             _current = current;
         }
 
@@ -524,7 +522,7 @@ namespace Syncfusion.UI.Xaml.Grid
             {
                 base.OnSorting(e);
             }
-            SortColumnsChanged?.Invoke(this, new GridSortColumnsChangedEventArgs(column));
+            SortColumnsChanged?.Invoke(this, new GridSortColumnsChangedEventArgs());
         }
 
         protected override void OnLoadingRow(DataGridRowEventArgs e)
@@ -560,7 +558,7 @@ namespace Syncfusion.UI.Xaml.Grid
             if (CellDoubleTapped == null || VisualContainer == null) return;
             var index = VisualContainer.PointToCellRowColumnIndex(e.GetPosition(VisualContainer), false);
             if (!index.IsEmpty)
-                CellDoubleTapped(this, new GridCellDoubleTappedEventArgs(index, RecordAt(index.RowIndex), base.Columns.FirstOrDefault(c => c.DisplayIndex == index.ColumnIndex) as GridColumn));
+                CellDoubleTapped(this, new GridCellDoubleTappedEventArgs());
         }
 
         private void ApplyRowHeight(DataGridRow row)
