@@ -98,22 +98,35 @@ namespace Syncfusion.Data
     {
         private readonly ICollectionView _view;
         private readonly IPropertyAccessProvider _access = new PropertyAccessProvider();
+        private IReadOnlyList<RecordEntry> _records;
+        private TopLevelGroup _topLevelGroup;
 
         public CollectionViewAdv(ICollectionView view)
         {
             _view = view;
+            // Records and groups are built on first read and again after the view, its sorting or
+            // its grouping changes.
+            _view.CollectionChanged += (s, e) => Reset();
+            ((INotifyCollectionChanged)_view.SortDescriptions).CollectionChanged += (s, e) => Reset();
+            _view.GroupDescriptions.CollectionChanged += (s, e) => Reset();
         }
 
         /// <summary>The records in display order, groups left out.</summary>
-        public IReadOnlyList<RecordEntry> Records => _view.Cast<object>().Select(o => new RecordEntry(o)).ToList();
+        public IReadOnlyList<RecordEntry> Records => _records ?? (_records = _view.Cast<object>().Select(o => new RecordEntry(o)).ToList());
 
-        public TopLevelGroup TopLevelGroup => new TopLevelGroup(_view);
+        public TopLevelGroup TopLevelGroup => _topLevelGroup ?? (_topLevelGroup = new TopLevelGroup(_view));
+
+        private void Reset()
+        {
+            _records = null;
+            _topLevelGroup = null;
+        }
 
         public IPropertyAccessProvider GetPropertyAccessProvider() => _access;
 
         public CultureInfo Culture { get => _view.Culture; set => _view.Culture = value; }
         public IEnumerable SourceCollection => _view.SourceCollection;
-        public Predicate<object> Filter { get => _view.Filter; set => _view.Filter = value; }
+        public Predicate<object> Filter { get => _view.Filter; set { _view.Filter = value; Reset(); } }
         public bool CanFilter => _view.CanFilter;
         public SortDescriptionCollection SortDescriptions => _view.SortDescriptions;
         public bool CanSort => _view.CanSort;

@@ -37,12 +37,13 @@ namespace Syncfusion.XlsIO
             if (sheet.ColumnWidths.Count > 0)
                 worksheet.Append(new Columns(sheet.ColumnWidths.Select(w => new Column { Min = (uint)w.Key, Max = (uint)w.Key, Width = w.Value, CustomWidth = true })));
             var data = new SheetData();
-            var rows = sheet.Cells.Keys.Select(k => k.Row).Concat(sheet.RowHeights.Keys).Distinct().OrderBy(r => r);
-            foreach (int r in rows)
+            // The cells come ordered by row and column; rows with a height but no cells are written too.
+            var cells = sheet.Cells.ToLookup(c => c.Key.Row);
+            foreach (int r in cells.Select(g => g.Key).Union(sheet.RowHeights.Keys).OrderBy(r => r))
             {
                 var row = new Row { RowIndex = (uint)r };
                 if (sheet.RowHeights.TryGetValue(r, out double height)) { row.Height = height; row.CustomHeight = true; }
-                foreach (var entry in sheet.Cells.Where(c => c.Key.Row == r))
+                foreach (var entry in cells[r])
                 {
                     var cell = new DocumentFormat.OpenXml.Spreadsheet.Cell { CellReference = Reference(r, entry.Key.Column), StyleIndex = styles.IndexOf(entry.Value.Format) };
                     if (entry.Value.Text != null)

@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -112,13 +113,19 @@ namespace Syncfusion.UI.Xaml.Grid
             IsReadOnly = !(own ? AllowEditing : Grid?.AllowEditing ?? false);
         }
 
+        // One DataGridCell style per source style, however many cells take it.
+        private static readonly ConditionalWeakTable<Style, Style> CellStyles = new ConditionalWeakTable<Style, Style>();
+
         internal static Style ToCellStyle(Style style)
         {
             if (style == null || style.TargetType == null || style.TargetType.IsAssignableFrom(typeof(DataGridCell))) return style;
-            var cellStyle = new Style(typeof(DataGridCell));
-            foreach (SetterBase setter in style.Setters) cellStyle.Setters.Add(setter);
-            foreach (TriggerBase trigger in style.Triggers) cellStyle.Triggers.Add(trigger);
-            return cellStyle;
+            return CellStyles.GetValue(style, source =>
+            {
+                var cellStyle = new Style(typeof(DataGridCell));
+                foreach (SetterBase setter in source.Setters) cellStyle.Setters.Add(setter);
+                foreach (TriggerBase trigger in source.Triggers) cellStyle.Triggers.Add(trigger);
+                return cellStyle;
+            });
         }
 
         internal SfDataGrid Grid => DataGridOwner as SfDataGrid;

@@ -142,6 +142,7 @@ namespace Syncfusion.UI.Xaml.Grid
     public class GridSelectionController
     {
         private readonly SfDataGrid _grid;
+        private List<GridRowInfo> _selectedRows;
 
         internal GridSelectionController(SfDataGrid grid)
         {
@@ -153,8 +154,10 @@ namespace Syncfusion.UI.Xaml.Grid
 
         public List<GridCellInfo> SelectedCells => _grid.GetSelectedCells();
 
-        /// <summary>The selected rows; a new list on each call.</summary>
-        public List<GridRowInfo> SelectedRows => _grid.SelectedItems.Select(i => new GridRowInfo(_grid.ResolveToRowIndex(i), i)).ToList();
+        /// <summary>The selected rows: one list, built again once the selection or the rows' order has changed.</summary>
+        public List<GridRowInfo> SelectedRows => _selectedRows ?? (_selectedRows = _grid.SelectedItems.Select(i => new GridRowInfo(_grid.ResolveToRowIndex(i), i)).ToList());
+
+        internal void ResetSelectedRows() => _selectedRows = null;
     }
 
     public class GridCopyPaste
@@ -214,6 +217,7 @@ namespace Syncfusion.UI.Xaml.Grid
             _columns.CollectionChanged += OnColumnsChanged;
             base.Columns.CollectionChanged += OnBaseColumnsChanged;
             _selectedItems.CollectionChanged += OnSelectedItemsChanged;
+            ((INotifyCollectionChanged)Items).CollectionChanged += (s, e) => SelectionController.ResetSelectedRows();
             GroupColumnDescriptions.CollectionChanged += (s, e) => ApplyGrouping();
             SortColumnDescriptions.CollectionChanged += (s, e) => ApplySorting();
             CommandManager.AddPreviewExecutedHandler(this, OnPreviewCommand);
@@ -461,6 +465,7 @@ namespace Syncfusion.UI.Xaml.Grid
         /// <summary>Changes made to SelectedItems select or unselect the rows in the DataGrid.</summary>
         private void OnSelectedItemsChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
+            SelectionController.ResetSelectedRows();
             if (_syncing) return;
             _syncing = true;
             try
