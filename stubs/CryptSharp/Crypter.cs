@@ -1,5 +1,6 @@
 // Stand-in for CryptSharp's Crypter: the crypt(3)-style password hashes, each with a fresh random salt.
 using System;
+using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -71,6 +72,37 @@ namespace CryptSharp
                 at += p.Length;
             }
             return all;
+        }
+
+        /// <summary>
+        /// The block over and over, cut to length bytes.
+        /// </summary>
+        internal static byte[] Repeat(byte[] block, int length)
+        {
+            var result = new byte[length];
+            for (int i = 0; i < length; i++)
+                result[i] = block[i % block.Length];
+            return result;
+        }
+
+        /// <summary>
+        /// The rounds of the MD5 and SHA crypts: each hashes c (p in odd rounds), then s unless the
+        /// round is a multiple of 3, p unless it is a multiple of 7, and last p (c in odd rounds).
+        /// </summary>
+        internal static byte[] Rounds(HashAlgorithm hash, byte[] c, byte[] s, byte[] p, int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                var round = new MemoryStream();
+                var first = (i & 1) != 0 ? p : c;
+                round.Write(first, 0, first.Length);
+                if (i % 3 != 0) round.Write(s, 0, s.Length);
+                if (i % 7 != 0) round.Write(p, 0, p.Length);
+                var last = (i & 1) != 0 ? c : p;
+                round.Write(last, 0, last.Length);
+                c = hash.ComputeHash(round.ToArray());
+            }
+            return c;
         }
     }
 

@@ -19,23 +19,10 @@ namespace CryptSharp
                 ctx.Write(password, 0, password.Length);
                 ctx.Write(Encoding.ASCII.GetBytes(magic), 0, magic.Length);
                 ctx.Write(salt, 0, salt.Length);
-                for (int left = password.Length; left > 0; left -= 16)
-                    ctx.Write(alt, 0, Math.Min(left, 16));
+                ctx.Write(Repeat(alt, password.Length), 0, password.Length);
                 for (int i = password.Length; i != 0; i >>= 1)
                     ctx.WriteByte((i & 1) != 0 ? (byte)0 : password[0]);
-                var final = md5.ComputeHash(ctx.ToArray());
-
-                for (int i = 0; i < 1000; i++)
-                {
-                    var round = new MemoryStream();
-                    var first = (i & 1) != 0 ? password : final;
-                    round.Write(first, 0, first.Length);
-                    if (i % 3 != 0) round.Write(salt, 0, salt.Length);
-                    if (i % 7 != 0) round.Write(password, 0, password.Length);
-                    var last = (i & 1) != 0 ? final : password;
-                    round.Write(last, 0, last.Length);
-                    final = md5.ComputeHash(round.ToArray());
-                }
+                var final = Rounds(md5, md5.ComputeHash(ctx.ToArray()), salt, password, 1000);
 
                 var sb = new StringBuilder(magic + saltText + "$");
                 To64(sb, (final[0] << 16) | (final[6] << 8) | final[12], 4);

@@ -19,57 +19,35 @@ namespace CryptSharp
             _is512 = is512;
         }
 
-        HashAlgorithm NewHash() => _is512 ? (HashAlgorithm)SHA512.Create() : SHA256.Create();
-
-        byte[] Hash(params byte[][] parts)
-        {
-            using (var h = NewHash())
-                return h.ComputeHash(Concat(parts));
-        }
-
-        static byte[] Repeat(byte[] block, int length)
-        {
-            var result = new byte[length];
-            for (int i = 0; i < length; i++)
-                result[i] = block[i % block.Length];
-            return result;
-        }
-
         internal override string Crypt(byte[] password)
         {
             var saltText = RandomSalt(16);
             var salt = Encoding.ASCII.GetBytes(saltText);
-            var b = Hash(password, salt, password);
-
-            var a = new MemoryStream();
-            a.Write(password, 0, password.Length);
-            a.Write(salt, 0, salt.Length);
-            a.Write(Repeat(b, password.Length), 0, password.Length);
-            for (int i = password.Length; i > 0; i >>= 1)
+            byte[] c;
+            using (var hash = _is512 ? (HashAlgorithm)SHA512.Create() : SHA256.Create())
             {
-                var part = (i & 1) != 0 ? b : password;
-                a.Write(part, 0, part.Length);
-            }
-            var c = Hash(a.ToArray());
+                var b = hash.ComputeHash(Concat(password, salt, password));
 
-            var dp = new MemoryStream();
-            for (int i = 0; i < password.Length; i++) dp.Write(password, 0, password.Length);
-            var p = Repeat(Hash(dp.ToArray()), password.Length);
+                var a = new MemoryStream();
+                a.Write(password, 0, password.Length);
+                a.Write(salt, 0, salt.Length);
+                a.Write(Repeat(b, password.Length), 0, password.Length);
+                for (int i = password.Length; i > 0; i >>= 1)
+                {
+                    var part = (i & 1) != 0 ? b : password;
+                    a.Write(part, 0, part.Length);
+                }
+                c = hash.ComputeHash(a.ToArray());
 
-            var ds = new MemoryStream();
-            for (int i = 0; i < 16 + c[0]; i++) ds.Write(salt, 0, salt.Length);
-            var s = Repeat(Hash(ds.ToArray()), salt.Length);
+                var dp = new MemoryStream();
+                for (int i = 0; i < password.Length; i++) dp.Write(password, 0, password.Length);
+                var p = Repeat(hash.ComputeHash(dp.ToArray()), password.Length);
 
-            for (int i = 0; i < 5000; i++)
-            {
-                var round = new MemoryStream();
-                var first = (i & 1) != 0 ? p : c;
-                round.Write(first, 0, first.Length);
-                if (i % 3 != 0) round.Write(s, 0, s.Length);
-                if (i % 7 != 0) round.Write(p, 0, p.Length);
-                var last = (i & 1) != 0 ? c : p;
-                round.Write(last, 0, last.Length);
-                c = Hash(round.ToArray());
+                var ds = new MemoryStream();
+                for (int i = 0; i < 16 + c[0]; i++) ds.Write(salt, 0, salt.Length);
+                var s = Repeat(hash.ComputeHash(ds.ToArray()), salt.Length);
+
+                c = Rounds(hash, c, s, p, 5000);
             }
 
             var sb = new StringBuilder((_is512 ? "$6$" : "$5$") + saltText + "$");
