@@ -24,7 +24,7 @@ namespace CryptSharp
         /// </summary>
         public string Crypt(string password)
         {
-            return Crypt(Encoding.UTF8.GetBytes(password ?? string.Empty));
+            return Crypt(Encoding.UTF8.GetBytes(password));
         }
 
         internal abstract string Crypt(byte[] password);
