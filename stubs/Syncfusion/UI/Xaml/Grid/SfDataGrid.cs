@@ -277,6 +277,13 @@ namespace Syncfusion.UI.Xaml.Grid
 
         internal object RecordAt(int rowIndex) => rowIndex >= 1 && rowIndex <= Items.Count ? Items[rowIndex - 1] : null;
 
+        /// <summary>The row control of a grid row index, if the row is realized.</summary>
+        internal DataGridRow RowAt(int rowIndex)
+        {
+            object record = RecordAt(rowIndex);
+            return record == null ? null : ItemContainerGenerator.ContainerFromItem(record) as DataGridRow;
+        }
+
         public List<GridCellInfo> GetSelectedCells()
         {
             if (base.SelectionUnit == DataGridSelectionUnit.FullRow)
@@ -339,8 +346,7 @@ namespace Syncfusion.UI.Xaml.Grid
         /// <summary>Asks QueryRowHeight again for one row, if it is shown.</summary>
         public void InvalidateRowHeight(int rowIndex)
         {
-            object record = RecordAt(rowIndex);
-            if (record != null && ItemContainerGenerator.ContainerFromItem(record) is DataGridRow row) ApplyRowHeight(row);
+            if (RowAt(rowIndex) is DataGridRow row) ApplyRowHeight(row);
         }
 
         public void Dispose()
@@ -543,18 +549,8 @@ namespace Syncfusion.UI.Xaml.Grid
         {
             var row = (DataGridRow)sender;
             row.Loaded -= ApplyCellStyles;
-            foreach (var cell in Descendants<DataGridCell>(row))
+            foreach (var cell in VisualTree.Descendants<DataGridCell>(row))
                 if (CellStyleSelector?.SelectStyle(row.Item, cell) is Style style) cell.Style = GridColumn.ToCellStyle(style);
-        }
-
-        private static IEnumerable<T> Descendants<T>(DependencyObject parent) where T : DependencyObject
-        {
-            for (int i = 0; i < VisualTreeHelper.GetChildrenCount(parent); i++)
-            {
-                var child = VisualTreeHelper.GetChild(parent, i);
-                if (child is T found) yield return found;
-                else foreach (var deeper in Descendants<T>(child)) yield return deeper;
-            }
         }
 
         protected override void OnPreviewMouseDoubleClick(MouseButtonEventArgs e)

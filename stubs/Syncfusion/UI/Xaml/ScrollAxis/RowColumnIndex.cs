@@ -88,19 +88,12 @@ namespace Syncfusion.UI.Xaml.ScrollAxis
 
             public double this[int rowIndex]
             {
-                get => Row(rowIndex)?.ActualHeight ?? _owner.Grid?.RowHeight ?? double.NaN;
+                get => _owner.Grid?.RowAt(rowIndex)?.ActualHeight ?? _owner.Grid?.RowHeight ?? double.NaN;
                 set
                 {
-                    var row = Row(rowIndex);
+                    var row = _owner.Grid?.RowAt(rowIndex);
                     if (row != null) row.Height = value;
                 }
-            }
-
-            private DataGridRow Row(int rowIndex)
-            {
-                var grid = _owner.Grid;
-                object item = grid?.RecordAt(rowIndex);
-                return item == null ? null : grid.ItemContainerGenerator.ContainerFromItem(item) as DataGridRow;
             }
         }
     }

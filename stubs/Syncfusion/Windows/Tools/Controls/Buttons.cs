@@ -42,10 +42,15 @@ namespace Syncfusion.Windows.Tools.Controls
         protected override void OnClick()
         {
             base.OnClick();
-            if (ContextMenu == null) return;
-            ContextMenu.PlacementTarget = this;
-            ContextMenu.Placement = PlacementMode.Bottom;
-            ContextMenu.IsOpen = true;
+            if (ContextMenu != null) OpenBelow(ContextMenu, this);
+        }
+
+        /// <summary>Opens the menu just below the button.</summary>
+        internal static void OpenBelow(ContextMenu menu, UIElement button)
+        {
+            menu.PlacementTarget = button;
+            menu.Placement = PlacementMode.Bottom;
+            menu.IsOpen = true;
         }
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for the Syncfusion WPF control library: the ribbon as a plain window, tab control, tabs, groups and buttons.
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Markup;
 using System.Windows.Media;
@@ -117,10 +116,7 @@ namespace Syncfusion.Windows.Tools.Controls
         protected override void OnClick()
         {
             base.OnClick();
-            if (_menu.Items.Count == 0) return;
-            _menu.PlacementTarget = this;
-            _menu.Placement = PlacementMode.Bottom;
-            _menu.IsOpen = true;
+            if (_menu.Items.Count > 0) DropDownButton.OpenBelow(_menu, this);
         }
     }
 

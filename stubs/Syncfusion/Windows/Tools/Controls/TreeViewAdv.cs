@@ -1,9 +1,9 @@
 // Stand-in for the Syncfusion WPF control library: a tree view whose items can be renamed in place.
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
-using System.Windows.Media;
 
 namespace Syncfusion.Windows.Tools.Controls
 {
@@ -105,7 +105,7 @@ namespace Syncfusion.Windows.Tools.Controls
             }
             if (!IsEditable) { IsInEditMode = false; return; }
             var header = GetTemplateChild("PART_Header") as FrameworkElement ?? this;
-            _oldText = FindText(header) ?? Header?.ToString() ?? "";
+            _oldText = (header as TextBlock ?? VisualTree.Descendants<TextBlock>(header).FirstOrDefault())?.Text ?? Header?.ToString() ?? "";
             var box = new TextBox { Text = _oldText, MinWidth = header.ActualWidth + 20 };
             _editor = new Popup { PlacementTarget = header, Placement = PlacementMode.Relative, Child = box, StaysOpen = false };
             box.KeyDown += (s, e) =>
@@ -125,14 +125,6 @@ namespace Syncfusion.Windows.Tools.Controls
             if (!IsInEditMode) return;
             IsInEditMode = false;
             RaiseEvent(new EditModeChangeEventArgs(AfterItemEditEvent, this, _oldText, text));
-        }
-
-        private static string FindText(DependencyObject d)
-        {
-            if (d is TextBlock tb) return tb.Text;
-            for (int i = 0; i < VisualTreeHelper.GetChildrenCount(d); i++)
-                if (FindText(VisualTreeHelper.GetChild(d, i)) is string s) return s;
-            return null;
         }
     }
 }

@@ -2,7 +2,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
-using System.Windows.Media;
 using Syncfusion.UI.Xaml.ScrollAxis;
 
 namespace Syncfusion.UI.Xaml.Grid.Helpers
@@ -29,25 +28,7 @@ namespace Syncfusion.UI.Xaml.Grid.Helpers
             _grid = grid;
         }
 
-        public List<DataRowBase> Items
-        {
-            get
-            {
-                var rows = new List<DataRowBase>();
-                Collect(_grid, rows);
-                return rows;
-            }
-        }
-
-        private void Collect(System.Windows.DependencyObject parent, List<DataRowBase> rows)
-        {
-            for (int i = 0; i < VisualTreeHelper.GetChildrenCount(parent); i++)
-            {
-                var child = VisualTreeHelper.GetChild(parent, i);
-                if (child is DataGridRow row) rows.Add(new DataRowBase(_grid.ResolveToRowIndex(row.Item), row.Item));
-                else Collect(child, rows);
-            }
-        }
+        public List<DataRowBase> Items => VisualTree.Descendants<DataGridRow>(_grid).Select(row => new DataRowBase(_grid.ResolveToRowIndex(row.Item), row.Item)).ToList();
     }
 
     public static class GridHelper
