@@ -142,6 +142,7 @@ namespace Syncfusion.UI.Xaml.Grid
     public class GridSelectionController
     {
         private readonly SfDataGrid _grid;
+        private List<GridRowInfo> _selectedRows;
 
         internal GridSelectionController(SfDataGrid grid)
         {
@@ -153,8 +154,10 @@ namespace Syncfusion.UI.Xaml.Grid
 
         public List<GridCellInfo> SelectedCells => _grid.GetSelectedCells();
 
-        /// <summary>The selected rows; a new list on each call.</summary>
-        public List<GridRowInfo> SelectedRows => _grid.SelectedItems.Select(i => new GridRowInfo(_grid.ResolveToRowIndex(i), i)).ToList();
+        /// <summary>The selected rows: one list, built again once the selection or the rows' order has changed.</summary>
+        public List<GridRowInfo> SelectedRows => _selectedRows ?? (_selectedRows = _grid.SelectedItems.Select(i => new GridRowInfo(_grid.ResolveToRowIndex(i), i)).ToList());
+
+        internal void ResetSelectedRows() => _selectedRows = null;
     }
 
     public class GridCopyPaste
@@ -214,6 +217,7 @@ namespace Syncfusion.UI.Xaml.Grid
             _columns.CollectionChanged += OnColumnsChanged;
             base.Columns.CollectionChanged += OnBaseColumnsChanged;
             _selectedItems.CollectionChanged += OnSelectedItemsChanged;
+            ((INotifyCollectionChanged)Items).CollectionChanged += (s, e) => SelectionController.ResetSelectedRows();
             GroupColumnDescriptions.CollectionChanged += (s, e) => ApplyGrouping();
             SortColumnDescriptions.CollectionChanged += (s, e) => ApplySorting();
             CommandManager.AddPreviewExecutedHandler(this, OnPreviewCommand);
@@ -252,7 +256,6 @@ namespace Syncfusion.UI.Xaml.Grid
         public new event GridSelectionChangedEventHandler SelectionChanged;
         public event GridItemsSourceChangedEventHandler ItemsSourceChanged;
         public event CurrentCellEndEditEventHandler CurrentCellEndEdit;
-        public event CurrentCellActivatedEventHandler CurrentCellActivated;
         public event CurrentCellActivatingEventHandler CurrentCellActivating;
         public event CurrentCellValueChangedEventHandler CurrentCellValueChanged;
         public event CurrentCellDropDownSelectionChangedEventHandler CurrentCellDropDownSelectionChanged;
@@ -273,6 +276,13 @@ namespace Syncfusion.UI.Xaml.Grid
         }
 
         internal object RecordAt(int rowIndex) => rowIndex >= 1 && rowIndex <= Items.Count ? Items[rowIndex - 1] : null;
+
+        /// <summary>The row control of a grid row index, if the row is realized.</summary>
+        internal DataGridRow RowAt(int rowIndex)
+        {
+            object record = RecordAt(rowIndex);
+            return record == null ? null : ItemContainerGenerator.ContainerFromItem(record) as DataGridRow;
+        }
 
         public List<GridCellInfo> GetSelectedCells()
         {
@@ -336,8 +346,7 @@ namespace Syncfusion.UI.Xaml.Grid
         /// <summary>Asks QueryRowHeight again for one row, if it is shown.</summary>
         public void InvalidateRowHeight(int rowIndex)
         {
-            object record = RecordAt(rowIndex);
-            if (record != null && ItemContainerGenerator.ContainerFromItem(record) is DataGridRow row) ApplyRowHeight(row);
+            if (RowAt(rowIndex) is DataGridRow row) ApplyRowHeight(row);
         }
 
         public void Dispose()
@@ -355,12 +364,12 @@ namespace Syncfusion.UI.Xaml.Grid
 
         internal void OnCellValueChanged(GridColumn column, object record)
         {
-            CurrentCellValueChanged?.Invoke(this, new CurrentCellValueChangedEventArgs(new RowColumnIndex(ResolveToRowIndex(record), column.DisplayIndex), record, column));
+            CurrentCellValueChanged?.Invoke(this, new CurrentCellValueChangedEventArgs(new RowColumnIndex(ResolveToRowIndex(record), column.DisplayIndex)));
         }
 
         internal void OnDropDownSelectionChanged(GridColumn column, object record, ComboBox combo)
         {
-            CurrentCellDropDownSelectionChanged?.Invoke(this, new CurrentCellDropDownSelectionChangedEventArgs(new RowColumnIndex(ResolveToRowIndex(record), column.DisplayIndex), combo.SelectedIndex, combo.SelectedItem));
+            CurrentCellDropDownSelectionChanged?.Invoke(this, new CurrentCellDropDownSelectionChangedEventArgs(new RowColumnIndex(ResolveToRowIndex(record), column.DisplayIndex), combo.SelectedItem));
         }
 
         private void OnPreviewCommand(object sender, ExecutedRoutedEventArgs e)
@@ -429,7 +438,7 @@ namespace Syncfusion.UI.Xaml.Grid
             base.OnItemsSourceChanged(oldValue, newValue);
             ApplyGrouping();
             ApplySorting();
-            ItemsSourceChanged?.Invoke(this, new GridItemsSourceChangedEventArgs(oldValue, newValue));
+            ItemsSourceChanged?.Invoke(this, new GridItemsSourceChangedEventArgs());
         }
 
         protected override void OnSelectionChanged(SelectionChangedEventArgs e)
@@ -462,6 +471,7 @@ namespace Syncfusion.UI.Xaml.Grid
         /// <summary>Changes made to SelectedItems select or unselect the rows in the DataGrid.</summary>
         private void OnSelectedItemsChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
+            SelectionController.ResetSelectedRows();
             if (_syncing) return;
             _syncing = true;
             try
@@ -486,12 +496,9 @@ namespace Syncfusion.UI.Xaml.Grid
         protected override void OnCurrentCellChanged(EventArgs e)
         {
             base.OnCurrentCellChanged(e);
-            var previous = _current;
             var current = CurrentCell.IsValid ? new RowColumnIndex(ResolveToRowIndex(CurrentCell.Item), CurrentCell.Column.DisplayIndex) : RowColumnIndex.Empty;
-            var activating = new CurrentCellActivatingEventArgs(current, previous);
-            CurrentCellActivating?.Invoke(this, activating);
+            CurrentCellActivating?.Invoke(this, new CurrentCellActivatingEventArgs(current));
             _current = current;
-            CurrentCellActivated?.Invoke(this, new CurrentCellActivatedEventArgs(current, previous));
         }
 
         protected override void OnCellEditEnding(DataGridCellEditEndingEventArgs e)
@@ -526,7 +533,7 @@ namespace Syncfusion.UI.Xaml.Grid
             {
                 base.OnSorting(e);
             }
-            SortColumnsChanged?.Invoke(this, new GridSortColumnsChangedEventArgs(column));
+            SortColumnsChanged?.Invoke(this, new GridSortColumnsChangedEventArgs());
         }
 
         protected override void OnLoadingRow(DataGridRowEventArgs e)
@@ -542,18 +549,8 @@ namespace Syncfusion.UI.Xaml.Grid
         {
             var row = (DataGridRow)sender;
             row.Loaded -= ApplyCellStyles;
-            foreach (var cell in Descendants<DataGridCell>(row))
+            foreach (var cell in VisualTree.Descendants<DataGridCell>(row))
                 if (CellStyleSelector?.SelectStyle(row.Item, cell) is Style style) cell.Style = GridColumn.ToCellStyle(style);
-        }
-
-        private static IEnumerable<T> Descendants<T>(DependencyObject parent) where T : DependencyObject
-        {
-            for (int i = 0; i < VisualTreeHelper.GetChildrenCount(parent); i++)
-            {
-                var child = VisualTreeHelper.GetChild(parent, i);
-                if (child is T found) yield return found;
-                else foreach (var deeper in Descendants<T>(child)) yield return deeper;
-            }
         }
 
         protected override void OnPreviewMouseDoubleClick(MouseButtonEventArgs e)
@@ -562,7 +559,7 @@ namespace Syncfusion.UI.Xaml.Grid
             if (CellDoubleTapped == null || VisualContainer == null) return;
             var index = VisualContainer.PointToCellRowColumnIndex(e.GetPosition(VisualContainer), false);
             if (!index.IsEmpty)
-                CellDoubleTapped(this, new GridCellDoubleTappedEventArgs(index, RecordAt(index.RowIndex), base.Columns.FirstOrDefault(c => c.DisplayIndex == index.ColumnIndex) as GridColumn));
+                CellDoubleTapped(this, new GridCellDoubleTappedEventArgs());
         }
 
         private void ApplyRowHeight(DataGridRow row)
