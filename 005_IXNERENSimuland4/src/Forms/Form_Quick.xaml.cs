@@ -21,7 +21,6 @@ using IXNEREN.Share;
 using IXNEREN.Translates;
 using Syncfusion.UI.Xaml.Grid;
 using Syncfusion.UI.Xaml.ScrollAxis;
-using Syncfusion.Windows.Controls;
 using Syncfusion.Windows.Shared;
 
 

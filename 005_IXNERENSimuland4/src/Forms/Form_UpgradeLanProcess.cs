@@ -20,7 +20,6 @@ using IXNEREN.Simuland4.Devices;
 using IXNEREN.Simuland4.Forms;
 using IXNEREN.Simuland4.SnmpSharpNet;
 using IXNEREN.Translates;
-using Syncfusion.Windows.Controls.Notification;
 using Syncfusion.Windows.Shared;
 using Timer = System.Timers.Timer;
 using MessageBoxResult = IXNEREN.Share.MessageBox.MessageBoxResult;
