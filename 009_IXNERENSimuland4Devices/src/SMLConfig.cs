@@ -56,8 +56,8 @@ namespace IXNEREN.Simuland4.Devices
             try
             {
                 var product = GetProduct();
-                // Both the standard and the DIN variant of this product get the same rename.
-                if (product == ProductIxneren.Product2G6S116 || product == ProductIxneren.Product2G6S116_DIN)
+                // Both products of the 2G6S116 project (E and F) get the same rename.
+                if (product == ProductIxneren.Device2G6S116E || product == ProductIxneren.Device2G6S116F)
                 {
                     // Only cache names that start with the old prefix are changed, and Replace
                     // also keeps any suffix, for example "PortDot1xPaeConfig3" becomes
@@ -91,7 +91,7 @@ namespace IXNEREN.Simuland4.Devices
         {
             try
             {
-                // Undefined, or any other product, leaves the caches unchanged.
+                // Unknown, or any other product, leaves the caches unchanged.
                 if (GetProduct() == ProductIxneren.Device2G2S02FP)
                 {
                     // The same prefix rule applies here: a cache name such as "PortPoeMConfig2"
@@ -128,7 +128,7 @@ namespace IXNEREN.Simuland4.Devices
                 return ProductIxneren.Unknown;
             }
 
-            // Get product item containing either Product2G6S116 or Product2G2S02FP
+            // Get product item containing either Device2G6S116E, Device2G6S116F or Device2G2S02FP
             var configItem = configCache.Items.FirstOrDefault(x => !string.IsNullOrEmpty(x.Name) && x.Name.Equals("Product"));
             // Item names are compared exactly and with case.
             if (configItem == null)
@@ -139,7 +139,7 @@ namespace IXNEREN.Simuland4.Devices
             // Try match product text returned to a ProductIxneren enum
             try
             {
-                // Only ArgumentException is mapped to Undefined. Any other exception reaches the
+                // Only ArgumentException is mapped to Unknown. Any other exception reaches the
                 // caller's catch block.
                 return configItem.Value.GetValueFromEnum<ProductIxneren>();
             }
