@@ -32,7 +32,7 @@ namespace IXNEREN.Simuland4.Devices
 			if (c.GetType().Equals(typeof(TopologyModeConfig)))
 			{
 				TopologyModeConfig cc = (TopologyModeConfig)c;
-				// Id 1: the mode is column 1 of the topology group (OID 1.9.1.0).
+				// PgmTopologyModeSNMP does not use the id: it always reads and writes OID 1.9.1.0.
 				SetCfgRW(() => cc.Mode, new PgmTopologyModeSNMP(1));
 
 				return;

@@ -17,7 +17,7 @@ namespace IXNEREN.Simuland4.Devices
         public ConditionalPropertyEnablementAttribute(string propertyName, params object[] values)
         {
             PropertyName = propertyName;
-            _values = values ?? new object[0];
+            _values = values;
             ReevaluationLogic = ConditionalProperty_ReevaluationLogic.AND;
         }
 

@@ -1112,16 +1112,16 @@ namespace IXNEREN.Simuland4.Devices
 		/// </summary>
 		public enum Fields
 		{
-			BaudRate = 12,
-			VendorName = 20,
-			VendorOUI = 37,
-			PartNumber = 40,
-			Revision = 56,
-			WaveLength = 60,
-			Serial = 68,
-			DateCode = 84,
-			DiagMonMode = 92,
-			EnhancedOpt = 93
+			BaudRate = SfpPortStatus.BaudRate,
+			VendorName = SfpPortStatus.VendorName,
+			VendorOUI = SfpPortStatus.VendorOUI,
+			PartNumber = SfpPortStatus.ProductName,
+			Revision = SfpPortStatus.Revision,
+			WaveLength = SfpPortStatus.WaveLength,
+			Serial = SfpPortStatus.Serial,
+			DateCode = SfpPortStatus.DateCode,
+			DiagMonMode = SfpPortStatus.DiagMonMode,
+			EnhancedOpt = SfpPortStatus.EnhancedOpt
 		}
 
 		protected int DataOffset;

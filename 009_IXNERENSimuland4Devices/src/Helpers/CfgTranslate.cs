@@ -1,5 +1,6 @@
 using System;
-using System.Collections.Generic;
+using System.Linq;
+using IXNEREN.Simuland4.Devices.Migration;
 using IXNEREN.Translates;
 
 namespace IXNEREN.Simuland4.Devices
@@ -14,13 +15,13 @@ namespace IXNEREN.Simuland4.Devices
     {
         public static string Config(this IKey config)
         {
-            foreach (Type t in ClassChain(config.GetType()))
+            foreach (Type t in TypeHierarchy.GetInheritanceChain(config.GetType()))
             {
                 string s = Translate.TryGetConfigString(t.Name);
                 if (s != null)
                     return s;
             }
-            return Translate.GetConfigString(config.GetType().Name);
+            return config.GetType().Name;
         }
 
         /// <summary>
@@ -29,7 +30,7 @@ namespace IXNEREN.Simuland4.Devices
         /// </summary>
         public static string ConfigGroup(this IKey[] configs)
         {
-            foreach (Type t in ClassChain(configs[0].GetType()))
+            foreach (Type t in TypeHierarchy.GetInheritanceChain(configs[0].GetType()))
             {
                 string s = Translate.TryGetConfigString(t.Name + "_Group");
                 if (s != null)
@@ -40,23 +41,13 @@ namespace IXNEREN.Simuland4.Devices
 
         public static string ConfigProperty(this IKey config, string propertyName)
         {
-            List<Type> types = ClassChain(config.GetType());
-            types.AddRange(config.GetType().GetInterfaces());
-            foreach (Type t in types)
+            foreach (Type t in TypeHierarchy.GetInheritanceChain(config.GetType()).Concat(config.GetType().GetInterfaces()))
             {
                 string s = Translate.GetConfigPropertyString(t.Name, propertyName);
                 if (s != t.Name + "_" + propertyName)
                     return s;
             }
-            return Translate.GetConfigPropertyString(config.GetType().Name, propertyName);
-        }
-
-        private static List<Type> ClassChain(Type type)
-        {
-            List<Type> chain = new List<Type>();
-            for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
-                chain.Add(t);
-            return chain;
+            return config.GetType().Name + "_" + propertyName;
         }
     }
 }

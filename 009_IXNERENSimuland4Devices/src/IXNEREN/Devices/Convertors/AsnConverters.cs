@@ -68,34 +68,24 @@ namespace IXNEREN.Devices.Convertors
     /// </summary>
     public class AsnToDecimalConverter : IValueConverter
     {
-        private readonly int _decimals;
+        private readonly decimal _factor = 1;
 
         public AsnToDecimalConverter() : this(0) { }
 
         public AsnToDecimalConverter(int decimals)
         {
-            _decimals = decimals;
-        }
-
-        private decimal Factor
-        {
-            get
-            {
-                decimal f = 1;
-                for (int i = 0; i < _decimals; i++)
-                    f *= 10;
-                return f;
-            }
+            for (int i = 0; i < decimals; i++)
+                _factor *= 10;
         }
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return AsnToIntConverter.ToInt(value) / Factor;
+            return AsnToIntConverter.ToInt(value) / _factor;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return new Integer32((int)Math.Round((decimal)value * Factor));
+            return new Integer32((int)Math.Round((decimal)value * _factor));
         }
     }
 
