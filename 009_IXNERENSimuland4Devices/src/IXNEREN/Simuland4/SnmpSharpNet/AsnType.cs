@@ -58,6 +58,15 @@ public abstract class AsnType : ICloneable
     }
 
     /// <summary>
+    /// Appends a tag, the BER length of content and content.
+    /// </summary>
+    internal static void BuildElement(MutableByte buffer, byte type, byte[] content)
+    {
+        BuildHeader(buffer, type, content.Length);
+        buffer.Append(content);
+    }
+
+    /// <summary>
     /// Reads a tag and a BER length; the content must lie within the buffer.
     /// </summary>
     internal static byte ParseHeader(byte[] buffer, ref int offset, out int length)

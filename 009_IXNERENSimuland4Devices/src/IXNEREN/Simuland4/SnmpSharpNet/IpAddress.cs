@@ -28,8 +28,7 @@ public class IpAddress : AsnType
 
     public override void encode(MutableByte buffer)
     {
-        BuildHeader(buffer, Type, 4);
-        buffer.Append(_data);
+        BuildElement(buffer, Type, _data);
     }
 
     public override int decode(byte[] buffer, int offset)

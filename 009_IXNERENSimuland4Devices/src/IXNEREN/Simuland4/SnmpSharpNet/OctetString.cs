@@ -83,8 +83,7 @@ public class OctetString : AsnType
 
     public override void encode(MutableByte buffer)
     {
-        BuildHeader(buffer, Type, _data.Length);
-        buffer.Append(_data);
+        BuildElement(buffer, Type, _data);
     }
 
     public override int decode(byte[] buffer, int offset)

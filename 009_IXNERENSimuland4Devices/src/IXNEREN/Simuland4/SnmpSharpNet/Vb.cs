@@ -36,8 +36,7 @@ public class Vb : AsnType
         var content = new MutableByte();
         Oid.encode(content);
         Value.encode(content);
-        BuildHeader(buffer, Type, content.Length);
-        buffer.Append(content.Value);
+        BuildElement(buffer, Type, content.Value);
     }
 
     public override int decode(byte[] buffer, int offset)

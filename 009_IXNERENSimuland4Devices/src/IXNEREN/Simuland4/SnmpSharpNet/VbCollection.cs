@@ -87,8 +87,7 @@ public class VbCollection : AsnType, IEnumerable<Vb>
         var content = new MutableByte();
         foreach (Vb vb in _vbs)
             vb.encode(content);
-        BuildHeader(buffer, Type, content.Length);
-        buffer.Append(content.Value);
+        BuildElement(buffer, Type, content.Value);
     }
 
     public override int decode(byte[] buffer, int offset)
