@@ -379,7 +379,7 @@ namespace IXNEREN.Projects
             {
                 // Actually the value inside the element can be a string or took by device type
                 // I've devices that implements multiple devices types inside the GenericDevice key
-                var ixnerenProduct = IXNEREN.Devices.EnumExtensions.ToProductIxneren(value);
+                var ixnerenProduct = value.ToProductIxneren();
 
                 if (ixnerenProduct != DeviceGenerator.ProductIxneren.Unknown)
                 {

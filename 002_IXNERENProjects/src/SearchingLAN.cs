@@ -439,7 +439,7 @@ namespace IXNEREN.Projects
                     cfg_DeviceIxnerenFound.Serial = Encoding.UTF8.GetString((response[SERIAL_OID].Value as OctetString).GetData());
                     cfg_DeviceIxnerenFound.FwVerDeviceString = (response[FIRMWARE_OID].Value as Integer32).Value.ToString();
                     cfg_DeviceIxnerenFound.IxnerenVersion = (response[FIRMWARE_OID].Value as Integer32).Value;
-                    cfg_DeviceIxnerenFound.IxnerenProduct = IXNEREN.Devices.EnumExtensions.ToProductIxneren(cfg_DeviceIxnerenFound.Product);
+                    cfg_DeviceIxnerenFound.IxnerenProduct = cfg_DeviceIxnerenFound.Product.ToProductIxneren();
                     cfg_DeviceIxnerenFound.Description = Encoding.UTF8.GetString((response[DESCRIPTION_OID].Value as OctetString).GetData()); ;
 
                     try

@@ -9,7 +9,7 @@ namespace IXNEREN.Devices
     /// Any name that the enum lookup rejects with ArgumentException maps to Unknown instead of
     /// throwing.
     /// </summary>
-    public static ProductIxneren ToProductIxneren(string productName)
+    public static ProductIxneren ToProductIxneren(this string productName)
     {
       try
       {
