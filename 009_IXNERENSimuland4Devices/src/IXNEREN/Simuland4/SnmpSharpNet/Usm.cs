@@ -1,10 +1,7 @@
 using System;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Threading;
-
-[assembly: InternalsVisibleTo("Simuland4.Tests")]
 
 namespace IXNEREN.Simuland4.SnmpSharpNet;
 
