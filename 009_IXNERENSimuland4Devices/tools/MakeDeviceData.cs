@@ -18,11 +18,12 @@ static class MakeDeviceData
 {
     // The stored default configurations: one version per product, 57, which GetConfig also serves for
     // every later version; Device2G214E also at 73, the newest version its class knows.
-    static readonly string[] ConfigProducts =
+    static readonly ProductIxneren[] ConfigProducts =
     {
-        "Device2G214E", "Device2G214", "Device2G2S02F", "DeviceLan485Mini", "DeviceObretoDelta1", "DeviceEipi",
-        "DeviceObretoGamaG1", "DeviceObretoGamaG2", "DeviceObretoGamaG2E", "DeviceObretoGamaG3",
-        "Device200MEva2", "Device200MEva8", "Device200MAdam2", "Device200MAdam8",
+        ProductIxneren.Device2G214E, ProductIxneren.Device2G214, ProductIxneren.Device2G2S02F, ProductIxneren.DeviceLan485Mini,
+        ProductIxneren.DeviceObretoDelta1, ProductIxneren.DeviceEipi, ProductIxneren.DeviceObretoGamaG1, ProductIxneren.DeviceObretoGamaG2,
+        ProductIxneren.DeviceObretoGamaG2E, ProductIxneren.DeviceObretoGamaG3, ProductIxneren.Device200MEva2, ProductIxneren.Device200MEva8,
+        ProductIxneren.Device200MAdam2, ProductIxneren.Device200MAdam8,
     };
     const int ConfigVersion = 57, NewestVersion = 73, MiosVersion = 2;
 
@@ -43,9 +44,8 @@ static class MakeDeviceData
         Src = args[0];
         Directory.CreateDirectory(Path.Combine(Src, "Resources/DeviceConfigs"));
         var configs = new List<string>();
-        foreach (string p in ConfigProducts)
+        foreach (var product in ConfigProducts)
         {
-            var product = (ProductIxneren)Enum.Parse(typeof(ProductIxneren), p);
             configs.Add(WriteConfig(product, ConfigVersion));
             if (product == ProductIxneren.Device2G214E)
                 configs.Add(WriteConfig(product, NewestVersion));
@@ -62,8 +62,9 @@ static class MakeDeviceData
 
         var models = new List<string>();
         var devices = DeviceIxneren.CallAllVirtualDeviceVariants(NewestVersion).Where(kv => kv.Value != null).ToList();
+        var ports = devices.ToDictionary(kv => kv.Key, kv => Ports(kv.Value));
         foreach (var kv in devices)
-            models.Add(WriteXml("Resources/ModelDevices", kv.Key + "_v" + NewestVersion.ToString("000"), w => WriteModel(w, kv.Key, kv.Value)));
+            models.Add(WriteXml("Resources/ModelDevices", kv.Key + "_v" + NewestVersion.ToString("000"), w => WriteModel(w, kv.Key, kv.Value, ports[kv.Key])));
         foreach (var m in DmlModules.Concat(MiosWithInputs()).Distinct())
             models.Add(WriteXml("Resources/ModelDevices", m + "_v" + MiosVersion.ToString("000"), w => WriteMiosModel(w, m)));
         WriteResources("Resources", "ModelDevices", models, ".xml", "System.String", "string");
@@ -74,7 +75,7 @@ static class MakeDeviceData
         var templates = new List<string>();
         var designer = File.ReadAllText(Path.Combine(Src, "Devices_v4/XML/DeviceTemplates.Designer.cs"));
         foreach (System.Text.RegularExpressions.Match k in System.Text.RegularExpressions.Regex.Matches(designer, "GetString\\(\"([^\"]*)\""))
-            templates.Add(WriteTemplate(k.Groups[1].Value, devices));
+            templates.Add(WriteTemplate(k.Groups[1].Value, ports));
         WriteResources("Devices_v4/XML", "DeviceTemplates", templates, ".xml", "System.String", null);
     }
 
@@ -188,7 +189,7 @@ static class MakeDeviceData
             .Distinct();
     }
 
-    static void WriteModel(XmlWriter w, ProductIxneren p, DeviceIxneren dev)
+    static void WriteModel(XmlWriter w, ProductIxneren p, DeviceIxneren dev, List<Port> ports)
     {
         w.WriteStartElement("ModelDevice");
         w.WriteStartElement("Product"); w.WriteAttributeString("name", p.ToString()); w.WriteAttributeString("ver", NewestVersion.ToString()); w.WriteEndElement();
@@ -201,7 +202,7 @@ static class MakeDeviceData
         { w.WriteStartElement("Output"); w.WriteAttributeString("name", n); w.WriteEndElement(); }
         w.WriteEndElement();
         w.WriteStartElement("Ports");
-        foreach (var port in Ports(dev))
+        foreach (var port in ports)
         {
             w.WriteStartElement("Port"); w.WriteAttributeString("name", port.Name);
             if (port.Poe != "POE_NONE") w.WriteAttributeString("poe", port.Poe);
@@ -239,13 +240,11 @@ static class MakeDeviceData
     // A front panel in the XML form of 004's DeviceGraphic: a plain panel (a placeholder picture of
     // 004) with the product's ports in one row, named as its model names them; "Unknown" and products
     // with no device class have none.
-    static string WriteTemplate(string key, List<KeyValuePair<ProductIxneren, DeviceIxneren>> devices)
+    static string WriteTemplate(string key, Dictionary<ProductIxneren, List<Port>> productPorts)
     {
-        var product = Enum.GetValues(typeof(ProductIxneren)).Cast<ProductIxneren>()
-            .FirstOrDefault(p => typeof(ProductIxneren).GetField(p.ToString()).GetCustomAttributes(typeof(StringNameAttribute), false)
-                .OfType<StringNameAttribute>().Any(a => a.Name == key));
-        var dev = devices.Where(kv => kv.Key == product && product != ProductIxneren.Unknown).Select(kv => kv.Value).FirstOrDefault();
-        var ports = dev != null ? Ports(dev) : new List<Port>();
+        var product = key.GetValueFromStringName<ProductIxneren>();
+        if (product == ProductIxneren.Unknown || !productPorts.TryGetValue(product, out List<Port> ports))
+            ports = new List<Port>();
         string picture = key == "Unknown" ? "unknown" : key.StartsWith("OBRETO") ? "OBRETO" : "switch";
         string file = System.Text.RegularExpressions.Regex.Replace(key, "[^A-Za-z0-9.+-]", "_");
         return WriteXml("Devices_v4/XML/DeviceTemplates", file, w =>
