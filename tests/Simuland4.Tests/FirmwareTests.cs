@@ -225,7 +225,7 @@ namespace Simuland4.Tests
             // Signed by a throwaway certificate of the expected name: the chain does not reach the
             // maker's certificate.
             var doc = ToXml(fw);
-            Sign(doc, SelfSigned("CN=fw.vendor.example"));
+            Sign(doc, SelfSigned("CN=fw.firmware.example"));
             Assert.Equal(AuthenticationStatus.Invalid, Validate(doc));
         }
     }

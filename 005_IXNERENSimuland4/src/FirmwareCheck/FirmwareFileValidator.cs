@@ -187,7 +187,7 @@ namespace IXNEREN.Simuland4.FirmwareCheck
 
           foreach (X509Certificate2 cert in keyInfoX509Data.Certificates)
           {
-            if (cert.Subject != "CN=fw.vendor.example")
+            if (cert.Subject != "CN=fw.firmware.example")
               continue;
             if (validationObject.Certificate == null || validationObject.Certificate.NotAfter < cert.NotAfter)
             {
@@ -241,7 +241,7 @@ namespace IXNEREN.Simuland4.FirmwareCheck
         var storeCertEnumerator = store.Certificates.GetEnumerator();
         while (storeCertEnumerator.MoveNext())
         {
-          if (storeCertEnumerator.Current.Subject != "CN=fw.vendor.example")
+          if (storeCertEnumerator.Current.Subject != "CN=fw.firmware.example")
             continue;
           if (validationObject.Certificate == null || validationObject.Certificate.NotAfter < storeCertEnumerator.Current.NotAfter)
           {
@@ -324,7 +324,7 @@ namespace IXNEREN.Simuland4.FirmwareCheck
       {
         var chainElement = chainEnumerator.Current;
 
-        if (chainElement.Certificate.Subject != "CN=fw.vendor.example") continue;
+        if (chainElement.Certificate.Subject != "CN=fw.firmware.example") continue;
 
         var status = X509ChainStatusFlags.NoError;
         foreach (var chainElementStatus in chainElement.ChainElementStatus) { status |= chainElementStatus.Status; }
