@@ -181,9 +181,7 @@ namespace IXNEREN.Simuland4.Forms
 
         private void UpgradeFirmware_Click(object sender, RoutedEventArgs e)
         {
-            Window dialogWindow = new Form_UpgradeLan();
-            dialogWindow.Owner = this;
-            dialogWindow.ShowDialog();
+            NewUpgradeFirmware_Click(sender, e);
         }
 
         /// <summary>
