@@ -129,7 +129,7 @@ namespace IXNEREN.Simuland4 {
         device.Dev.Logout();
         AddLog(String.Format(TM_Text.Disconnecting + "\n"));
         device.Dev.Disconnect();
-        WasError = false;
+        WasError = err;
       } catch {
         AddLog(TM_Text.Error);
       }
