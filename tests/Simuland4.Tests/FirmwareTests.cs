@@ -72,11 +72,8 @@ namespace Simuland4.Tests
             {
                 var sub = Directory.CreateDirectory(Path.Combine(dir, "sub")).FullName;
                 Write(dir, "main.xml", Firmware("2.42.23", FwType.CpuModule, TargetCPU.Main, new FwDevice { ProductName = "200M-2.1.0" }));
-                var app = Firmware(null, FwType.Application, TargetCPU.Main, new FwDevice { ProductName = "OBRETO-DELTA-1" });
+                var app = Firmware("70.3RC1", FwType.Application, TargetCPU.Main, new FwDevice { ProductName = "OBRETO-DELTA-1" });
                 app.FwHeader.FwData.AppType = AppType.Eza;
-                app.FwHeader.FwData.MajorVersion = 70;
-                app.FwHeader.FwData.MinorVersion = 3;
-                app.FwHeader.FwData.IsRCVersion = true;
                 Write(dir, "app.xml", app);
                 Write(sub, "poe.xml", Firmware("1.5", FwType.MPoE, TargetCPU.PoE, new FwDevice { ProductName = "200M-2.1.0" }));
                 var mise = Firmware("4.5.6.78", FwType.CpuModule, TargetCPU.Main, new FwDevice { ProductName = "200M-2.1.0" });
