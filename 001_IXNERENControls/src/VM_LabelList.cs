@@ -28,6 +28,20 @@ namespace IXNEREN.Controls
 
         public ObservableCollection<VM_LabelRow> Labels { get { return _Labels; } }
 
+        VM_LabelRow _SelectedItem;
+        public VM_LabelRow SelectedItem
+        {
+            set
+            {
+                _SelectedItem = value;
+                DoPropertyChanged("SelectedItem");
+            }
+            get
+            {
+                return _SelectedItem;
+            }
+        }
+
 
         /// <summary>
         /// Maps each device's Labels collection (the sender of its events) back to its device.

@@ -410,7 +410,13 @@ namespace IXNEREN.Simuland4.Forms
         }
         private void LabelRemove()
         {
-
+            VM_LabelRow row = conlabels.VM.SelectedItem;
+            if (row == null)
+            {
+                return;
+            }
+            row.Dev.Labels.Remove(row.Label);
+            conlabels.VM.Labels.Remove(row);
         }
 
         private void Syslog_Click()
