@@ -110,7 +110,7 @@ namespace IXNEREN.Simuland4.Forms {
                 catch {
                     continue;
                 }
-                x_VM.MyList.Add(q);
+                Dispatcher.Invoke(() => { x_VM.MyList.Add(q); });
             }
 
             // Column creation touches the grid, so it has to run on the UI thread after the list

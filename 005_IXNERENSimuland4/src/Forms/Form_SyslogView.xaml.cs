@@ -939,12 +939,10 @@ namespace IXNEREN.Simuland4.Forms
             switch (section)
             {
                 case Form_SyslogView.SyslogSection.HighPriority:
-                    x_VM.LogsHigh.Clear();
                     startIdx = (Int32)Dev.Con.SnmpGetIxneren($"1.8.1.5.0", 1);
                     endIdx = (Int32)Dev.Con.SnmpGetIxneren($"1.8.1.7.0", 1);
                     break;
                 case Form_SyslogView.SyslogSection.LowPriority:
-                    x_VM.LogsLow.Clear();
                     startIdx = (Int32)Dev.Con.SnmpGetIxneren($"1.8.1.2.0", 1);
                     endIdx = (Int32)Dev.Con.SnmpGetIxneren($"1.8.1.4.0", 1);
                     break;
