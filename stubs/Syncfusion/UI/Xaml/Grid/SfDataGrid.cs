@@ -380,6 +380,11 @@ namespace Syncfusion.UI.Xaml.Grid
             e.Handled = args.Handled;
         }
 
+        /// <summary>The grid deletes no rows itself: Delete (and F8) routes on to the command bindings of the controls around it.</summary>
+        protected override void OnCanExecuteDelete(CanExecuteRoutedEventArgs e)
+        {
+        }
+
         private void ApplySelectionMode()
         {
             base.SelectionMode = SelectionMode == GridSelectionMode.Single || SelectionMode == GridSelectionMode.None ? DataGridSelectionMode.Single : DataGridSelectionMode.Extended;
