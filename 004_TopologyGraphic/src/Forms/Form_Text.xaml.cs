@@ -128,8 +128,8 @@ namespace TopologyGraphic.Forms
 
     private void OkButton_Click(object sender, RoutedEventArgs e)
     {
-      // Only records the OK choice; the handler itself does not close the window.
       IsOkClosed = true;
+      Close();
     }
   }
 }

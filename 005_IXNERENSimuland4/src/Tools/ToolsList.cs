@@ -61,9 +61,9 @@ namespace IXNEREN.Simuland4.Tools
             }
         }
         [DataMember]
-        public string Arguments { get; set; }
+        public string Arguments { get; set; } = "";
         [DataMember]
-        public string StartIn { get; set; }
+        public string StartIn { get; set; } = "";
 
         /// <summary>
         /// Launches the tool for a device. If placeholder substitution fails, the user is told and
