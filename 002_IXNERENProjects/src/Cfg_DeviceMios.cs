@@ -23,7 +23,7 @@ namespace IXNEREN.Projects
 	/// declared.
 	/// </summary>
 	[XmlInclude(typeof(Cfg_DeviceMiosModbus))]
-	public class Cfg_DeviceMios : Cfg_Device, IDeviceSlave
+	public class Cfg_DeviceMios : Cfg_Device, IDeviceSlave, IDeviceDescription
 	{
 		/// <summary>
 		/// Every module starts as a slave of type DeviceMios; the handler is wired before any later

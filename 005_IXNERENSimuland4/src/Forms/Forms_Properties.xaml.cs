@@ -32,6 +32,7 @@ namespace IXNEREN.Simuland4.Forms
         {
             // Closing hands restoration of the device's values to the view model.
             _vm.Restore();
+            Close();
         }
     }
 }
