@@ -82,11 +82,16 @@ namespace IXNEREN.Simuland4
     [Serializable]
     public class ViewSettings
     {
+        #region members
+
+        private DeviceLabel _deviceLabel;
+
+        #endregion members
+
         #region constructors
 
         /// <summary>
-        /// Initialised from the stored DeviceLabel setting; unlike CheckObsoleteFirmwares, changes
-        /// here are not written back by this class.
+        /// Initialised from the stored DeviceLabel setting.
         /// </summary>
         public ViewSettings()
         {
@@ -97,7 +102,23 @@ namespace IXNEREN.Simuland4
 
         #region public properties
 
-        public DeviceLabel DeviceLabel { get; set; }
+        /// <summary>
+        /// The setter writes the four flags through to the application settings' DeviceLabel, which
+        /// the device labels read, and then holds that object, so later edits of its flags reach
+        /// the labels at once; they are persisted only when the settings are saved.
+        /// </summary>
+        public DeviceLabel DeviceLabel
+        {
+            get { return _deviceLabel; }
+            set
+            {
+                _deviceLabel = Projects.Properties.Settings.Default.DeviceLabel;
+                _deviceLabel.IsProductVisible = value.IsProductVisible;
+                _deviceLabel.IsIPVisible = value.IsIPVisible;
+                _deviceLabel.IsMACVisible = value.IsMACVisible;
+                _deviceLabel.IsDescriptionVisible = value.IsDescriptionVisible;
+            }
+        }
         #endregion
     }
 

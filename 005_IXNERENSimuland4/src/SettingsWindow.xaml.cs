@@ -69,10 +69,11 @@ namespace IXNEREN.Simuland4
 
         private void CancelButton_Click(object sender, RoutedEventArgs e)
         {
-            // Restoring the object alone would leave the stored flag edited, because that setter
-            // wrote through; assigning the flag again pushes the original value back.
+            // Restoring the object alone would leave the stored flags edited, because their setters
+            // wrote through; assigning them again pushes the original values back.
             Properties.Settings.Default.AppConfig.Settings = OriginalSettings;
             Properties.Settings.Default.AppConfig.Settings.Program.Device.CheckObsoleteFirmwares = OriginalSettings.Program.Device.CheckObsoleteFirmwares;
+            Properties.Settings.Default.AppConfig.Settings.View.DeviceLabel = OriginalSettings.View.DeviceLabel;
             Close();
         }
 
