@@ -99,6 +99,7 @@ internal static class DiagramContextMenu
 			break;
 		case DiagramContextMenuType.DevicePortDetail:
 			contextMenu.Items.Add(AddContextMenuItem(TM_Text.NewDevice, AddNewDevice_Click, bold: true));
+			contextMenu.Items.Add(AddContextMenuItem(TM_Text.AddNeighborDevice, AddNeighborDevice_Click));
 			break;
 		case DiagramContextMenuType.CategoryFrontpanel:
 		case DiagramContextMenuType.TopologyFrontpanel:
