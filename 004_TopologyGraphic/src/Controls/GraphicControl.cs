@@ -47,6 +47,8 @@ namespace TopologyGraphic.Controls
             // configuration and never from the clipboard.
             View.IsCopyEnabled = false;
             View.IsPasteEnabled = false;
+            View.KeyDown += DiagramControl_KeyDown;
+            Content = View;
 
 
             #region Zoom
