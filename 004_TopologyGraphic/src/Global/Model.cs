@@ -1032,9 +1032,10 @@ namespace TopologyGraphic.Global
 
         /// <summary>
         /// Merges a refreshed model into this one. Topologies matched by EqualsSimple receive only
-        /// their differing blocks and connections; new topologies are taken over with their block
-        /// and connection ids reset to -1 so fresh ids are assigned; topologies missing from the
-        /// new model are removed before the user is asked.
+        /// their differing blocks and connections; new topologies are taken over with their own,
+        /// block and connection ids reset to -1 so fresh ids are assigned, and their collections
+        /// report to this model; topologies missing from the new model are removed before the user
+        /// is asked.
         /// </summary>
         public void ImportModel(Model newModel)
         {
@@ -1057,8 +1058,17 @@ namespace TopologyGraphic.Global
                 }
                 else
                 {
+                    topology.Id = -1;
                     Topologies.Add(topology);
                     justAddedTopologies.Add(topology);
+                    topology.Blocks.CollectionChanged -= newModel.Blocks_CollectionChanged;
+                    topology.Blocks.CollectionChanged += Blocks_CollectionChanged;
+                    topology.Conns.CollectionChanged -= newModel.Conns_CollectionChanged;
+                    topology.Conns.CollectionChanged += Conns_CollectionChanged;
+                    topology.NewBlocks.CollectionChanged -= newModel.Blocks_CollectionChanged;
+                    topology.NewBlocks.CollectionChanged += Blocks_CollectionChanged;
+                    topology.NewConns.CollectionChanged -= newModel.Conns_CollectionChanged;
+                    topology.NewConns.CollectionChanged += Conns_CollectionChanged;
 
                     foreach (var block in topology.Blocks)
                     {
