@@ -5,6 +5,7 @@ using System.Text;
 
 namespace IXNEREN.Simuland4.Devices
 {
+    [Serializable]
     public class MultiBool : ICloneable
     {
         public bool Value { get; set; }
@@ -22,6 +23,7 @@ namespace IXNEREN.Simuland4.Devices
     /// An ordered list of named flags; ToString gives values like "1:0:1", and Names gives "1:2:3"
     /// unless renamed.
     /// </summary>
+    [Serializable]
     public class MultiBools : ICloneable
     {
         private List<MultiBool> Bools = new List<MultiBool>();

@@ -5,6 +5,7 @@ using System.Text;
 
 namespace IXNEREN.Simuland4.Devices
 {
+    [Serializable]
     public class MultiEnum : ICloneable
     {
         public Enum Value { get;set; }
@@ -16,6 +17,7 @@ namespace IXNEREN.Simuland4.Devices
         }
     }
 
+    [Serializable]
     public class MultiEnums : ICloneable
     {
         private List<MultiEnum> _enums = new List<MultiEnum>();

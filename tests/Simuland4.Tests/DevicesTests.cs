@@ -4,6 +4,7 @@ using System.Linq;
 using DeviceGenerator;
 using IXNEREN.Simuland4.Devices;
 using IXNEREN.Simuland4.Devices.Migration;
+using IXNEREN.Simuland4.SnmpSharpNet;
 using Xunit;
 
 namespace Simuland4.Tests
@@ -92,6 +93,32 @@ namespace Simuland4.Tests
             Assert.Equal(LoadScenario.Identical, classifier.Classify(p, 57, p, 57).Scenario);
             Assert.Equal(LoadScenario.SameProductVersion, classifier.Classify(p, 55, p, 64).Scenario);
             Assert.Equal(LoadScenario.Invalid, classifier.Classify(ProductIxneren.Unknown, 57, p, 57).Scenario);
+        }
+
+        // With --offlinelldp an LLDP answer is kept in an "L_" file by SerializableStream and read
+        // back in place of the device's answer on a later run.
+        [Fact]
+        public void OfflineLldpAnswerIsSavedAndLoaded()
+        {
+            var answer = new VbCollection();
+            answer.Add(new Oid("1.3.111.2.802.1.1.13.1.3.1.0"), new Integer32(4));
+            answer.Add(new Oid("1.3.111.2.802.1.1.13.1.3.2.0"), new OctetString(new byte[] { 0x00, 0x20, 0x4a, 0x01, 0x02, 0x03 }));
+            string file = Path.Combine(Path.GetTempPath(), "L_" + Guid.NewGuid());
+            try
+            {
+                SerializableStream.Save(file, answer);
+                var loaded = (VbCollection)SerializableStream.Load(file);
+
+                MutableByte expected = new MutableByte(), actual = new MutableByte();
+                answer.encode(expected);
+                loaded.encode(actual);
+                Assert.Equal(2, loaded.Count);
+                Assert.Equal(expected.Value, actual.Value);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
     }
 }

@@ -6,6 +6,7 @@ namespace IXNEREN.Simuland4.SnmpSharpNet;
 /// Base of every SMI value: its BER tag in Type, BER encoding into a MutableByte and decoding from
 /// a buffer.
 /// </summary>
+[Serializable]
 public abstract class AsnType : ICloneable
 {
     public const byte OCTETSTRING = (byte)SMIDataTypeCode.OctetString;

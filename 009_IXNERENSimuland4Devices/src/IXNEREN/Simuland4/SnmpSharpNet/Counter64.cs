@@ -1,8 +1,11 @@
+using System;
+
 namespace IXNEREN.Simuland4.SnmpSharpNet;
 
 /// <summary>
 /// SMI Counter64: an unsigned 64-bit counter.
 /// </summary>
+[Serializable]
 public class Counter64 : AsnType
 {
     public Counter64()

@@ -1,8 +1,11 @@
+using System;
+
 namespace IXNEREN.Simuland4.SnmpSharpNet;
 
 /// <summary>
 /// SMI INTEGER, a signed 32-bit value.
 /// </summary>
+[Serializable]
 public class Integer32 : AsnType
 {
     public Integer32()

@@ -1,3 +1,4 @@
+using System;
 using System.Net;
 using System.Net.Sockets;
 
@@ -6,6 +7,7 @@ namespace IXNEREN.Simuland4.SnmpSharpNet;
 /// <summary>
 /// SMI IpAddress: four bytes of an IPv4 address.
 /// </summary>
+[Serializable]
 public class IpAddress : AsnType
 {
     private byte[] _data = new byte[4];

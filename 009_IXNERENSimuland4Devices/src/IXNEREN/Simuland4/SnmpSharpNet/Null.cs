@@ -1,9 +1,12 @@
+using System;
+
 namespace IXNEREN.Simuland4.SnmpSharpNet;
 
 /// <summary>
 /// SMI NULL, the value of a request varbind. The agent's noSuchObject, noSuchInstance and
 /// endOfMibView exceptions are also empty values and come back as a Null of that type.
 /// </summary>
+[Serializable]
 public class Null : AsnType
 {
     public Null() : this((byte)SMIDataTypeCode.Null)

@@ -6,6 +6,7 @@ namespace IXNEREN.Simuland4.SnmpSharpNet;
 /// <summary>
 /// SMI OCTET STRING (also Opaque, which carries the same content under its own tag).
 /// </summary>
+[Serializable]
 public class OctetString : AsnType
 {
     /// <summary>

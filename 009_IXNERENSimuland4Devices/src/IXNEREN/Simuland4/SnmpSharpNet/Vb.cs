@@ -1,8 +1,11 @@
+using System;
+
 namespace IXNEREN.Simuland4.SnmpSharpNet;
 
 /// <summary>
 /// Variable binding: an OID and its value, encoded as SEQUENCE { OID, value }.
 /// </summary>
+[Serializable]
 public class Vb : AsnType
 {
     public Vb() : this(new Oid())

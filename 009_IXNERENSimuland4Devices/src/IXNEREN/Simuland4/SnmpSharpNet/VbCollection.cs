@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,6 +9,7 @@ namespace IXNEREN.Simuland4.SnmpSharpNet;
 /// Ordered list of variable bindings, encoded as a SEQUENCE of Vb. Added Vb objects are kept as
 /// they are, not copied.
 /// </summary>
+[Serializable]
 public class VbCollection : AsnType, IEnumerable<Vb>
 {
     private readonly List<Vb> _vbs = new List<Vb>();
