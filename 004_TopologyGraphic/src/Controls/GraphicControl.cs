@@ -469,7 +469,9 @@ namespace TopologyGraphic.Controls
                         ring.RingID = FormNewRing.RingID;
                         ring.RingVersion = FormNewRing.SelectedRingVersion;
 
-                        TopologyGraphic.Global.Model.Instance.AddRing(ring);
+                        Cfg_BlockRing blockRing = TopologyGraphic.Global.Model.Instance.AddRing(ring);
+                        if (blockRing != null)
+                            blockRing.Topology.Label = FormNewRing.RingLabel;
                         _layout.DiagramRefresh();
                     }
                     Model.Nodes.Remove(evtArgs.DrawingObject);

@@ -1,7 +1,7 @@
 // Stand-in for the Syncfusion WPF diagram library: the view (a ScrollViewer showing a model on a
 // zoomable DiagramPage), its commands and events. The view selects, moves and deletes nodes, lets
-// the user drag a connector's end to another node, and draws rectangles and connectors with the
-// drawing tools.
+// the user drag a connector's end to another node, and draws a rectangle or a connector with the
+// drawing tools, which then end.
 using System;
 using System.Collections.Specialized;
 using System.Linq;
@@ -378,6 +378,7 @@ namespace Syncfusion.Windows.Diagram
                         _model.Connections.Add(connector);
                         AfterConnectionCreate?.Invoke(this, new ConnDragEndRoutedEventArgs(connector, target));
                         ObjectDrawn?.Invoke(this, new DrawingToolEventArgs(connector));
+                        EnableDrawingTools = false;
                     }
                 }
                 else if (_moving)
@@ -394,6 +395,7 @@ namespace Syncfusion.Windows.Diagram
                     };
                     _model.Nodes.Add(node);
                     ObjectDrawn?.Invoke(this, new DrawingToolEventArgs(node));
+                    EnableDrawingTools = false;
                 }
             }
             else if (_draggedConnector != null)
