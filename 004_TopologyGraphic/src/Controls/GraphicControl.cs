@@ -47,6 +47,8 @@ namespace TopologyGraphic.Controls
             // configuration and never from the clipboard.
             View.IsCopyEnabled = false;
             View.IsPasteEnabled = false;
+            View.KeyDown += DiagramControl_KeyDown;
+            Content = View;
 
 
             #region Zoom
@@ -467,7 +469,9 @@ namespace TopologyGraphic.Controls
                         ring.RingID = FormNewRing.RingID;
                         ring.RingVersion = FormNewRing.SelectedRingVersion;
 
-                        TopologyGraphic.Global.Model.Instance.AddRing(ring);
+                        Cfg_BlockRing blockRing = TopologyGraphic.Global.Model.Instance.AddRing(ring);
+                        if (blockRing != null)
+                            blockRing.Topology.Label = FormNewRing.RingLabel;
                         _layout.DiagramRefresh();
                     }
                     Model.Nodes.Remove(evtArgs.DrawingObject);
