@@ -5,7 +5,8 @@ using IXNEREN.Simuland4.SnmpSharpNet;
 namespace IXNEREN.Devices.Convertors
 {
     /// <summary>
-    /// Maps the SNMPv3 protocols of the settings to those of the SNMP engine, member by name; a
+    /// Maps the SNMPv3 protocols of the settings to those of the SNMP engine, member by name;
+    /// AES192c and AES256c are the engine's AES192 and AES256, whose key extension is theirs. A
     /// protocol the engine lacks throws NotSupportedException.
     /// </summary>
     public static class E_Protocol_Converter
@@ -19,6 +20,10 @@ namespace IXNEREN.Devices.Convertors
 
         public static PrivacyProtocols To(Snmp3PrivProtocols protocol)
         {
+            if (protocol == Snmp3PrivProtocols.AES192c)
+                return PrivacyProtocols.AES192;
+            if (protocol == Snmp3PrivProtocols.AES256c)
+                return PrivacyProtocols.AES256;
             if (Enum.TryParse(protocol.ToString(), out PrivacyProtocols privacy))
                 return privacy;
             throw new NotSupportedException(protocol.ToString());
