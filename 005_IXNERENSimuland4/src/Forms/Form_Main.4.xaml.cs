@@ -694,6 +694,7 @@ namespace IXNEREN.Simuland4.Forms
                 return;
             // The edited copy replaces the project setting.
             App_Global.CurrentProject.Options.UserViewDevice = frm.VM.UserViewDevice;
+            App_Global.CurrentProject.AnyChange = true;
         }
 
         private void FM_DevicePasswords(bool canChangePassword)
