@@ -78,13 +78,13 @@ namespace IXNEREN.Simuland4.Forms
             form.VM.LoginPgm.CopyFrom(row.Auth.PgmMaster);
             form.VM.LoginSnmp2.CopyFrom(row.Auth.Snmp2Write);
             form.VM.LoginSnmp3.CopyFrom(row.Auth.Snmp3Master);
-            var authBefore = row.Device.Authentification;
+            var authBefore = row.Device.Auth;
             form.ShowDialog();
             if (!form.VM.IsClosed)
                 return;
 
             // The SNMPv3 user table form stores the new credentials on the device entry itself.
-            if (!ReferenceEquals(authBefore, row.Device.Authentification))
+            if (!ReferenceEquals(authBefore, row.Device.Auth))
             {
                 row.Auth = row.Device.Authentification;
                 return;

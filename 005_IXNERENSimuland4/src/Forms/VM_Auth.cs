@@ -146,6 +146,8 @@ namespace IXNEREN.Simuland4.Forms
 
                     case E_Protocol.Snmp3:
                         int ixnerenVersion;
+                        // The values copied into the form shown so far go over to the form chosen.
+                        var snmp3Shown = VmSnmp3.Snmp3;
 
                         // Versions of 150 and above are folded down by 100 before the threshold
                         // test, so 169 is compared as 69 and selects v2, while 160 becomes 60 and
@@ -173,6 +175,7 @@ namespace IXNEREN.Simuland4.Forms
                         {
                             VmSnmp3 = _VmSnmp3v2;
                         }
+                        VmSnmp3.Snmp3.CopyFrom(snmp3Shown);
 
                         VmSelected = VmSnmp3;
                         break;
