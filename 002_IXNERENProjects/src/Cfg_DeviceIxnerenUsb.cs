@@ -14,12 +14,12 @@ namespace IXNEREN.Projects
         private CancellationTokenSource _cts;
 
         /// <summary>
-        /// Saving running to boot is a single SNMP set and only exists for the USB project; other
-        /// projects always return false.
+        /// Saving running to boot is a single SNMP set and only exists for the SwitchG project;
+        /// other projects always return false.
         /// </summary>
         public override bool CopyRunningConfigToBoot(bool doConnect = true)
         {
-            if (BasedProject == E_Projects.USBIxneren) // MIB support
+            if (BasedProject == E_Projects.SwitchG) // MIB support
             {
                 try
                 {
@@ -46,7 +46,7 @@ namespace IXNEREN.Projects
         {
             try
             {
-                if (BasedProject == E_Projects.USBIxneren) // MIB support
+                if (BasedProject == E_Projects.SwitchG) // MIB support
                 {
                     Int32 val = 0;
                     bool readSucceeded = true;
@@ -101,7 +101,7 @@ namespace IXNEREN.Projects
 
         public override bool SetDelayedReboot(int? delayInSeconds, bool doConnect = true)
         {
-            if (BasedProject == E_Projects.USBIxneren) // MIB support
+            if (BasedProject == E_Projects.SwitchG) // MIB support
             {
                 try
                 {

@@ -125,11 +125,11 @@ namespace IXNEREN.Simuland4.Forms
 			C_ShareGlobal.SetThreadLanguage();
 			Thread.Sleep(1000);
 
-			// Meteor devices get a Writing row and are copied below. All other devices are marked
+			// SwitchG devices get a Writing row and are copied below. All other devices are marked
 			// OK at once, without any copy.
 			foreach (Cfg_DeviceIxneren device in Devices.OfType<Cfg_DeviceIxneren>())
 			{
-				if (device.BasedProject == DeviceGenerator.E_Projects.Meteor)
+				if (device.BasedProject == DeviceGenerator.E_Projects.SwitchG)
 				{
 					Application.Current.Dispatcher.Invoke(() =>
 					{
@@ -150,9 +150,9 @@ namespace IXNEREN.Simuland4.Forms
 
 			var infoList = ItemSource;
 
-			// Takes only the Meteor devices from the rows just added. Those without SNMP support
+			// Takes only the SwitchG devices from the rows just added. Those without SNMP support
 			// are never copied and keep their Writing message.
-			var meteorDevices = infoList.Select(x => x.Device).OfType<Cfg_DeviceIxneren>().Where(device => device.BasedProject == DeviceGenerator.E_Projects.Meteor).ToList();
+			var meteorDevices = infoList.Select(x => x.Device).OfType<Cfg_DeviceIxneren>().Where(device => device.BasedProject == DeviceGenerator.E_Projects.SwitchG).ToList();
 			var cToken = new CancellationTokenSource();
 			try
 			{
