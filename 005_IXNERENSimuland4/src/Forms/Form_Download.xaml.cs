@@ -13,7 +13,8 @@ namespace IXNEREN.Simuland4.Forms {
 
     /// <summary>
     /// Reads the configuration (and, for Ixneren devices, the status) of each listed device. An
-    /// item whose reading succeeded holds it in Dc and Ds; a failed item keeps Dc null.
+    /// item whose reading succeeded holds it in Dc, and in Ds the status where it could be read; a
+    /// failed item keeps Dc null.
     /// </summary>
     public partial class Form_Download : ChromelessWindow {
 
@@ -64,6 +65,14 @@ namespace IXNEREN.Simuland4.Forms {
                 C_ShareGlobal.SetThreadLanguage(thm);
                 thm.Start();
             }
+            else {
+                // Nothing to read: the dialog can be confirmed at once, and closes itself when set
+                // to.
+                x_VM.IsOkEnabled = true;
+                if (CloseAfterDownload) {
+                    Dispatcher.BeginInvoke(new Action(() => ui_Ok_Click(null, null)));
+                }
+            }
         }
 
         private void ss(object obj) {
@@ -108,7 +117,16 @@ namespace IXNEREN.Simuland4.Forms {
                 dc = Connect(dev);
             }
             catch (Exc_NotEquals_Firmware ex) when (dev is Cfg_DeviceIxneren) {
-                Cfg_DeviceIxneren found = ((Cfg_DeviceIxneren)dev).CloneMe();
+                Cfg_DeviceIxneren asked = (Cfg_DeviceIxneren)dev;
+                Cfg_DeviceIxneren found = asked.CloneMe();
+                // CloneMe copies product, description and version only; the device is reached
+                // and logged into as the project's entry is.
+                found.Ip = asked.Ip;
+                found.IpConn = asked.IpConn;
+                found.Serial = asked.Serial;
+                found.Auth = asked.Auth;
+                found.Protocol = asked.Protocol;
+                found.ProtocolConn = asked.ProtocolConn;
                 found.IxnerenVersion = ex.VersionFound;
                 found.FwVerDeviceString = ex.ValueFound;
                 dc = Connect(found);
@@ -124,11 +142,18 @@ namespace IXNEREN.Simuland4.Forms {
                 dc.Disconnect();
             }
 
+            di.Dc = dc;
+            // The configuration read is kept when the status cannot be read; the item then has no
+            // status (Ds null).
             if (!(dev is Cfg_DeviceMios)) {
                 di.Msg = TM_Progress.Reading;
-                di.Ds = Dev_StatusAny.NewDevice(dev);
+                try {
+                    di.Ds = Dev_StatusAny.NewDevice(dev);
+                }
+                catch (Exception) {
+                    di.Ds = null;
+                }
             }
-            di.Dc = dc;
         }
 
         /// <summary>
