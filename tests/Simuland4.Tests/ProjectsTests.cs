@@ -3,9 +3,13 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using DeviceGenerator;
+using IXNEREN.Devices.Resources;
 using IXNEREN.Projects;
+using IXNEREN.Projects.Device;
 using IXNEREN.Share;
 using IXNEREN.Simuland4.Devices;
+using IXNEREN.Translates;
 using ShareIxneren.Devices;
 using Xunit;
 
@@ -201,6 +205,35 @@ namespace Simuland4.Tests
             var badKey = WriteFile("bad3.txt", "[Basic]\nalice] = r\n");
             ex = Assert.Throws<InvalidParseException>(() => new PermissionSettings().Parse(badKey));
             Assert.Equal(2, ex.LineNumber);
+        }
+
+        // The add-device tree offers the products with stored default configurations, each in the
+        // group of its catalogue entry; each is added as VM_AddDevice.Add and CreateDefault build
+        // it: at its last version, with a device class not in development and its configuration.
+        [Fact]
+        public void AddDeviceTreeOffersTheProductsWithDefaultConfigs()
+        {
+            // Unfiltered (as with --pUpgrade): the in-development filter looks through every loaded
+            // assembly, WPF ones too; IsInDevelopment below asks the same of each device class.
+            var tree = Cfg_DeviceTreeItem.GetAllDevicesList(p => false);
+            Func<string, Enum[]> leaves = key => tree.Single(g => g.Key == key).Group.Where(i => i.Group == null).Select(i => i.Device).ToArray();
+            var switches = leaves(TM_Text.Switches).Cast<ProductIxneren>().ToArray();
+            var others = leaves(TM_Text.DeviceTree_Others).OfType<ProductIxneren>().ToArray();
+            var modules = leaves(TM_Text.DeviceTree_Mios.ToUpper()).Cast<ProductMios>().Where(p => !p.ToString().EndsWith("_NGN")).ToArray();
+            Assert.Equal(new[] { ProductIxneren.Device200MAdam2, ProductIxneren.Device200MAdam8, ProductIxneren.Device200MEva2,
+                ProductIxneren.Device200MEva8, ProductIxneren.Device2G214, ProductIxneren.Device2G214E, ProductIxneren.Device2G2S02F }, switches);
+            Assert.Equal(new[] { ProductIxneren.DeviceEipi, ProductIxneren.DeviceObretoDelta1, ProductIxneren.DeviceObretoGamaG1,
+                ProductIxneren.DeviceObretoGamaG2, ProductIxneren.DeviceObretoGamaG2E, ProductIxneren.DeviceObretoGamaG3, ProductIxneren.DeviceLan485Mini }, others);
+            Assert.Equal(11, modules.Length);
+
+            foreach (ProductIxneren p in switches.Concat(others))
+            {
+                int v = DeviceConfigHelper.GetLastVersion(p);
+                Assert.False(DeviceIxneren.GetVirtualDevice(p, v).IsInDevelopment(), p.ToString());
+                Assert.NotEmpty(DeviceConfigHelper.GetConfig(p, v));
+            }
+            Assert.Equal(73, DeviceConfigHelper.GetLastVersion(ProductIxneren.Device2G214E));
+            Assert.All(modules, p => Assert.NotEmpty(DeviceConfigHelper.GetConfig(p, DeviceConfigHelper.GetLastVersion(p))));
         }
     }
 }

@@ -1,8 +1,10 @@
 using DeviceGenerator;
+using IXNEREN.Devices.Resources;
 using IXNEREN.Translates;
 using ShareIxneren.Devices;
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 
 namespace IXNEREN.Projects.Device
 {
@@ -297,6 +299,20 @@ namespace IXNEREN.Projects.Device
 			other.Group.Add (new Cfg_DeviceTreeItem(ProductType.NIXOS_PowerNode_PRO));
 			other.Group.Add (new Cfg_DeviceTreeItem(ProductType.NIXOS_DC_PowerNode_PRO));
 			other.Group.Add (new Cfg_DeviceTreeItem(ProductMios.Custom));
+
+      // The products 009 holds default configurations for, after the entries above, each where
+      // the catalogue places it: switches under Switches, the other products under Others, the
+      // MIOS modules under MIOS.
+      foreach (ProductIxneren p in Enum.GetValues(typeof(ProductIxneren)).Cast<ProductIxneren>().Distinct())
+      {
+        if (DeviceConfigHelper.GetFirmwareList(p).Length > 0)
+          (p.GetPortCategory() == E_PortCategory.Switch ? gen5 : other).AddFiltered(p, filter);
+      }
+      foreach (ProductMios p in Enum.GetValues(typeof(ProductMios)).Cast<ProductMios>().Distinct())
+      {
+        if (DeviceConfigHelper.GetFirmwareMiosList(p).Length > 0)
+          cuNgn.Group.Add (new Cfg_DeviceTreeItem(p));
+      }
 
 			list.Add(other);
 

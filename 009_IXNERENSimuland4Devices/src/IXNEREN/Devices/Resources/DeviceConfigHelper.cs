@@ -237,7 +237,8 @@ namespace IXNEREN.Devices.Resources
         public static int GetLastVersion(ProductIxneren p)
         {
             // These numbers are fixed here, not read from the stored resources. They can therefore
-            // disagree with GetFirmwareList and with the upper bound in isValidDevice.
+            // disagree with GetFirmwareList and with the upper bound in isValidDevice. A product
+            // not listed gets the highest version of its stored configurations.
             switch(p)
             {
                 case ProductIxneren.U123G:
@@ -435,11 +436,12 @@ namespace IXNEREN.Devices.Resources
                 case ProductIxneren.CBR:
                     return 32;
 
-                // 0 is the result for any product not listed above.
+                // Any product not listed above: its highest stored version, 0 when none is stored.
                 case ProductIxneren.BX200:
                 case ProductIxneren.PoE200:
                 default:
-                    return 0;
+                    GetClosestConfig(p, int.MaxValue, out int lastStored);
+                    return lastStored;
             }
         }
 
@@ -467,8 +469,9 @@ namespace IXNEREN.Devices.Resources
                 case ProductMios.MSI1001:
                     return 2;
 
+                // Any other product: its highest stored version, 0 when none is stored.
                 default:
-                    return 0;
+                    return GetFirmwareMiosList(p).DefaultIfEmpty(0).Max();
             }
         }
     }
