@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 namespace IXNEREN.Projects
 {
 	/// <summary>
-	/// Polls the delayed-reboot countdown of Orion devices; a read of 0 means no reboot is pending.
+	/// Polls the delayed-reboot countdown of SwitchG devices; a read of 0 means no reboot is pending.
 	/// </summary>
 	public class Task_DelayedReboot
 	{
@@ -24,7 +24,7 @@ namespace IXNEREN.Projects
 		public static void MyTask(Cfg_Device d)
 		{
 			Cfg_DeviceIxneren m = d as Cfg_DeviceIxneren;
-			if (m != null && m.BasedProject == DeviceGenerator.E_Projects.Orion)
+			if (m != null && m.BasedProject == DeviceGenerator.E_Projects.SwitchG)
 			{
 				if (m.IsDelayedRebootPending)
 					CheckPendingRebootShort(m);		//normal interval for checking when reboot is pending	
@@ -42,7 +42,7 @@ namespace IXNEREN.Projects
 
 			if (cdm != null)
 			{
-				if (cdm.BasedProject == DeviceGenerator.E_Projects.Orion)
+				if (cdm.BasedProject == DeviceGenerator.E_Projects.SwitchG)
 				{
 					try
 					{
@@ -126,7 +126,7 @@ namespace IXNEREN.Projects
 
 			if (cdm != null)
 			{
-				if (cdm.BasedProject == DeviceGenerator.E_Projects.Orion)
+				if (cdm.BasedProject == DeviceGenerator.E_Projects.SwitchG)
 				{
 					try
 					{
@@ -202,7 +202,7 @@ namespace IXNEREN.Projects
 
 			if (cdm != null)
 			{
-				if (cdm.BasedProject == DeviceGenerator.E_Projects.Orion)
+				if (cdm.BasedProject == DeviceGenerator.E_Projects.SwitchG)
 				{
 					try
 					{

@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 namespace IXNEREN.Projects
 {
 	/// <summary>
-	/// Checks whether running and boot configs match on Orion devices, at most every 20 s.
+	/// Checks whether running and boot configs match on SwitchG devices, at most every 20 s.
 	/// </summary>
 	public class Task_RunningBootSync
 	{
@@ -27,7 +27,7 @@ namespace IXNEREN.Projects
 
 			if (cdm != null)
 			{
-				if (cdm.BasedProject == DeviceGenerator.E_Projects.Orion)
+				if (cdm.BasedProject == DeviceGenerator.E_Projects.SwitchG)
 				{
 					try
 					{
@@ -108,7 +108,7 @@ namespace IXNEREN.Projects
 
 			if (cdm != null)
 			{
-				if (cdm.BasedProject == DeviceGenerator.E_Projects.Orion)
+				if (cdm.BasedProject == DeviceGenerator.E_Projects.SwitchG)
 				{
 					try
 					{
