@@ -17,7 +17,9 @@ namespace IXNEREN.Projects
             {
                 return;
             }
-            p.Logs.Add(log);
+            // The log list is bound to the log window, so it is changed on the UI thread whatever
+            // thread logs (the upgrade logs from its worker).
+            System.Windows.Application.Current.Dispatcher.BeginInvoke(new System.Action(() => p.Logs.Add(log)));
         }
     }
 }
