@@ -1635,8 +1635,8 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 			Device = VM.Dev
 		});
 		// An unchanged write time means the upload did not replace the file, so the previous
-		// content is put back and reloaded. A changed time reapplies the backup view unless both
-		// backups are selected.
+		// content is put back and reloaded. A changed time reapplies the backup view on a backup
+		// tab unless both backups are selected.
 		if (lastWriteTime.Equals(System.IO.File.GetLastWriteTime(VM.Dev.ConfigFilenameFull)))
 		{
 			if (System.IO.File.Exists(text))
@@ -1646,7 +1646,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 				this.Dev_Config.LoadFile(VM.Dev.ConfigFilenameFull);
 			}
 		}
-		else if (!(base_backup.SelectedItem is BackupItemInfo) || !(displayed_backup.SelectedItem is BackupItemInfo))
+		else if (VM.IsBackup && (!(base_backup.SelectedItem is BackupItemInfo) || !(displayed_backup.SelectedItem is BackupItemInfo)))
 		{
 			BackupApplyButton_Click(null, null);
 		}
