@@ -1718,7 +1718,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 					}
 					else
 					{
-						bool flag = VM.Dev.BlockCopyRunningToBootIfBusy();
+						bool flag = VM.Dev.BlockCopyRunningToBootIfBusy(doConnect: false);
 						Task_RunningBootSync.CheckSyncUSB(VM.Dev);
 						if (!flag)
 						{
