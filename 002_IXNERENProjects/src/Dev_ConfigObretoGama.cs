@@ -184,9 +184,13 @@ namespace IXNEREN.Projects
             SaveFile(fname);
         }
 
+        /// <summary>
+        /// Loads the file into the working items as Load does; SendToDevice sets the items'
+        /// NewValue only and nothing goes over the connection.
+        /// </summary>
         public override void LoadFile(string fname)
         {
-            throw new NotImplementedException();
+            TryLoadFile(fname);
         }
         /// <summary>
         /// The working description wins when present and different; otherwise the description falls
