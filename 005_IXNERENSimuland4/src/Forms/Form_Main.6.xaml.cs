@@ -405,6 +405,8 @@ namespace IXNEREN.Simuland4.Forms
                 if (item.Dev.Labels.Where(w => w.Key.Equals(item.Label.Key)).SingleOrDefault() == null)
                 {
                     item.Dev.Labels.Add(item.Label);
+                    // Raises label_IsUsedPropertyChanged, so the device counts as changed and Save writes it.
+                    item.Label.IsUsed = true;
                 }
             }
         }
@@ -415,6 +417,8 @@ namespace IXNEREN.Simuland4.Forms
             {
                 return;
             }
+            // Set while the label is still in Labels, so the device counts as changed and Save drops it.
+            row.Label.IsUsed = false;
             row.Dev.Labels.Remove(row.Label);
             conlabels.VM.Labels.Remove(row);
         }
