@@ -519,10 +519,10 @@ namespace IXNEREN.Projects
         {
             get
             {
-                // Reboot scheduling state applies only to IxnerenModBusGama projects; for others
+                // Reboot scheduling state applies only to SwitchG projects; for others
                 // the getter always returns false or null and the setter drops the value without
                 // notification.
-                if ((this as Cfg_DeviceIxneren)?.BasedProject == DeviceGenerator.E_Projects.IxnerenModBusGama)
+                if ((this as Cfg_DeviceIxneren)?.BasedProject == DeviceGenerator.E_Projects.SwitchG)
                 {
                     return _isDelayedRebootPending;
                 }
@@ -532,7 +532,7 @@ namespace IXNEREN.Projects
 
             set
             {
-                if ((this as Cfg_DeviceIxneren)?.BasedProject == DeviceGenerator.E_Projects.IxnerenModBusGama)
+                if ((this as Cfg_DeviceIxneren)?.BasedProject == DeviceGenerator.E_Projects.SwitchG)
                 {
                     _isDelayedRebootPending = value;
 
@@ -547,7 +547,7 @@ namespace IXNEREN.Projects
         {
             get
             {
-                if ((this as Cfg_DeviceIxneren)?.BasedProject == DeviceGenerator.E_Projects.IxnerenModBusGama)
+                if ((this as Cfg_DeviceIxneren)?.BasedProject == DeviceGenerator.E_Projects.SwitchG)
                 {
                     return _doRebootAfterSecs;
                 }
@@ -556,7 +556,7 @@ namespace IXNEREN.Projects
             }
             set
             {
-                if ((this as Cfg_DeviceIxneren)?.BasedProject == DeviceGenerator.E_Projects.IxnerenModBusGama)
+                if ((this as Cfg_DeviceIxneren)?.BasedProject == DeviceGenerator.E_Projects.SwitchG)
                 {
                     _doRebootAfterSecs = value;
                     DoPropertyChanged("DoRebootAfterSecs");
@@ -569,7 +569,7 @@ namespace IXNEREN.Projects
         {
             get
             {
-                if ((this as Cfg_DeviceIxneren)?.BasedProject == DeviceGenerator.E_Projects.IxnerenModBusGama)
+                if ((this as Cfg_DeviceIxneren)?.BasedProject == DeviceGenerator.E_Projects.SwitchG)
                 {
                     return _willRebootInSecs;
                 }
@@ -578,7 +578,7 @@ namespace IXNEREN.Projects
             }
             set
             {
-                if ((this as Cfg_DeviceIxneren)?.BasedProject == DeviceGenerator.E_Projects.IxnerenModBusGama)
+                if ((this as Cfg_DeviceIxneren)?.BasedProject == DeviceGenerator.E_Projects.SwitchG)
                 {
                     _willRebootInSecs = value;
                     DoPropertyChanged("WillRebootInSecs");
@@ -592,7 +592,7 @@ namespace IXNEREN.Projects
         {
             get
             {
-                if ((this as Cfg_DeviceIxneren)?.BasedProject == DeviceGenerator.E_Projects.IxnerenModBusGama)
+                if ((this as Cfg_DeviceIxneren)?.BasedProject == DeviceGenerator.E_Projects.SwitchG)
                 {
                     return _lastRebootInSecsReadValue;
                 }
@@ -601,7 +601,7 @@ namespace IXNEREN.Projects
             }
             set
             {
-                if ((this as Cfg_DeviceIxneren)?.BasedProject == DeviceGenerator.E_Projects.IxnerenModBusGama)
+                if ((this as Cfg_DeviceIxneren)?.BasedProject == DeviceGenerator.E_Projects.SwitchG)
                 {
                     _lastRebootInSecsReadValue = value;
                     DoPropertyChanged("LastRebootInSecsReadValue");
@@ -781,7 +781,7 @@ namespace IXNEREN.Projects
         {
             get
             {
-                if ((this as Cfg_DeviceIxneren)?.BasedProject == DeviceGenerator.E_Projects.IxnerenModBusGama)
+                if ((this as Cfg_DeviceIxneren)?.BasedProject == DeviceGenerator.E_Projects.SwitchG)
                 {
                     return _startRebootBeforeEachWrite;
                 }
@@ -792,7 +792,7 @@ namespace IXNEREN.Projects
             {
                 // Same project gate as the reboot settings; on other projects the setting is
                 // silently discarded.
-                if ((this as Cfg_DeviceIxneren)?.BasedProject == DeviceGenerator.E_Projects.IxnerenModBusGama)
+                if ((this as Cfg_DeviceIxneren)?.BasedProject == DeviceGenerator.E_Projects.SwitchG)
                 {
                     _startRebootBeforeEachWrite = value;
                     DoPropertyChanged("StartRebootBeforeEachWrite");

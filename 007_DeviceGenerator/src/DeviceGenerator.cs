@@ -70,7 +70,7 @@ namespace DeviceGenerator
     public enum E_Projects
     {
         Unknown, SwitchE_F, SwitchBB, Switch2G6S116, SwitchG, Obreto_delta, Obreto_gama, Zaltanor, MiniLan,
-        AVplus, Alletra4dio8din, BitSat, Edge, IXNERENMaster, IXNEREN_4, IxnerenModBusGama, Mios,
+        AVplus, Alletra4dio8din, BitSat, Edge, IXNERENMaster, IXNEREN_4, Mios,
         PRJT_LAN4B2_MINI, TurrisEurekaLongLife
     }
 
