@@ -46,7 +46,9 @@ namespace IXNEREN.Simuland4.Forms
       {
         Form_DevLogin dev = new Form_DevLogin();
         dev.Owner = Application.Current.MainWindow;
-        switch (device.Dev.Con.ProtocolDetected)
+        // Read once: setting Auth below drops the cached Dev, whose fresh Con reports Pgm.
+        DevProtocol detected = device.Dev.Con.ProtocolDetected;
+        switch (detected)
         {
           case DevProtocol.Snmpv2c: dev.VM.Protocol = E_Protocol.Snmp2; break;
           case DevProtocol.Snmpv3: dev.VM.Protocol = E_Protocol.Snmp3; break;
@@ -56,7 +58,7 @@ namespace IXNEREN.Simuland4.Forms
         // Auth is replaced with defaults and then filled with the entered values whatever the
         // dialog result was, so Cancel also overwrites the stored login.
         device.Auth = Cfg_AuthIxneren.Default;
-        switch (device.Dev.Con.ProtocolDetected)
+        switch (detected)
         {
           case DevProtocol.Snmpv2c: 
             device.Auth.Snmp2Write = new Cfg_AuthSnmp2() { Community = dev.VM.VmSnmp2.Snmp2.Community };
