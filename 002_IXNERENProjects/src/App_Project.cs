@@ -17,9 +17,17 @@ namespace IXNEREN.Projects
             {
                 return;
             }
-            // The log list is bound to the log window, so it is changed on the UI thread whatever
-            // thread logs (the upgrade logs from its worker).
-            System.Windows.Application.Current.Dispatcher.BeginInvoke(new System.Action(() => p.Logs.Add(log)));
+            // The log list is bound to the log window, so it is changed on the UI thread: at once
+            // there, queued from other threads (the upgrade logs from its worker).
+            var d = System.Windows.Application.Current.Dispatcher;
+            if (d.CheckAccess())
+            {
+                p.Logs.Add(log);
+            }
+            else
+            {
+                d.BeginInvoke(new System.Action(() => p.Logs.Add(log)));
+            }
         }
     }
 }
