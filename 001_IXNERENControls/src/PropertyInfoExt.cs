@@ -76,6 +76,9 @@ namespace IXNEREN.Controls
             }
             set
             {
+                // The grid hands typed text; an IPAddress property takes only an IPAddress.
+                if (value is string text && PropertyType == typeof(System.Net.IPAddress))
+                    value = System.Net.IPAddress.Parse(text);
                 _descriptor.SetValue(_element, value);
             }
         }
