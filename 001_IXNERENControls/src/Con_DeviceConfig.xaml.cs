@@ -484,16 +484,16 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 
 	private bool RunEventTest(VM_Val_Group? group)
 	{
+		// The operation flag is checked before the progress screen opens, so a busy form
+		// returns false without showing anything.
+		if (!VM.IsOperationEnabled)
+		{
+			return false;
+		}
 		try
 		{
 			object valDefCopy = null;
 			object valCopy = null;
-			// The operation flag is checked before the progress screen opens, so a busy form
-			// returns false without showing anything.
-			if (!VM.IsOperationEnabled)
-			{
-				return false;
-			}
 			Form_ProcessScreen.ShowDialog();
 			VM.IsOperationEnabled = false;
 			VM_BaseVal vM_BaseVal = group.Items.First((VM_Val_Item x) => x.ItemVm is VM_EventVal).ItemVm;
@@ -959,8 +959,15 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 			if (saveLocalConfig && IsModified)
 			{
 				Dev_Config.IsEnabledWriteDefault = true;
-				Dev_Config.Write(x_VM);
-				Dev_Config.SaveDef();
+				try
+				{
+					Dev_Config.Write(x_VM);
+					Dev_Config.SaveDef();
+				}
+				finally
+				{
+					Dev_Config.IsEnabledWriteDefault = false;
+				}
 			}
 			if (saveLocalConfig && !Dev_Config.Save())
 			{
