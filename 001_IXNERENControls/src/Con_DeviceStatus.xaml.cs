@@ -41,11 +41,17 @@ namespace IXNEREN.Controls
             {
                 Dev_StatusAny tDevAny = x_VM.DevAny;
 
-                tDevAny.Connect();
-                tDevAny.Read(x_VM, x_VM.SelectedGroup);
-                // If Connect or Read throws, Disconnect is skipped and the catch only reports the
-                // error.
-                tDevAny.Disconnect();
+                try
+                {
+                    tDevAny.Connect();
+                    tDevAny.Read(x_VM, x_VM.SelectedGroup);
+                }
+                finally
+                {
+                    // If Connect or Read throws, Disconnect still runs and the catch reports the
+                    // error.
+                    tDevAny.Disconnect();
+                }
             }
             catch
             {
