@@ -317,8 +317,10 @@ namespace IXNEREN.Controls
                     }
                 }
             }
-            // Only the step is written back; the changed newValue is not assigned to the UpDown.
+            // The step is written back, and a changed newValue is assigned to the UpDown.
             upDown.Step = newStep;
+            if (newValue != upDown.Value)
+                upDown.Value = newValue;
         }
         /// <summary>
         /// Po načtení ovládacího prvku se provede první validací s aktuálními hodnotamo
