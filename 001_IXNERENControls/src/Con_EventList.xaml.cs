@@ -51,6 +51,11 @@ namespace IXNEREN.Controls
 
             // The old route's device rows are freed before the channel table is built; rSelected
             // itself still holds its old values while that table is built.
+            var oInVal = rIn.Val;
+            var oOutVal = rOut.Val;
+            bool oInUsed = rIn.Used;
+            bool oOutUsed = rOut.Used;
+
             rIn.Val = RemapRow.Cleared();
             rOut.Val = RemapRow.Cleared();
 
@@ -58,12 +63,14 @@ namespace IXNEREN.Controls
             rOut.Used = false;
 
 
-            // Maps each network channel already used by a list row to that row. A same-device row
+            // Maps each network channel already used by another list row to that row. A same-device row
             // is keyed by its output value, a two-device row by its input side; keys below zero
             // and repeated keys are skipped.
             Dictionary<int, VM_EventRow> dict = new Dictionary<int, VM_EventRow>();
             foreach (VM_EventRow rTemp in VM.MyItems)
             {
+                if (rTemp == rSelected) continue;
+
                 int iKey = -1;
 
                 if (rTemp.EvIn.EvDev == rTemp.EvOut.EvDev)
@@ -98,7 +105,14 @@ namespace IXNEREN.Controls
                 int iKeyNew = RemapRow.GetEthEmpty(dict.Keys.ToArray());
 
                 //from two devices
-                if (iKeyNew < 0) return;
+                if (iKeyNew < 0)
+                {
+                    rIn.Val = oInVal;
+                    rOut.Val = oOutVal;
+                    rIn.Used = oInUsed;
+                    rOut.Used = oOutUsed;
+                    return;
+                }
 
                 // The input device sends on the chosen channel and the output device listens on
                 // the same channel, linking the two devices.
