@@ -276,7 +276,7 @@ namespace IXNEREN.Controls
                     DataTemplate textTemplate = new DataTemplate();
                     FrameworkElementFactory templateFactory = new FrameworkElementFactory(typeof(TextBlock));
                     if (i == 0) { templateFactory.SetBinding(TextBlock.TextProperty, new Binding("Cells[0].EventVal.InString")); }
-                    else { templateFactory.SetBinding(TextBlock.TextProperty, new Binding("Cells[1].EventVal.OutString")); }
+                    else { templateFactory.SetBinding(TextBlock.TextProperty, new Binding("Cells[0].EventVal.OutString")); }
                     textTemplate.VisualTree = templateFactory;
                     gridTemplateColumn.CellTemplate = textTemplate;
 
