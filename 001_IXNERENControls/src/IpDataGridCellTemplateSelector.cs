@@ -37,7 +37,10 @@ namespace IXNEREN.Controls
                 }));
             });
 
-            ((Cfg_DeviceIxneren)dev).Ips.CollectionChanged += eh;
+            if (dev != null)
+            {
+                ((Cfg_DeviceIxneren)dev).Ips.CollectionChanged += eh;
+            }
 
             // Items that are not Cfg_DeviceIxnerenFound, or that have zero or one address, get the
             // text box.
