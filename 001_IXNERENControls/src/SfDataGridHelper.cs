@@ -15,7 +15,8 @@ namespace IXNEREN.Controls
                 "SelectedItems",
                 typeof(ObservableCollection<object>),
                 typeof(SfDataGridHelper),
-                new PropertyMetadata(new ObservableCollection<object>(), OnSelectedItemsChanged));
+                new FrameworkPropertyMetadata(new ObservableCollection<object>(),
+                    FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnSelectedItemsChanged));
 
         public static void SetSelectedItems(DependencyObject element, object value)
         {
