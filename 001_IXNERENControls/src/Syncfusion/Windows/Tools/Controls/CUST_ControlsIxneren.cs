@@ -187,18 +187,15 @@ namespace IXNEREN.Controls
     public class C_Conv_IpAddr : DependencyObject, IValueConverter
     {
         /// <summary>
-        /// Only the first value ever shown is stored; later Convert calls never replace it, so the
-        /// fallback is the initial address.
+        /// The latest address shown or accepted is stored, so the fallback is the last valid
+        /// address.
         /// </summary>
         public IpAddr lastVal = null;    //If we have last valid IP, let's remember it :
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             if (value == null) return "";
-            if (lastVal == null)
-            {
-                lastVal = (IpAddr)value;
-            }
+            lastVal = (IpAddr)value;
 
             return value.ToString();
         }
@@ -212,7 +209,7 @@ namespace IXNEREN.Controls
             string txt = value.ToString();
             try
             {
-                if (IpAddr.IsValidString(txt)) return IpAddr.Parse(txt);
+                if (IpAddr.IsValidString(txt)) return lastVal = IpAddr.Parse(txt);
             }
             catch (Exception ex)
             {
