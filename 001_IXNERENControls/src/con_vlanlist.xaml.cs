@@ -200,7 +200,8 @@ public partial class Con_VLANList : UserControl
     private void X_DataGrid_SelectedItems_Add(int rowIndex)
     {
         var row = GetRowFromIndex(new RowColumnIndex() { RowIndex = rowIndex });
-        X_DataGrid.SelectedItems.Add(row);
+        if (row != null)
+            X_DataGrid.SelectedItems.Add(row);
     }
     private void X_DataGrid_SelectedItems_AddOrRemove(MouseButtonEventArgs e)
     {
@@ -235,7 +236,7 @@ public partial class Con_VLANList : UserControl
             return null;
         return Syncfusion.UI.Xaml.Grid.Helpers.GridHelper.GetRowGenerator(X_DataGrid).Items
             .FirstOrDefault(x => x.RowIndex == rowColumnIndex.RowIndex)
-            .RowData;
+            ?.RowData;
     }
 
     private RowColumnIndex GetRowColumnIndex(MouseButtonEventArgs e)
