@@ -133,6 +133,7 @@ namespace IXNEREN.Projects
                 if (!Equals(value, _ip))
                 {
                     _ip = value;
+                    IsVirtualInvalidate();
                     DoPropertyChanged("Ip");
                     DoPropertyChanged("IpConn");
                     DoPropertyChanged("IpString");
