@@ -428,6 +428,7 @@ namespace IXNEREN.Projects
                 throw new ProjectAlreadyRunningException(TM_Text.AlreadyRunning);
             }
 
+            bool devicesFailed = false;
             try
             {
                 using (StreamReader sr = new StreamReader(FileNamePrj))
@@ -438,7 +439,8 @@ namespace IXNEREN.Projects
                     using (XmlReader reader = XmlReader.Create(sr, rSettings))
                     {
                         // Each read error is swallowed and scanning goes on with the next node, so
-                        // one bad section does not stop the rest from loading.
+                        // one bad section does not stop the rest from loading; a failed device list
+                        // makes Load return false.
                         while (reader.Read())
                         {
                             try
@@ -458,7 +460,16 @@ namespace IXNEREN.Projects
                                     switch (reader.Name)
                                     {
                                         case "Devices":
-                                            LoadDevices(reader.ReadInnerXml());
+                                            bool devicesLoaded = false;
+                                            try
+                                            {
+                                                devicesLoaded = LoadDevices(reader.ReadInnerXml());
+                                            }
+                                            catch (Exception) { }
+                                            if (!devicesLoaded)
+                                            {
+                                                devicesFailed = true;
+                                            }
                                             break;
 
                                         case "TopologyGraphic":
@@ -493,7 +504,7 @@ namespace IXNEREN.Projects
                 return false;
             }
 
-            return true;
+            return !devicesFailed;
         }
 
         public string FileNamePrj
