@@ -94,7 +94,7 @@ namespace IXNEREN.Projects
 
             MyList.Clear();
 
-            if (RootDir == null)
+            if (string.IsNullOrEmpty(RootDir))
             {
                 return;
             }
