@@ -189,6 +189,10 @@ namespace IXNEREN.Projects
                 {
                     DoPropertyChanged("PasswordVal");
                 }
+                else if (_VM is VM_IpVal)
+                {
+                    DoPropertyChanged("IpVal");
+                }
             }
         }
     }
