@@ -137,6 +137,8 @@ namespace IXNEREN.Projects.Config
                     {
                         WorkingCache = LoadCacheFromFile(_device.ConfigFilenameFull);
                         SendToDevice(WorkingCache);
+                        DefaultCache = DownloadCache.Copy();
+                        DefaultCache.CopyFromUpdate(WorkingCache);
                         return true;
                     }
                     catch (Exception ex)
