@@ -193,13 +193,16 @@ namespace IXNEREN.Projects
             TryLoadFile(fname);
         }
         /// <summary>
-        /// The working description wins when present and different; otherwise the description falls
-        /// back to the downloaded one.
+        /// The working description wins when present; otherwise the description falls back to the
+        /// downloaded one.
         /// </summary>
         protected override void RefreshDeviceInfo()
         {
-            if (Dc.Description_working != null && !string.Equals(Device.Description, Dc.Description_working))
-                Device.Description = Dc.Description_working;
+            if (Dc.Description_working != null)
+            {
+                if (!string.Equals(Device.Description, Dc.Description_working))
+                    Device.Description = Dc.Description_working;
+            }
             else if (!string.Equals(Device.Description, Dc.Description_download))
                 Device.Description = Dc.Description_download;
         }
@@ -269,9 +272,9 @@ namespace IXNEREN.Projects
             // Clearing every pending NewValue first means the caches taken after the read hold
             // only device values, not earlier edits.
             RevertChanges(Device.NewConfig);
-            // The returned task is not awaited, so the download cache taken next may not yet
-            // include the values read from the device.
-            Device.NewConfig.Connection.ReadAsync(Device.NewConfig);
+            // Blocks until the read completes, so the download cache taken next includes the
+            // values read from the device.
+            _ = Device.NewConfig.Connection.ReadAsync(Device.NewConfig).Result;
             Dc.UpdateDownloadCache(false);
             var ddcReadFromDevice = Dc.SaveSMLConfigDefault();
             // The cache snapshot taken before the read stays the reference, and the freshly read
@@ -294,9 +297,9 @@ namespace IXNEREN.Projects
             {
                 foreach (var gg in g.Groups)
                     ImportNewValues(d, gg);
-                // The write is not awaited, so the export below may show values from before the
-                // device accepted them.
-                Device.NewConfig.Connection.WriteAsync(Device.NewConfig);
+                // Blocks until the write completes, so the export below shows the values the
+                // device accepted and write errors reach the caller.
+                Device.NewConfig.Connection.WriteAsync(Device.NewConfig).GetAwaiter().GetResult();
 
                 foreach (var gg in g.Groups)
                     ExportNewValues(Device, d, gg);
