@@ -585,9 +585,8 @@ namespace IXNEREN.Projects
 					}
 					else if (pi.PropertyType.Equals(typeof(RemapRow)))
 					{
-						// A RemapRow property ends the whole method, so no property after it in
-						// the order is added to the group.
-						return;
+						// A RemapRow property is skipped and gets no value item.
+						continue;
 					}
 					else if (pi.PropertyType.Equals(typeof(IpAddr)))
 					{
