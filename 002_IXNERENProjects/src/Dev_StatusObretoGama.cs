@@ -220,9 +220,8 @@ namespace IXNEREN.Projects
                 v.Groups.Add(g);
                 return;
             }
-            // This sequence is always empty, so the tabular group built below gets a table item
-            // but no rows.
-            IEnumerable<EntryConfigNewItem> ecs = new EntryConfigNewItem[0];
+            // Each value becomes a row; a table contributes one row per entry.
+            IEnumerable<IKey> ecs = cc.SelectMany(x => x is RWTableItem rt ? rt.Cast<IKey>() : new[] { x });
             // If every value's type is marked ValueDoNotDisplay, no group is created at all.
             if (cc.All(x => x.GetType().GetCustomAttributes(typeof(ValueDoNotDisplayAttribute), true).Length > 0)) return;
             var gt = new VM_Val_Group();
@@ -597,7 +596,7 @@ namespace IXNEREN.Projects
                         BindingLabelAttribute blAtt = pi.GetCustomAttributes(typeof(BindingLabelAttribute), true).OfType<BindingLabelAttribute>().FirstOrDefault();
 
                         // With a DisplayType attribute only the combo box is handled; any other
-                        // required type leaves ItemVm null and the later event hookup fails.
+                        // required type is skipped.
                         if (vs.RequiredType == typeof(VM_ComboBoxVal))
                         {
                             var labelType = blAtt?.InterfaceLabel;
@@ -631,6 +630,8 @@ namespace IXNEREN.Projects
                                 }
                             }
                         }
+                        else
+                            continue;
                     }
                     else
                     {
