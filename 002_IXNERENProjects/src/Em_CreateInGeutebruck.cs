@@ -154,9 +154,9 @@ namespace IXNEREN.Projects
             {
                 Em_TreeItem trlist = new Em_TreeItem();
                 tim.SubItems.Add(trlist);
-                // Every event leaf gets the same code. The index i appears only in the label, so
-                // the leaves can't be told apart by their Bytes.
-                b880Sub.Val = 0;
+                // Each event leaf carries its index i in bits 7-0, so the leaves can be told apart
+                // by their Bytes.
+                b880Sub.Val = i;
                 byte[] bblist = b880Sub.GetBytes();
                 Em_Byte4.OrBytes(bblist, bb);
                 trlist.Bytes = bblist;
