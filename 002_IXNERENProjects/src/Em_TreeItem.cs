@@ -82,7 +82,7 @@ namespace IXNEREN.Projects
                 // displayed text does not nest the suffix.
                 if (_DescLabel != null)
                 {
-                    string suffix = string.Format("[{0}]", DescPrefix);
+                    string suffix = string.Format(" [{0}]", DescPrefix);
                     if (_Desc.EndsWith(suffix))
                     {
                         _DescLabel.Text = _Desc.Substring(0, _Desc.Length - suffix.Length);
