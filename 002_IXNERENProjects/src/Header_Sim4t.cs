@@ -275,7 +275,13 @@ namespace IXNEREN.Projects
         {
             var fSrc = new CryptoStream(src, CryptEngine.CreateDecryptor(), CryptoStreamMode.Read);
             byte[] buff = new byte[DataLength];
-            fSrc.Read(buff, 0, buff.Length);
+            int fRead = 0;
+            while (fRead < buff.Length)
+            {
+                int n = fSrc.Read(buff, fRead, buff.Length - fRead);
+                if (n <= 0) break;
+                fRead += n;
+            }
             fSrc.Close();
             dst.Write(buff, 0, buff.Length);
 
