@@ -125,6 +125,9 @@ namespace IXNEREN.Projects
                             // line is only read as a section again if it contains brackets.
                             while ((line = stream.ReadLine()) != null && !string.IsNullOrWhiteSpace(line))
                             {
+                                if (line.StartsWith("#"))
+                                    continue;
+
                                 if (line.Contains("[") && line.Contains("]"))
                                 {
                                     nextSection = true;
