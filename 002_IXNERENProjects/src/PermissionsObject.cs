@@ -28,6 +28,7 @@ namespace IXNEREN.Projects
                 // A null value leaves the old key in place, but a change is still raised.
                 if (value != null)
                 {
+                    _isCalculated = false;
                     // A key such as "Speed[2]" is stored as "Speed"; both brackets must be present
                     // or it is kept whole.
                     int pos1 = value.IndexOf('[');
