@@ -68,8 +68,8 @@ namespace IXNEREN.Projects
             broadcast_bw?.Dispose();
 
             // Devices already in the list are read again as plain (non-boot) devices before the
-            // new broadcast. ToArray takes a snapshot because each re-read adds a new entry to the
-            // same collection.
+            // new broadcast. ToArray takes a snapshot because each re-read replaces the entry for
+            // its IP in the same collection.
             foreach (Cfg_DeviceIxnerenFound cfg in FoudedDevices.ToArray())
             {
                 EthIxnerenConnection_DeviceFound(cfg.Ip, -1, false);
@@ -229,8 +229,17 @@ namespace IXNEREN.Projects
             {
                 device.FwVerDeviceString = device.IxnerenVersion.ToString();
             }
-            // The Add call runs on this read thread, not on the dispatcher.
-            FoudedDevices.Add(device);
+            // The list is changed on the dispatcher that owns it, before the read starts; an entry
+            // for the same IP is replaced.
+            searchTimeout.Dispatcher.Invoke(new Action(() =>
+            {
+                Cfg_DeviceIxnerenFound old = FoudedDevices.FirstOrDefault(d => ip.Equals(d.Ip));
+                if (old != null)
+                {
+                    FoudedDevices.Remove(old);
+                }
+                FoudedDevices.Add(device);
+            }));
 
             List<Task<Cfg_DeviceIxnerenFound>> result = new List<Task<Cfg_DeviceIxnerenFound>>
             {
