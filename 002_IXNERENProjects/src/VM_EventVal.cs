@@ -243,7 +243,7 @@ namespace IXNEREN.Projects
                 Em_TreeItem ti2 = ti.SubItems[j];
                 C_Ev_Item cei2 = new C_Ev_Item();
                 // Handlers are added on every rebuild and never removed, and ceii keeps growing;
-                // the first match by Tag wins.
+                // every match by Tag is relabelled.
                 ti2.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(si_PropertyChanged);
                 cei2.Label = ti2.Desc;
                 cei2.IsButtonEnabled = ti2.Cfg != null;
@@ -262,9 +262,9 @@ namespace IXNEREN.Projects
             if (e.PropertyName.Equals("Desc"))
             {
                 if (!(sender is Em_TreeItem)) return;
-                C_Ev_Item cei = ceii.Where(w => w.Tag == sender).FirstOrDefault();
                 Em_TreeItem ti = (Em_TreeItem)sender;
-                cei.Label = ti.Desc;
+                foreach (C_Ev_Item cei in ceii.Where(w => w.Tag == sender))
+                    cei.Label = ti.Desc;
                 InString = GetString(Inp);
                 OutString = GetString(Outp);
             }
