@@ -211,12 +211,19 @@ namespace IXNEREN.Projects
         }
 
         /// <summary>
-        /// A change inside the watched row goes through ConvertIntToCombo, not the reverse, and it
-        /// does not check blockVm.
+        /// A change inside the watched row goes through ConvertComboToInt, not the reverse, and it
+        /// checks blockVm.
         /// </summary>
         private void r_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            ConvertIntToCombo();
+            if (blockVm)
+            {
+                return;
+            }
+
+            blockVm = true;
+            ConvertComboToInt();
+            blockVm = false;
         }
 
         private ObservableCollection<Cfg_DeviceMios> _Mioses;
