@@ -108,9 +108,9 @@ namespace IXNEREN.Translates
             if (warningTranslateKey == null)
                 return string.Empty;
 
-            // Looks up with CurrentCulture, not the UI culture set by SetLanguageDefault; a
+            // Looks up with the UI culture set by SetLanguageDefault; a
             // missing key yields an empty string.
-            return TM_Text.ResourceManager.GetString(warningTranslateKey, CultureInfo.CurrentCulture) ?? string.Empty;
+            return TM_Text.ResourceManager.GetString(warningTranslateKey, CultureInfo.CurrentUICulture) ?? string.Empty;
 
         }
     }
