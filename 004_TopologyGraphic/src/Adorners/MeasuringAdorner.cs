@@ -21,8 +21,8 @@ namespace TopologyGraphic.Adorners
     public class MeasuringAdorner : Adorner
     {
         /// <summary>
-        /// Keys pair a register address with an access code. Every key a device reports must have
-        /// an entry here, or the text lookup throws for that line.
+        /// Keys pair a register address with an access code. A key without an entry is labelled
+        /// with the key itself.
         /// </summary>
         private static readonly Dictionary<KeyValuePair<int, int>, string> LABELS = new Dictionary<KeyValuePair<int, int>, string>()
         {
@@ -136,8 +136,8 @@ namespace TopologyGraphic.Adorners
         private FormattedText GetFormattedText()
         {
             var textToWrite = new StringBuilder();
-            textToWrite.AppendLine(string.Format("{0}: {1}",TM_Text.Product,((AdornedElement as Node).Tag as Cfg_BlockDev).Device.Product));
-            textToWrite.AppendLine(string.Format("{0}: {1}",TM_Text.Description,((AdornedElement as Node).Tag as Cfg_BlockDev).Device.Description));
+            textToWrite.AppendLine(string.Format("{0}: {1}",TM_Text.Product,((AdornedElement as Node)?.Tag as Cfg_BlockDev)?.Device?.Product));
+            textToWrite.AppendLine(string.Format("{0}: {1}",TM_Text.Description,((AdornedElement as Node)?.Tag as Cfg_BlockDev)?.Device?.Description));
             
             foreach (KeyValuePair<KeyValuePair<int, int>, Object> data in MeasuredData)
             {
@@ -146,6 +146,7 @@ namespace TopologyGraphic.Adorners
                     bool dataWasChanged = false;
                     string result = "offline";
                     string unit = UNITS.ContainsKey(data.Key) ? UNITS[data.Key] : "";
+                    string label = LABELS.ContainsKey(data.Key) ? LABELS[data.Key] : data.Key.ToString();
                     if(MeasuredData[data.Key] != null)
                     {
                         if (ChangedData.Contains(data.Key))
@@ -175,16 +176,16 @@ namespace TopologyGraphic.Adorners
                     }
                     if (dataWasChanged)
                     {
-                        textToWrite.AppendLine("<b>" + LABELS[data.Key] + ": " + result + "</b>");
+                        textToWrite.AppendLine("<b>" + label + ": " + result + "</b>");
                     }
                     else
                     {
-                        textToWrite.AppendLine(LABELS[data.Key] + ": " + result);
+                        textToWrite.AppendLine(label + ": " + result);
                     }
                 }
                 catch(Exception ex)
                 {
-                    Debugger.Break();
+                    Debug.WriteLine(ex);
                 }
                 
             }
