@@ -208,7 +208,7 @@ namespace TopologyGraphic.Controls
                 port.Name = item.Label;
                 newDevGrafic.Ports.Add(port);
             }
-            newDevGrafic.SaveXml(@"C:\Users\jdoe\Desktop\test.xml");
+            newDevGrafic.SaveXml(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "test.xml"));
         }
 
         public bool IsEditable
@@ -231,10 +231,23 @@ namespace TopologyGraphic.Controls
             }
         }
 
+        private static bool ContainsPortKey(string name, string key)
+        {
+            int idx = name.IndexOf(key, StringComparison.Ordinal);
+            while (idx >= 0)
+            {
+                int end = idx + key.Length;
+                if (end >= name.Length || !char.IsDigit(name[end]))
+                    return true;
+                idx = name.IndexOf(key, idx + 1, StringComparison.Ordinal);
+            }
+            return false;
+        }
+
         /// <summary>
         /// Drives PoE LEDs. An LED belongs to a port when its lower-cased name contains both "poe"
-        /// and the port key. This is a substring match, so a key like "P1" also matches LEDs named
-        /// after "P10".
+        /// and the port key. The key must not be followed by a digit, so a key like "P1" does not
+        /// match LEDs named after "P10".
         /// </summary>
         private void Con_DeviceDetail_UpdatePoELed(DeviceDetailCmdArgs e)
         {
@@ -247,7 +260,7 @@ namespace TopologyGraphic.Controls
                         try
                         {
                             PoeStatus st = port.Value.PoeStatus;
-                            IEnumerable<LED> ledPoE = _device.LEDS.Where(x => x.Name.ToLower().Contains("poe") && x.Name.ToLower().Contains(port.Key.ToLower()));
+                            IEnumerable<LED> ledPoE = _device.LEDS.Where(x => x.Name.ToLower().Contains("poe") && ContainsPortKey(x.Name.ToLower(), port.Key.ToLower()));
                             // With a single PoE LED, the meaning depends on the device's flashing
                             // mode. In SemiNegative mode the LED is lit when PoE is not up. In
                             // SemiPositive mode it is lit when PoE is up. Otherwise only the
