@@ -79,12 +79,16 @@ namespace TopologyGraphic.Core.Device
         }
 
         /// <summary>
-        /// The loaded result is discarded; this instance keeps its defaults, and SupplyToolTip gets
-        /// no content on this path.
+        /// Takes the panel, ports, connectors and LEDs from the loaded file.
         /// </summary>
-        public DeviceGraphic(string xmlFile)
+        public DeviceGraphic(string xmlFile) : this()
         {
-            LoadXmlFile(xmlFile);
+            DeviceGraphic loaded = LoadXmlFile(xmlFile);
+            Frontpanel = loaded.Frontpanel;
+            Ports = loaded.Ports;
+            Connectors = loaded.Connectors;
+            LEDS = loaded.LEDS;
+            _isEditable = loaded._isEditable;
         }
 
         #endregion
@@ -107,7 +111,7 @@ namespace TopologyGraphic.Core.Device
         {
             try
             {
-                using (System.IO.FileStream stream = new System.IO.FileStream(xmlFile, System.IO.FileMode.Open))
+                using (System.IO.FileStream stream = new System.IO.FileStream(xmlFile, System.IO.FileMode.Open, System.IO.FileAccess.Read))
                 {
                     XmlSerializer s = new XmlSerializer(typeof(DeviceGraphic));
                     return (DeviceGraphic)s.Deserialize(stream);
