@@ -20,7 +20,7 @@ namespace TopologyGraphic.Core.Device.Items
 
         /// <summary>
         /// Setting Type picks the image for that type only; a later Link change overwrites it with
-        /// a combo image whatever the type is.
+        /// the image of that link state for the current type.
         /// </summary>
         public override PortType Type
         {
@@ -50,16 +50,17 @@ namespace TopologyGraphic.Core.Device.Items
             set
             {
                 _link = value;
+                string prefix = _type == PortType.SFPOptic ? "OPT" : "combo";
                 switch (value)
                 {
                     case LinkStatus.LinkUp:
-                        ImageUri = new Uri("pack://application:,,,/TopologyGraphic;component/Images/Png/combo-OK.png");
+                        ImageUri = new Uri("pack://application:,,,/TopologyGraphic;component/Images/Png/" + prefix + "-OK.png");
                         break;
                     case LinkStatus.LinkDown:
-                        ImageUri = new Uri("pack://application:,,,/TopologyGraphic;component/Images/Png/combo-non_active.png");
+                        ImageUri = new Uri("pack://application:,,,/TopologyGraphic;component/Images/Png/" + prefix + "-non_active.png");
                         break;
                                case LinkStatus.Unknown:
-                        ImageUri = new Uri("pack://application:,,,/TopologyGraphic;component/Images/Png/combo-non_active.png");
+                        ImageUri = new Uri("pack://application:,,,/TopologyGraphic;component/Images/Png/" + prefix + "-non_active.png");
                         break;
                 }
             }
