@@ -400,10 +400,14 @@ namespace TopologyGraphic.Core.Device.Items
             set
             {
                 // The comparison uses the sequence's Equals, so assigning an equal sequence of the
-                // same type and intervals is ignored and the one already running is kept.
+                // same type and intervals is ignored (and stopped) and the one already running is
+                // kept.
                 if (!object.Equals(value, _blickingSequence))
                 {
                     UnhookBlickingEvents();
+
+                    if (_blickingSequence != null)
+                        _blickingSequence.Stop();
 
                     _blickingSequence = value;
 
@@ -412,6 +416,8 @@ namespace TopologyGraphic.Core.Device.Items
                     if (State == LedState.Blicking && _blickingSequence != null)
                         _blickingSequence.Start();
                 }
+                else if (value != null && !object.ReferenceEquals(value, _blickingSequence))
+                    value.Stop();
             }
         }
     }
