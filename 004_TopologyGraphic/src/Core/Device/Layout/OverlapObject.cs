@@ -76,6 +76,18 @@ namespace TopologyGraphic.Core.Device.Layout
                         result.overlappedList.Add(node);
                         result.BottomOverlap = true;
                     }
+
+                    if (testedNode.OffsetX <= node.OffsetX &&
+                        testedNode.OffsetX + testedNode.Width >= node.OffsetX + node.Width &&
+                        testedNode.OffsetY <= node.OffsetY &&
+                        testedNode.OffsetY + testedNode.Height >= node.OffsetY + node.Height)
+                    {
+                        result.overlappedList.Add(node);
+                        result.LeftOverlap = true;
+                        result.RightOverlap = true;
+                        result.TopOverlap = true;
+                        result.BottomOverlap = true;
+                    }
                 }
             }
 
