@@ -103,6 +103,7 @@ namespace TopologyGraphic.Core.Device.Layout
                     // get measured and have actual sizes for the layout.
                     diagramModel.Nodes.Add(children);
                     children.InvalidateMeasure();
+                    children.UpdateLayout();
                 }
             }
         }
