@@ -321,8 +321,7 @@ namespace TopologyGraphic.Core.Device.Items
                         {
                             if (PortNamesView.Count > 1)
                             {
-                                PortNamesView.RemoveAt(0);
-                                (sender as ComboBox).SelectedItem = null;
+                                (sender as ComboBox).SelectedItem = e.RemovedItems.Count > 0 ? e.RemovedItems[0] : null;
                             }
                             else
                                 (sender as ComboBox).SelectedItem = null;
