@@ -908,7 +908,7 @@ namespace TopologyGraphic.Core
         #region DND EVENTS
         protected void Diagram_DragOver(object sender, DragEventArgs e)
         {
-            // The effect starts as None, and nothing in this handler ever sets another value.
+            // The effect starts as None and becomes Move only for a device that is not a slave.
             e.Effects = DragDropEffects.None;
 
             if (e.Data.GetDataPresent(typeof(ObservableCollection<object>)))
@@ -920,6 +920,11 @@ namespace TopologyGraphic.Core
                 if (device == null || device.Value is IDeviceSlave)
                 {
                     e.Effects = DragDropEffects.None;
+                    e.Handled = true;
+                }
+                else
+                {
+                    e.Effects = DragDropEffects.Move;
                     e.Handled = true;
                 }
             }
@@ -1249,10 +1254,9 @@ namespace TopologyGraphic.Core
                         node = (Node)connector.HeadNode;
 
                         // For the head end, the fixed point is the tail port's reference point
-                        // whenever the head port is a IxnerenConnectionPort, which case 0 has
-                        // already required, so the tail decorator position is never taken here;
-                        // the cast also assumes the tail port is a IxnerenConnectionPort.
-                        fixPosition = connector.ConnectionHeadPort is IxnerenConnectionPort ? ((IxnerenConnectionPort)connector.ConnectionTailPort).PositionReferencePoint : connector.TailDecoratorPosition;
+                        // when the tail port is a IxnerenConnectionPort; otherwise the tail
+                        // decorator position is taken.
+                        fixPosition = connector.ConnectionTailPort is IxnerenConnectionPort ? ((IxnerenConnectionPort)connector.ConnectionTailPort).PositionReferencePoint : connector.TailDecoratorPosition;
                         break;
                     case 1:
                         if (connector.ConnectionTailPort == null || !(connector.ConnectionTailPort is IxnerenConnectionPort)) continue;
