@@ -235,11 +235,11 @@ namespace TopologyGraphic.Core.Slaves
                         try
                         {
                         // Checks head first, then tail; a node whose Tag is not a Cfg_BlockDevMini
-                        // throws here and leaves masterCon false.
+                        // is skipped.
                         for (int i = 0; i < 2; i++)
                         {
                             Node node = i == 0 ? head : tail;
-                            if (node != null &&
+                            if (node != null && node.Tag is Cfg_BlockDevMini &&
                                ((node.Tag as Cfg_BlockDevMini).Device.Equals((Graphic as MiosGraphic).MasterDevice)))
                             {
                                 masterCon = true;
