@@ -48,7 +48,7 @@ namespace TopologyGraphic.Core.Topology {
 
             // Circle centre sits at radius + 200 on both axes, keeping the whole ring at positive
             // coordinates; radius 200 gives centre (400, 400).
-            System.Drawing.Point center = new System.Drawing.Point(Convert.ToInt32(_radius) + 200);
+            System.Drawing.Point center = new System.Drawing.Point(Convert.ToInt32(_radius) + 200, Convert.ToInt32(_radius) + 200);
             //Souradnice na circle
             double x = (double)(_radius * Math.Cos(deviceNode.Azimut));
             double y = (double)(_radius * Math.Sin(deviceNode.Azimut));
@@ -447,7 +447,9 @@ namespace TopologyGraphic.Core.Topology {
                         }
                     }
                     if (res == true) {
-                        _prevDragColor = lineConnector.LineStyle.Stroke;
+                        if (e.RoutedEvent == UIElement.DragEnterEvent) {
+                            _prevDragColor = lineConnector.LineStyle.Stroke;
+                        }
                         lineConnector.LineStyle.Stroke =
                             lineConnector.HeadDecoratorStyle.Stroke =
                             lineConnector.TailDecoratorStyle.Stroke = Brushes.Red;
