@@ -25,15 +25,17 @@ namespace TopologyGraphic.ExtSyncfusion
         private List<Type> level_B = new List<Type>();
         private List<Type> level_C = new List<Type>();
         /// <summary>
-        /// Filled by GetLevel with Add, so it is never cleared; laying out the same node twice
-        /// throws on the duplicate key.
+        /// Filled by GetLevel with Add; cleared by AssignNodeLevel before each run.
         /// </summary>
         private Dictionary<IShape, int> _nodeLevels = new Dictionary<IShape, int>();
         /// <summary>
-        /// Edges taken out before layout and put back by InsertLoops; it is never cleared, so edges
-        /// from earlier runs are added again.
+        /// Edges taken out before layout and put back by InsertLoops, which then clears it.
         /// </summary>
         private List<ConnectorBase> _removedEdges = new List<ConnectorBase>();
+        /// <summary>
+        /// Hidden edges to the virtual center, added for one layout run and taken out by InsertLoops.
+        /// </summary>
+        private List<ConnectorBase> _centerEdges = new List<ConnectorBase>();
 
         #endregion Fields
 
@@ -144,6 +146,7 @@ namespace TopologyGraphic.ExtSyncfusion
         private void AssignNodeLevel()
         {
             if (_model == null) return;
+            _nodeLevels.Clear();
             foreach (Node node in _model.Nodes)
             {
                 int level = GetLevel(node);
@@ -279,6 +282,12 @@ namespace TopologyGraphic.ExtSyncfusion
             {
                 _model.Connections.Add(connectorBase);
             }
+            _removedEdges.Clear();
+            foreach (ConnectorBase connectorBase in _centerEdges)
+            {
+                _model.Connections.Remove(connectorBase);
+            }
+            _centerEdges.Clear();
         }
 
         private void ConnectToCenter()
@@ -313,10 +322,14 @@ namespace TopologyGraphic.ExtSyncfusion
                     foreach (KeyValuePair<IShape, int> childs in selectedNodes)
                     {
                         var child = childs.Key;
-                        // These connectors are never added to the model.
+                        // Hidden connectors link the virtual center to each node on this level
+                        // for the layout run only.
                         LineConnector con = new LineConnector();
                         con.HeadNode = _virtualCenterNode;
                         con.TailNode = child;
+                        con.Visibility = Visibility.Collapsed;
+                        _model.Connections.Add(con);
+                        _centerEdges.Add(con);
                     }
                     break;
                 }
