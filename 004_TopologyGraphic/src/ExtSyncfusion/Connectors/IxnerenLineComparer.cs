@@ -28,7 +28,7 @@ namespace TopologyGraphic.ExtSyncfusion.Connectors
                     case 1: { nodeA = y.TailNode; nodeB = y.HeadNode; portA = y.TailPort; portB = y.HeadPort; } break;
                 }
 
-                if (x.HeadNode.Equals(nodeA) && x.TailNode.Equals(nodeB))
+                if (Object.Equals(x.HeadNode, nodeA) && Object.Equals(x.TailNode, nodeB))
                 {
                     // A port set on x must match exactly; an empty port on x matches only an empty
                     // or null port on y.
