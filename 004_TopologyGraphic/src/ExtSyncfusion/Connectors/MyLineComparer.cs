@@ -12,8 +12,8 @@ namespace TopologyGraphic.ExtSyncfusion.Connectors
         {
             if (Object.ReferenceEquals(x, null) || Object.ReferenceEquals(y, null))
             { return false; }
-            if ((x.HeadNode.Equals(y.HeadNode) && x.TailNode.Equals(y.TailNode)) ||
-                (x.HeadNode.Equals(y.TailNode) && x.TailNode.Equals(y.HeadNode)))
+            if ((Object.Equals(x.HeadNode, y.HeadNode) && Object.Equals(x.TailNode, y.TailNode)) ||
+                (Object.Equals(x.HeadNode, y.TailNode) && Object.Equals(x.TailNode, y.HeadNode)))
             {
 
                 return true;
