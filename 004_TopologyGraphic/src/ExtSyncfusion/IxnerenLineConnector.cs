@@ -232,6 +232,8 @@ namespace TopologyGraphic.ExtSyncfusion {
                     this.PrimaryLine.LabelFontWeight = FontWeights.Bold;
                     this.PrimaryLine.LabelTemplate = null;
                     this.PrimaryLine.Label = _label;
+                    this.PrimaryLine.ThisPort = value;
+                    this.SecondaryLine.OpositePort = value;
                     this.PrimaryLine.LabelHorizontalAlignment = HorizontalAlignment.Center;
                 }
                 this.PrimaryLine.UpdateLayout();
@@ -262,6 +264,8 @@ namespace TopologyGraphic.ExtSyncfusion {
                     // With port labels hidden, the secondary line shows nothing. The link name
                     // appears only on the primary line.
                     this.SecondaryLine.Label = null;
+                    this.PrimaryLine.OpositePort = value;
+                    this.SecondaryLine.ThisPort = value;
                     this.SecondaryLine.LabelTemplate = null;
                 }
                 this.SecondaryLine.UpdateLayout();
@@ -441,10 +445,10 @@ namespace TopologyGraphic.ExtSyncfusion {
         }
         /// <summary> Event selekcji portów </summary>
         private void Port_SelectionChanged(object sender, SelectionChangedEventArgs e) {
-            // Exactly one removed and one added item means the user changed the choice. Any other
-            // shape, such as the initial selection with nothing removed, clears the diagram's
-            // selection list instead.
-            if (e.RemovedItems.Count == 1) {
+            // One added item, with one removed or with the combo already loaded, means the user
+            // changed the choice. Any other shape, such as the initial selection with nothing
+            // removed, clears the diagram's selection list instead.
+            if (e.RemovedItems.Count == 1 || (sender as ComboBox)?.IsLoaded == true) {
                 if (e.AddedItems.Count == 1) {
                     // "..." opens a text dialog near the mouse (offset by 50 units). Whatever text
                     // it holds after closing becomes the port name.
