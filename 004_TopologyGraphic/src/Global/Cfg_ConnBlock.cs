@@ -155,20 +155,13 @@ namespace TopologyGraphic.Global
                 return false;
         }
         /// <summary>
-        /// XOR makes the hash independent of direction, so a swapped copy hashes the same as its
-        /// original. Empty and null ports both add nothing, which matches CompareTo ignoring ports
-        /// on ring lines.
+        /// CompareTo lets a device end match a ring holding that device and ignores ports whenever
+        /// a ring is involved, so neither blocks nor ports can feed the hash; all lines share one
+        /// hash and EqualsSimple decides.
         /// </summary>
         protected int GetHashCodeSimple()
         {
-            int hash = 0;
-            if (BlockHead != null)
-                hash ^= BlockHead.GetHashCodeSimple();
-            if (BlockTail != null)
-                hash ^= BlockTail.GetHashCodeSimple();
-            if (PortHead != "" && PortHead != null) hash ^= PortHead.GetHashCode();
-            if (PortTail != "" && PortTail != null) hash ^= PortTail.GetHashCode();
-            return hash;
+            return 0;
         }
         /// <summary>
         /// Returns a new comparer on every call.
