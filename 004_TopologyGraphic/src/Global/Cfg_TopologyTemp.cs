@@ -70,17 +70,17 @@ namespace TopologyGraphic.Global
                     //nove zarizeni v connectu
                     Blocks.Add(x);
                 }
-                else if(x is Cfg_BlockVirtualDev)
+                else if(block is Cfg_BlockVirtualDev)
                 {
-                    // A virtual block from the second topology replaces the matching block held
+                    // A block from the second topology replaces the matching virtual block held
                     // here.
                     Blocks.Remove(block);//zde je v blocku virtualni, odstranime puvodni a nahradime blockem z connection
                     Blocks.Add(x);
                 }
                 else
                 {
-                    // A physical block in the second topology whose device is already here stays
-                    // here and is dropped from the second collection.
+                    // A physical block held here for the same device stays here and the matching
+                    // block is dropped from the second collection.
                     second.Blocks.Remove(x);//zde je fyz. device, ktere je na druhe strane virtualni - zustane tedy zde a odstranime v druhe kolekci
                 }
 
