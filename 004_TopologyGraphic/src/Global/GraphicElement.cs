@@ -1000,9 +1000,9 @@ namespace TopologyGraphic.Global
         {
             foreach (Cfg_Block block in blockForRemove)
             {
-                // Each matching item is removed from the collection while the same collection is
-                // being enumerated.
-                foreach (OtherTreeViewItemModel<Cfg_Block> node in treeViewModel.Where(item => item.Value != null && item.Value.Equals(block)))
+                // Matching items are collected into a list first, then each is removed from the
+                // collection.
+                foreach (OtherTreeViewItemModel<Cfg_Block> node in treeViewModel.Where(item => item.Value != null && item.Value.Equals(block)).ToList())
                 {
                     treeViewModel.Remove(node);
                 }
