@@ -286,7 +286,11 @@ namespace TopologyGraphic.Global
                 // При интерактивном редактировании при удалении соединения почему-то не чистился список "NewConnsXML"
                 // Если убрать все связи, то чистим сразу
                 // При редактировании через XML такой проблемы нет и "NewConnsXML" чиститься
-                if (Conns.Count() == 0)
+                if (ReferenceEquals(sender, NewConns))
+                {
+                    if (NewConns.Count() == 0) _newConnsXML.Clear();
+                }
+                else if (Conns.Count() == 0)
                 {
                     _connsXML.Clear();
                 }
@@ -310,12 +314,13 @@ namespace TopologyGraphic.Global
                 {
                     foreach (var block in e.NewItems.OfType<Cfg_BlockDevTemp>())
                     {
-                        // A temporary device block is dropped when the list already holds a
-                        // temporary block whose Device equals the added block.
-                        if (source.OfType<Cfg_BlockDevTemp>().Any(x => object.Equals(x.Device, block)))
+                        // A temporary device block is dropped when the list already holds another
+                        // temporary block with the same Device. The list cannot change while it
+                        // raises this event to several handlers, so the drop is queued.
+                        if (source.OfType<Cfg_BlockDevTemp>().Any(x => !ReferenceEquals(x, block) && object.Equals(x.Device, block.Device)))
                         {
                             //если уже есть устройство то удалим его
-                            source.Remove(block);
+                            System.Windows.Threading.Dispatcher.CurrentDispatcher.BeginInvoke(new Action(() => source.Remove(block)));
                         }
                     }
                 }
@@ -327,7 +332,11 @@ namespace TopologyGraphic.Global
                 // Если убрать все блоки, то чистим сразу
                 // При редактировании через XML такой проблемы нет и "NewBlocksXML" чиститься
 
-                if (Blocks.Count() == 0)
+                if (ReferenceEquals(sender, NewBlocks))
+                {
+                    if (NewBlocks.Count() == 0) _newBlocksXML.Clear();
+                }
+                else if (Blocks.Count() == 0)
                 {
                     _blocksXML.Clear();
                 }
@@ -413,8 +422,8 @@ namespace TopologyGraphic.Global
             int hashCode = 0;
             foreach (var block in Blocks)
             {
-                // The score depends only on block kinds and the link count, so objects that
-                // EqualsSimple finds equal by device or ring can still get different hash codes.
+                // The score depends only on block kinds and the link count; kinds that compare
+                // by device or ring override this method.
                 if (block is Cfg_BlockDevMini)
                     hashCode += 5;
                 else if (block is Cfg_BlockDevMini)
@@ -520,6 +529,11 @@ namespace TopologyGraphic.Global
                 return true;
             else return false;
         }
+
+        protected override int GetHashCodeSimple()
+        {
+            return Device != null ? Device.GetHashCode() : 0;
+        }
     }
     /// <summary>
     /// Логическая топология кольцевых связей
@@ -547,6 +561,11 @@ namespace TopologyGraphic.Global
                 (obj as Cfg_TopologyMiddle).Version.Equals(Version))
                 return true;
             else return false;
+        }
+
+        protected override int GetHashCodeSimple()
+        {
+            return RingID.GetHashCode() ^ Version.GetHashCode();
         }
 
         public override string ToString()
@@ -649,6 +668,11 @@ namespace TopologyGraphic.Global
                 (obj as Cfg_TopologySlaves).BusType == BusType)
                 return true;
             else return false;
+        }
+
+        protected override int GetHashCodeSimple()
+        {
+            return (Device != null ? Device.GetHashCode() : 0) ^ BusType.GetHashCode();
         }
 
         [XmlIgnore]
