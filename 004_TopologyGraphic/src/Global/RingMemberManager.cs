@@ -73,6 +73,8 @@ namespace TopologyGraphic.Global
                 RemoveConnectionsFromRingTopology(e);
 
                 RemoveBlockFromRingTopology(e);
+
+                RemoveRingBlockFromOtherRings(e);
             }
 
         }
@@ -143,6 +145,32 @@ namespace TopologyGraphic.Global
                 foreach (Cfg_ConnBlock conn in topology.Conns.Where(x => (x.BlockHead is Cfg_BlockDevMini && object.Equals((x.BlockHead as Cfg_BlockDev).Device, e.Member.Device)) || (x.BlockTail is Cfg_BlockDevMini && object.Equals((x.BlockTail as Cfg_BlockDev).Device, e.Member.Device))).ToArray())
                 {
                     topology.TopologyManager.RemoveConnection(conn, true);
+                }
+            }
+        }
+
+        void RemoveRingBlockFromOtherRings(RingMemberEventArgs e)
+        {
+            Cfg_TopologyMiddle leftTopology = Model.Instance.AddRing(e.Protocol)?.Topology;
+            if (leftTopology == null)
+            {
+                return;
+            }
+            foreach (var protocol in (e.Member as MultiRingMember).Rings.ToArray())
+            {
+                Cfg_TopologyMiddle topology = Model.Instance.AddRing(protocol)?.Topology;
+                if (topology == null || topology == leftTopology)
+                {
+                    continue;
+                }
+                foreach (Cfg_BlockRing blockR in topology.Blocks.OfType<Cfg_BlockRing>().Where(x => x.Topology == leftTopology).ToArray())
+                {
+                    // Only this member's link goes; the ring block goes with its last link.
+                    foreach (Cfg_ConnBlock conn in topology.Conns.Where(x => (x.BlockHead == blockR || x.BlockTail == blockR) &&
+                        new[] { x.BlockHead, x.BlockTail }.OfType<Cfg_BlockDevMini>().Any(b => object.Equals(b.Device, e.Member.Device))).ToArray())
+                    {
+                        topology.TopologyManager.RemoveConnection(conn, true);
+                    }
                 }
             }
         }
