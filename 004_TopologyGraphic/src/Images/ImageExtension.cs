@@ -53,7 +53,7 @@ namespace TopologyGraphic.Images
 
                     // Uživatel si zvolil vlastní obrazek
                     if (Uri.IsWellFormedUriString(userImage.ImagePath, UriKind.RelativeOrAbsolute))
-                        return new Uri(userImage.ImagePath);
+                        return new Uri(userImage.ImagePath, UriKind.RelativeOrAbsolute);
 
                     // SubProduct
                     if (param is ProductType)
