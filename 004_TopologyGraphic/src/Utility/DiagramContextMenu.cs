@@ -264,7 +264,11 @@ internal static class DiagramContextMenu
 		newDeviceWindow.ShowDialog();
 		// Only IP devices can be attached as neighbors, and they are added with an empty port
 		// string.
-		if (newDeviceWindow.LastAddedDevice != null && newDeviceWindow.LastAddedDevice is IDeviceIP)
+		if (newDeviceWindow.LastAddedDevice == null)
+		{
+			return;
+		}
+		if (newDeviceWindow.LastAddedDevice is IDeviceIP)
 		{
 			conDeviceDetail.AddNeighborDevice(node.Label, newDeviceWindow.LastAddedDevice, "");
 			return;
@@ -556,8 +560,12 @@ internal static class DiagramContextMenu
 			Form_Text form_Text = new Form_Text(topology.Label, TM_Text.Rename);
 			form_Text.AutoSelectText = true;
 			((Window)form_Text).ShowDialog();
-			// The dialog text is written back to the label, and the rename event is then raised
-			// with that topology.
+			if (!form_Text.IsOkClosed)
+			{
+				return;
+			}
+			// When confirmed, the dialog text is written back to the label, and the rename event
+			// is then raised with that topology.
 			topology.Label = form_Text.Text;
 			BlockClickEventArgs blockClickEventArgs = new BlockClickEventArgs();
 			blockClickEventArgs.Action = DiagramContextMenuAction.RenameTopology;
