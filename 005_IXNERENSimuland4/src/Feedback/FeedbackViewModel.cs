@@ -89,6 +89,7 @@ namespace IXNEREN.Simuland4.Feedback
       // an exception to report, or a banked crash file from a previous run. For "Send feedback" or a
       // recoverable error, the user may ADD a previously-crashed stack to the report.
       bool isCrashReport = exception != null;
+      _sendCrashReport = isCrashReport;
       // Computed once. A crash file that appears after the window opens is not offered, and one
       // deleted later is still offered.
       CrashDataAvailable = isCrashReport || CrashFileExists();
