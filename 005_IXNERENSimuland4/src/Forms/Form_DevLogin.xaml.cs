@@ -55,8 +55,9 @@ namespace IXNEREN.Simuland4.Forms
           default: dev.VM.Protocol = E_Protocol.Pgm; break;
         }
         formResult = dev.ShowDialog();
-        // Auth is replaced with defaults and then filled with the entered values whatever the
-        // dialog result was, so Cancel also overwrites the stored login.
+        if (formResult != true) return;
+        // Auth is replaced with defaults and then filled with the entered values only when the
+        // dialog was confirmed, so Cancel keeps the stored login.
         device.Auth = Cfg_AuthIxneren.Default;
         switch (detected)
         {
