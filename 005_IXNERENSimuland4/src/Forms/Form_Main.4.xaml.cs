@@ -327,8 +327,8 @@ namespace IXNEREN.Simuland4.Forms
             // to condev.
             ShowLogWindow(true);
 
-            // These handlers are added on every open and CloseProject never removes them, so each
-            // reopen adds another subscription to the shared model.
+            // These handlers are added on every open and CloseProject removes them, so the shared
+            // model holds one subscription per open project.
             TopologyGraphic.Global.Model.Instance.BlockConfigureClick += new TopologyGraphic.Delegates.BlockClickEventHandler(Model_BlockConfigureClick);
             TopologyGraphic.Global.Model.Instance.BlockStatusClick += new TopologyGraphic.Delegates.BlockClickEventHandler(Model_BlockStatusClick);
             TopologyGraphic.Global.Model.Instance.BlockPropertiesClick += new TopologyGraphic.Delegates.BlockClickEventHandler(Model_BlockPropertiesClick);
@@ -484,7 +484,7 @@ namespace IXNEREN.Simuland4.Forms
                 {
                     // Topology and config tabs are flushed into the project before GetAnyChange is
                     // read, so edits still held in open tabs count as changes. Any exception here
-                    // is swallowed and the save goes on with whatever was flushed.
+                    // is passed on to the caller and the save stops.
                     Form_ProcessScreen.ShowDialog();
 
                     //save topology to disk if opened
@@ -496,10 +496,6 @@ namespace IXNEREN.Simuland4.Forms
                     // save device configuration tabs after checking
                     foreach (var tab in TabControlManager.OfType(TabControls.ConfigTab).OfType<Con_DeviceConfig>())
                         tab.Save(true);
-                }
-                catch (Exception)
-                {
-                    // ignored
                 }
                 finally
                 {
@@ -554,6 +550,11 @@ namespace IXNEREN.Simuland4.Forms
 
             // The topology model is cleared before the project is closed.
             Model.Instance.Clear();
+            TopologyGraphic.Global.Model.Instance.BlockConfigureClick -= new TopologyGraphic.Delegates.BlockClickEventHandler(Model_BlockConfigureClick);
+            TopologyGraphic.Global.Model.Instance.BlockStatusClick -= new TopologyGraphic.Delegates.BlockClickEventHandler(Model_BlockStatusClick);
+            TopologyGraphic.Global.Model.Instance.BlockPropertiesClick -= new TopologyGraphic.Delegates.BlockClickEventHandler(Model_BlockPropertiesClick);
+            TopologyGraphic.Global.Model.Instance.BlockDeviceRestartClick -= new TopologyGraphic.Delegates.BlockClickEventHandler(Model_BlockDeviceRestartClick);
+            TopologyGraphic.Global.Model.Instance.TopologyRenameClick -= new TopologyGraphic.Delegates.BlockClickEventHandler(Model_TopologyRenameClick);
             
             // setup current project
             App_Global.SelectedProjectSmall = null;
