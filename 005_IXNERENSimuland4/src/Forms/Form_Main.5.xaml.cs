@@ -107,7 +107,7 @@ namespace IXNEREN.Simuland4.Forms
                     {
                         mios.ConnToDevice.Mioses.Remove(mios);
                         mios.ConnToDevice = root;
-                        root.Mioses.Add(mios);
+                        root?.Mioses.Add(mios);
                         if (!downloadDevices.Contains(mios))
                             downloadDevices.Add(mios);
 
