@@ -1160,12 +1160,14 @@ namespace IXNEREN.Simuland4.Forms {
 
             switch(x_VM.ModeSelected.Key) {
                 case QuickTableMode.Ip:
-                    Form_QuickIp f = new Form_QuickIp();
                     VM_Quick_Item q = x_DataGrid.SelectedItems.OfType<VM_Quick_Item>().First();
+                    if(!IPAddress.TryParse(q.NewIp, out IPAddress ipAddress) || !IPAddress.TryParse(q.NewMask, out IPAddress maskAddress) || !IPAddress.TryParse(q.NewGw, out IPAddress gwAddress))
+                        return;
+                    Form_QuickIp f = new Form_QuickIp();
                     C_IpNetwork n = new C_IpNetwork();
-                    n.IpAddr = IPAddress.Parse(q.NewIp);
-                    n.IpMask = IPAddress.Parse(q.NewMask);
-                    n.GwAddr = IPAddress.Parse(q.NewGw);
+                    n.IpAddr = ipAddress;
+                    n.IpMask = maskAddress;
+                    n.GwAddr = gwAddress;
                     // When DNS text is empty or invalid, the row's own IP stands in so the dialog
                     // still gets an address.
                     if(IPAddress.TryParse(q.NewDns, out IPAddress dnsAddress))
