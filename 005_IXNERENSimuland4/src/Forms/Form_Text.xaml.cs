@@ -33,9 +33,10 @@ namespace IXNEREN.Simuland4.Forms
             this()
         {
             // The constructor chain runs this() first, so the text is stored after DataContext is
-            // set; Text has no change notification, so the binding reads it only when the window
-            // is laid out.
+            // set; Text has no change notification, so DataContext is reset to refresh the binding.
             _text = text;
+            this.DataContext = null;
+            this.DataContext = this;
         }
 
         /// <summary>
