@@ -149,15 +149,22 @@ namespace IXNEREN.Simuland4.Forms
                 FwBase fw = x_VM.SelectedFirmware;
                 // The same firmware file is checked again for every device, since the selection is
                 // read inside the loop.
-                if (File.Exists(fw.File.FullName))
+                if ((fw != null) && File.Exists(fw.File.FullName))
                 {
                     FileInfo fi = new FileInfo(fw.File.FullName);
 
                     // load the file data to use in the upgrade process
                     System.Xml.XmlDocument fwRealType = new System.Xml.XmlDocument();
-                    // Load throws on a file that is not valid XML, so the null check below never
-                    // catches that case.
-                    fwRealType.Load(fw.File.FullName);
+                    // Load throws on a file that is not valid XML; that case leaves fwRealType null
+                    // so the check below handles it.
+                    try
+                    {
+                        fwRealType.Load(fw.File.FullName);
+                    }
+                    catch (System.Xml.XmlException)
+                    {
+                        fwRealType = null;
+                    }
 
                     if (fwRealType == null)
                     {
