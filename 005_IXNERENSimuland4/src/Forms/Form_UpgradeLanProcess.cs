@@ -526,7 +526,7 @@ public partial class Form_UpgradeLanProcess : ChromelessWindow
                     try
                     {
                         // If preparing the path fails, fileName stays null and the worker skips
-                        // saving, but true is still returned with an empty filePath.
+                        // saving, and false is returned because no device copy exists.
                         filePath = fileName = PrepareTempPath(_process.UpgradeIxnerenDevice);
                     }
                     catch (Exception)
@@ -535,7 +535,7 @@ public partial class Form_UpgradeLanProcess : ChromelessWindow
                             Debugger.Break();
                     }
                     wait.Set();
-                    return true;
+                    return !string.IsNullOrEmpty(fileName);
                 }
             }
         }
