@@ -498,7 +498,7 @@ namespace IXNEREN.Simuland4.Forms
         /// </summary>
         private void UpgradeCheck()
         {
-            if (this.SelectedFirmware == null || this.SelectedFirmware == null)
+            if (this.SelectedFirmware == null || this.SelectedProduct == null)
             {
                 IsUpgradeEnabled = false;
                 return;
@@ -535,7 +535,6 @@ namespace IXNEREN.Simuland4.Forms
                     }
                 }
             }
-            // This assumes SelectedProduct is set whenever a firmware is selected.
             if (fileExist && SelectedProduct.IsValidCpu)
             {
                 IsUpgradeEnabled = true;
