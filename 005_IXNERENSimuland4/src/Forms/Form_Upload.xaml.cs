@@ -130,6 +130,7 @@ namespace IXNEREN.Simuland4.Forms {
         private void mydo(object obj) {
             VM_Upload_Item di = (VM_Upload_Item) obj;
             Mutex m = new Mutex();
+            bool owned = false;
 
             try {
                 Cfg_DeviceIxneren cfgDev = null;
@@ -145,7 +146,7 @@ namespace IXNEREN.Simuland4.Forms {
                 }
 
                 di.Msg = TM_Progress.Waiting;
-                m.WaitOne();
+                owned = m.WaitOne();
 
                 if (di.Dev is Cfg_DeviceIxneren) {
                     if (doWrite == true) DoDevIxnerenUp(di);
@@ -172,8 +173,9 @@ namespace IXNEREN.Simuland4.Forms {
                 // gets its turn.
                 Thread.Sleep(500);
             }
-
-            m.ReleaseMutex();
+            finally {
+                if (owned) m.ReleaseMutex();
+            }
         }
         private void DoDevIxneren(VM_Upload_Item di) {
             Cfg_DeviceIxneren didev = (Cfg_DeviceIxneren) di.Dev;
