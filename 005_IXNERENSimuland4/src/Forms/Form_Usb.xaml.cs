@@ -167,7 +167,8 @@ namespace IXNEREN.Simuland4.Forms
                     x_Tab.SelectedIndex = 0;
                 }
 
-                ui_Refresh_Click(null, null);
+                if (x_Tab.SelectedIndex == 0)
+                    ui_Refresh_Click(null, null);
             }));
         }
 
