@@ -32,9 +32,12 @@ namespace IXNEREN.Simuland4.Forms
             {
                 foreach (var ti in FactoryThread_Base.MyItems)
                 {
-                    // Only Rows is filled here; Devs is filled only by later Add events, so
-                    // devices that existed before the window opened are absent from Devs.
+                    // Rows and Devs are filled here for threads that existed before the window opened.
                     Rows.Add(new VM_DevTest_Row { Line = ti.MyThread.MyIndex, MyThread = ti.MyThread });
+                    if (ti.MyThread is Thread_Device)
+                    {
+                        Devs.Add(new VM_DevTest_Dev { Line = ti.MyThread.MyIndex, MyDev = (ti.MyThread as Thread_Device).MyDevice });
+                    }
                 }
                 // This static collection keeps this view model alive and handling events until the
                 // handler is removed.
