@@ -226,6 +226,7 @@ namespace IXNEREN.Simuland4.Forms
         void BackgroundTask(object obj)
         {
             bool iserror = false;
+            Storage_ExportZipFile export = null;
 
             // Reads the first entry before the try block, so an empty SmallProjects throws outside
             // the error handling.
@@ -259,7 +260,7 @@ namespace IXNEREN.Simuland4.Forms
                     // Password still sets it, with an empty-string hash and a null crypt key.
                     bool iscrypt = IsPasswordCurrentUser || IsPasswordNew;
 
-                Storage_ExportZipFile export = Storage_ExportZipFile.Create(outputfilename);
+                export = Storage_ExportZipFile.Create(outputfilename);
 
                 export.IsEnabledCrypt = iscrypt;
                 export.PasswordSHA256 = pwd;
@@ -296,13 +297,26 @@ namespace IXNEREN.Simuland4.Forms
                 }
                 
                 ProgressText = TM_Progress.Saving;
-                export.Close();
+                Storage_ExportZipFile closing = export;
+                export = null;
+                closing.Close();
 
             }
             catch
             {
 
                 iserror = true;
+                if (export != null)
+                {
+                    try
+                    {
+                        export.Close();
+                        File.Delete(ExportFilename);
+                    }
+                    catch
+                    {
+                    }
+                }
             }
 
             IsError = iserror;
