@@ -376,7 +376,7 @@ namespace IXNEREN.Simuland4.Forms
                   ps2.Save();
                   prjdir = ps2.ProjectDir;
                });
-               var allFiles = allFile4.Where(w => w.SubDir.StartsWith(ps.ProjectDir)).ToArray();
+               var allFiles = allFile4.Where(w => w.SubDir == ps.ProjectDir || w.SubDir.StartsWith(ps.ProjectDir + "\\") || w.SubDir.StartsWith(ps.ProjectDir + "/")).ToArray();
                for (int i = 0; i < allFiles.Length; i++)
                {
                   var f = allFiles[i];
@@ -386,7 +386,7 @@ namespace IXNEREN.Simuland4.Forms
                   s.LoadFile(f);
                   // Files are moved from the exported project folder to the new project folder,
                   // e.g. "P1\cfg" becomes "P7\cfg" when the new folder is P7.
-                  f.SubDir = f.SubDir.Replace(ps.ProjectDir, prjdir);
+                  f.SubDir = prjdir + f.SubDir.Substring(ps.ProjectDir.Length);
                   ps2.Storage.SaveFile(f);
                }
             }
