@@ -36,6 +36,7 @@ namespace IXNEREN.Simuland4.Forms
                 case NotifyCollectionChangedAction.Add:
                     var d = e.NewItems[0] as Cfg_DeviceIxnerenFound;
                     d.PropertyChanged += ItemPropertyChangedHandler;
+                    Application.Current.Dispatcher.BeginInvoke(new Action(() => CheckDupliciteSerials(d.Serial)));
                     break;
                 case NotifyCollectionChangedAction.Move:
                     break;
