@@ -94,7 +94,8 @@ namespace IXNEREN.Simuland4
         public bool RemoveUser(Login login)
         {
             string dir = string.Format(@"{0}\users", App_Global.Config.RootDir) + @"\" + login.Username;
-            if (Directory.Exists(dir))
+            if (Directory.Exists(dir) && string.Equals(Path.GetDirectoryName(Path.GetFullPath(dir).TrimEnd('\\')),
+                    Path.GetFullPath(string.Format(@"{0}\users", App_Global.Config.RootDir)).TrimEnd('\\'), StringComparison.OrdinalIgnoreCase))
                 Directory.Delete(dir, true);
 
             return List.Remove(login);
