@@ -271,9 +271,9 @@ namespace IXNEREN.Simuland4
                 {
                     temp.IsInProject = true;
                     temp.IsUpdateRequired = false;
-                    // Here the flag is set on d, which d.Copy(temp) below then overwrites with
-                    // temp's values.
-                    if (!p.IpString.Equals(d.IpString)) d.IsUpdateRequired = true;
+                    // The flags are set on temp, whose values d.Copy(temp) below carries into
+                    // d.
+                    if (!p.IpString.Equals(d.IpString)) temp.IsUpdateRequired = true;
                     if (!p.FwVerDeviceString.Equals(temp.FwVerDeviceString)) temp.IsUpdateRequired = true;
                     if (!p.Description.Equals(temp.Description)) temp.IsUpdateRequired = true;
                 }
