@@ -260,7 +260,8 @@ namespace IXNEREN.Simuland4.Models
                     {
                         ThrowIfCancellationRequested(_tokenSource.Token);
 
-                        Thread.CurrentThread.Name = "Project Devices Task";
+                        if (Thread.CurrentThread.Name == null)
+                            Thread.CurrentThread.Name = "Project Devices Task";
 
                         ThrowIfCancellationRequested(_tokenSource.Token);
 
@@ -286,12 +287,19 @@ namespace IXNEREN.Simuland4.Models
                     _projectDevicesTasks.Add(task);
                 }
 
-                Task.WaitAll(_projectDevicesTasks.ToArray());
+                try
+                {
+                    Task.WaitAll(_projectDevicesTasks.ToArray());
+                }
+                catch (AggregateException)
+                {
+                    // Tasks that did not complete are skipped below.
+                }
 
                 // Cancelled tasks are skipped since reading Result of a cancelled task throws.
                 foreach (Task<Cfg_DeviceIxnerenFound> task in _projectDevicesTasks.Cast<Task<Cfg_DeviceIxnerenFound>>())
                 {
-                    if (!task.IsCanceled)
+                    if (task.Status == TaskStatus.RanToCompletion)
                         _projectDevices.Add(task.Result);
                 }
 
