@@ -41,6 +41,7 @@ namespace IXNEREN.Simuland4 {
 			_conn           = conn;
 			_oid            = oid;
 			_value          = value;
+			IsSnmpError     = false;
 			_dispTimer.Interval = frequency;
 			// Each call adds another Tick handler, so starting twice without a stop sends the
 			// packet twice per tick.
