@@ -203,9 +203,9 @@ namespace IXNEREN.Simuland4
 					}
 					catch (Exception)
 					{
-						// A failure while saving still counts as closed, so the tab is removed
+						// A failure while saving does not count as closed, so the tab stays open
 						// after the error message.
-						result = true;
+						result = false;
 						MessageBox.WPFMessageBox.Show(TM_Text.SaveError, TM_Text.Error, MessageBox.MessageBoxButton.OK, MessageBoxImage.Error);
 					}
 				}
@@ -258,7 +258,7 @@ namespace IXNEREN.Simuland4
 				var confirm = MessageBox.MessageBoxResult.None;
 				var control_I_Close = controlsWith_I_Close.FirstOrDefault();
 				if (control_I_Close == null)
-					return true;
+					return result;
 				string header;
 				try
 				{
@@ -290,12 +290,12 @@ namespace IXNEREN.Simuland4
 				switch (confirm)
 				{
 					case MessageBox.MessageBoxResult.Yes:
-						result = result && this.CloseControl((FrameworkElement) controlsWith_I_Close.First(), false, true);
+						result = this.CloseControl((FrameworkElement) controlsWith_I_Close.First(), false, true) && result;
 						controlsWith_I_Close.RemoveAt(0);
 						break;
 
 					case MessageBox.MessageBoxResult.No:
-						result = result && this.CloseControl((FrameworkElement) controlsWith_I_Close.First(), false, false);
+						result = this.CloseControl((FrameworkElement) controlsWith_I_Close.First(), false, false) && result;
 						controlsWith_I_Close.RemoveAt(0);
 						break;
 
@@ -303,7 +303,7 @@ namespace IXNEREN.Simuland4
 						//Finish run
 						foreach (var control_s in controlsWith_I_Close)
 						{
-							result = result && this.CloseControl((FrameworkElement) control_s, false, true);
+							result = this.CloseControl((FrameworkElement) control_s, false, true) && result;
 						}
 						controlsWith_I_Close.Clear();
 						break;
@@ -312,7 +312,7 @@ namespace IXNEREN.Simuland4
 						//Finish run
 						foreach (var control_s in controlsWith_I_Close)
 						{
-							result = result && this.CloseControl((FrameworkElement) control_s);
+							result = this.CloseControl((FrameworkElement) control_s) && result;
 						}
 						controlsWith_I_Close.Clear();
 						break;
