@@ -56,7 +56,8 @@ namespace IXNEREN.Simuland4.Topology
                     Application.Current.Dispatcher.Invoke(() =>
                     {
                         PassResult(readTask.Result);
-                        _activeTasks.Remove(device);
+                        if (_activeTasks.TryGetValue(device, out var current) && current == readTask)
+                            _activeTasks.Remove(device);
                     });
                 });
 
