@@ -89,6 +89,7 @@ namespace IXNEREN.Feedback
             using (var wc = new WebClient())
             {
                 wc.Encoding = Encoding.UTF8;
+                wc.Credentials = new NetworkCredential(_username, _password);
                 var builder = new UriBuilder(_protocol, _server, _port, _url);
 
                 // Cancellation aborts the request in progress; disposing the registration detaches
