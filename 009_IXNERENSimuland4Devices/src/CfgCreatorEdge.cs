@@ -63,7 +63,7 @@ namespace IXNEREN.Simuland4.Devices
           SetCfgRW(() => apnCfg.HeaderCompression,new PgmApnSNMP(idx, 8));
           SetCfgRW(() => apnCfg.Status,          new PgmApnSNMP(idx, 9));
       }
-      if(c.GetType().Equals(typeof(GsmTcpConfig)))
+      else if(c.GetType().Equals(typeof(GsmTcpConfig)))
       {
         GsmTcpConfig tcpCfg = (GsmTcpConfig)c;
         int idx             = tcpCfg.Index;
@@ -75,6 +75,10 @@ namespace IXNEREN.Simuland4.Devices
         SetCfgRW(() => tcpCfg.Status,            new PgmTcpSNMP(idx, 6));
         SetCfgRW(() => tcpCfg.AutoConnect,       new PgmTcpSNMP(idx, 9));
         SetCfgRW(() => tcpCfg.AutoConnectInterval, new PgmTcpSNMP(idx,10));
+      }
+      else
+      {
+        base.SetConfigRW(c);
       }
     }
   }
