@@ -71,7 +71,10 @@ namespace IXNEREN.Simuland4.Devices
             //
             // Add MIOS general configuration
             //
-            LRet.Add(slot);
+            if (slot != null)
+            {
+                LRet.Add(slot);
+            }
             return (LRet);
         }
 
