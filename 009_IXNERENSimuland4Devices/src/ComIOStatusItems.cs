@@ -143,7 +143,10 @@ namespace IXNEREN.Simuland4.Devices
             }
             set
             {
-                this[inputLabel] = value;
+                ComIOdioInputStatusItem existing = this[inputLabel];
+                if (existing != null)
+                    Remove(existing);
+                Add(value);
             }
         }
     }
@@ -219,7 +222,10 @@ namespace IXNEREN.Simuland4.Devices
             }
             set
             {
-                this[outputLabel] = value;
+                ComIOdioOutputStatusItem existing = this[outputLabel];
+                if (existing != null)
+                    Remove(existing);
+                Add(value);
             }
         }
     }
