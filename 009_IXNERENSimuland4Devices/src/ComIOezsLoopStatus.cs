@@ -25,9 +25,9 @@ namespace IXNEREN.Simuland4.Devices
             // SingleOrDefault throws if two loops share the same label key, and returns null when
             // none matches; loops without a label are skipped.
             get { return this.SingleOrDefault(loop => (object)loop.Label != null && loop.Label.Key.Equals(loopLabel)); }
-            // The setter assigns to itself and recurses without end, so any assignment through
-            // this indexer overflows the stack.
-            set { this[loopLabel] = value; }
+            // The setter removes the loop currently matching the label, if any, and adds the
+            // given item.
+            set { var existing = this[loopLabel]; if (existing != null) Remove(existing); Add(value); }
         }
     }
 
