@@ -1212,13 +1212,21 @@ namespace IXNEREN.Simuland4.Devices
                         string[]strings = trimmed.Split(';');
                         List<object> objs = new List<object>();
 
-                        foreach (var s in strings)
+                        for (int n = 0; n < strings.Length; n++)
                         {
+                            string s = strings[n];
                             if (string.IsNullOrEmpty(s)) continue;
 
-                            // Splitting on ':' means a string element that contains ':' or ';'
-                            // loses text.
-                            string[] objStr = s.Split(':');
+                            // A string element may contain ';'. Following pieces that do not start
+                            // with a type name belong to the same element; the last piece is the end.
+                            while (n + 2 < strings.Length && !StartsWithTypeName(strings[n + 1]))
+                            {
+                                n++;
+                                s += ";" + strings[n];
+                            }
+
+                            // Only the first ':' separates the type name from the value.
+                            string[] objStr = s.Split(new[] { ':' }, 2);
 
                             if (Type.GetType(objStr[0]).Equals(typeof(Int32)))
                             {
@@ -1247,6 +1255,12 @@ namespace IXNEREN.Simuland4.Devices
             return ccRet;
 
         }
+        private static bool StartsWithTypeName(string s)
+        {
+            int idx = s.IndexOf(':');
+            return idx > 0 && Type.GetType(s.Substring(0, idx)) != null;
+        }
+
         public static ConfigCache LoadFromFile(string fname)
         {
             SMLConfig smlc;
