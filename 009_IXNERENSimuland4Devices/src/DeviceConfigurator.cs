@@ -64,9 +64,8 @@ namespace IXNEREN.Simuland4.Devices
 
             foreach (var kvp in cc)
             {
-                // The scan stops at the first key that is not still expected, so any needed keys
-                // that come after it stay counted as missing.
-                if (!missing.Contains(kvp.Key)) break;
+                // Keys that are not still expected are skipped, and the scan goes on to the rest.
+                if (!missing.Contains(kvp.Key)) continue;
                 missing.Remove(kvp.Key);
             }
 
