@@ -416,6 +416,15 @@ namespace IXNEREN.Simuland4.Devices
                 case ProductIxneren.Device2G1S03FCR:
                     return new Device2G1S03FCR(Basic.Version, c);
 
+                case ProductIxneren.DeviceObretoGamaG1:
+                    return new DeviceObretoGama1(Basic.Version, c);
+                case ProductIxneren.DeviceObretoGamaG2:
+                    return new DeviceObretoGama2(Basic.Version, c);
+                case ProductIxneren.DeviceObretoGamaG2E:
+                    return new DeviceObretoGamaG2E(Basic.Version, c);
+                case ProductIxneren.DeviceObretoGamaG3:
+                    return new DeviceObretoGama3(Basic.Version, c);
+
                 case ProductIxneren.Device2G2S14GuS:
                     return new Device2G2S14GuS(Basic.Version, c);
                 case ProductIxneren.Device2G2S14G1uS:
