@@ -104,10 +104,12 @@ namespace IXNEREN.Simuland4.Devices
                     var bus1 = new CfgCreatorBusMiniLan232V32(1);
                     AddFromCreator(bus1);
                 }
+                _buses = new BusList(Configs);
                 var eth = new CfgCreatorEthernetMiniLan232V31(0);
                 AddFromCreator(eth);
                 var eth1 = new CfgCreatorEthernetMiniLan232V31(1);
                 AddFromCreator(eth1);
+                _eths = new EthernetList(Configs);
                 if (Version >= 37)
                 {
                     var ss = new CfgCreatorEthernetSwitchIoV54SNMP();
@@ -122,7 +124,7 @@ namespace IXNEREN.Simuland4.Devices
             }
             else
             {
-                // Only in this branch are Buses and Eths filled; from version 32 they stay null.
+                // Buses and Eths are filled here from the V26 blocks.
                 for (int i = 0; i < 2; i++)
                 {
                     var bus = new CfgCreatorBusMiniLan232V26(i);
