@@ -578,7 +578,8 @@ namespace IXNEREN.Simuland4.Devices
                 // Caches named after dynamic MAC entries, such as "X[3]", are not stored under
                 // their own name. Each one becomes an object in a single list under
                 // "DynamicMacListStatus".
-                if (typeof(DynamicMacBaseStatus).IsAssignableFrom(TrimArrayIndexerFromString(sCache.Name)))
+                if (typeof(DynamicMacBaseStatus).IsAssignableFrom(AppDomain.CurrentDomain.GetAssemblies().SelectMany(x => x.GetTypes()).
+                        FirstOrDefault(t => t.Name == TrimArrayIndexerFromString(sCache.Name))))
                 {
                     Type aType = AppDomain.CurrentDomain.GetAssemblies().SelectMany(x => x.GetTypes()).
                         FirstOrDefault(t => t.Name == TrimArrayIndexerFromString(sCache.Name));
@@ -725,7 +726,7 @@ namespace IXNEREN.Simuland4.Devices
                     }
                     // MultiEnums values are compared element by element. A count mismatch is
                     // reported and that value is skipped.
-                    if (value.Value is MultiEnum)
+                    if (value.Value is MultiEnums)
                     {
                         var src = (MultiEnums)value.Value;
                         var dst = (MultiEnums)c.ReadProperty(value.Key);
@@ -737,13 +738,9 @@ namespace IXNEREN.Simuland4.Devices
                         bool skipIt = false;
                         for (int i = 0; i < src.Count; i++)
                         {
-                            if (src[i].Value.GetType().Equals(dst[i].Value.GetType()))
+                            if (!src[i].Value.GetType().Equals(dst[i].Value.GetType()))
                             {
                                 errors.Add(new MultiEnumsTypeMismatchError() { ConfigName = pair.Key, PropName = value.Key, PropSrcType = src[i].Value.GetType().ToString(), PropDstType = dst[i].Value.GetType().ToString() });
-
-                            }
-                            else
-                            {
                                 skipIt = true;
                                 break;
                             }
@@ -830,10 +827,11 @@ namespace IXNEREN.Simuland4.Devices
             // never enter CacheUpdate.
             if (CacheDefault.ContainsKey(curKey) && CacheDefault[curKey].Exists(kvp => kvp.Key == curItemKey))
             {
-                if (!CacheWrite[curKey].First(kvp => kvp.Key == curItemKey).Equals(CacheDefault[curKey].First(kvp => kvp.Key == curItemKey)))
+                if (!CacheWrite[curKey].Last(kvp => kvp.Key == curItemKey).Equals(CacheDefault[curKey].First(kvp => kvp.Key == curItemKey)))
                 {
-                    if(CacheUpdate.ContainsKey (curKey))
-                    CacheUpdate[curKey].Remove(CacheUpdate[curKey].First(item=>item.Key==curItemKey));
+                    if(!CacheUpdate.ContainsKey (curKey))
+                    CacheUpdate[curKey] = new List<KeyValuePair<string, object>>();
+                    CacheUpdate[curKey].RemoveAll(item=>item.Key==curItemKey);
                     CacheUpdate[curKey].Add(new KeyValuePair<string, object>(curItemKey, val));
                 }
                 else
