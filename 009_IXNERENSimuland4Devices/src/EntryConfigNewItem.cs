@@ -99,7 +99,7 @@ namespace IXNEREN.Simuland4.Devices
                     }
                     else if (item.Value is int) //RWItem<int>
                     {
-                        _indexesList.Add(Convert.ToByte((int)item.Value));
+                        _indexesList.Add(unchecked((uint)(int)item.Value));
                     }
                     else
                         throw new NotImplementedException("File: " + new System.Diagnostics.StackTrace(true).GetFrame(0).GetFileName() + "\r\nLine: " + new System.Diagnostics.StackTrace(true).GetFrame(0).GetFileLineNumber());
@@ -134,7 +134,7 @@ namespace IXNEREN.Simuland4.Devices
                 if (item is RWItem<string>) //RWItem<string>
                 {
                     valStrSize = oidIdxs_arr[i++];
-                    (item as RWItem<string>).Value = Convert.ToString(oidIdxs_arr[i], System.Globalization.CultureInfo.GetCultureInfo("en-US"));
+                    (item as RWItem<string>).Value = Encoding.ASCII.GetString(oidIdxs_arr.Skip((int)i).Take((int)valStrSize).Select(x => (byte)x).ToArray());
                     i += valStrSize;
                 }
                 else if (item is RWItem<int>) //RWItem<int>
