@@ -86,8 +86,8 @@ namespace IXNEREN.Simuland4.Devices
 		}
 
 		/// <summary>
-		/// Compares the four bytes one by one; GetHashCode is not overridden to match, so equal
-		/// addresses can give different hashes.
+		/// Compares the four bytes one by one; GetHashCode is built from the same four bytes, so
+		/// equal addresses give equal hashes.
 		/// </summary>
 		public override bool Equals(object obj)
 		{
@@ -131,7 +131,10 @@ namespace IXNEREN.Simuland4.Devices
 		}
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			int h = 0;
+			for (int k = 0; k < 4 && k < this.AddrBytes.Length; k++)
+				h = (h << 8) | this.AddrBytes[k];
+			return h;
 		}
 		#endregion
 
