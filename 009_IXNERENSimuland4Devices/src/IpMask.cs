@@ -104,7 +104,7 @@ namespace IXNEREN.Simuland4.Devices
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (MaskBytes[0] << 24) | (MaskBytes[1] << 16) | (MaskBytes[2] << 8) | MaskBytes[3];
         }
 
         public bool isValidMask()
