@@ -206,17 +206,17 @@ namespace IXNEREN.Simuland4.Devices
 
                     if (ApplicationArgs.Instance.IsArgSet("offlinelldp"))
                     {
-                        // Offline reads and saves go through _device, not the device parameter;
-                        // only the live branch uses the parameter.
-                        var k = SerializableStream.Load(ProjectDir + "\\" + "R_" + _device.Con.ConString + "_" + i.ToString());
+                        // Offline reads and saves go through the device parameter, like the
+                        // live branch.
+                        var k = SerializableStream.Load(ProjectDir + "\\" + "R_" + device.Con.ConString + "_" + i.ToString());
                         if (k != null)
                         {
                             answer_remote = (VbCollection)k;
                         }
                         else
                         {
-                            answer_remote = _device.Con.SnmpGetNext(answer_remote);
-                            SerializableStream.Save(ProjectDir + "\\" + "R_" + _device.Con.ConString + "_" + i.ToString(), answer_remote);
+                            answer_remote = device.Con.SnmpGetNext(answer_remote);
+                            SerializableStream.Save(ProjectDir + "\\" + "R_" + device.Con.ConString + "_" + i.ToString(), answer_remote);
                         }
                     }
                     else
