@@ -126,7 +126,13 @@ namespace IXNEREN.Simuland4.Devices
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                for (int i = 0; i < 6 && i < MacBytes.Length; ++i)
+                    hash = hash * 31 + MacBytes[i];
+                return hash;
+            }
         }
     }
 }
