@@ -147,7 +147,6 @@ namespace IXNEREN.Simuland4.Devices
         public IXNEREN.Devices.RWItem<IpAddr> Mask { get; set; }
 
         [Order(30)]
-        [ValueReadOnly]
         public IXNEREN.Devices.RWItem<IpAddr> Gw { get; set; }
 
         [Order(40)]
