@@ -115,8 +115,11 @@ namespace IXNEREN.Simuland4.Devices
             }
 
             MultiBools o = (MultiBools)obj;
-            // Iterates over the other object's count, so a longer argument throws and a shorter
-            // one compares only the prefix; names are not compared.
+            // Lists of different lengths are unequal; names are not compared.
+            if (Count != o.Count)
+            {
+                return false;
+            }
             for (int i = 0; i < o.Count; ++i)
             {
                 if (this[i].Value != o[i].Value)
