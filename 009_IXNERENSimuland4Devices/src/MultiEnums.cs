@@ -126,8 +126,12 @@ namespace IXNEREN.Simuland4.Devices
         {
             StringBuilder sb = new StringBuilder();
 
-            // Prefix is the enum type's full name in brackets; an empty set throws here. Example:
+            // Prefix is the enum type's full name in brackets; an empty set yields an empty string. Example:
             // "[Ns.Color]:Red:Blue".
+            if (Count == 0)
+            {
+                return string.Empty;
+            }
             sb.AppendFormat("[{0}]:", this[0].Value.GetType().FullName);
 
             for (int i = 0; i < Count; ++i)
@@ -145,12 +149,20 @@ namespace IXNEREN.Simuland4.Devices
         public static MultiEnums Parse(string text)
         {
             var me = new MultiEnums();
+            if (string.IsNullOrEmpty(text))
+            {
+                return me;
+            }
 
             string[] tstrs = text.Split(':');
 
             // Strips the brackets to recover the type name; Type.GetType returns null for types
-            // outside the calling assembly or mscorlib unless the name is assembly-qualified.
-            var t = Type.GetType(tstrs[0].Substring(1, tstrs[0].Length - 2));
+            // outside the calling assembly or mscorlib unless the name is assembly-qualified,
+            // so the loaded assemblies are searched next.
+            var typeName = tstrs[0].Substring(1, tstrs[0].Length - 2);
+            var t = Type.GetType(typeName) ?? AppDomain.CurrentDomain.GetAssemblies()
+                .Select(a => a.GetType(typeName))
+                .FirstOrDefault(x => x != null);
 
             for (int i = 1; i < tstrs.Length; ++i)
             {
