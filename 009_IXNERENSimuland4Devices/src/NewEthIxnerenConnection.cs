@@ -471,6 +471,9 @@ namespace IXNEREN.Simuland4.Devices
 							lock (SnmpConnectedLock)
 							{
 								SnmpConnected = false;
+								if (udpTargetV3 != null)
+									udpTargetV3.Dispose();
+								udpTargetV3 = null;
 							}
 							throw new BadConSnmp3Exception();
 						}
@@ -517,7 +520,7 @@ namespace IXNEREN.Simuland4.Devices
 					SnmpV2Packet result;
 					try
 					{
-						result = (SnmpV2Packet)this.target.Request(pdu, new AgentParameters(SnmpVersion.Ver2, new OctetString(this.autentication.SNMPv2ReadCommunity)));
+						result = (SnmpV2Packet)this.target.Request(pdu, new AgentParameters(SnmpVersion.Ver2, new OctetString(this.autentication.SNMPv2WriteCommunity)));
 					}
 					catch
 					{
@@ -1108,6 +1111,11 @@ namespace IXNEREN.Simuland4.Devices
 								}
 								else if (ex is BadConSnmpException)
 								{
+									foreach (var item in (q != 0 ? lookupDictionary.Select(x => x.Key) : iterateItems))
+									{
+										item.Exception = ex;
+									}
+
 									if (q != 0)
 									{
 										continue;
@@ -1308,6 +1316,10 @@ namespace IXNEREN.Simuland4.Devices
 					{
 						// data retriaval failed, we are aborting here
 						return null;
+					}
+					if (data.Count == 0)
+					{
+						break;
 					}
 
 					// The last OID still inside the table is used as a seed for the next GetBulk pdu,
