@@ -698,6 +698,18 @@ namespace IXNEREN.Simuland4.Devices
                     else
                         _num &= ~0x00020;
                     break;
+                case 13: //Port Speed
+                    // Same bit layout as case 5, using the PortSpeed100Tx order decoded by the
+                    // reader: 0/1 are 100 full/half, 2/3 are 10 full/half.
+                    int v100 = (int)(PortSpeed100Tx)o;
+                    s = (v100 < 2) ? 0x1 : 0x0;
+                    dx = (v100 & 0x01) == 0;
+                    _num &= ~0x02140;
+                    if (dx)
+                        _num |= 0x0100;
+                    if ((s & 0x01) != 0)
+                        _num |= 0x2000;
+                    break;
                 case 17: //ATU6097: EgressMode
                     var emode = (PortAtu6097EgressMode)o;
                     int eNum = 0;
