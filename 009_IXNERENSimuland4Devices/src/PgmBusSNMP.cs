@@ -205,13 +205,17 @@ namespace IXNEREN.Simuland4.Devices
                     case "Asset": r = 13; break;
                     case "Asset_9600": r = 14; break;
                     case "Dominus3": r = 15; break;
-                    // Pelco, Modbus, Mamba and GSM can be read but have no case here, so writing
-                    // them sends nothing.
+                    // Pelco, Modbus, Mamba and GSM use the same device codes as ReadObject
+                    // maps them from.
                     case "Expc": r = 64; break;
                     case "Mios": r = 80; break;
                     case "Eza": r = 81; break;
                     case "R62": r = 82; break;
                     case "VAlert": r = 83; break;
+                    case "Pelco": r = 84; break;
+                    case "Modbus": r = 85; break;
+                    case "Mamba": r = 86; break;
+                    case "GSM": r = 96; break;
                     default:
                         return;
                 }
