@@ -516,14 +516,15 @@ namespace IXNEREN.Simuland4.Devices
 
         protected override object ReadObject()
         {
-            // retVal is not cleared on retry, so chunks read before a failure stay and the next
-            // attempt appends all chunks again.
+            // retVal is cleared at the start of each attempt, so chunks read before a failure are
+            // dropped and the next attempt reads all chunks again.
             string retVal = "";
             int readAttempt = 0;
             while (true)
             {
                 try
                 {
+                    retVal = "";
                     foreach (string soid in oids)
                     {
 
