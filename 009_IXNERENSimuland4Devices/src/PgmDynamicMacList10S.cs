@@ -52,10 +52,8 @@ namespace IXNEREN.Simuland4.Devices
 				}
 				catch
 				{
-					// A failed read repeats the same index with no limit, so a device that keeps
-					// failing keeps the loop running.
-					i--;    // Retry the same entry
-					continue;
+					// A failed read is passed on to the caller.
+					throw;
 				}
 
 				if (r.Mac != null)      // Ensure it was actually valid
