@@ -28,8 +28,8 @@ namespace IXNEREN.Simuland4.Devices
             switch(What)
             {
                 case 1:
-                    // Any nonzero Data[1] reads as true, while a write changes only bit 0.
-                    if (Data[1] > 0) return true;
+                    // Only bit 0 of Data[1] is read, the same bit a write changes.
+                    if ((Data[1] & 0x01) != 0) return true;
                     return false;
                 case 2:
                     return (int)Data[2];
