@@ -113,13 +113,13 @@ namespace IXNEREN.Simuland4.Devices
                     break;
                 case 2: //stav povoleni na nekterem z portu
                     int rc = (int)o;
-                    rc &= 0x0F;
+                    rc &= 0x1F;
                     data[0] &= ~0x1F0000;
                     data[0] |= rc << 16;
                     break;
                 case 3: //stav prepinacu patch
                     int rc3 = (int)o;
-                    rc3 &= 0x0F;
+                    rc3 &= 0x1F;
                     data[0] &= ~0x3E0;
                     data[0] |= rc3 << 5;
                     break;
