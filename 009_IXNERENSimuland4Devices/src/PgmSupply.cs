@@ -165,9 +165,9 @@ namespace IXNEREN.Simuland4.Devices
             opacket.Add((byte)0x49);
             opacket.Add((byte)(1));
             Con.ExchangePacket(opacket);
-            // Big-endian value offset by 1000 and scaled by 10. The division is integer, before
-            // the conversion to decimal.
-            decimal rc = (decimal)(((opacket[1] << 8 | opacket[2]) - 1000) / 10);
+            // Big-endian value offset by 1000 and scaled by 10. The division is done in decimal,
+            // after the conversion, so the tenths are kept.
+            decimal rc = (decimal)((opacket[1] << 8 | opacket[2]) - 1000) / 10;
 
             return Math.Round(rc, 1);
         }
