@@ -417,16 +417,25 @@ namespace IXNEREN.Simuland4.Devices
                         break;
                     }
 
-                // The write sends 0 or 1 in the low byte and does not shift by What, unlike the
-                // read above.
+                // The write reads the current value, then sets or clears bit What in the low byte,
+                // like the read above.
                 case 2:
                 {
                     bool val1 = (bool)o;
-                    int value = (val1 ? 1 : 0);
+                    List<Byte> m1 = new List<byte>();
+                    m1.Add(0xB5);
+                    m1.Add((byte)DataOffset);
+                    m1.Add((byte)DataOffset2);
+                    Con.ExchangePacket(m1);
+                    int oldValue = (m1[1] << 24) | (m1[2] << 16) | (m1[3] << 8) | m1[4];
+                    int value = (val1 ? 1 << What : 0);
+                    oldValue &= ~(1 << What);
+                    oldValue &= 0xFF;
+                    oldValue |= value;
                     message.Add(0x00);
                     message.Add(0x00);
                     message.Add(0x00);
-                    message.Add((byte)value);
+                    message.Add((byte)oldValue);
                     break;
                 }
 
