@@ -150,7 +150,8 @@ namespace IXNEREN.Simuland4.Devices
                     // rate is stored as the gap down to RxByte. Example: rate 5000 with interval
                     // 10 gives RxByte = 16,777,200 - 6,250,000 = 10,527,200.
                     TxByte = 16777200;
-                    RxByte = (int)(TxByte - ((long)rate * 1000 * TimeInterval / 8));
+                    long gap = (long)rate * 1000 * TimeInterval / 8;
+                    RxByte = (int)(TxByte - (gap > TxByte ? TxByte : gap));
                     break;
                 case 1:
                     RequestFlag = (bool)o;
