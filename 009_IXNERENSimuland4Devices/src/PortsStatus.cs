@@ -33,7 +33,11 @@ namespace IXNEREN.Simuland4.Devices
             }
             set
             {
-                this[portIfName] = value;
+                PortStatusItem existing = this[portIfName];
+                if (existing != null)
+                    Remove(existing);
+                if (value != null)
+                    Add(value);
             }
         }
     }
