@@ -63,7 +63,7 @@ namespace IXNEREN.Simuland4.Devices
 
         public static string IntMask2Range(int mask, int min, int max)
         {
-            return IntlistMask2Range(new List<int> { mask }, min, max);
+            return IntlistMask2Range(new List<int> { mask }, min, Math.Min(max, min + 31));
         }
 
         public static string IntlistMask2Range(List<int> masklist, int min, int max)
