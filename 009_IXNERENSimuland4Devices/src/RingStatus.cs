@@ -25,9 +25,8 @@ namespace IXNEREN.Simuland4.Devices
             // SingleOrDefault throws if two items carry the same RingIdx and returns null for an
             // unknown index.
             get { return this.SingleOrDefault(ring => object.Equals(ring.RingIdx, ringIdx)); }
-            // The setter calls itself recursively, so assigning through the indexer overflows the
-            // stack.
-            set { this[ringIdx] = value; }
+            // The setter replaces any item carrying the same RingIdx with the assigned item.
+            set { RemoveWhere(ring => object.Equals(ring.RingIdx, ringIdx)); if (value != null) Add(value); }
         }
     }
 
