@@ -205,6 +205,10 @@ namespace IXNEREN.Simuland4.Devices
                             this[keyValuePair.Key].Remove(existingKey);
                         }
                     }
+                    else
+                    {
+                        this[keyValuePair.Key] = [];
+                    }
 
                     // Any previous entry with this property key has just been removed, so each
                     // property key is added at most once per key. Entries that are not in fcc are
@@ -257,10 +261,9 @@ namespace IXNEREN.Simuland4.Devices
                 List<KeyValuePair<string, object>> otherValue = null;
                 try
                 {
-                    // A key that is missing from other throws KeyNotFoundException. With a
-                    // debugger attached, execution goes on with otherValue null and the key is
-                    // counted once. Without one, the exception is rethrown.
-                    otherValue = otherCopy[kvp.Key].ToList();
+                    // A key that is missing from other leaves otherValue null, and the key is
+                    // counted once.
+                    otherValue = otherCopy.TryGetValue(kvp.Key, out var otherEntries) ? otherEntries.ToList() : null;
                 }
                 catch (Exception ex)
                 {
@@ -310,8 +313,9 @@ namespace IXNEREN.Simuland4.Devices
                                     }
                                 }
 
-                                // Matching list properties are not removed from otherValue, so
-                                // they are still there for the leftover check below.
+                                // Matching list properties are removed from otherValue, so
+                                // they are not counted by the leftover check below.
+                                otherValue.Remove(otherProperty);
                                 continue;
                             }
                         }
@@ -416,6 +420,7 @@ namespace IXNEREN.Simuland4.Devices
                                     }
                                 }
 
+                                otherValue.Remove(otherProperty);
                                 continue;
                             }
                         }
@@ -460,7 +465,7 @@ namespace IXNEREN.Simuland4.Devices
         {
             // Because the argument is cast to ConfigCache first, any object that is not a
             // ConfigCache is passed on as null.
-            return base.Equals(obj as ConfigCache);
+            return Equals(obj as ConfigCache);
         }
 
         #endregion
