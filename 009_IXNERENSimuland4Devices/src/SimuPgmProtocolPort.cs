@@ -670,7 +670,7 @@ namespace IXNEREN.Simuland4.Devices
 				case 11: // MDI
 					if (IsAutoMDI)
 					{
-						if (!(bool)o) break;
+						if (!(bool)o) return;
 						val = 3;
 					}
 					else if (IsForceMDI)
