@@ -101,12 +101,14 @@ namespace IXNEREN.Simuland4.Devices
         /// <summary> Creates a new instance in every property of the class.</summary>
         protected void InitRWItems()
         {
-            // Assigns a fresh instance of its declared type to every public property, including
-            // non-RWItem ones. Each type therefore needs a public parameterless constructor, and
-            // any existing values are replaced.
+            // Assigns a fresh instance of its declared type to every public writable property whose
+            // type has a public parameterless constructor, including non-RWItem ones. Any existing
+            // values of those properties are replaced.
             foreach (var pi in GetType().GetProperties())
             {
                 var type = pi.PropertyType;
+                if (!pi.CanWrite || (!type.IsValueType && type.GetConstructor(Type.EmptyTypes) == null))
+                    continue;
                 pi.SetValue(this, Activator.CreateInstance(type), null);
             }
         }
