@@ -62,8 +62,8 @@ public class Uni_Dev {
 	}
 
 	public string GetOidname(string p) {
-		// Matches by prefix; if two translation names are prefixes of p, SingleOrDefault throws.
-		Uni_Translate uni_Translate = Translate.Where((Uni_Translate q) => p.StartsWith(q.Name)).SingleOrDefault();
+		// Matches by prefix; if several translation names are prefixes of p, the longest one is used.
+		Uni_Translate uni_Translate = Translate.Where((Uni_Translate q) => p.StartsWith(q.Name)).OrderByDescending((Uni_Translate q) => q.Name.Length).FirstOrDefault();
 		if (uni_Translate == null) {
 			return p;
 		}
@@ -95,7 +95,7 @@ public class Uni_Dev {
 	}
 
 	public string GetEnum(string p) {
-		Uni_Translate uni_Translate = Translate.Where((Uni_Translate q) => p.StartsWith(q.Name)).SingleOrDefault();
+		Uni_Translate uni_Translate = Translate.Where((Uni_Translate q) => p.StartsWith(q.Name)).OrderByDescending((Uni_Translate q) => q.Name.Length).FirstOrDefault();
 		if (uni_Translate == null) {
 			return p;
 		}
