@@ -407,10 +407,16 @@ namespace IXNEREN.Simuland4.Devices
             }
 
             // _useSnmp must be set only around the exchange so the Transmit prefix and error-byte
-            // check are skipped. An exception here leaves it set to true.
+            // check are skipped. It is cleared even if the exchange throws.
             _useSnmp = true;
-            array = base.ExchangePacket(array);
-            _useSnmp = false;
+            try
+            {
+                array = base.ExchangePacket(array);
+            }
+            finally
+            {
+                _useSnmp = false;
+            }
             // The reply arrives without its outer SEQUENCE header, so one is added before
             // Vb.decode.
             array = BerEncoder.AddBerLength(array, array.Length);
@@ -425,6 +431,8 @@ namespace IXNEREN.Simuland4.Devices
                 MutableByte mutableByte = new MutableByte();
                 Oid oid2 = new Oid(oid);
                 AsnType value = SnmpConvertToPdu(obj);
+                if (value == null)
+                    throw new ArgumentException("Unsupported SNMP value type", nameof(obj));
                 vbCollection = new VbCollection
                 {
                     {
@@ -440,8 +448,14 @@ namespace IXNEREN.Simuland4.Devices
             }
 
             _useSnmp = true;
-            array = base.ExchangePacket(array);
-            _useSnmp = false;
+            try
+            {
+                array = base.ExchangePacket(array);
+            }
+            finally
+            {
+                _useSnmp = false;
+            }
             array = BerEncoder.AddBerLength(array, array.Length);
             return DecodeSnmpResponse(array, obj);
         }
