@@ -62,7 +62,7 @@ namespace IXNEREN.Simuland4.Devices
           }
         }
 
-        return ValEnum.ToString();
+        return ValEnum?.ToString();
       }
     }
 
