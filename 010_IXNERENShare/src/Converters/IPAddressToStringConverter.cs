@@ -13,8 +13,8 @@ namespace IXNEREN.Share.Converters {
 
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) {
             if (targetType.Equals(typeof(string))) {
-                // A null value or a non-IPAddress value throws NullReferenceException here.
-                return (value as IPAddress).ToString();
+                // A null value or a non-IPAddress value yields an empty string.
+                return value is IPAddress ? value.ToString() : String.Empty;
             }
             // Any target other than string throws, with the file and line of this frame in the
             // message when debug symbols are present.
