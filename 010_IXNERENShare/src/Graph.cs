@@ -93,8 +93,8 @@ namespace IXNEREN.Share
             bool success = RemoveNode(remNode);
             if (success && withEdges)
             {
-                // Equals is called on Head and on Tail, so an edge with a null end throws here.
-                foreach (IEdge edge in Edges.Where(x => x.Head.Equals(remNode) || x.Tail.Equals(remNode
+                // Edges whose Head or Tail is the removed node are dropped.
+                foreach (IEdge edge in Edges.Where(x => Equals(x.Head, remNode) || Equals(x.Tail, remNode
                     )).ToArray())
                 {
                     Edges.Remove(edge);
@@ -136,6 +136,8 @@ namespace IXNEREN.Share
                 edge2.Head = newNode;
                 edge2.HeadPort = null;
                 AddEdge(edge2);
+                result.Add(edge1);
+                result.Add(edge2);
                 // The old edge is removed last, so the links added for the clones are kept. Note
                 // that Remove drops only one A-B entry from each neighbour list.
                 RemoveEdge(place);
@@ -144,12 +146,14 @@ namespace IXNEREN.Share
             {
                 place.Tail = newNode;
                 place.Head.Neighbors.Add(newNode);
+                newNode.Neighbors.Add(place.Head);
                 result.Add(place);
             }
             else if (place.Tail != null)
             {
                 place.Head = newNode;
                 place.Tail.Neighbors.Add(newNode);
+                newNode.Neighbors.Add(place.Tail);
                 result.Add(place);
             }
             else
@@ -157,7 +161,7 @@ namespace IXNEREN.Share
                 return null;
             }
 
-            // When a full edge is split, the array that comes back is empty.
+            // When a full edge is split, the array that comes back holds the two new edges.
             return result.ToArray();
         }
 
