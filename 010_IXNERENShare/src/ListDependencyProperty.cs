@@ -38,15 +38,29 @@ namespace IXNEREN.Share
                 {
                     DependencyProperty item;
                     if ((item = CreateDefaultItem(index)) != null)
-                        Insert(index, item);
+                    {
+                        if (index < Count)
+                        {
+                            base[index] = item;
+                        }
+                        else
+                        {
+                            while (Count < index)
+                                Add(null);
+                            Add(item);
+                        }
+                    }
                 }
 
                 return this.ElementAt(index);
             }
-            // The setter ignores index and always appends.
+            // The setter replaces the slot at index, or appends past the end.
             set
             {
-                Add(value);
+                if (index < Count)
+                    base[index] = value;
+                else
+                    Add(value);
             }
         }
     }
