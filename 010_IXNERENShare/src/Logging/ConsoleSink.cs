@@ -86,7 +86,10 @@ namespace IXNEREN.Share.Logging
         public void AddLog(ILog log)
         {
             // Logs stay buffered here and are written only by Flush or Close.
-            _logs.Add(log);
+            lock (_sinkLock)
+            {
+                _logs.Add(log);
+            }
         }
 
         /// <summary>
