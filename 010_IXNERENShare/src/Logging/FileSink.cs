@@ -8,8 +8,8 @@ using System.Threading;
 
 namespace IXNEREN.Share.Logging {
     /// <summary>
-    /// Buffers logs in a plain list and writes them to one daily file; Flush and Close hold a lock,
-    /// but AddLog does not.
+    /// Buffers logs in a plain list and writes them to one daily file; AddLog, Flush and Close
+    /// hold a lock.
     /// </summary>
     public class FileSink : ILoggerSink {
         public SinkFlushType FlushType { get; set; }
@@ -56,14 +56,16 @@ namespace IXNEREN.Share.Logging {
         }
 
         public void AddLog(ILog log) {
-            _logs.Add(log);
+            lock( _sinkLock ) {
+                _logs.Add(log);
+            }
         }
 
         public void Flush() {
             // After Close has disposed the streams, Flush returns at once rather than writing to
             // them.
-            if( _isClosing ) return;
             lock( _sinkLock ) {
+                if( _isClosing ) return;
                 // The caller's culture is saved before the swap and restored at the end, so the
                 // calling thread keeps its own culture.
                 SaveCurrentThreadCulture(Thread.CurrentThread);
@@ -81,6 +83,7 @@ namespace IXNEREN.Share.Logging {
         public void Close() {
             lock( _sinkLock ) {
                 SaveCurrentThreadCulture(Thread.CurrentThread);
+                CultureInfo callerCulture = _cultureToSwitchBackTo, callerUICulture = _cultureUIToSwitchBackTo;
                 SwapCurrentThreadCulture(Thread.CurrentThread, _invariantCulture, _invariantCulture);
                 // Setting this first makes any later Flush return before it touches the disposed
                 // streams.
@@ -97,7 +100,7 @@ namespace IXNEREN.Share.Logging {
                 _fs.Flush();
                 _sw.Dispose();
                 _fs.Dispose();
-                SwapCurrentThreadCulture(Thread.CurrentThread, _cultureToSwitchBackTo, _cultureUIToSwitchBackTo);
+                SwapCurrentThreadCulture(Thread.CurrentThread, callerCulture, callerUICulture);
             }
         }
 
