@@ -257,6 +257,7 @@ namespace IXNEREN.Share.Logging
 
         private string GetThreadUsedCount()
         {
+            _process.Refresh();
             return _process.Threads.Count.ToString();
         }
 
