@@ -51,7 +51,7 @@ namespace IXNEREN.Share.Logging
             
             foreach (var timedSink in _timedSinks.Values)
             {
-                timedSink.Timer.Start();
+                timedSink.Timer?.Start();
             }
         }
 
@@ -61,7 +61,7 @@ namespace IXNEREN.Share.Logging
 
             foreach (var timedSink in _timedSinks.Values)
             {
-                timedSink.Timer.Stop();
+                timedSink.Timer?.Stop();
             }
         }
 
@@ -71,7 +71,7 @@ namespace IXNEREN.Share.Logging
             
             foreach (var timedSink in _timedSinks.Values)
             {
-                timedSink.Timer.Pause();
+                timedSink.Timer?.Pause();
             }
         }
 
@@ -81,7 +81,7 @@ namespace IXNEREN.Share.Logging
             
             foreach (var timedSink in _timedSinks.Values)
             {
-                timedSink.Timer.Reset();
+                timedSink.Timer?.Reset();
             }
         }
 
@@ -95,7 +95,7 @@ namespace IXNEREN.Share.Logging
 
             foreach (var timedSink in _timedSinks.Values)
             {
-                timedSink.Timer.Close();
+                timedSink.Timer?.Close();
             }
 
             _logger.ReevaluteSinkBuffer();
@@ -172,7 +172,7 @@ namespace IXNEREN.Share.Logging
             {
                 if (_timedSinks.ContainsKey(typeofSink))
                 {
-                    _timedSinks[typeofSink].Timer.Close();
+                    _timedSinks[typeofSink].Timer?.Close();
                     _timedSinks.Remove(typeofSink);
                 }
 
