@@ -67,11 +67,11 @@ namespace IXNEREN.Share
 				DoPropertyChanged(nameof(ValUI));
 				// ValDec stores Val as a boxed int, so ValDef must be a boxed int too. A double
 				// 5.0 never equals an int 5.
-				this.IsChanged = !Val.Equals(ValDef);
+				this.IsChanged = !object.Equals(Val, ValDef);
 			}
 			else if (e.PropertyName.Equals("ValDef"))
 			{
-				this.IsChanged = !ValDef.Equals(Val);
+				this.IsChanged = !object.Equals(ValDef, Val);
 			}
 		}
 		#endregion
