@@ -41,7 +41,8 @@ namespace IXNEREN.Simuland4.Topology
                         PassResult(readTask.Result);
                         // The device is removed only after its result is shown, so the next tick
                         // can start a fresh read for it.
-                        _activeTasks.Remove(device);
+                        if (_activeTasks.TryGetValue(device, out var current) && current == readTask)
+                            _activeTasks.Remove(device);
                     });
                 });
 
@@ -367,8 +368,7 @@ namespace IXNEREN.Simuland4.Topology
                 (Control as Con_MiosDetail).UpdateSlaveInfo(res);
             }
 
-            // Any read still in flight later calls Remove for a key that is gone;
-            // Dictionary.Remove just returns false in that case.
+            // Any read still in flight later finds its entry gone or replaced and leaves it.
             _activeTasks.Clear();
         }
     }
