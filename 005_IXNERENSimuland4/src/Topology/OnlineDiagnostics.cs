@@ -61,7 +61,8 @@ namespace IXNEREN.Simuland4.Topology
 				App.Current.Dispatcher.Invoke(new Action(() =>
 				{
 					PassResult(readTask.Result);
-					_activeTasks.Remove(_device);
+					if (_activeTasks.TryGetValue(_device, out var current) && current == readTask)
+						_activeTasks.Remove(_device);
 				}));
 			});
 
