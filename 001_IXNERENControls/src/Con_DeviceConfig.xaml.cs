@@ -684,9 +684,15 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 		{
 			Dev_ConfigAny dev_ConfigAny = Dev_Config;
 			dev_ConfigAny.Dispatcher = Dispatcher;
-			dev_ConfigAny.Connect(fast: false);
-			dev_ConfigAny.Read(x_VM);
-			dev_ConfigAny.Disconnect();
+			try
+			{
+				dev_ConfigAny.Connect(fast: false);
+				dev_ConfigAny.Read(x_VM);
+			}
+			finally
+			{
+				dev_ConfigAny.Disconnect();
+			}
 			wasSuccess = true;
 		}
 		catch (Exc_NotEquals_Base ex)
