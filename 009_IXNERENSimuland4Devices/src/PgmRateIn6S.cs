@@ -135,7 +135,7 @@ namespace IXNEREN.Simuland4.Devices
 						// Example with 500 and step 100: CIR = 50 000 000 / 3906250 = 12, bucket =
 						// 0xFFFFF0 - 6 250 000.
 						stepCir = (int)((long)bps * 1000 * stepPir / 3906250);
-						tmpBucketSize = (int)(tmpCnt - ((long)bps * 1000 * stepPir / 8));
+						tmpBucketSize = (int)Math.Max(0L, tmpCnt - ((long)bps * 1000 * stepPir / 8));
 						break;
 					}
 
