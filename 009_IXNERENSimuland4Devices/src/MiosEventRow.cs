@@ -113,7 +113,12 @@ namespace IXNEREN.Simuland4.Devices
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            int hash = 17;
+            for (int i = 0; i < 8; ++i)
+            {
+                hash = unchecked(hash * 31 + RowBytes[i]);
+            }
+            return hash;
         }
     }
 }
