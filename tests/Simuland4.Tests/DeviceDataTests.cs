@@ -202,5 +202,30 @@ namespace Simuland4.Tests
             Assert.All(all, d => Assert.Equal(ProductIxneren.OBRETO_Light_PIC, d.Product));
             Assert.Equal(59, all.Distinct().Count());
         }
+
+        static ConfigCache Cache() => new ConfigCache
+        {
+            ["PortControlConfig1"] = new List<KeyValuePair<string, object>>
+            {
+                new KeyValuePair<string, object>("PortControlDisable", false),
+                new KeyValuePair<string, object>("Vlans", new List<object> { 1, 2 }),
+            },
+        };
+
+        // Two caches of the same content, list values included, are equal.
+        [Fact]
+        public void CachesOfTheSameContentAreEqual()
+        {
+            Assert.True(Cache().Equals((object)Cache()));
+        }
+
+        // Rows of the same bytes are one key; a port mask for ports 1 to 40 is read from its first
+        // word.
+        [Fact]
+        public void RowsAndMasksOfTheSameContentMatch()
+        {
+            Assert.Contains(RemapRow.NewEthIn(1), new HashSet<RemapRow> { RemapRow.Parse("03:00:01:00:00:00:00:00") });
+            Assert.Equal("1,3", RangeParser.IntMask2Range(5, 1, 40));
+        }
     }
 }
