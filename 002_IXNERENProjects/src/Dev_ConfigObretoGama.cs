@@ -727,6 +727,8 @@ namespace IXNEREN.Projects
                                     }
                                 }
                             }
+                            else
+                                continue;
                         }
                         else
                         {
