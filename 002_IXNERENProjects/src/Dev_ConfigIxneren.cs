@@ -1696,6 +1696,10 @@ namespace IXNEREN.Projects
                                     }
                                 }
                             }
+                            else
+                            {
+                                continue;
+                            }
                         }
                         else if (a.Name.Equals("PulseDurationMin"))
                         {
