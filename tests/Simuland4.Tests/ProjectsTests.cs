@@ -207,6 +207,35 @@ namespace Simuland4.Tests
             Assert.Equal(2, ex.LineNumber);
         }
 
+        [Fact]
+        public void PermissionSettingsParseSkipsCommentsInsideASection()
+        {
+            var path = WriteFile("notes.txt", "[Basic]\n# read only for now\nalice = r\n");
+            var alice = ParseFor(path, "alice", ProductType.Unknown);
+            Assert.True(alice.FilteredList["Basic"].CanRead);
+            Assert.False(alice.FilteredList["Basic"].CanWrite);
+        }
+
+        [Fact]
+        public void ProjectListWithoutRootDirLoadsNoProjects()
+        {
+            var list = new Cfg_ProjectList();
+            list.LoadUserProjects(out int errors, out int restored);
+            Assert.Empty(list.MyList);
+            Assert.Equal(0, errors);
+        }
+
+        [Fact]
+        public void GeutebruckEventLeavesEachCarryTheirOwnCode()
+        {
+            var ec = new Em_Common { Cfgs = new IKey[] { new AppGeutebruckEventsTableV01Config(), new AppGeutebruckEventsTableV01Config() } };
+            var tr = new Em_TreeItem();
+            Em_CreateInGeutebruck.Geutebruck(tr, ec);
+            var started = tr.SubItems[0].SubItems.Single(m => m.Desc == "Event Started").SubItems;
+            Assert.Equal(new[] { "1", "2" }, started.Select(e => e.Desc));
+            Assert.NotEqual(started[0].Bytes, started[1].Bytes);
+        }
+
         // The add-device tree offers the products with stored default configurations, each in the
         // group of its catalogue entry; each is added as VM_AddDevice.Add and CreateDefault build
         // it: at its last version, with a device class not in development and its configuration.
