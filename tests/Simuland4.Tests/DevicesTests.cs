@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using DeviceGenerator;
@@ -119,6 +120,55 @@ namespace Simuland4.Tests
             {
                 File.Delete(file);
             }
+        }
+
+        // A saved array keeps string elements that hold the ';' and ':' separators of the format.
+        [Fact]
+        public void SavedArrayKeepsStringsWithSeparators()
+        {
+            var cache = new SMLCache { Name = "Cfg" };
+            cache.Items.Add(new SMLItem { Name = "Arr", Type = "System.Object[]", Value = "{System.Int32:5;System.String:a:b;c;System.Int32:7;}" });
+            var sml = new SMLConfig();
+            sml.Caches.Add(cache);
+
+            var loaded = (object[])DeviceConfigurator.LoadCache(sml)["Cfg"].Single().Value;
+
+            Assert.Equal(new object[] { 5, "a:b;c", 7 }, loaded);
+        }
+
+        // A cache naming every config of the device is valid even when a key it does not need
+        // comes first.
+        [Fact]
+        public void CacheWithAnExtraKeyFirstIsValid()
+        {
+            var er = new DeviceConfigurator(DeviceIxneren.GetVirtualDevice(ProductIxneren.Device2G214E, 73));
+            var cc = new ConfigCache();
+            cc["Other"] = new List<KeyValuePair<string, object>>();
+            foreach (var c in er.Configs)
+                cc[c.Key] = new List<KeyValuePair<string, object>>();
+
+            Assert.True(er.IsValidCache(cc));
+        }
+
+        // From firmware 32 on the Lan232 Mini lists its two buses and its ethernets.
+        [Fact]
+        public void Lan232MiniListsItsBusesAndEthernets()
+        {
+            var dev = new DeviceLan232Mini(37);
+
+            Assert.Equal(2, dev.Buses.Count);
+            Assert.True(dev.Eths.Count >= 2);
+        }
+
+        // An empty enum list is written as empty text and read back empty; flag lists of
+        // different lengths are unequal either way round.
+        [Fact]
+        public void EmptyEnumListRoundTripsAndFlagListsOfOtherLengthDiffer()
+        {
+            Assert.Equal(0, MultiEnums.Parse(new MultiEnums().ToString()).Count);
+
+            Assert.False(MultiBools.Parse("1:0").Equals(MultiBools.Parse("1:0:1")));
+            Assert.False(MultiBools.Parse("1:0:1").Equals(MultiBools.Parse("1:0")));
         }
     }
 }
