@@ -49,11 +49,11 @@ namespace IXNEREN.Share
             {
                 DoPropertyChanged("ValInt");
                 // Val and ValDef must both hold boxed ints to compare equal.
-                this.IsChanged = !Val.Equals(ValDef);
+                this.IsChanged = !object.Equals(Val, ValDef);
             }
             else if (e.PropertyName.Equals("ValDef"))
             {
-                this.IsChanged = !ValDef.Equals(Val);
+                this.IsChanged = !object.Equals(ValDef, Val);
             }
             else if (e.PropertyName.Equals("ValidRange"))
             {

@@ -39,7 +39,7 @@ namespace IXNEREN.Share
 			if (e.PropertyName.Equals("Val"))
 			{
 				DoPropertyChanged(nameof(ValUInt));
-				this.IsChanged = !this.Val.Equals(this.ValDef);
+				this.IsChanged = !object.Equals(this.Val, this.ValDef);
 				// Returns before the base handler, so ValInt is not raised for this type.
 				return;
 			}
