@@ -27,12 +27,11 @@ namespace IXNEREN.Share
 				DoPropertyChanged("ValString");
 				// ValStringClean is derived from Val, so it is raised as well.
 				DoPropertyChanged("ValStringClean");
-				// Val is dereferenced here, so it must be non-null whenever it changes.
-				this.IsChanged = !this.Val.Equals(this.ValDef);
+				this.IsChanged = !object.Equals(this.Val, this.ValDef);
 			}
 			else if (e.PropertyName.Equals("ValDef"))
 			{
-				this.IsChanged = !this.ValDef.Equals(this.Val);
+				this.IsChanged = !object.Equals(this.ValDef, this.Val);
 			}
 		}
 		#endregion
