@@ -75,13 +75,13 @@ namespace IXNEREN.Projects
         {
             if (e.PropertyName.Equals("Val"))
             {
-                IsChanged = !Val.Equals(ValDef);
+                IsChanged = !object.Equals(Val, ValDef);
                 CheckVal();
                 return;
             }
             if (e.PropertyName.Equals("ValDef"))
             {
-                IsChanged = !ValDef.Equals(Val);
+                IsChanged = !object.Equals(ValDef, Val);
                 return;
             }
         }
