@@ -21,12 +21,11 @@ namespace IXNEREN.Simuland4.Devices
       if ( e.PropertyName.Equals( "Val" ) )
       {
         DoPropertyChanged( "ValPassword" );
-        // Val and ValDef must be non-null here, or Equals throws.
-        IsChanged = !Val.Equals( ValDef );
+        IsChanged = !object.Equals( Val, ValDef );
       }
       else if ( e.PropertyName.Equals( "ValDef" ) )
       {
-        IsChanged = !ValDef.Equals( Val );
+        IsChanged = !object.Equals( ValDef, Val );
       }
     }
 

@@ -29,11 +29,11 @@ namespace IXNEREN.Simuland4.Devices
       if ( e.PropertyName.Equals( "Val" ) )
       {
         DoPropertyChanged( "ValInt" );
-        IsChanged = !Val.Equals( ValDef );
+        IsChanged = !object.Equals( Val, ValDef );
       }
       else if ( e.PropertyName.Equals( "ValDef" ) )
       {
-        IsChanged = !ValDef.Equals( Val );
+        IsChanged = !object.Equals( ValDef, Val );
       }
     }
 

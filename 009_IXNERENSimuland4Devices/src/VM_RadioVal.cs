@@ -26,7 +26,7 @@ namespace IXNEREN.Simuland4.Devices
             if (e.PropertyName.Equals("Val"))
             {
                 DoPropertyChanged("ValEnum");
-                this.IsChanged = !this.Val.Equals(this.ValDef);
+                this.IsChanged = !object.Equals(this.Val, this.ValDef);
                 CheckRadio();
             }
             else
@@ -34,7 +34,7 @@ namespace IXNEREN.Simuland4.Devices
                 {
                     // A new default only recomputes IsChanged; the checked radio follows Val, not
                     // ValDef.
-                    this.IsChanged = !this.ValDef.Equals(this.Val);
+                    this.IsChanged = !object.Equals(this.ValDef, this.Val);
                 }
         }
 
