@@ -291,6 +291,58 @@ namespace Simuland4.Tests
         }
 
         [Fact]
+        public void GraphInsertsAndRemovesNodesWithTheirEdges()
+        {
+            var graph = BuildGraph("AB", "AB");
+            var a = graph.Nodes[0];
+            var b = graph.Nodes[1];
+            var split = new Node { Name = "S" };
+            // Splitting A-B returns the two new edges that need the new node's ports.
+            var parts = graph.InsertNode(split, graph.Edges.Single());
+            Assert.Equal(2, parts.Length);
+            Assert.All(parts, e => Assert.True(e.Head == split || e.Tail == split));
+            Assert.Equal(new[] { a, b }, split.Neighbors.OrderBy(n => n.ToString()));
+
+            // A loose edge gets the new node as its missing end, linked both ways.
+            var loose = new Edge { Head = b };
+            graph.AddEdge(loose);
+            var tail = new Node { Name = "T" };
+            graph.InsertNode(tail, loose);
+            Assert.Contains(tail, b.Neighbors);
+            Assert.Contains(b, tail.Neighbors);
+
+            // An edge with one end left open does not stop a node and its edges being removed.
+            graph.AddEdge(new Edge { Tail = a });
+            Assert.True(graph.RemoveNode(split, true));
+            Assert.DoesNotContain(graph.Edges, e => e.Head == split || e.Tail == split);
+        }
+
+        [Fact]
+        public void FileSinkCloseGivesTheCallerItsCultureBack()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "share-sink-" + Guid.NewGuid().ToString("N"));
+            var before = System.Threading.Thread.CurrentThread.CurrentCulture;
+            var beforeUI = System.Threading.Thread.CurrentThread.CurrentUICulture;
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+                System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en-US");
+                var sink = new IXNEREN.Share.Logging.FileSink();
+                sink.SetSinkDependency(new IXNEREN.Share.Logging.FileSinkDependency(dir, "Rolling.", "log"));
+                Assert.True(sink.IsInitialized);
+                sink.Close();
+                Assert.Equal("en-US", System.Threading.Thread.CurrentThread.CurrentCulture.Name);
+                Assert.Equal("en-US", System.Threading.Thread.CurrentThread.CurrentUICulture.Name);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = before;
+                System.Threading.Thread.CurrentThread.CurrentUICulture = beforeUI;
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void Base32ConvertsBothWays()
         {
             Assert.Equal("MZXW6YTBOI======", Base32Converters.StringToBase32("foobar"));
