@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Simuland4.Tests
 {
-    // 001's windows (the migration report with its Excel export, the firmware list with its
+    // IXNEREN.Controls's windows (the migration report with its Excel export, the firmware list with its
     // missing/excess file check) derive from Window, and its form view models from VM_BaseForm,
     // which holds a Window: none of them loads without WPF. What runs here is the comparer that
     // orders the migration report's groups, and the property row behind the Properties grid.

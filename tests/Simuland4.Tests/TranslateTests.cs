@@ -10,7 +10,7 @@ namespace Simuland4.Tests
 {
     public class TranslateTests
     {
-        // GetEnumString keys on the enum's type name only, as the device enums of part 009 do.
+        // GetEnumString keys on the enum's type name only, as the device enums of IXNEREN.Simuland4.Devices do.
         private enum AudioChannel { Left, Right, Back }
 
         [Fact]

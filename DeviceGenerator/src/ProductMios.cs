@@ -149,7 +149,7 @@ namespace DeviceGenerator {
     // is known for them, so GetProductFromMiosDevicesSelectedType never returns them, and the
     // helpers give the field name as string name, Hide as display and Unknown as project.
 
-    // Named by 002 Cfg_DeviceMios.Registers.
+    // Named by IXNEREN.Projects Cfg_DeviceMios.Registers.
     MIOS03 = 15,
     MIOS04 = 16,
     MIOS05 = 17,
@@ -160,14 +160,14 @@ namespace DeviceGenerator {
     MIOS10 = 22,
     MIOS13 = 23,
 
-    // Named by 005 SlavesOnline; BL8I and BL8O stand for both the DIN and the BOX Zaltanor modules.
+    // Named by IXNEREN.Simuland4 SlavesOnline; BL8I and BL8O stand for both the DIN and the BOX Zaltanor modules.
     BL8I = 24,
     BL8O = 25,
     MH2 = 26,
     MRC8_2 = 27,
     MRC8_2_N = 28,
 
-    // Named by 009 DeviceConfigHelper.GetLastVersion.
+    // Named by IXNEREN.Simuland4.Devices DeviceConfigHelper.GetLastVersion.
     MET10798A = 29,
     MET10798 = 30,
     MSV1011 = 31,
@@ -180,7 +180,7 @@ namespace DeviceGenerator {
     MMB1002 = 38,
     MSI1001 = 39,
 
-    // Named by 009 DeviceMios.
+    // Named by IXNEREN.Simuland4.Devices DeviceMios.
     X1AW2V = 40,
     X1AW2VM = 41,
     X2AW2 = 42,
@@ -193,7 +193,7 @@ namespace DeviceGenerator {
     X1IPIOM10 = 49,
     X1PIO10 = 50,
 
-    // Named by 002 Cfg_DeviceTreeItem.
+    // Named by IXNEREN.Projects Cfg_DeviceTreeItem.
     TERAE_PowerNode_DCP1300_NGN = 51,
     TERAE_PowerNode_DCP300_HVRDC_NGN = 52,
     TERAE_PowerNode_DCP330_HVRDC_NGN = 53,

@@ -1,5 +1,5 @@
 #!/bin/sh
-# Remakes the device data of 009 (see MakeDeviceData.cs): empties the generated .resx files, then twice
+# Remakes the device data of IXNEREN.Simuland4.Devices (see MakeDeviceData.cs): empties the generated .resx files, then twice
 # builds DevicesIxneren and runs the generator under Mono (the MIOS default configurations are read
 # through the DML files that the first pass embeds). Needs the .NET SDK and mono-complete (mcs).
 set -e

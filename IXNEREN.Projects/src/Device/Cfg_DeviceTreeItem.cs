@@ -300,7 +300,7 @@ namespace IXNEREN.Projects.Device
 			other.Group.Add (new Cfg_DeviceTreeItem(ProductType.NIXOS_DC_PowerNode_PRO));
 			other.Group.Add (new Cfg_DeviceTreeItem(ProductMios.Custom));
 
-      // The products 009 holds default configurations for, after the entries above, each where
+      // The products IXNEREN.Simuland4.Devices holds default configurations for, after the entries above, each where
       // the catalogue places it: switches under Switches, the other products under Others, the
       // MIOS modules under MIOS.
       foreach (ProductIxneren p in Enum.GetValues(typeof(ProductIxneren)).Cast<ProductIxneren>().Distinct())

@@ -1,4 +1,4 @@
-// MakeDeviceData: writes the device data resources of DevicesIxneren (009) from the program's own device
+// MakeDeviceData: writes the device data resources of DevicesIxneren (IXNEREN.Simuland4.Devices) from the program's own device
 // classes: the default configurations (Resources/DeviceConfigs), the device models (Resources/ModelDevices),
 // the front-panel templates (Devices_v4/XML/DeviceTemplates) and the MIOS module files (Resources/DmlFiles),
 // each with its .resx and, for the first three folders of Resources, its Designer class.
@@ -237,8 +237,8 @@ static class MakeDeviceData
     // A pin by its key (IN1, OUT1, T1...); entries without a key (events, pin groups) are not pins.
     static string PinName(DeviceMios_NameRegBit pin) => pin == null || pin.KeyName == "" ? null : pin.KeyName;
 
-    // A front panel in the XML form of 004's DeviceGraphic: a plain panel (a placeholder picture of
-    // 004) with the product's ports in one row, named as its model names them; "Unknown" and products
+    // A front panel in the XML form of TopologyGraphic's DeviceGraphic: a plain panel (a placeholder picture of
+    // TopologyGraphic) with the product's ports in one row, named as its model names them; "Unknown" and products
     // with no device class have none.
     static string WriteTemplate(string key, Dictionary<ProductIxneren, List<Port>> productPorts)
     {

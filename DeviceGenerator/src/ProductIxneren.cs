@@ -1615,7 +1615,7 @@ namespace DeviceGenerator
         // give their defaults: the field name as string and upgrade name, three zero identifier
         // bytes (GetBytesFromValue), and Unknown as port category and project.
 
-        // Named by 009 DeviceIxneren, built as DeviceBackbone22.
+        // Named by IXNEREN.Simuland4.Devices DeviceIxneren, built as DeviceBackbone22.
         DeviceWrt17_02 = 0xC2,
         DeviceWrt17_02_MBus = 0xC3,
         DeviceWrt17_02_RS485 = 0xC4,
@@ -1641,7 +1641,7 @@ namespace DeviceGenerator
         DeviceWrt32x_32_RS485_IO14 = 0xD8,
         DeviceWrt32x_32_RS485_MBus = 0xD9,
 
-        // Named by 009 DeviceConfigHelper.GetLastVersion and FactoryDeviceIxneren families.
+        // Named by IXNEREN.Simuland4.Devices DeviceConfigHelper.GetLastVersion and FactoryDeviceIxneren families.
         BX200 = 0xDA,
         CBR = 0xDB,
         Cradlepoint = 0xDC,
@@ -1810,7 +1810,7 @@ namespace DeviceGenerator
         AP_TANK2 = 0x17F,
         ekv11_ptp = 0x180,
 
-        // Named by 009 MigrationPolicy.
+        // Named by IXNEREN.Simuland4.Devices MigrationPolicy.
         Ex10384F24G2 = 0x181,
         Ex10384F24GR = 0x182,
         Ex10384F24SG = 0x183,
@@ -1856,7 +1856,7 @@ namespace DeviceGenerator
         Px4383V48Poe = 0x1AB,
         Sx2384V24Poe = 0x1AC,
 
-        // Named by 009 DevicesIxneren_Part5 (product write).
+        // Named by IXNEREN.Simuland4.Devices DevicesIxneren_Part5 (product write).
         Akata = 0x1AD,
         Akata_BB = 0x1AE,
         Akata_Controler = 0x1AF,
@@ -1887,7 +1887,7 @@ namespace DeviceGenerator
         Tablet15 = 0x1C8,
         Tablet15_BerylBB = 0x1C9,
 
-        // Named by 002 Cfg_DeviceTreeItem (device catalogue tree).
+        // Named by IXNEREN.Projects Cfg_DeviceTreeItem (device catalogue tree).
         NIXOS_12x12_COPPER_A_GEN2 = 0x1CA,
         NIXOS_12x12_COPPER_GEN3 = 0x1CB,
         NIXOS_12x12_FIBER_A_GEN2 = 0x1CC,
@@ -2013,7 +2013,7 @@ namespace DeviceGenerator
         TERAE_DCP9500 = 0x244,
         TERAE_DCP960 = 0x245,
 
-        // Named by 002 Cfg_DeviceIxneren.RenameProperty.
+        // Named by IXNEREN.Projects Cfg_DeviceIxneren.RenameProperty.
         Edge_m_bi = 0x246,
         Edge_m_bi_2dio = 0x247,
         ObretoGama10GT = 0x248,
@@ -2047,7 +2047,7 @@ namespace DeviceGenerator
         SwIxnerenG = 0x264,
         UPM_60M = 0x265,
 
-        // Named by 002 Em_Common (event tree).
+        // Named by IXNEREN.Projects Em_Common (event tree).
         AlfaSens = 0x266,
         EConB = 0x267,
         EConBe = 0x268,
@@ -2092,7 +2092,7 @@ namespace DeviceGenerator
         Valert2 = 0x28F,
         Vms = 0x290,
 
-        // Named by 005 Form_Main.
+        // Named by IXNEREN.Simuland4 Form_Main.
         F01_Std1 = 0x291,
         F157_BSC1 = 0x292,
         F29_Retail = 0x293,
@@ -2137,7 +2137,7 @@ namespace DeviceGenerator
         F91_SLSC4 = 0x2BA,
         F92_LOPIC = 0x2BB,
 
-        // Named by 005 Form_Main (MIOS), TestDebugUsb and TestSim4.
+        // Named by IXNEREN.Simuland4 Form_Main (MIOS), TestDebugUsb and TestSim4.
         COM8 = 0x2BC,
         Killer = 0x2BD,
         MIOS = 0x2BE,
