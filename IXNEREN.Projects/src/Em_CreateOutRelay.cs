@@ -60,7 +60,7 @@ namespace IXNEREN.Projects
             Em_Byte4 bw = new Em_Byte4(15, 8, 0);
 
             Em_TreeItem tem1 = new Em_TreeItem();
-            bw.Val = 0;
+            bw.Val = (int)StaticCode.RelayMode.SetOnly;
             byte[] bytes1 = bw.GetBytes();
             Em_Byte4.OrBytes(bytes1, bb);
             tem1.Bytes = bytes1;
@@ -68,7 +68,7 @@ namespace IXNEREN.Projects
             tim.SubItems.Add(tem1);
 
             Em_TreeItem tem2 = new Em_TreeItem();
-            bw.Val = 1;
+            bw.Val = (int)StaticCode.RelayMode.ResetOnly;
             byte[] bytes2 = bw.GetBytes();
             Em_Byte4.OrBytes(bytes2, bb);
             tem2.Bytes = bytes2;
@@ -76,7 +76,7 @@ namespace IXNEREN.Projects
             tim.SubItems.Add(tem2);
 
             Em_TreeItem tem3 = new Em_TreeItem();
-            bw.Val = 2;
+            bw.Val = (int)StaticCode.RelayMode.SetReset;
             byte[] bytes3 = bw.GetBytes();
             Em_Byte4.OrBytes(bytes3, bb);
             tem3.Bytes = bytes3;
@@ -84,7 +84,7 @@ namespace IXNEREN.Projects
             tim.SubItems.Add(tem3);
 
             Em_TreeItem tem4 = new Em_TreeItem();
-            bw.Val = 3;
+            bw.Val = (int)StaticCode.RelayMode.ResetSet;
             byte[] bytes4 = bw.GetBytes();
             Em_Byte4.OrBytes(bytes4, bb);
             tem4.Bytes = bytes4;
@@ -92,7 +92,7 @@ namespace IXNEREN.Projects
             tim.SubItems.Add(tem4);
 
             Em_TreeItem tem5 = new Em_TreeItem();
-            bw.Val = 4;
+            bw.Val = (int)StaticCode.RelayMode.OvrrideOn;
             byte[] bytes5 = bw.GetBytes();
             Em_Byte4.OrBytes(bytes5, bb);
             tem5.Desc = "Override On";
@@ -101,7 +101,7 @@ namespace IXNEREN.Projects
             RelayModeOverride(tem5, ec, bytes5);
 
             Em_TreeItem tem6 = new Em_TreeItem();
-            bw.Val = 5;
+            bw.Val = (int)StaticCode.RelayMode.OvrrideOff;
             byte[] bytes6 = bw.GetBytes();
             Em_Byte4.OrBytes(bytes6, bb);
             tem6.Desc = "Override Off";
@@ -110,7 +110,7 @@ namespace IXNEREN.Projects
             RelayModeOverride(tem6, ec, bytes6);
 
             Em_TreeItem tem7 = new Em_TreeItem();
-            bw.Val = 6;
+            bw.Val = (int)StaticCode.RelayMode.OvrrideOnOff;
             byte[] bytes7 = bw.GetBytes();
             Em_Byte4.OrBytes(bytes7, bb);
             tem7.Desc = "Override On/Off";
@@ -119,7 +119,7 @@ namespace IXNEREN.Projects
             RelayModeOverride(tem7, ec, bytes7);
 
             Em_TreeItem tem8 = new Em_TreeItem();
-            bw.Val = 7;
+            bw.Val = (int)StaticCode.RelayMode.OvrrideOffOn;
             byte[] bytes8 = bw.GetBytes();
             Em_Byte4.OrBytes(bytes8, bb);
             tem8.Desc = "Override Off/On";
@@ -153,7 +153,7 @@ namespace IXNEREN.Projects
             Em_Byte4 bw = new Em_Byte4(7, 0, 0);
 
             Em_TreeItem tem1 = new Em_TreeItem();
-            bw.Val = 0;
+            bw.Val = (int)StaticCode.OvrrideValue.OVR;
             byte[] bytes = bw.GetBytes();
             Em_Byte4.OrBytes(bytes, bb);
             tem1.Bytes = bytes;
@@ -161,7 +161,7 @@ namespace IXNEREN.Projects
             tim.SubItems.Add(tem1);
 
             Em_TreeItem tem2 = new Em_TreeItem();
-            bw.Val = 1;
+            bw.Val = (int)StaticCode.OvrrideValue.RVR;
             bytes = bw.GetBytes();
             Em_Byte4.OrBytes(bytes, bb);
             tem2.Bytes = bytes;
