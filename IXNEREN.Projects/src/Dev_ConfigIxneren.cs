@@ -1690,9 +1690,9 @@ namespace IXNEREN.Projects
                                         {
                                             newItem.Label = C_Label.GetPrefix(x2[i]);
                                         }
-                                        var asd = x.ItemVm as VM_ComboBoxVal;
+                                        var comboBoxVal = x.ItemVm as VM_ComboBoxVal;
 
-                                        asd.MyList.Add(newItem);
+                                        comboBoxVal.MyList.Add(newItem);
                                     }
                                 }
                             }
