@@ -1428,20 +1428,20 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 				continue;
 			}
 			List<KeyValuePair<string, object>> list = cache[item.Key];
-			KeyValuePair<string, object?> keyValuePair = list.FirstOrDefault((KeyValuePair<string, object?> p) => p.Key == "Version");
+			KeyValuePair<string, object?> versionEntry = list.FirstOrDefault((KeyValuePair<string, object?> p) => p.Key == "Version");
 			// An int Version takes priority. Otherwise the major number of a dotted Revision
 			// string is used, for example "3.12" gives 3. With neither present the result is 0.
-			if (keyValuePair.Key != null && keyValuePair.Value is int result)
+			if (versionEntry.Key != null && versionEntry.Value is int version)
 			{
-				return result;
+				return version;
 			}
-			KeyValuePair<string, object?> keyValuePair2 = list.FirstOrDefault((KeyValuePair<string, object?> p) => p.Key == "Revision");
-			if (keyValuePair2.Key != null && keyValuePair2.Value is string value && !string.IsNullOrEmpty(value))
+			KeyValuePair<string, object?> revisionEntry = list.FirstOrDefault((KeyValuePair<string, object?> p) => p.Key == "Revision");
+			if (revisionEntry.Key != null && revisionEntry.Value is string value && !string.IsNullOrEmpty(value))
 			{
 				string[] array = value.Split('.');
-				if (array.Length != 0 && int.TryParse(array[0], out var result2))
+				if (array.Length != 0 && int.TryParse(array[0], out var revisionMajor))
 				{
-					return result2;
+					return revisionMajor;
 				}
 			}
 		}
