@@ -1033,8 +1033,7 @@ public partial class Con_DeviceConfig : UserControl, I_Close, I_FocusMe
 			return false;
 		}
 		// The control counts as closed only if the save succeeded. A failed save leaves it open.
-		bool isClosed = (IsClosed = Save(save));
-		return isClosed;
+		return IsClosed = Save(save);
 	}
 
 	public bool CloseForced()

@@ -71,8 +71,7 @@ namespace IXNEREN.Projects
         public static Cfg_ProjectSmall Load(System.IO.Stream s)
         {
             XmlSerializer xml_serialer = new XmlSerializer(typeof(Cfg_ProjectSmall));
-            Cfg_ProjectSmall prj = (Cfg_ProjectSmall)xml_serialer.Deserialize(s);
-            return prj;
+            return (Cfg_ProjectSmall)xml_serialer.Deserialize(s);
         }
         /// <summary>
         /// RootDir is not written to XML, so after Load the caller must set it before saving or

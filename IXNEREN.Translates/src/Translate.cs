@@ -93,8 +93,7 @@ namespace IXNEREN.Translates
         }
         public static string TryGetConfigString(string res)
         {
-            string res_val = ConfigStrings.ResourceManager.GetString(res);
-            return res_val;
+            return ConfigStrings.ResourceManager.GetString(res);
         }
         public static string GetConfigPropertyString(string cfg, string pname)
         {
