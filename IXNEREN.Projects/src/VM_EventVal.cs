@@ -95,7 +95,7 @@ namespace IXNEREN.Projects
             RemapRow rr = (RemapRow)Val;
             byte bType = rr.RowBytes[0];
             if (bType != 3) return -1;
-            int src = (int)(rr.RowBytes[1] << 8) | (int)rr.RowBytes[2];
+            int src = (rr.RowBytes[1] << 8) | (int)rr.RowBytes[2];
             return src;
         }
         /// <summary>
@@ -106,7 +106,7 @@ namespace IXNEREN.Projects
             RemapRow rr = (RemapRow)Val;
             byte bType = rr.RowBytes[4];
             if (bType != 3) return -1;
-            int dst = (int)(rr.RowBytes[5] << 8) | (int)rr.RowBytes[6];
+            int dst = (rr.RowBytes[5] << 8) | (int)rr.RowBytes[6];
             return dst;
         }
 
