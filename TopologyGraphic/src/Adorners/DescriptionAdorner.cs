@@ -57,7 +57,7 @@ namespace TopologyGraphic.Adorners
             if(IsSelected && e.LeftButton == MouseButtonState.Pressed)
             {
                 Mouse.SetCursor(Cursors.SizeAll);
-                Point curPoint = e.GetPosition((UIElement)AdornedElement);
+                Point curPoint = e.GetPosition(AdornedElement);
                 // The offset grows by the pointer delta since the last move, so the label keeps
                 // its grab point while dragged; for example from (40,5), moving 10 right and 3
                 // down gives (50,8).
@@ -100,7 +100,7 @@ namespace TopologyGraphic.Adorners
         private void DescriptionAdorner_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             if(IsSelected)
-                startDragPoint = e.GetPosition((UIElement)AdornedElement);
+                startDragPoint = e.GetPosition(AdornedElement);
         }
 
         int repeatLayoutUpdateCounter = 0;

@@ -36,7 +36,7 @@ namespace TopologyGraphic.Controls
             View.SizeToContent = false;
             View.Bounds = new Thickness(30);
             View.SizeChanged += Diagram_SizeChanged;
-            (View.Page as DiagramPage).ConnectorType = ConnectorType.Bezier;
+            View.Page.ConnectorType = ConnectorType.Bezier;
             View.AfterConnectionCreate += View_AfterConnectionCreate;
 
             View.ConnectorDragStart += TopologyGraphic.ExtSyncfusion.MyLineConnector.View_ConnectorDragStart;

@@ -55,7 +55,7 @@ namespace TopologyGraphic.Core
         public GraphicLayout(DiagramView diagramView)
         {
             this.DiagramView = diagramView;
-            this.DiagramModel = (DiagramModel)DiagramView.Model;
+            this.DiagramModel = DiagramView.Model;
             this.OtherTabControl = Global.Model.Instance.OtherTabControl_Model;
 
             // DragEnter reuses the DragOver handler so the same device check runs from the first
@@ -934,7 +934,7 @@ namespace TopologyGraphic.Core
         {
             if (!e.Handled)
             {
-                var page = (DiagramPage)((DiagramView)sender).Page;
+                var page = ((DiagramView)sender).Page;
 
                 if (e.Data.GetDataPresent(typeof(ObservableCollection<object>)))
                 {
@@ -948,7 +948,7 @@ namespace TopologyGraphic.Core
                         {
                             // Each dropped item is cast to OtherTreeViewItemModel<IDevice>, so any
                             // other item type throws here.
-                            IDevice device = (item as OtherTreeViewItemModel<IDevice>).Value != null ? (item as OtherTreeViewItemModel<IDevice>).Value as IDevice : null;
+                            IDevice device = (item as OtherTreeViewItemModel<IDevice>).Value != null ? (item as OtherTreeViewItemModel<IDevice>).Value : null;
                             if (device != null)
                             {
                                 var block = Global.Model.Instance.GetBlockDevMini(device);
@@ -1199,7 +1199,7 @@ namespace TopologyGraphic.Core
         private void ConnectToPort(MyLineConnector connection, int portIndex)
         {
             if (connection == null) throw new ArgumentNullException("connection");
-            var line = (((connection as MyLineConnector).PrimaryLine) as MyLineConnector);
+            var line = connection.PrimaryLine;
 
             // Parallel lines use ports from index 1 upward, because index 0 is the default port
             // skipped by SetNodePortCount; portIndex 0 therefore maps to Ports[1].

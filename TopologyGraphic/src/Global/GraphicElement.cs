@@ -419,7 +419,7 @@ namespace TopologyGraphic.Global
             {
                 if (con.Tag != null && (con.Tag.Equals(connection)))
                 {
-                    yield return (LineConnector)con;
+                    yield return con;
                 }
             }
         }

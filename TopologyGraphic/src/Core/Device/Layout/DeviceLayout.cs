@@ -619,7 +619,7 @@ namespace TopologyGraphic.Core.Device.Layout
         {
             // Drops already handled elsewhere are ignored.
             if (e.Handled) return;
-            DiagramPage diagramPage = (DiagramPage)(sender as DiagramView).Page;
+            DiagramPage diagramPage = (sender as DiagramView).Page;
             if (e.Data.GetDataPresent(typeof(System.Collections.ObjectModel.ObservableCollection<object>)))
             {
                 System.Collections.ObjectModel.ObservableCollection<object> selected = (System.Collections.ObjectModel.ObservableCollection<object>)e.Data.GetData(typeof(System.Collections.ObjectModel.ObservableCollection<object>));
@@ -669,7 +669,7 @@ namespace TopologyGraphic.Core.Device.Layout
         public void AddNeighborNode(Node existParent, Cfg_BlockDevMulti neighbor)
         {
             AddBlocks(new Cfg_Block[] { neighbor }, DiagramType.MainDiagram);
-            Node neighborNode = (Node)Graphic.Nodes
+            Node neighborNode = Graphic.Nodes
                 .Single(x => x.Tag != null && x.Tag.Equals(neighbor));
             neighborNode.UpdateLayout();
             Point parentPosition = GraphicElement.GetCenterPointDouble(existParent);
