@@ -9,7 +9,7 @@ using Syncfusion.Windows.Diagram;
 namespace TopologyGraphic.Global
 {
     /// <summary>
-    /// Keeps the blocks and connections of one topology (ep) and decides what may be added to it or
+    /// Keeps the blocks and connections of one topology (_managedTopology) and decides what may be added to it or
     /// removed from it. The kinds of topology refine the rules in the TopologyManager_* classes; the
     /// diagrams read their blocks through the views below.
     /// </summary>
@@ -18,11 +18,11 @@ namespace TopologyGraphic.Global
         /// <summary>
         /// The topology managed.
         /// </summary>
-        protected Cfg_Topology ep;
+        protected Cfg_Topology _managedTopology;
 
         public TopologyManager(Cfg_Topology topology)
         {
-            ep = topology;
+            _managedTopology = topology;
         }
 
         /// <summary>
@@ -42,14 +42,14 @@ namespace TopologyGraphic.Global
         }
 
         #region Views
-        public IEnumerable<Cfg_Block> BlocksAll => ep.Blocks;
+        public IEnumerable<Cfg_Block> BlocksAll => _managedTopology.Blocks;
 
-        public IEnumerable<Cfg_ConnBlock> ConnectionsAll => ep.Conns;
+        public IEnumerable<Cfg_ConnBlock> ConnectionsAll => _managedTopology.Conns;
 
         /// <summary>
         /// The connections that can be drawn: those with at least one end.
         /// </summary>
-        public IEnumerable<Cfg_ConnBlock> Connections => ep.Conns.Where(x => x.BlockHead != null || x.BlockTail != null);
+        public IEnumerable<Cfg_ConnBlock> Connections => _managedTopology.Conns.Where(x => x.BlockHead != null || x.BlockTail != null);
 
         /// <summary>
         /// Blocks that have a position on the diagram.
@@ -102,7 +102,7 @@ namespace TopologyGraphic.Global
         /// </summary>
         public bool IsLastInModel()
         {
-            return Model.Instance.Blocks.Count(x => Equals(x.Topology, ep)) <= 1;
+            return Model.Instance.Blocks.Count(x => Equals(x.Topology, _managedTopology)) <= 1;
         }
         #endregion
 
@@ -114,7 +114,7 @@ namespace TopologyGraphic.Global
         {
             if (block == null || FindSimilarBlocks(block).Any())
                 return false;
-            return ep.Blocks.Add(block);
+            return _managedTopology.Blocks.Add(block);
         }
 
         /// <summary>
@@ -127,7 +127,7 @@ namespace TopologyGraphic.Global
                 return false;
             if (isPopup ? !CanRemoveByUser(block) : !CanRemoveAutomatically(block))
                 return false;
-            return ep.Blocks.Remove(block);
+            return _managedTopology.Blocks.Remove(block);
         }
 
         /// <summary>
@@ -159,10 +159,10 @@ namespace TopologyGraphic.Global
         /// </summary>
         public void RemoveAll()
         {
-            ep.NewConns.Clear();
-            ep.Conns.Clear();
-            ep.NewBlocks.Clear();
-            ep.Blocks.Clear();
+            _managedTopology.NewConns.Clear();
+            _managedTopology.Conns.Clear();
+            _managedTopology.NewBlocks.Clear();
+            _managedTopology.Blocks.Clear();
         }
 
         /// <summary>
@@ -186,7 +186,7 @@ namespace TopologyGraphic.Global
         /// </summary>
         public bool MoveBlockTo(Cfg_Block block, TopologyManager target)
         {
-            if (block == null || target == null || target == this || !ep.Blocks.Contains(block))
+            if (block == null || target == null || target == this || !_managedTopology.Blocks.Contains(block))
                 return false;
             if (target.FindSimilarBlocks(block).Any() || !RemoveBlock(block, true, false))
                 return false;
@@ -202,7 +202,7 @@ namespace TopologyGraphic.Global
         /// </summary>
         public bool InsertBlock(Cfg_Block block, Cfg_ConnBlock connection)
         {
-            if (block == null || connection == null || !ep.Conns.Contains(connection))
+            if (block == null || connection == null || !_managedTopology.Conns.Contains(connection))
                 return false;
             if (!block.IsInserted && connection.BlockHead != null && connection.BlockTail != null
                 && connection.BlockHead.IsInserted && connection.BlockTail.IsInserted)
@@ -234,7 +234,7 @@ namespace TopologyGraphic.Global
         {
             foreach (var node in nodes.OfType<Node>())
             {
-                if (node.Tag is Cfg_Block block && ep.Blocks.Contains(block))
+                if (node.Tag is Cfg_Block block && _managedTopology.Blocks.Contains(block))
                 {
                     block.Update(node);
                     if (reference != null)
@@ -255,7 +255,7 @@ namespace TopologyGraphic.Global
         {
             if (cfg_ConnBlock == null || FindSimilarConnection(cfg_ConnBlock).Any())
                 return false;
-            return ep.Conns.Add(cfg_ConnBlock);
+            return _managedTopology.Conns.Add(cfg_ConnBlock);
         }
 
         /// <summary>
@@ -264,13 +264,13 @@ namespace TopologyGraphic.Global
         /// </summary>
         public virtual bool RemoveConnection(Cfg_ConnBlock cfg_ConnBlock, bool withUnconnectedBlocks = false)
         {
-            if (cfg_ConnBlock == null || !ep.Conns.Remove(cfg_ConnBlock))
+            if (cfg_ConnBlock == null || !_managedTopology.Conns.Remove(cfg_ConnBlock))
                 return false;
             if (withUnconnectedBlocks)
             {
                 foreach (var end in new[] { cfg_ConnBlock.BlockHead, cfg_ConnBlock.BlockTail })
                 {
-                    if (end != null && ep.Blocks.Contains(end) && !IsConnected(end))
+                    if (end != null && _managedTopology.Blocks.Contains(end) && !IsConnected(end))
                         RemoveBlock(end, false);
                 }
             }
@@ -293,7 +293,7 @@ namespace TopologyGraphic.Global
             var lines = new List<Cfg_ConnBlock> { connection };
             if (connection.BlockHead is Cfg_BlockDev head && connection.BlockTail is Cfg_BlockDev tail)
             {
-                foreach (var topology in Model.Instance.Topologies.Where(x => x != ep).ToArray())
+                foreach (var topology in Model.Instance.Topologies.Where(x => x != _managedTopology).ToArray())
                 {
                     var headBlock = DeviceBlock(topology, head.Device, connection.PortHead);
                     var tailBlock = DeviceBlock(topology, tail.Device, connection.PortTail);
@@ -368,7 +368,7 @@ namespace TopologyGraphic.Global
             block.InsertAutomatically = true;
             if (!AddBlock(block))
                 return false;
-            var master = (ep as Cfg_TopologySlaves)?.Device;
+            var master = (_managedTopology as Cfg_TopologySlaves)?.Device;
             var masterBlock = BlocksAll.OfType<Cfg_BlockDevMini>().FirstOrDefault(x => master != null && master.Equals(x.Device));
             if (masterBlock != null)
                 AddConnection(new Cfg_ConnBlock { BlockHead = masterBlock, BlockTail = block });
@@ -415,7 +415,7 @@ namespace TopologyGraphic.Global
         }
 
         /// <summary>
-        /// Takes the blocks of an imported topology as the topology's coming blocks (ep.NewBlocks):
+        /// Takes the blocks of an imported topology as the topology's coming blocks (_managedTopology.NewBlocks):
         /// a block equal to one already here is kept as that block, any other is taken over, its
         /// own topology pointed at the model's equal one.
         /// </summary>
@@ -431,13 +431,13 @@ namespace TopologyGraphic.Global
                         block.Topology = topology;
                     block.Id = -1;
                 }
-                ep.NewBlocks.Add(existing ?? block);
+                _managedTopology.NewBlocks.Add(existing ?? block);
             }
         }
 
         /// <summary>
         /// Takes the connections of an imported topology as the coming connections
-        /// (ep.NewConns), their ends bound to the coming blocks.
+        /// (_managedTopology.NewConns), their ends bound to the coming blocks.
         /// </summary>
         public void ImportConnections(IEnumerable<Cfg_ConnBlock> connections)
         {
@@ -448,7 +448,7 @@ namespace TopologyGraphic.Global
                 var existing = FindSimilarConnection(conn).FirstOrDefault();
                 if (existing == null)
                     conn.Id = -1;
-                ep.NewConns.Add(existing ?? conn);
+                _managedTopology.NewConns.Add(existing ?? conn);
             }
         }
 
@@ -456,7 +456,7 @@ namespace TopologyGraphic.Global
         {
             if (block == null)
                 return null;
-            return ep.NewBlocks.FirstOrDefault(x => x == block) ?? ep.NewBlocks.FirstOrDefault(x => Cfg_Block.EqualityComparerSimple.Equals(x, block)) ?? block;
+            return _managedTopology.NewBlocks.FirstOrDefault(x => x == block) ?? _managedTopology.NewBlocks.FirstOrDefault(x => Cfg_Block.EqualityComparerSimple.Equals(x, block)) ?? block;
         }
 
         /// <summary>
@@ -465,17 +465,17 @@ namespace TopologyGraphic.Global
         /// </summary>
         public void SwitchFromOldToNewTopology()
         {
-            foreach (var conn in ep.Conns.Except(ep.NewConns).ToArray())
-                ep.Conns.Remove(conn);
-            foreach (var block in ep.Blocks.Except(ep.NewBlocks).ToArray())
-                ep.Blocks.Remove(block);
-            foreach (var block in ep.NewBlocks.Except(ep.Blocks).ToArray())
-                ep.Blocks.Add(block);
-            foreach (var conn in ep.NewConns.Except(ep.Conns).ToArray())
-                ep.Conns.Add(conn);
+            foreach (var conn in _managedTopology.Conns.Except(_managedTopology.NewConns).ToArray())
+                _managedTopology.Conns.Remove(conn);
+            foreach (var block in _managedTopology.Blocks.Except(_managedTopology.NewBlocks).ToArray())
+                _managedTopology.Blocks.Remove(block);
+            foreach (var block in _managedTopology.NewBlocks.Except(_managedTopology.Blocks).ToArray())
+                _managedTopology.Blocks.Add(block);
+            foreach (var conn in _managedTopology.NewConns.Except(_managedTopology.Conns).ToArray())
+                _managedTopology.Conns.Add(conn);
             // Emptied without per-item removals, which would take the kept items out of the model.
-            ep.NewConns.Empty();
-            ep.NewBlocks.Empty();
+            _managedTopology.NewConns.Empty();
+            _managedTopology.NewBlocks.Empty();
             OnRefreshRequired();
         }
         #endregion

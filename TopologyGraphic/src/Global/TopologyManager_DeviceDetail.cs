@@ -40,7 +40,7 @@ namespace TopologyGraphic.Global
         /// </summary>
         public override bool RemoveConnection(Cfg_ConnBlock cfg_ConnBlock, bool withUnconnectedBlocks = false)
         {
-            bool ret = ep.Conns.Remove(cfg_ConnBlock);
+            bool ret = _managedTopology.Conns.Remove(cfg_ConnBlock);
 
             // Ends are only pruned when the link was really removed and the caller asked for it.
             if (ret && withUnconnectedBlocks)

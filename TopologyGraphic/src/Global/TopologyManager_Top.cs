@@ -41,7 +41,7 @@ namespace TopologyGraphic.Global
                 {
                     // A topology block that is already present is refused, so each topology
                     // appears once.
-                    if (!TopContains((Cfg_BlockTopology)block, (Cfg_TopologyTop)ep))
+                    if (!TopContains((Cfg_BlockTopology)block, (Cfg_TopologyTop)_managedTopology))
                     {
                         return base.AddBlock(block);
                     }
@@ -182,8 +182,8 @@ namespace TopologyGraphic.Global
 
             if (withConnection)
             {
-                // Snapshot, because removing connections changes ep.Conns.
-                foreach (Cfg_ConnBlock conn in ep.Conns.Where(x => x.BlockHead.Equals(block) || x.BlockTail.Equals(block)).ToArray())
+                // Snapshot, because removing connections changes _managedTopology.Conns.
+                foreach (Cfg_ConnBlock conn in _managedTopology.Conns.Where(x => x.BlockHead.Equals(block) || x.BlockTail.Equals(block)).ToArray())
                 {
                     if (conn.LabelPortVisibility != Visibility.Visible)
                     {
