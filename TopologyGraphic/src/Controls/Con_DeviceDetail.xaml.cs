@@ -188,8 +188,8 @@ namespace TopologyGraphic.Controls
         private void Button_Click(object sender, RoutedEventArgs e)
         {
             // These two strings are not used afterwards.
-            string sss1 = Model.ToString();
-            string sss2 = View.ToString();
+            string modelText = Model.ToString();
+            string viewText = View.ToString();
 
             List<Syncfusion.Windows.Diagram.Node> selItems = SelectedItems(Model);
             DeviceGraphic newDevGrafic = new DeviceGraphic();

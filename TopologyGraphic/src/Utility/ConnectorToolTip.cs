@@ -37,7 +37,7 @@ namespace TopologyGraphic.Utility
         private static void tt_OpenedPowerSupply(object sender, RoutedEventArgs e)
         {
             // Walks five levels up the visual tree from the opened tooltip.
-            var aa = VisualTreeHelper.GetParent(VisualTreeHelper.GetParent(VisualTreeHelper.GetParent(VisualTreeHelper.GetParent(VisualTreeHelper.GetParent((DependencyObject)sender)))));
+            var ancestor = VisualTreeHelper.GetParent(VisualTreeHelper.GetParent(VisualTreeHelper.GetParent(VisualTreeHelper.GetParent(VisualTreeHelper.GetParent((DependencyObject)sender)))));
         }
 
         private static void tt_OpenedIO(object sender, RoutedEventArgs e)
