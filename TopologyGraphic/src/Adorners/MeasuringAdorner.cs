@@ -315,8 +315,7 @@ namespace TopologyGraphic.Adorners
         {
             if (String.IsNullOrEmpty(value))
                 throw new ArgumentException("the string to find may not be empty", "value");
-            int index = startIndex;
-            return str.IndexOf(value, index);
+            return str.IndexOf(value, startIndex);
         }
     }
 }
