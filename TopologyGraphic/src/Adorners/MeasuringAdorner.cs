@@ -311,7 +311,7 @@ namespace TopologyGraphic.Adorners
         /// Returns only the first match at or after startIndex, or -1 if there is none. Throws on
         /// an empty search value.
         /// </summary>
-        private static int AllIndexesOf(string str, string value, int startIndex = 0)
+        private static int FirstIndexOf(string str, string value, int startIndex = 0)
         {
             if (String.IsNullOrEmpty(value))
                 throw new ArgumentException("the string to find may not be empty", "value");
