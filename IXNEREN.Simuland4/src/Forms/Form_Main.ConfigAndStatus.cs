@@ -227,7 +227,7 @@ namespace IXNEREN.Simuland4.Forms
             Dev_ConfigAny dconfig = null;
             try
             {
-                ctrl.VM.Dev = dev as Cfg_Device;
+                ctrl.VM.Dev = dev;
                 if (showHistory)
                 {
                     try
@@ -245,7 +245,7 @@ namespace IXNEREN.Simuland4.Forms
                 }
                 else
                 {
-                    dconfig = Dev_ConfigAny.NewDevice(dev as Cfg_Device);
+                    dconfig = Dev_ConfigAny.NewDevice(dev);
                     // An incompatible loaded configuration is turned into an exception so it goes
                     // through the same failure path: the message and the removal of the tab.
                     if(dconfig is not null && (!dconfig.IsLoadedConfigCompatible()))
@@ -432,7 +432,7 @@ namespace IXNEREN.Simuland4.Forms
 
             if (condev.VM.SelectedDevice is Cfg_DeviceIxneren dm)
             {
-                Cfg_DeviceIxneren device = (Cfg_DeviceIxneren)dm;
+                Cfg_DeviceIxneren device = dm;
 
                 Device_OpenStatus(device);
                 return;
@@ -440,7 +440,7 @@ namespace IXNEREN.Simuland4.Forms
 
             if (condev.VM.SelectedDevice is Cfg_DeviceMios ds)
             {
-                Cfg_DeviceMios device = (Cfg_DeviceMios)ds;
+                Cfg_DeviceMios device = ds;
 
                 Device_OpenStatus(device);
                 return;
@@ -462,7 +462,7 @@ namespace IXNEREN.Simuland4.Forms
 
             if (condev.VM.SelectedDevice is Cfg_DeviceIxneren dm)
             {
-                Cfg_DeviceIxneren device = (Cfg_DeviceIxneren)dm;
+                Cfg_DeviceIxneren device = dm;
 
                 Device_OpenLastStatus(device);
                 return;

@@ -126,7 +126,7 @@ namespace IXNEREN.Simuland4.Forms
                     dev.Ip = dev.IpConn;
                     try
                     {
-                        var snmp = (SnmpSwitchConfig)item.Dc.Configs.OfType<SnmpSwitchConfig>().FirstOrDefault();
+                        var snmp = item.Dc.Configs.OfType<SnmpSwitchConfig>().FirstOrDefault();
                         if (snmp != null)
                         {
                             // Both the connection protocol and the stored protocol follow the

@@ -293,7 +293,7 @@ namespace IXNEREN.Simuland4.Forms
 
             // set defautlt start id, in it way to be sure, that id are unique for whole configuration
             if (App_Global.CurrentProject.Devices2.Count > 0)
-                C_ShareGlobal.StartId = App_Global.CurrentProject.Devices2.Select(x => (int)x.Id).Max() + 1;
+                C_ShareGlobal.StartId = App_Global.CurrentProject.Devices2.Select(x => x.Id).Max() + 1;
 
             // set visibility to home page
             x_VM.IsProjectOpen = true;

@@ -133,7 +133,7 @@ namespace IXNEREN.Simuland4.Forms
                 BasicIxnerenConfig bmc = new BasicIxnerenConfig();
                 device.Connect(true);
 
-                DeviceIxneren deviceIxneren = (DeviceIxneren)device.Dev;
+                DeviceIxneren deviceIxneren = device.Dev;
                 PgmMiosScan miosScan = new PgmMiosScan(deviceIxneren.Con);
                 int cont = 0;
                 try

@@ -820,7 +820,7 @@ namespace IXNEREN.Simuland4.Forms
         private void ChromelessWindow_Loaded(object sender, RoutedEventArgs e)
         {
             // The log is read as soon as the window opens, without waiting for the Read button.
-            this.ui_Read_Click(sender, (e as RoutedEventArgs));
+            this.ui_Read_Click(sender, e);
         }
 
         private void ui_Cancel_Click(object sender, RoutedEventArgs e)

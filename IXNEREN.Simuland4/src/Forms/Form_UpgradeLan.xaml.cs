@@ -223,7 +223,7 @@ namespace IXNEREN.Simuland4.Forms
                     }
                     else if (dev_found != null)
                     {
-                        Cfg_DeviceIxnerenFound devFound = dev_found as Cfg_DeviceIxnerenFound;
+                        Cfg_DeviceIxnerenFound devFound = dev_found;
                         string ixneren_name_to_compare = devFound.IxnerenProduct.GetUpgradeNameFromValue<ProductIxneren>();
 
                         string ixneren_app = null;

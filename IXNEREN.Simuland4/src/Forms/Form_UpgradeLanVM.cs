@@ -582,7 +582,7 @@ namespace IXNEREN.Simuland4.Forms
                 }
                 else
                 {
-                    Cfg_DeviceIxnerenFound ixnerenDevice = SelectedProduct as Cfg_DeviceIxnerenFound;
+                    Cfg_DeviceIxnerenFound ixnerenDevice = SelectedProduct;
                     if (ixnerenDevice != null)
                     {
                         if (ixnerenDevice.IxnerenProduct == ProductIxneren.Unknown)

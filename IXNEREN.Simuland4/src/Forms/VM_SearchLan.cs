@@ -91,7 +91,7 @@ namespace IXNEREN.Simuland4.Forms
                     {
                         foreach (var item in dup[i].Ips)
                         {
-                            dup[0].AddIp(item as IPAddress);
+                            dup[0].AddIp(item);
                         }
 
                         MyList.Remove(dup[i]);
