@@ -344,8 +344,7 @@ namespace IXNEREN.Simuland4
 		/// <returns>True if closed</returns>
 		public bool CloseAllControls(TabControls type)
 		{
-			var temp = this.Where(null, type).Select(x => x.Control).ToArray();
-			return CloseControls(temp);
+			return CloseControls(this.Where(null, type).Select(x => x.Control).ToArray());
 		}
 
 		/// <returns>True if closed</returns>

@@ -432,17 +432,13 @@ namespace IXNEREN.Simuland4.Forms
 
             if (condev.VM.SelectedDevice is Cfg_DeviceIxneren dm)
             {
-                Cfg_DeviceIxneren device = dm;
-
-                Device_OpenStatus(device);
+                Device_OpenStatus(dm);
                 return;
             }
 
             if (condev.VM.SelectedDevice is Cfg_DeviceMios ds)
             {
-                Cfg_DeviceMios device = ds;
-
-                Device_OpenStatus(device);
+                Device_OpenStatus(ds);
                 return;
             }
         }
@@ -462,9 +458,7 @@ namespace IXNEREN.Simuland4.Forms
 
             if (condev.VM.SelectedDevice is Cfg_DeviceIxneren dm)
             {
-                Cfg_DeviceIxneren device = dm;
-
-                Device_OpenLastStatus(device);
+                Device_OpenLastStatus(dm);
                 return;
             }
 
@@ -659,8 +653,7 @@ namespace IXNEREN.Simuland4.Forms
                 try
                 {
                     ctrl.VM.Dev = dm;
-                    Dev_StatusAny dany = Dev_StatusAny.NewDevice(dm);
-                    ctrl.VM.DevAny = dany;
+                    ctrl.VM.DevAny = Dev_StatusAny.NewDevice(dm);
                 }
                 catch
                 {

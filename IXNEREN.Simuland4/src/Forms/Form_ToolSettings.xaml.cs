@@ -178,9 +178,7 @@ namespace IXNEREN.Simuland4.Forms
             formUser.Owner = this;
             // A null result, as when the window is closed without OK, is treated by callers the
             // same as false.
-            var usrResult = formUser.ShowDialog();
-            
-            return usrResult;
+            return formUser.ShowDialog();
         }
         
     }
