@@ -77,9 +77,9 @@ namespace IXNEREN.Simuland4.Forms {
                 return;
             wasLoaded = true;
 
-            ParameterizedThreadStart s = new ParameterizedThreadStart(aa);
-            Thread sas = new Thread(s);
-            sas.Start();
+            ParameterizedThreadStart s = new ParameterizedThreadStart(LoadDevices);
+            Thread loadThread = new Thread(s);
+            loadThread.Start();
 
             // После полной загрузки UI обновляем видимость индикатора
             Dispatcher.BeginInvoke(() => {
@@ -93,7 +93,7 @@ namespace IXNEREN.Simuland4.Forms {
         /// IPComparer. Devices that are not loaded, or whose model or config cannot be built, are
         /// left out of the list instead of failing the dialog.
         /// </summary>
-        private void aa(Object obj) {
+        private void LoadDevices(Object obj) {
             
             IOrderedEnumerable<Cfg_DeviceIxneren> devs = App_Global.CurrentProject.Devices2.OfType<Cfg_DeviceIxneren>().OrderBy(o => o.Ip, new IPComparer());
 
@@ -634,7 +634,7 @@ namespace IXNEREN.Simuland4.Forms {
             KillThread();
             if(x_VM.MyList.Count() > 0) {
                 x_VM.IsOpEnabled = false;
-                thm = new Thread(ss);
+                thm = new Thread(ReadDevices);
                 thm.Start();
             }
             
@@ -645,7 +645,7 @@ namespace IXNEREN.Simuland4.Forms {
         /// IP and watchdog modes always connect. Each remaining device is read on its own thread,
         /// so devices are read in parallel.
         /// </summary>
-        private void ss(object obj) {
+        private void ReadDevices(object obj) {
             // Заполняем состояния
             foreach(VM_Quick_Item di in x_VM.MyList) {
                 switch(x_VM.ModeSelected.Key) {
@@ -679,13 +679,13 @@ namespace IXNEREN.Simuland4.Forms {
             // Polls every 250 ms until all read threads end, then re-enables the controls; the
             // list is cleared so KillThread does not touch finished threads.
             while(true) {
-                bool ss = false;
+                bool anyAlive = false;
                 foreach(Thread thread in tt) {
                     if(thread.IsAlive) {
-                        ss = true;
+                        anyAlive = true;
                     }
                 }
-                if(!ss) {
+                if(!anyAlive) {
                     break;
                 } else {
                     Thread.Sleep(250);
@@ -818,7 +818,7 @@ namespace IXNEREN.Simuland4.Forms {
                     di.State = E_QuickDevStatus.Processing;
                 }
 
-                thm = new Thread(ss2);
+                thm = new Thread(WriteDevices);
                 thm.Start();
             }
 
@@ -828,7 +828,7 @@ namespace IXNEREN.Simuland4.Forms {
         /// Unlike reading, devices are written one after another on this single worker thread. Rows
         /// without a changed cell are marked Done without connecting.
         /// </summary>
-        private void ss2(object obj) {
+        private void WriteDevices(object obj) {
 
             // Запись конфигурации
             foreach(VM_Quick_Item di in x_VM.MyList) {
