@@ -61,7 +61,7 @@ namespace IXNEREN.Simuland4.Forms {
                 x_VM.IsRetryEnabled = false;
                 x_VM.IsOkEnabled = false;
 
-                thm = new Thread(ss);
+                thm = new Thread(ReadDevices);
                 C_ShareGlobal.SetThreadLanguage(thm);
                 thm.Start();
             }
@@ -75,7 +75,7 @@ namespace IXNEREN.Simuland4.Forms {
             }
         }
 
-        private void ss(object obj) {
+        private void ReadDevices(object obj) {
             VM_Download_Item[] toRead = x_VM.MyList.Where(w => w.Dc == null).ToArray();
             foreach (VM_Download_Item di in toRead) {
                 di.Msg = TM_Progress.Waiting;

@@ -57,7 +57,7 @@ namespace IXNEREN.Simuland4.Forms
                 x_VM.IsOkEnabled = false;
                 // The reading runs off the UI thread, so every change to an item's Msg is
                 // marshalled back through Dispatcher.Invoke.
-                thm = new Thread(new ParameterizedThreadStart(ss));
+                thm = new Thread(new ParameterizedThreadStart(ReadEventTables));
                 thm.Start();
             }
         }
@@ -66,7 +66,7 @@ namespace IXNEREN.Simuland4.Forms
         /// Reads the event remap table of each listed device; a failure on one device marks only
         /// that item as Error and moves on to the next.
         /// </summary>
-        private void ss(object obj)
+        private void ReadEventTables(object obj)
         {
             // A new thread does not inherit the UI culture, so the language is set here before any
             // translated text is used.

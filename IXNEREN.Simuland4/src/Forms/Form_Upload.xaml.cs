@@ -70,7 +70,7 @@ namespace IXNEREN.Simuland4.Forms {
                 x_VM.IsRetryEnabled = false;
                 x_VM.IsOkEnabled = false;
                 
-                thm = new Thread(ss);
+                thm = new Thread(ReadOrWriteDevices);
                 thm.Start();
             }
         }
@@ -80,7 +80,7 @@ namespace IXNEREN.Simuland4.Forms {
         /// then re-enables the buttons. In write mode only items with CanUpload are touched.
         /// Changes are cleared on the UI thread before a read because the grid binds to them.
         /// </summary>
-        private void ss(object obj) {
+        private void ReadOrWriteDevices(object obj) {
             foreach (VM_Upload_Item di in x_VM.MyList) {
                 if (doWrite == false || (doWrite == true && di.CanUpload == true)) {
                     Dispatcher.Invoke(new Action(() => {
