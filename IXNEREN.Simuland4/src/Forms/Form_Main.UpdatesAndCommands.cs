@@ -645,16 +645,16 @@ namespace IXNEREN.Simuland4.Forms
 
         private void x_NetInterfaces(object sender, RoutedEventArgs e)
         {
-            Window get = new Form_NetInterfaces();
-            get.Owner = this;
-            get.ShowDialog();
+            Window form = new Form_NetInterfaces();
+            form.Owner = this;
+            form.ShowDialog();
         }
 
         private void click_ToolSettings(object sender, RoutedEventArgs e)
         {
-            Window get = new Form_ToolSettings(_toolList);
-            get.Owner = this;
-            get.ShowDialog();
+            Window form = new Form_ToolSettings(_toolList);
+            form.Owner = this;
+            form.ShowDialog();
         }
         private void Exe_CloseCurrent(object sender, ExecutedRoutedEventArgs e)
         {
