@@ -89,7 +89,7 @@ namespace IXNEREN.Simuland4.Forms {
                         if (doWrite == false) di.Changes.Clear();
                     }));
 
-                    Thread t = new Thread(mydo);
+                    Thread t = new Thread(ReadOrWriteDevice);
                     tt.Add(t);
                     C_ShareGlobal.SetThreadLanguage(t);
                     t.Start(di);
@@ -127,7 +127,7 @@ namespace IXNEREN.Simuland4.Forms {
         /// otherwise it is the one shared in dmm. WaitOne is taken before any device access and
         /// released at the end, even after an exception.
         /// </summary>
-        private void mydo(object obj) {
+        private void ReadOrWriteDevice(object obj) {
             VM_Upload_Item di = (VM_Upload_Item) obj;
             Mutex m = new Mutex();
             bool owned = false;
