@@ -511,14 +511,14 @@ namespace IXNEREN.Simuland4.Forms
                 // Called before Dev_ConfigAny.NewDevice builds the model from cfg.
                 Task_RunningBootSync.CheckSyncUSB(cfg);
 
-                Dev_ConfigAny g1 = Dev_ConfigAny.NewDevice(cfg);
+                Dev_ConfigAny devConfig = Dev_ConfigAny.NewDevice(cfg);
                 d.PropReading -= Dev_PropReading;
 
                 this.Dispatcher.Invoke(() =>
                 {
                     x_Config.Dev_Config = null;
                     x_Config.VM.Dev = cfg;
-                    x_Config.VM.DevAny = g1;
+                    x_Config.VM.DevAny = devConfig;
                     // Write, load and save on the config page are only allowed with user
                     // privileges. Reading is always allowed.
                     x_Config.VM.CanWriteToDevice = x_VM.HasUserPrivileges;
@@ -642,14 +642,14 @@ namespace IXNEREN.Simuland4.Forms
                 cfg.IxnerenProduct = x_VM.IxnerenProduct;
                 cfg.IxnerenVersion = x_VM.IxnerenVersion;
                 cfg.Dev = d;
-                Dev_StatusAny g2 = Dev_StatusAny.NewDevice(cfg);
+                Dev_StatusAny devStatus = Dev_StatusAny.NewDevice(cfg);
                 d.PropReading -= Dev_PropReading;
 
                 this.Dispatcher.Invoke(() =>
                 {
                     x_Config.Dev_Config = null;
                     x_Status.VM.Dev = cfg;
-                    x_Status.VM.DevAny = g2;
+                    x_Status.VM.DevAny = devStatus;
                     x_TabStatus.Visibility = Visibility.Visible;
                     x_VM.CloseEnabled = true;
                     x_Tab.SelectedItem = x_TabStatus;
