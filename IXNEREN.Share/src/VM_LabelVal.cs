@@ -55,7 +55,7 @@ namespace IXNEREN.Share
 			}
 			set
 			{
-				Val = (string)value;
+				Val = value;
 			}
 		}
 		#endregion

@@ -26,9 +26,9 @@ namespace IXNEREN.Simuland4.Devices
                 EthernetLan485V9Config cc = (EthernetLan485V9Config)c;
                 // Segment, ring IO compatibility and voltage TX are global parameters. The type
                 // argument (int or bool) must match the property's type.
-                SetCfgRW(() => cc.SegmentId, new PgmGlobal((int)Pid.SEGMENT_ID, typeof(int)));
-                SetCfgRW(() => cc.RingIoCompatibility, new PgmGlobal((int)Pid.RING_IO_COMPATIBILITY, typeof(bool)));
-                SetCfgRW(() => cc.EnableVoltageTx, new PgmGlobal((int)Pid.ENABLE_VOLTAGE_TX, typeof(bool)));
+                SetCfgRW(() => cc.SegmentId, new PgmGlobal(Pid.SEGMENT_ID, typeof(int)));
+                SetCfgRW(() => cc.RingIoCompatibility, new PgmGlobal(Pid.RING_IO_COMPATIBILITY, typeof(bool)));
+                SetCfgRW(() => cc.EnableVoltageTx, new PgmGlobal(Pid.ENABLE_VOLTAGE_TX, typeof(bool)));
                 SetCfgRW(() => cc.RxAddr, new PgmRxAddr());
                 // The PgmTxAddr slot is zero-based, so TxAddr1 maps to slot 0 and TxAddr9 maps to
                 // slot 8.

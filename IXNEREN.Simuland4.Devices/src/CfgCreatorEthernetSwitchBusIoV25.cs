@@ -33,9 +33,9 @@ namespace IXNEREN.Simuland4.Devices
                 EthernetSwitchV25Config cc = (EthernetSwitchV25Config)c;
                 // The combined V25 config maps the global settings, both the BUS and IO address
                 // groups, and the TCP port.
-                SetCfgRW(() => cc.SegmentId, new PgmGlobal((int)Pid.SEGMENT_ID, typeof(int)));
-                SetCfgRW(() => cc.RingIoCompatibility, new PgmGlobal((int)Pid.RING_IO_COMPATIBILITY, typeof(bool)));
-                SetCfgRW(() => cc.EnableVoltageTx, new PgmGlobal((int)Pid.ENABLE_VOLTAGE_TX, typeof(bool)));
+                SetCfgRW(() => cc.SegmentId, new PgmGlobal(Pid.SEGMENT_ID, typeof(int)));
+                SetCfgRW(() => cc.RingIoCompatibility, new PgmGlobal(Pid.RING_IO_COMPATIBILITY, typeof(bool)));
+                SetCfgRW(() => cc.EnableVoltageTx, new PgmGlobal(Pid.ENABLE_VOLTAGE_TX, typeof(bool)));
                 SetCfgRW(() => cc.RxBusAddr, new PgmRxAddr25((int)Pid.M.BUS));
                 SetCfgRW(() => cc.RxIoAddr, new PgmRxAddr25((int)Pid.M.IO));
                 // PgmTxAddr25 takes the group (BUS or IO) and a zero-based slot, so TxBusAddr1 is
@@ -71,9 +71,9 @@ namespace IXNEREN.Simuland4.Devices
                 EthernetSwitchIoV25Config cc = (EthernetSwitchIoV25Config)c;
                 // The IO half carries the segment, ring IO compatibility and voltage TX globals,
                 // along with the IO addresses.
-                SetCfgRW(() => cc.SegmentId, new PgmGlobal((int)Pid.SEGMENT_ID, typeof(int)));
-                SetCfgRW(() => cc.RingIoCompatibility, new PgmGlobal((int)Pid.RING_IO_COMPATIBILITY, typeof(bool)));
-                SetCfgRW(() => cc.EnableVoltageTx, new PgmGlobal((int)Pid.ENABLE_VOLTAGE_TX, typeof(bool)));
+                SetCfgRW(() => cc.SegmentId, new PgmGlobal(Pid.SEGMENT_ID, typeof(int)));
+                SetCfgRW(() => cc.RingIoCompatibility, new PgmGlobal(Pid.RING_IO_COMPATIBILITY, typeof(bool)));
+                SetCfgRW(() => cc.EnableVoltageTx, new PgmGlobal(Pid.ENABLE_VOLTAGE_TX, typeof(bool)));
                 SetCfgRW(() => cc.RxIoAddr, new PgmRxAddr25((int)Pid.M.IO));
                 SetCfgRW(() => cc.TxIoAddr1, new PgmTxAddr25((int)Pid.M.IO, 0));
                 SetCfgRW(() => cc.TxIoAddr2, new PgmTxAddr25((int)Pid.M.IO, 1));

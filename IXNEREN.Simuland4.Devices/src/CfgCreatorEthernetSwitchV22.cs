@@ -25,9 +25,9 @@ namespace IXNEREN.Simuland4.Devices
                 EthernetLan485V21Config cc = (EthernetLan485V21Config)c;
                 // The global settings are passed with an explicit value type. Segment is an int
                 // and the two flags are bools.
-                SetCfgRW(() => cc.SegmentId, new PgmGlobal((int)Pid.SEGMENT_ID, typeof(int)));
-                SetCfgRW(() => cc.RingIoCompatibility, new PgmGlobal((int)Pid.RING_IO_COMPATIBILITY, typeof(bool)));
-                SetCfgRW(() => cc.EnableVoltageTx, new PgmGlobal((int)Pid.ENABLE_VOLTAGE_TX, typeof(bool)));
+                SetCfgRW(() => cc.SegmentId, new PgmGlobal(Pid.SEGMENT_ID, typeof(int)));
+                SetCfgRW(() => cc.RingIoCompatibility, new PgmGlobal(Pid.RING_IO_COMPATIBILITY, typeof(bool)));
+                SetCfgRW(() => cc.EnableVoltageTx, new PgmGlobal(Pid.ENABLE_VOLTAGE_TX, typeof(bool)));
                 SetCfgRW(() => cc.RxAddr, new PgmRxAddr());
                 // There are nine transmit addresses, numbered from zero, so TxAddr1 is slot 0 and
                 // TxAddr9 is slot 8.

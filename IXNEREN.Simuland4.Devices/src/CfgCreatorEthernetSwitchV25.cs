@@ -24,9 +24,9 @@ namespace IXNEREN.Simuland4.Devices
             if (c.GetType().Equals(typeof(EthernetSwitchV25Config)))
             {
                 EthernetSwitchV25Config cc = (EthernetSwitchV25Config)c;
-                SetCfgRW(() => cc.SegmentId, new PgmGlobal((int)Pid.SEGMENT_ID, typeof(int)));
-                SetCfgRW(() => cc.RingIoCompatibility, new PgmGlobal((int)Pid.RING_IO_COMPATIBILITY, typeof(bool)));
-                SetCfgRW(() => cc.EnableVoltageTx, new PgmGlobal((int)Pid.ENABLE_VOLTAGE_TX, typeof(bool)));
+                SetCfgRW(() => cc.SegmentId, new PgmGlobal(Pid.SEGMENT_ID, typeof(int)));
+                SetCfgRW(() => cc.RingIoCompatibility, new PgmGlobal(Pid.RING_IO_COMPATIBILITY, typeof(bool)));
+                SetCfgRW(() => cc.EnableVoltageTx, new PgmGlobal(Pid.ENABLE_VOLTAGE_TX, typeof(bool)));
                 // The BUS and IO groups each have one receive address and five transmit addresses.
                 // PgmRxAddr25 and PgmTxAddr25 take the group id from Pid.M.
                 SetCfgRW(() => cc.RxBusAddr, new PgmRxAddr25((int)Pid.M.BUS));

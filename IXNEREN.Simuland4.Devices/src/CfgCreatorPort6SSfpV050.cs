@@ -28,7 +28,7 @@ namespace IXNEREN.Simuland4.Devices
                 // SNMP. The SNMP index is 20 + Port, the same base of 20 that V045 uses for
                 // counters.
                 SetCfgRW(() => cc.SfpCompatibility, new PgmPort6S(Slot, Port, 12));
-                SetCfgRW(() => cc.SfpModuleTXEnable, new PgmPortSfpConfigSNMP(20 + (int)Port, 200));
+                SetCfgRW(() => cc.SfpModuleTXEnable, new PgmPortSfpConfigSNMP(20 + Port, 200));
             }
             else base.SetConfigRW(c);
         }

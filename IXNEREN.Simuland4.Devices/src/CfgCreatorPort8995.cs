@@ -57,7 +57,7 @@ namespace IXNEREN.Simuland4.Devices
                 PortStats6097Status cc = ((PortStats6097Status)c);
                 // Only TotalIn passes the SNAP_SELECTED_PORT_REGS flag, ORed into the port offset.
                 // The other counters pass the plain offset.
-                SetCfgRW(() => cc.TotalIn, new PgmPortStats((int)(GetPortOffset(PortIndex) | (int)C6097PortStatsSnapFlags.SNAP_SELECTED_PORT_REGS), (int)C6097PortStatsOctetsReg.REG_INLO));
+                SetCfgRW(() => cc.TotalIn, new PgmPortStats(GetPortOffset(PortIndex) | (int)C6097PortStatsSnapFlags.SNAP_SELECTED_PORT_REGS, (int)C6097PortStatsOctetsReg.REG_INLO));
                 SetCfgRW(() => cc.TotalOut, new PgmPortStats(GetPortOffset(PortIndex), (int)C6097PortStatsOctetsReg.REG_OUTLO));
                 SetCfgRW(() => cc.UnicastIn, new PgmPortStats(GetPortOffset(PortIndex), (int)C6097PortStatsCounterReg.REG_INUNICAST));
                 SetCfgRW(() => cc.UnicastOut, new PgmPortStats(GetPortOffset(PortIndex), (int)C6097PortStatsCounterReg.REG_OUTUNICAST));

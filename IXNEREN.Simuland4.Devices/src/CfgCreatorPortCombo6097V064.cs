@@ -23,17 +23,17 @@ namespace IXNEREN.Simuland4.Devices
 
                 // Baudrate and BaudrateExt read the same field and differ only in the target type
                 // used to interpret it.
-                SetCfgRW(() => cc.Baudrate, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.BaudRate, typeof(PortSfpBaudrate)));
-                SetCfgRW(() => cc.BaudrateExt, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.BaudRate, typeof(PortSfpBaudrateExt)));
-                SetCfgRW(() => cc.VendorName, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.VendorName, typeof(string)));
-                SetCfgRW(() => cc.VendorOUI, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.VendorOUI, typeof(int)));
-                SetCfgRW(() => cc.ProductName, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.ProductName, typeof(string)));
-                SetCfgRW(() => cc.Revision, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.Revision, typeof(string)));
-                SetCfgRW(() => cc.WaveLength, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.WaveLength, typeof(int)));
-                SetCfgRW(() => cc.Serial, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.Serial, typeof(string)));
-                SetCfgRW(() => cc.DateCode, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.DateCode, typeof(string)));
-                SetCfgRW(() => cc.DiagMonMode, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.DiagMonMode, typeof(int)));
-                SetCfgRW(() => cc.EnhancedOpt, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.EnhancedOpt, typeof(int)));
+                SetCfgRW(() => cc.Baudrate, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.BaudRate, typeof(PortSfpBaudrate)));
+                SetCfgRW(() => cc.BaudrateExt, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.BaudRate, typeof(PortSfpBaudrateExt)));
+                SetCfgRW(() => cc.VendorName, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.VendorName, typeof(string)));
+                SetCfgRW(() => cc.VendorOUI, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.VendorOUI, typeof(int)));
+                SetCfgRW(() => cc.ProductName, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.ProductName, typeof(string)));
+                SetCfgRW(() => cc.Revision, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.Revision, typeof(string)));
+                SetCfgRW(() => cc.WaveLength, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.WaveLength, typeof(int)));
+                SetCfgRW(() => cc.Serial, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.Serial, typeof(string)));
+                SetCfgRW(() => cc.DateCode, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.DateCode, typeof(string)));
+                SetCfgRW(() => cc.DiagMonMode, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.DiagMonMode, typeof(int)));
+                SetCfgRW(() => cc.EnhancedOpt, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.EnhancedOpt, typeof(int)));
                 return;
             }
 

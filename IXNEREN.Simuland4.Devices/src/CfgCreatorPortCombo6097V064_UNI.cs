@@ -43,8 +43,8 @@ namespace IXNEREN.Simuland4.Devices
 
                 // Ingress and egress both use selector 0 for RateLimit and 1 for Limit. This is
                 // the reverse order of the offset-based ingress mapping.
-                SetCfgRW(() => cc.RateLimit, new PgmRateUniIngress((int)PgmPortIndex, 0));
-                SetCfgRW(() => cc.Limit, new PgmRateUniIngress((int)PgmPortIndex, 1));
+                SetCfgRW(() => cc.RateLimit, new PgmRateUniIngress(PgmPortIndex, 0));
+                SetCfgRW(() => cc.Limit, new PgmRateUniIngress(PgmPortIndex, 1));
                 return;
             }
             // rate out : 6097 100 Tx
@@ -52,8 +52,8 @@ namespace IXNEREN.Simuland4.Devices
             {
                 PortRateOut6097100TxConfigV01 cc = (PortRateOut6097100TxConfigV01)c;
 
-                SetCfgRW(() => cc.RateLimit, new PgmRateUniEgress((int)PgmPortIndex, 0));
-                SetCfgRW(() => cc.Limit, new PgmRateUniEgress((int)PgmPortIndex, 1));
+                SetCfgRW(() => cc.RateLimit, new PgmRateUniEgress(PgmPortIndex, 0));
+                SetCfgRW(() => cc.Limit, new PgmRateUniEgress(PgmPortIndex, 1));
                 return;
             }
 
@@ -63,18 +63,18 @@ namespace IXNEREN.Simuland4.Devices
                 PortVlan6097V03Config cc = (PortVlan6097V03Config)c;
 
                 // Membership needs the port count, since it is a per-port bit set over all ports.
-                SetCfgRW(() => cc.Membership, new PgmPortVlanUni((int)PgmPortIndex, (int)PgmPortCount));
-                SetCfgRW(() => cc.Priority, new PgmRegUniSwitchPort((int)PgmPortIndex, 7, 15, 13));
+                SetCfgRW(() => cc.Membership, new PgmPortVlanUni(PgmPortIndex, PgmPortCount));
+                SetCfgRW(() => cc.Priority, new PgmRegUniSwitchPort(PgmPortIndex, 7, 15, 13));
                 // Initial priority sits in bits 6 to 4 of register 4 and goes through a converter
                 // between raw bits and the config value.
-                SetCfgRW(() => cc.InitialPriority, new PgmRegUniSwitchPort((int)PgmPortIndex, 4, 6, 4, new PgmRegUniConverter_PortInitialPriority()));
-                SetCfgRW(() => cc.ForceVid, new PgmRegUniSwitchPort((int)PgmPortIndex, 7, 12));
-                SetCfgRW(() => cc.DefaultVid, new PgmRegUniSwitchPort((int)PgmPortIndex, 7, 11, 0));
+                SetCfgRW(() => cc.InitialPriority, new PgmRegUniSwitchPort(PgmPortIndex, 4, 6, 4, new PgmRegUniConverter_PortInitialPriority()));
+                SetCfgRW(() => cc.ForceVid, new PgmRegUniSwitchPort(PgmPortIndex, 7, 12));
+                SetCfgRW(() => cc.DefaultVid, new PgmRegUniSwitchPort(PgmPortIndex, 7, 11, 0));
                 // Mode is bits 11 to 10 of register 8. The converter maps the raw 2-bit value to
                 // the VLAN mode enum.
-                SetCfgRW(() => cc.Mode, new PgmRegUniSwitchPort((int)PgmPortIndex, 8, 11, 10, new PgmRegUniConverter_PortVlan6097Mode()));
-                SetCfgRW(() => cc.DiscardTag, new PgmRegUniSwitchPort((int)PgmPortIndex, 8, 9));
-                SetCfgRW(() => cc.DiscardUnTag, new PgmRegUniSwitchPort((int)PgmPortIndex, 8, 8));
+                SetCfgRW(() => cc.Mode, new PgmRegUniSwitchPort(PgmPortIndex, 8, 11, 10, new PgmRegUniConverter_PortVlan6097Mode()));
+                SetCfgRW(() => cc.DiscardTag, new PgmRegUniSwitchPort(PgmPortIndex, 8, 9));
+                SetCfgRW(() => cc.DiscardUnTag, new PgmRegUniSwitchPort(PgmPortIndex, 8, 8));
                 return;
             }
 
@@ -84,10 +84,10 @@ namespace IXNEREN.Simuland4.Devices
                 PortAtu6097ConfigV065 cc = (PortAtu6097ConfigV065)c;
                 // Same register and bit positions as the offset-based ATU mapping. PortAssociation
                 // is not mapped for this config type.
-                SetCfgRW(() => cc.LearnDisable, new PgmRegUniSwitchPort((int)PgmPortIndex, 6, 11));
-                SetCfgRW(() => cc.MapUsingDa, new PgmRegUniSwitchPort((int)PgmPortIndex, 8, 7));
+                SetCfgRW(() => cc.LearnDisable, new PgmRegUniSwitchPort(PgmPortIndex, 6, 11));
+                SetCfgRW(() => cc.MapUsingDa, new PgmRegUniSwitchPort(PgmPortIndex, 8, 7));
                 // Egress mode is bits 3 to 2 of register 4, translated by its own converter.
-                SetCfgRW(() => cc.EgressMode, new PgmRegUniSwitchPort((int)PgmPortIndex, 4, 3, 2, new PgmRegUniConverter_PortAtu6097EgressMode()));
+                SetCfgRW(() => cc.EgressMode, new PgmRegUniSwitchPort(PgmPortIndex, 4, 3, 2, new PgmRegUniConverter_PortAtu6097EgressMode()));
 
                 return;
             }
@@ -97,8 +97,8 @@ namespace IXNEREN.Simuland4.Devices
                 // Matches the same type the parent's parent maps; this branch runs first, so UNI
                 // access wins.
                 PortMirrorV01Config cc = (PortMirrorV01Config)c;
-                SetCfgRW(() => cc.IngressSrc, new PgmRegUniSwitchPort((int)PgmPortIndex, 8, 4));
-                SetCfgRW(() => cc.EgressSrc, new PgmRegUniSwitchPort((int)PgmPortIndex, 8, 5));
+                SetCfgRW(() => cc.IngressSrc, new PgmRegUniSwitchPort(PgmPortIndex, 8, 4));
+                SetCfgRW(() => cc.EgressSrc, new PgmRegUniSwitchPort(PgmPortIndex, 8, 5));
                 return;
             }
             // bypass

@@ -43,26 +43,26 @@ namespace IXNEREN.Simuland4.Devices
                 PortSfpStatusV071 cc = (PortSfpStatusV071)c;
                 // Keep in step with CfgCreatorPortCombo6097V071; any selector change there applies
                 // here too.
-                SetCfgRW(() => cc.Baudrate, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.BaudRate, typeof(PortSfpBaudrate)));
-                SetCfgRW(() => cc.BaudrateExt, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.BaudRate, typeof(PortSfpBaudrateExt)));
-                SetCfgRW(() => cc.VendorName, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.VendorName, typeof(string)));
-                SetCfgRW(() => cc.VendorOUI, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.VendorOUI, typeof(int)));
-                SetCfgRW(() => cc.ProductName, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.ProductName, typeof(string)));
-                SetCfgRW(() => cc.Revision, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.Revision, typeof(string)));
-                SetCfgRW(() => cc.WaveLength, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.WaveLength, typeof(int)));
-                SetCfgRW(() => cc.Serial, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.Serial, typeof(string)));
-                SetCfgRW(() => cc.DateCode, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.DateCode, typeof(string)));
-                SetCfgRW(() => cc.DiagMonMode, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.DiagMonMode, typeof(int)));
-                SetCfgRW(() => cc.EnhancedOpt, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.EnhancedOpt, typeof(int)));
-                SetCfgRW(() => cc.State, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.State, typeof(PortSfpState)));
-                SetCfgRW(() => cc.DMIStatus, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.DMIStatus, typeof(PortSfpDMIStatus)));
-                SetCfgRW(() => cc.DMITemperature, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.DMITemperature, typeof(decimal)));
-                SetCfgRW(() => cc.DMIVoltage, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.DMIVoltage, typeof(decimal)));
-                SetCfgRW(() => cc.DMITxBiasCurrent, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.DMITxBiasCurrent, typeof(decimal)));
-                SetCfgRW(() => cc.DMITxPower, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.DMITxPower, typeof(decimal)));
-                SetCfgRW(() => cc.DMITxPower_dB, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.DMITxPower_dB, typeof(decimal)));
-                SetCfgRW(() => cc.DMIRxPower, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.DMIRxPower, typeof(decimal)));
-                SetCfgRW(() => cc.DMIRxPower_dB, new PgmPortSfpStatus((int)PortIndex, (int)SfpPortStatus.DMIRxPower_dB, typeof(decimal)));
+                SetCfgRW(() => cc.Baudrate, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.BaudRate, typeof(PortSfpBaudrate)));
+                SetCfgRW(() => cc.BaudrateExt, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.BaudRate, typeof(PortSfpBaudrateExt)));
+                SetCfgRW(() => cc.VendorName, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.VendorName, typeof(string)));
+                SetCfgRW(() => cc.VendorOUI, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.VendorOUI, typeof(int)));
+                SetCfgRW(() => cc.ProductName, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.ProductName, typeof(string)));
+                SetCfgRW(() => cc.Revision, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.Revision, typeof(string)));
+                SetCfgRW(() => cc.WaveLength, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.WaveLength, typeof(int)));
+                SetCfgRW(() => cc.Serial, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.Serial, typeof(string)));
+                SetCfgRW(() => cc.DateCode, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.DateCode, typeof(string)));
+                SetCfgRW(() => cc.DiagMonMode, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.DiagMonMode, typeof(int)));
+                SetCfgRW(() => cc.EnhancedOpt, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.EnhancedOpt, typeof(int)));
+                SetCfgRW(() => cc.State, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.State, typeof(PortSfpState)));
+                SetCfgRW(() => cc.DMIStatus, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.DMIStatus, typeof(PortSfpDMIStatus)));
+                SetCfgRW(() => cc.DMITemperature, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.DMITemperature, typeof(decimal)));
+                SetCfgRW(() => cc.DMIVoltage, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.DMIVoltage, typeof(decimal)));
+                SetCfgRW(() => cc.DMITxBiasCurrent, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.DMITxBiasCurrent, typeof(decimal)));
+                SetCfgRW(() => cc.DMITxPower, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.DMITxPower, typeof(decimal)));
+                SetCfgRW(() => cc.DMITxPower_dB, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.DMITxPower_dB, typeof(decimal)));
+                SetCfgRW(() => cc.DMIRxPower, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.DMIRxPower, typeof(decimal)));
+                SetCfgRW(() => cc.DMIRxPower_dB, new PgmPortSfpStatus(PortIndex, (int)SfpPortStatus.DMIRxPower_dB, typeof(decimal)));
                 return;
             }
             // bypass

@@ -32,12 +32,12 @@ namespace IXNEREN.Simuland4.Devices
                 // Bank 31 holds PoE flags indexed by port. Active, restart, enable and
                 // ignore-discovery sit at port, port + 16 and port + 32. For example, port 2 uses
                 // 2, 18 and 34.
-                SetCfgRW(() => cc.Active,           new PgmRegSwitch(31, (int)PortIndex, 0));
+                SetCfgRW(() => cc.Active,           new PgmRegSwitch(31, PortIndex, 0));
 
                 // Voltage, current and temperature are read by port and selector 0, 1 and 2.
-                SetCfgRW(() => cc.Voltage,          new PgmPoeStatus((int)PortIndex, 0));
-                SetCfgRW(() => cc.Current,          new PgmPoeStatus((int)PortIndex, 1));
-                SetCfgRW(() => cc.Temperature,      new PgmPoeStatus((int)PortIndex, 2));
+                SetCfgRW(() => cc.Voltage,          new PgmPoeStatus(PortIndex, 0));
+                SetCfgRW(() => cc.Current,          new PgmPoeStatus(PortIndex, 1));
+                SetCfgRW(() => cc.Temperature,      new PgmPoeStatus(PortIndex, 2));
 
                 return;
             }
@@ -50,11 +50,11 @@ namespace IXNEREN.Simuland4.Devices
                 // without a write from here.
                 cc.SetReadCache( false );
 
-                SetCfgRW( () => cc.IgnoreDiscovery  , new PgmRegSwitch( 31 , 32 + (int)PortIndex , 0 ) );
-                SetCfgRW( () => cc.Enabled          , new PgmRegSwitch( 31 , 16 + (int)PortIndex , 0 ) );
+                SetCfgRW( () => cc.IgnoreDiscovery  , new PgmRegSwitch( 31 , 32 + PortIndex , 0 ) );
+                SetCfgRW( () => cc.Enabled          , new PgmRegSwitch( 31 , 16 + PortIndex , 0 ) );
                 // Writes to the same address as Active in the status mapping, bit 0 of bank 31 at
                 // the port index.
-                SetCfgRW( () => cc.DoRestart        , new PgmRegSwitch( 31 , (int)PortIndex      , 0 ) );
+                SetCfgRW( () => cc.DoRestart        , new PgmRegSwitch( 31 , PortIndex      , 0 ) );
                 return;
             }
 

@@ -258,7 +258,7 @@ namespace IXNEREN.Simuland4.Devices
 
                 if (e.Count() == 1)
                 {
-                    BaseConfig newer = (BaseConfig)e.Single();
+                    BaseConfig newer = e.Single();
 
                     i.CopyFrom(newer, false);
                 }

@@ -709,8 +709,8 @@ public class PgmBusEipi: PgmProtocol {
           // Only the low 16 bits are sent, high byte first, to match the read order. Values above
           // 65535 lose their upper bits.
           byte msb2 = (byte)(i2 >> 8);
-          b.Add((byte)msb2);
-          b.Add((byte)lsb2);
+          b.Add(msb2);
+          b.Add(lsb2);
           break;
 
                 case 33:
@@ -730,8 +730,8 @@ public class PgmBusEipi: PgmProtocol {
           int i5 = (int)o;
           byte lsb5 = (byte)(i5 & 0xff);
           byte msb5 = (byte)(i5 >> 8);
-          b.Add((byte)msb5);
-          b.Add((byte)lsb5);
+          b.Add(msb5);
+          b.Add(lsb5);
           break;
 
                 case 39:
@@ -855,8 +855,8 @@ internal class PgmBusEva: PgmProtocol {
           byte lsb6 = (byte)(i6 & 0xff);
           // The port is sent high byte first, like the read, and is cut to 16 bits.
           byte msb6 = (byte)(i6 >> 8);
-          b.Add((byte)msb6);
-          b.Add((byte)lsb6);
+          b.Add(msb6);
+          b.Add(lsb6);
           break;
                 }
 

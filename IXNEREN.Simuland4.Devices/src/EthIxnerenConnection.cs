@@ -453,7 +453,7 @@ namespace IXNEREN.Simuland4.Devices
             //ネイティブソケットで送信
             byte[] tmp = new byte[data.Length];
             for (int i = 0; i < tmp.Length; i++)
-                tmp[i] = (uint8_t)data[i];
+                tmp[i] = data[i];
 
             ConSocket.SendTo(tmp, DstEp);
 
@@ -487,7 +487,7 @@ namespace IXNEREN.Simuland4.Devices
 
             data = new byte[recv];
             for (int i = 0; i < data.Length; i++)
-                data[i] = (uint8_t)temp[i];
+                data[i] = temp[i];
         }
 
         /// <summary>

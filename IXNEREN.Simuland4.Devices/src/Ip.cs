@@ -221,8 +221,8 @@ namespace IXNEREN.Simuland4.Devices
                     int i = (int)o;
                     // High byte first to match the read order; values above 0xFFFF lose their
                     // upper bits.
-                    int bt1 = (int)(i >> 8);
-                    int bt2 = (int)(i & 0xFF);
+                    int bt1 = i >> 8;
+                    int bt2 = i & 0xFF;
                     packet.Add((byte)bt1);
                     packet.Add((byte)bt2);
                     break;

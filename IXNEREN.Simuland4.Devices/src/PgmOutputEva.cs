@@ -52,8 +52,8 @@ namespace IXNEREN.Simuland4.Devices
             {
                 case 0:
                     int id = (int)o;
-                    int b1 = (int)(id >> 8);
-                    int b2 = (int)(id & 0xFF);
+                    int b1 = id >> 8;
+                    int b2 = id & 0xFF;
                     pkg.Add((byte)b1);
                     pkg.Add((byte)b2);
                     break;

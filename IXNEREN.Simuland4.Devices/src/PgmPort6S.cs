@@ -749,7 +749,7 @@ namespace IXNEREN.Simuland4.Devices
                     int fInt = (int)o;
                     // Clears bits 15:13, then inserts the low 3 bits of the value; higher bits of
                     // the input are dropped.
-                    _num &= ~(int)0xE000;
+                    _num &= ~0xE000;
                     _num |= ((fInt & 0x07) << 13);
                     break;
                 case 34: //802.1Q:Frame Mode

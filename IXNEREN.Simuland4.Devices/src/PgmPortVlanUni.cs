@@ -35,7 +35,7 @@ namespace IXNEREN.Simuland4.Devices
                     for (Int32 i = 0; i < PortsCount; i++)
                     {
                         // Example: port 10 is bit 2 of Data[1].
-                        membershipPortsBools[i].Value = PgmProtocol.GetBit(Data[(Int32)i / 8], (Int32)i % 8);
+                        membershipPortsBools[i].Value = PgmProtocol.GetBit(Data[i / 8], i % 8);
                     }
                     return membershipPortsBools;
                 }
@@ -45,7 +45,7 @@ namespace IXNEREN.Simuland4.Devices
                     // byte and any bytes after it keep their read values.
                     for (Int32 i = 0; i < PortsCount; i++)
                     {
-                        Data[(Int32)i / 8] = PgmProtocol.SetBit(Data[(Int32)i / 8], (Int32)i % 8, value[i].Value);
+                        Data[i / 8] = PgmProtocol.SetBit(Data[i / 8], i % 8, value[i].Value);
                     }
                 }
             }
@@ -79,7 +79,7 @@ namespace IXNEREN.Simuland4.Devices
             opacket.Add((byte)0xCC);
             opacket.Add((byte)Port);
             for (Int32 i = 0; i < d.Data.Count; i++)
-                opacket.Add((byte)d.Data[i]);
+                opacket.Add(d.Data[i]);
             Con.ExchangePacket(opacket);
         }
 

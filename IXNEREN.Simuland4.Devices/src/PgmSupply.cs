@@ -312,7 +312,7 @@ namespace IXNEREN.Simuland4.Devices
             {
                 for (Int32 j = 0; j < PortCount[i]; j++)
                 {
-                    ports.Add((Int32)(i * 8) + j);
+                    ports.Add((i * 8) + j);
                 }
             }
 

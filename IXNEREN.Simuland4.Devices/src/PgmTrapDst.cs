@@ -90,7 +90,7 @@ namespace IXNEREN.Simuland4.Devices
                         for (int i = 0; i < 4; i++)
                         {
                             byte b = addr[i];
-                            message.Add((byte)b);
+                            message.Add(b);
                         }
                         break;
                     }

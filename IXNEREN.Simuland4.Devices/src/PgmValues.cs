@@ -808,7 +808,7 @@ namespace IXNEREN.Simuland4.Devices
                 return this.GetBits(val, this.BitH, this.BitL);
             }
 
-            return (int)val;
+            return val;
         }
 
         protected override void WriteObject(object o)
@@ -1290,7 +1290,7 @@ namespace IXNEREN.Simuland4.Devices
                 return this.GetBits(val, this.BitH, this.BitL);
             }
 
-            return (int)val;
+            return val;
         }
 
         protected override void WriteObject(object o)
@@ -1449,7 +1449,7 @@ namespace IXNEREN.Simuland4.Devices
                 return this.GetBits(val, this.BitH, this.BitL);
             }
 
-            return (int)val;
+            return val;
         }
 
         protected override void WriteObject(object o)
@@ -1604,7 +1604,7 @@ namespace IXNEREN.Simuland4.Devices
                 return GetBits(val, BitH, BitL);
             }
 
-            return (int)val;
+            return val;
         }
 
         protected override void WriteObject(object o)

@@ -317,7 +317,7 @@ namespace IXNEREN.Simuland4.Devices
       SMLProject zl = (SMLProject)serializer2.Deserialize(mo);
       Project c = new Project();
       c.LoadProject(zl);
-      c.SavedStream = (MemoryStream)mo;
+      c.SavedStream = mo;
       return c;
     }
 

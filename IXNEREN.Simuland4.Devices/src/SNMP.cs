@@ -486,7 +486,7 @@ namespace IXNEREN.Simuland4.Devices
             int iresp = (int)Con.SnmpGetIxneren(string.Format("10.10.2.1.4.{0}", idx), 1);
             try
             {
-                return DeviceGenerator.ProductMiosExtensions.GetProductFromMiosDevicesSelectedType((int)iresp);
+                return DeviceGenerator.ProductMiosExtensions.GetProductFromMiosDevicesSelectedType(iresp);
             }
             catch(Exception)
             {
@@ -514,7 +514,7 @@ namespace IXNEREN.Simuland4.Devices
         {
             int response = (int)Con.SnmpGetIxneren(string.Format("10.30.{0}.2.0", devid), 1);//be careful with default value!!!!
             // The major version sits in bits 16 to 23; for example 0x00030500 gives 3.
-            return (int)(response >> 16) & 0xFF;
+            return (response >> 16) & 0xFF;
         }
 
         public string ReadVerWithSub(string devid)

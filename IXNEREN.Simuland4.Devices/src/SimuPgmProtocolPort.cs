@@ -172,15 +172,15 @@ namespace IXNEREN.Simuland4.Devices
 				case 19:
 					if ((data & (1 << 7)) > 0) return true; else return false;
 				case 33:
-					data = ((int)data >> 13) & 7;
+					data = (data >> 13) & 7;
 					return data;
 				case 34:
 					if ((data & (1 << 12)) > 0) return true; else return false;
 				case 35:
-					data = (int)data & 0xFFF;
+					data = data & 0xFFF;
 					return data;
 				case 36:
-					data = (int)((data >> 10) & 3);
+					data = (data >> 10) & 3;
 					switch (data)
 					{
 						case 0: return PortVlan6097Mode.Disabled;
@@ -195,10 +195,10 @@ namespace IXNEREN.Simuland4.Devices
 					if ((data & (1 << 8)) > 0) return true; else return false;
 
 				case 128:
-					data = (int)data & 0x7F;
+					data = data & 0x7F;
 					return data;
 				case 129:
-					data = (int)data & 0xFFF;
+					data = data & 0xFFF;
 					return data;
 
 
@@ -915,7 +915,7 @@ namespace IXNEREN.Simuland4.Devices
                     // These columns are reported in thousandths, so a raw 2500 reads as 2.5.
                     return (decimal)data / 1000;
                 case 106:
-                    return (int)data;   
+                    return data;   
                 case 107:
                     // Integer division drops the remainder, so a raw 15500 reads as 15, and
                     // writing 15 back sends 15000.

@@ -5,6 +5,6 @@ namespace IXNEREN.Simuland4.Devices
     /// </summary>
     public class UsbStatusTrapConfig : TrapBaseConfig
     {
-        public bool Enabled { get { return ((bool)(ReadProperty(() => this.Enabled))); } set { WriteProperty(() => this.Enabled, (bool)value); } }   // bool
+        public bool Enabled { get { return ((bool)(ReadProperty(() => this.Enabled))); } set { WriteProperty(() => this.Enabled, value); } }   // bool
     }
 }

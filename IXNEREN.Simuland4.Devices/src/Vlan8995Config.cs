@@ -13,12 +13,12 @@ namespace IXNEREN.Simuland4.Devices
         /// </summary>
         [ValueMinValue(0)]
         [ValueMaxValue(4095)]
-        public int Vid { get { return ((int)(ReadProperty(() => this.Vid))); } set { WriteProperty(() => this.Vid, (int)value); } }   // int
+        public int Vid { get { return ((int)(ReadProperty(() => this.Vid))); } set { WriteProperty(() => this.Vid, value); } }   // int
 
-        public int Fid { get { return ((int)(ReadProperty(() => this.Fid))); } set { WriteProperty(() => this.Fid, (int)value); } }   // int
+        public int Fid { get { return ((int)(ReadProperty(() => this.Fid))); } set { WriteProperty(() => this.Fid, value); } }   // int
 
-        public bool Enabled { get { return ((bool)(ReadProperty(() => this.Enabled))); } set { WriteProperty(() => this.Enabled, (bool)value); } }   // bool
+        public bool Enabled { get { return ((bool)(ReadProperty(() => this.Enabled))); } set { WriteProperty(() => this.Enabled, value); } }   // bool
 
-        public MultiEnums Memberships { get { return ((MultiEnums)(ReadProperty(() => this.Memberships))); } set { WriteProperty(() => this.Memberships, (MultiEnums)value); } }   // arrayEnum
+        public MultiEnums Memberships { get { return ((MultiEnums)(ReadProperty(() => this.Memberships))); } set { WriteProperty(() => this.Memberships, value); } }   // arrayEnum
     }
 }

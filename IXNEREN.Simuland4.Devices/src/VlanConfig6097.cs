@@ -10,11 +10,11 @@ namespace IXNEREN.Simuland4.Devices
 
         [ValueMinValue(0)]
         [ValueMaxValue(4095)]
-        public int Vid { get { return ((int)(ReadProperty(() => this.Vid))); } set { WriteProperty(() => this.Vid, (int)value); } }   // int
+        public int Vid { get { return ((int)(ReadProperty(() => this.Vid))); } set { WriteProperty(() => this.Vid, value); } }   // int
 
-        public bool Enabled { get { return ((bool)(ReadProperty(() => this.Enabled))); } set { WriteProperty(() => this.Enabled, (bool)value); } }   // bool
+        public bool Enabled { get { return ((bool)(ReadProperty(() => this.Enabled))); } set { WriteProperty(() => this.Enabled, value); } }   // bool
 
-        public MultiEnums Memberships { get { return ((MultiEnums)(ReadProperty(() => this.Memberships))); } set { WriteProperty(() => this.Memberships, (MultiEnums)value); } }   // arrayEnum
+        public MultiEnums Memberships { get { return ((MultiEnums)(ReadProperty(() => this.Memberships))); } set { WriteProperty(() => this.Memberships, value); } }   // arrayEnum
 
     }
 
@@ -23,22 +23,22 @@ namespace IXNEREN.Simuland4.Devices
 
         [ValueMinValue(0)]
         [ValueMaxValue(4095)]
-        public int Vid { get { return ((int)(ReadProperty(() => this.Vid))); } set { WriteProperty(() => this.Vid, (int)value); } }   // int
+        public int Vid { get { return ((int)(ReadProperty(() => this.Vid))); } set { WriteProperty(() => this.Vid, value); } }   // int
 
-        public bool Enabled { get { return ((bool)(ReadProperty(() => this.Enabled))); } set { WriteProperty(() => this.Enabled, (bool)value); } }   // bool
+        public bool Enabled { get { return ((bool)(ReadProperty(() => this.Enabled))); } set { WriteProperty(() => this.Enabled, value); } }   // bool
 
         /// <summary>
         /// A null assignment is ignored, so the stored memberships are kept.
         /// </summary>
-        public MultiEnums Memberships { get { return ((MultiEnums)(ReadProperty(() => this.Memberships))); } set { if(value == null) return; WriteProperty(() => this.Memberships, (MultiEnums)value); } }   // arrayEnum
-        public bool OverridePriority { get { return ((bool)(ReadProperty(() => this.OverridePriority))); } set { WriteProperty(() => this.OverridePriority, (bool)value); } }   // bool
+        public MultiEnums Memberships { get { return ((MultiEnums)(ReadProperty(() => this.Memberships))); } set { if(value == null) return; WriteProperty(() => this.Memberships, value); } }   // arrayEnum
+        public bool OverridePriority { get { return ((bool)(ReadProperty(() => this.OverridePriority))); } set { WriteProperty(() => this.OverridePriority, value); } }   // bool
 
         /// <summary>
         /// 0..7 matches the 3-bit 802.1p priority range.
         /// </summary>
         [ValueMinValue(0)]
         [ValueMaxValue(7)]
-        public int Priority { get { return ((int)(ReadProperty(() => this.Priority))); } set { WriteProperty(() => this.Priority, (int)value); } }   // int
+        public int Priority { get { return ((int)(ReadProperty(() => this.Priority))); } set { WriteProperty(() => this.Priority, value); } }   // int
     }
 
     /// <summary>

@@ -5,7 +5,7 @@ namespace IXNEREN.Simuland4.Devices
     /// </summary>
     public class VoltageTrapConfig : VoltageTrapBaseConfig
     {
-        public bool PrimaryOver { get { return ((bool)(ReadProperty(() => this.PrimaryOver))); } set { WriteProperty(() => this.PrimaryOver, (bool)value); } }   // bool
+        public bool PrimaryOver { get { return ((bool)(ReadProperty(() => this.PrimaryOver))); } set { WriteProperty(() => this.PrimaryOver, value); } }   // bool
 
         /// <summary>
         /// Stored in tenths with one decimal place and a step of 10. For example, 580 is shown as
@@ -15,27 +15,27 @@ namespace IXNEREN.Simuland4.Devices
         [ValueMaxValue(580)]
         [ValueIncValue(10)]
         [ValueDecimalPoint(1)]
-        public int PrimaryOverLimit { get { return ((int)(ReadProperty(() => this.PrimaryOverLimit))); } set { WriteProperty(() => this.PrimaryOverLimit, (int)value); } }   // voltage
-        public bool PrimaryUnder { get { return ((bool)(ReadProperty(() => this.PrimaryUnder))); } set { WriteProperty(() => this.PrimaryUnder, (bool)value); } }   // bool
+        public int PrimaryOverLimit { get { return ((int)(ReadProperty(() => this.PrimaryOverLimit))); } set { WriteProperty(() => this.PrimaryOverLimit, value); } }   // voltage
+        public bool PrimaryUnder { get { return ((bool)(ReadProperty(() => this.PrimaryUnder))); } set { WriteProperty(() => this.PrimaryUnder, value); } }   // bool
 
         [ValueMinValue(0)]
         [ValueMaxValue(580)]
         [ValueIncValue(10)]
         [ValueDecimalPoint(1)]
-        public int PrimaryUnderLimit { get { return ((int)(ReadProperty(() => this.PrimaryUnderLimit))); } set { WriteProperty(() => this.PrimaryUnderLimit, (int)value); } }   // voltage
-        public bool BackupOver { get { return ((bool)(ReadProperty(() => this.BackupOver))); } set { WriteProperty(() => this.BackupOver, (bool)value); } }   // bool
+        public int PrimaryUnderLimit { get { return ((int)(ReadProperty(() => this.PrimaryUnderLimit))); } set { WriteProperty(() => this.PrimaryUnderLimit, value); } }   // voltage
+        public bool BackupOver { get { return ((bool)(ReadProperty(() => this.BackupOver))); } set { WriteProperty(() => this.BackupOver, value); } }   // bool
 
         [ValueMinValue(0)]
         [ValueMaxValue(580)]
         [ValueIncValue(10)]
         [ValueDecimalPoint(1)]
-        public int BackupOverLimit { get { return ((int)(ReadProperty(() => this.BackupOverLimit))); } set { WriteProperty(() => this.BackupOverLimit, (int)value); } }   // voltage
-        public bool BackupUnder { get { return ((bool)(ReadProperty(() => this.BackupUnder))); } set { WriteProperty(() => this.BackupUnder, (bool)value); } }   // bool
+        public int BackupOverLimit { get { return ((int)(ReadProperty(() => this.BackupOverLimit))); } set { WriteProperty(() => this.BackupOverLimit, value); } }   // voltage
+        public bool BackupUnder { get { return ((bool)(ReadProperty(() => this.BackupUnder))); } set { WriteProperty(() => this.BackupUnder, value); } }   // bool
 
         [ValueMinValue(0)]
         [ValueMaxValue(580)]
         [ValueIncValue(10)]
         [ValueDecimalPoint(1)]
-        public int BackupUnderLimit { get { return ((int)(ReadProperty(() => this.BackupUnderLimit))); } set { WriteProperty(() => this.BackupUnderLimit, (int)value); } }   // voltage
+        public int BackupUnderLimit { get { return ((int)(ReadProperty(() => this.BackupUnderLimit))); } set { WriteProperty(() => this.BackupUnderLimit, value); } }   // voltage
     }
 }

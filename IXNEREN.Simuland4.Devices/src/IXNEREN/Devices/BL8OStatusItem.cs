@@ -101,11 +101,11 @@ namespace IXNEREN.Devices
                     // exception is swallowed and the inputs set before the failure keep their new
                     // values.
                     bool[] value = (bool[])Inputs.Value;
-                    Input1.OverrideValue = (bool)value[0];
-                    Input2.OverrideValue = (bool)value[1];
-                    Input3.OverrideValue = (bool)value[2];
-                    Input4.OverrideValue = (bool)value[3];
-                    Input5.OverrideValue = (bool)value[4];
+                    Input1.OverrideValue = value[0];
+                    Input2.OverrideValue = value[1];
+                    Input3.OverrideValue = value[2];
+                    Input4.OverrideValue = value[3];
+                    Input5.OverrideValue = value[4];
                 }
                 catch (Exception)
                 {
@@ -134,8 +134,8 @@ namespace IXNEREN.Devices
                 try
                 {
                     bool[] value = (bool[])Outputs.Value;
-                    Output1.OverrideValue = (bool)value[0];
-                    Output2.OverrideValue = (bool)value[1];
+                    Output1.OverrideValue = value[0];
+                    Output2.OverrideValue = value[1];
                 }
                 catch (Exception)
                 {

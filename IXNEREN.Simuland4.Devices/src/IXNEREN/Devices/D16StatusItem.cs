@@ -64,16 +64,16 @@ namespace IXNEREN.Devices
                     // Needs sixteen elements; a shorter array stops at the first missing index
                     // without any report, after the base part has already run.
                     bool[] value = (bool[])Inputs.Value;
-                    Input7.OverrideValue = (bool)value[6];
-                    Input8.OverrideValue = (bool)value[7];
-                    Input9.OverrideValue = (bool)value[8];
-                    Input10.OverrideValue = (bool)value[9];
-                    Input11.OverrideValue = (bool)value[10];
-                    Input12.OverrideValue = (bool)value[11];
-                    Input13.OverrideValue = (bool)value[12];
-                    Input14.OverrideValue = (bool)value[13];
-                    Input15.OverrideValue = (bool)value[14];
-                    Input16.OverrideValue = (bool)value[15];
+                    Input7.OverrideValue = value[6];
+                    Input8.OverrideValue = value[7];
+                    Input9.OverrideValue = value[8];
+                    Input10.OverrideValue = value[9];
+                    Input11.OverrideValue = value[10];
+                    Input12.OverrideValue = value[11];
+                    Input13.OverrideValue = value[12];
+                    Input14.OverrideValue = value[13];
+                    Input15.OverrideValue = value[14];
+                    Input16.OverrideValue = value[15];
                 }
                 catch (Exception)
                 {
@@ -107,8 +107,8 @@ namespace IXNEREN.Devices
                 try
                 {
                     bool[] value = (bool[])Outputs.Value;
-                    Output7.OverrideValue = (bool)value[6];
-                    Output8.OverrideValue = (bool)value[7];
+                    Output7.OverrideValue = value[6];
+                    Output8.OverrideValue = value[7];
                 }
                 catch (Exception)
                 {

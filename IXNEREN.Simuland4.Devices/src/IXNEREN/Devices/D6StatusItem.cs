@@ -84,12 +84,12 @@ namespace IXNEREN.Devices
                     // An array shorter than six, or a null value, throws and is swallowed; inputs
                     // set before that index keep the new value and the rest keep the old one.
                     bool[] value = (bool[])Inputs.Value;
-                    Input1.OverrideValue = (bool)value[0];
-                    Input2.OverrideValue = (bool)value[1];
-                    Input3.OverrideValue = (bool)value[2];
-                    Input4.OverrideValue = (bool)value[3];
-                    Input5.OverrideValue = (bool)value[4];
-                    Input6.OverrideValue = (bool)value[5];
+                    Input1.OverrideValue = value[0];
+                    Input2.OverrideValue = value[1];
+                    Input3.OverrideValue = value[2];
+                    Input4.OverrideValue = value[3];
+                    Input5.OverrideValue = value[4];
+                    Input6.OverrideValue = value[5];
                 }
                 catch (Exception)
                 {
@@ -119,12 +119,12 @@ namespace IXNEREN.Devices
                 {
                     // Fewer than six elements stops the copy partway without any report.
                     bool[] value = (bool[])Outputs.Value;
-                    Output1.OverrideValue = (bool)value[0];
-                    Output2.OverrideValue = (bool)value[1];
-                    Output3.OverrideValue = (bool)value[2];
-                    Output4.OverrideValue = (bool)value[3];
-                    Output5.OverrideValue = (bool)value[4];
-                    Output6.OverrideValue = (bool)value[5];
+                    Output1.OverrideValue = value[0];
+                    Output2.OverrideValue = value[1];
+                    Output3.OverrideValue = value[2];
+                    Output4.OverrideValue = value[3];
+                    Output5.OverrideValue = value[4];
+                    Output6.OverrideValue = value[5];
                 }
                 catch (Exception)
                 {
