@@ -20,9 +20,9 @@ namespace IXNEREN.Simuland4.Devices
 		/// Stores the array without copying it, so later changes by the caller show up here; its
 		/// length is not checked.
 		/// </summary>
-		public IpAddr(byte[] bbb)
+		public IpAddr(byte[] addrBytes)
 		{
-			this.AddrBytes = bbb;
+			this.AddrBytes = addrBytes;
 		}
 
 		#endregion
