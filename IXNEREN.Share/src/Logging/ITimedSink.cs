@@ -11,6 +11,6 @@ namespace IXNEREN.Share.Logging
         /// <summary>
         /// Timer callback that flushes Sink once a period has elapsed.
         /// </summary>
-        void DoCallback(object receipeiver);
+        void DoCallback(object state);
     }
 }
