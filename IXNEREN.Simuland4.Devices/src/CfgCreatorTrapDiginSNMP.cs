@@ -23,8 +23,7 @@ namespace IXNEREN.Simuland4.Devices
 
         public override List<BaseConfig> GetConfigs()
         {
-            List<BaseConfig> res = base.GetConfigs();
-            return res;
+            return base.GetConfigs();
         }
 
         protected override void SetConfigRW(BaseConfig c)

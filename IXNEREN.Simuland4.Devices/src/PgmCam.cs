@@ -64,8 +64,7 @@ namespace IXNEREN.Simuland4.Devices
                     // The reply carries the four address bytes at positions 1..4.
                     for (int i = 0; i < 4; i++)
                         bytesR[i] = Get[1 + i];
-                    var m = new IpAddr(bytesR);
-                    return m;
+                    return new IpAddr(bytesR);
                 
                 case 3:
                     switch (Get[1])

@@ -30,8 +30,7 @@ namespace IXNEREN.Simuland4.Devices
             byte[] bytesR = new byte[4];
             for (int i = 0; i < 4; i++)
                 bytesR[i] = opt[1 + i];
-            var ipr = new IpAddr(bytesR);
-            return ipr;
+            return new IpAddr(bytesR);
         }
 
         /// <summary>

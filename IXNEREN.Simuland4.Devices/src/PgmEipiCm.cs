@@ -73,8 +73,7 @@ namespace IXNEREN.Simuland4.Devices
                 case 67:
                     //IP
                     byte[] ipbytes = new byte[4] { buf[1], buf[2], buf[3], buf[4] };
-                    IpAddr ip = new IpAddr(ipbytes);
-                    return ip;
+                    return new IpAddr(ipbytes);
                 case 52:
                 case 68:
                     // Any nonzero byte reads as true.

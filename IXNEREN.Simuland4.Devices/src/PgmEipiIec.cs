@@ -53,8 +53,7 @@ namespace IXNEREN.Simuland4.Devices
                 case 85:
                 case 86:
                     byte[] ipbytes = new byte[4] { buf[1], buf[2], buf[3], buf[4] };
-                    IpAddr ip = new IpAddr(ipbytes);
-                    return ip;
+                    return new IpAddr(ipbytes);
                 default:
                     // An unknown field returns null, but the request has already been sent.
                     return null;

@@ -63,8 +63,7 @@ namespace IXNEREN.Simuland4.Devices
                 case 4:
                     {
                         byte[] ipbytes = new byte[4] { buf[1], buf[2], buf[3], buf[4] };
-                        IpAddr ip = new IpAddr(ipbytes);
-                        return ip;
+                        return new IpAddr(ipbytes);
                     }
                 case 1281:
                 case 1282:
