@@ -578,11 +578,10 @@ namespace IXNEREN.Simuland4.Devices
                 // Caches named after dynamic MAC entries, such as "X[3]", are not stored under
                 // their own name. Each one becomes an object in a single list under
                 // "DynamicMacListStatus".
-                if (typeof(DynamicMacBaseStatus).IsAssignableFrom(AppDomain.CurrentDomain.GetAssemblies().SelectMany(x => x.GetTypes()).
-                        FirstOrDefault(t => t.Name == TrimArrayIndexerFromString(sCache.Name))))
+                Type aType = AppDomain.CurrentDomain.GetAssemblies().SelectMany(x => x.GetTypes()).
+                    FirstOrDefault(t => t.Name == TrimArrayIndexerFromString(sCache.Name));
+                if (typeof(DynamicMacBaseStatus).IsAssignableFrom(aType))
                 {
-                    Type aType = AppDomain.CurrentDomain.GetAssemblies().SelectMany(x => x.GetTypes()).
-                        FirstOrDefault(t => t.Name == TrimArrayIndexerFromString(sCache.Name));
                     // The list is created on the first entry only, and its element type comes from
                     // that entry.
                     if (!cc.ContainsKey("DynamicMacListStatus"))
