@@ -20,7 +20,7 @@ namespace IXNEREN.Share.Logging {
         public ILogFormatter Formatter { get; }
         public List<ILog> Logs { get { return _logsConcurrent.ToList(); } }
 
-        private readonly ConcurrentBag<ILog> _logsConcurrent;
+        private readonly ConcurrentQueue<ILog> _logsConcurrent;
         private TextBlock _outputBlock;
         private ScrollViewer _scroller;
         private Application _app;
@@ -28,7 +28,7 @@ namespace IXNEREN.Share.Logging {
         private bool _isClosing;
 
         public GuiSink() {
-            _logsConcurrent = new ConcurrentBag<ILog>();
+            _logsConcurrent = new ConcurrentQueue<ILog>();
             Formatter = new GuiLogFormatter() { LogPrefix = LogPrefix.Verbosity };
             IsInitialized = false;
             _sinkLock = new object();
@@ -51,7 +51,7 @@ namespace IXNEREN.Share.Logging {
 
         public void AddLog(ILog log) {
             lock( _sinkLock ) {
-                _logsConcurrent.Add(log);
+                _logsConcurrent.Enqueue(log);
             }
         }
 
@@ -64,7 +64,7 @@ namespace IXNEREN.Share.Logging {
                     foreach( var log in _logsConcurrent ) {
                         Write(log);
                     }
-                    while( _logsConcurrent.TryTake(out _) || _logsConcurrent.Count != 0 ) ;
+                    while( _logsConcurrent.TryDequeue(out _) || _logsConcurrent.Count != 0 ) ;
                     _scroller.ScrollToEnd();
                 }
             }));
@@ -77,7 +77,7 @@ namespace IXNEREN.Share.Logging {
                     foreach( var log in _logsConcurrent ) {
                         Write(log);
                     }
-                    while( _logsConcurrent.TryTake(out _) || _logsConcurrent.Count != 0 ) ;
+                    while( _logsConcurrent.TryDequeue(out _) || _logsConcurrent.Count != 0 ) ;
                 }
             }));
         }
