@@ -176,13 +176,12 @@ namespace IXNEREN.Controls
             }
             set
             {
-                // Each part is clamped on its own, e.g. 125 with MinSeconds 10 gives 2 minutes and
-                // 10 seconds, not 2:05.
-                var tempMinutes = Math.Max(value / 60, MinMinutes);
-                var tempSeconds = Math.Max(value % 60, MinSeconds);
+                // The whole time is clamped, as in ValidateTime, e.g. with a maximum of 5:30, 100
+                // gives 1:40 and 430 gives 5:30.
+                var tempSeconds = Math.Min(Math.Max(value, MinMinutes * 60 + MinSeconds), MaxMinutes * 60 + MaxSeconds);
 
-                Minutes = Math.Min(tempMinutes, MaxMinutes).ToString();
-                Seconds = Math.Min(tempSeconds, MaxSeconds).ToString();
+                Minutes = (tempSeconds / 60).ToString();
+                Seconds = (tempSeconds % 60).ToString();
             }
         }
 
