@@ -45,7 +45,7 @@ public partial class Con_ToggleablePasswordBox : UserControl
     DependencyProperty.Register("RegexAllowedCharacters", typeof(System.Text.RegularExpressions.Regex), typeof(Con_ToggleablePasswordBox), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
     public static readonly DependencyProperty PasswordBoxBackgroundProperty =
-    DependencyProperty.Register("PasswordBoxBackground", typeof(System.Drawing.Brush), typeof(Con_ToggleablePasswordBox), new FrameworkPropertyMetadata(System.Drawing.Brushes.Transparent, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+    DependencyProperty.Register("PasswordBoxBackground", typeof(System.Windows.Media.Brush), typeof(Con_ToggleablePasswordBox), new FrameworkPropertyMetadata(System.Windows.Media.Brushes.Transparent, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
     /// <summary>
     /// Die Property, die den Passwort-Wert darstellt.
@@ -99,9 +99,9 @@ public partial class Con_ToggleablePasswordBox : UserControl
         set { SetValue(RegexAllowedCharactersProperty, value); }
     }
 
-    public System.Drawing.Brush PasswordBoxBackground
+    public System.Windows.Media.Brush PasswordBoxBackground
     {
-        get { return (System.Drawing.Brush)GetValue(PasswordBoxBackgroundProperty); }
+        get { return (System.Windows.Media.Brush)GetValue(PasswordBoxBackgroundProperty); }
         set { SetValue(PasswordBoxBackgroundProperty, value); }
     }
 
