@@ -12,7 +12,7 @@ namespace IXNEREN.Simuland4.Devices
     public class Device2G2C08FPlus : Device2G2S14F, IRstpPortList, IBusList
     {
         /// <summary>
-        /// Never assigned in this class, so RstpPorts stays null unless something else sets it.
+        /// Set in InitConfig to the base's list, which RstpPorts here hides.
         /// </summary>
         TopologyRstpPortListConfig _rstpPorts = null;
 
@@ -49,6 +49,8 @@ namespace IXNEREN.Simuland4.Devices
         protected override void InitConfig()
         {
             base.InitConfig();
+            _rstpPorts = base.RstpPorts;
+            _buses = base.Buses;
         }
 
         protected override void AddExtension()
@@ -143,7 +145,7 @@ namespace IXNEREN.Simuland4.Devices
 
         #region IBusList
         /// <summary>
-        /// Never assigned in this class, so Buses stays null unless something else sets it.
+        /// Set in InitConfig to the base's list, which Buses here hides.
         /// </summary>
         BusList _buses = null;
         public BusList Buses { get { return _buses; } }

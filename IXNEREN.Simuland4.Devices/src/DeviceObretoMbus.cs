@@ -35,6 +35,7 @@ namespace IXNEREN.Simuland4.Devices
         CfgCreatorMiosV50 miosCc = new CfgCreatorMiosV50(true, false, Configs.OfType<SyslogBaseConfig>().Count() > 0);
         AddFromCreator(miosCc);
       }
+      _buses = new BusList(Configs);
     }
     /// <summary>
     /// This model has a single output.

@@ -160,6 +160,18 @@ namespace Simuland4.Tests
             Assert.True(dev.Eths.Count >= 2);
         }
 
+        // The Obreto Mbus and the 2G2C08F Plus list the two buses of their base through the
+        // bus-list interface; the 2G2C08F Plus also its RSTP ports.
+        [Fact]
+        public void ObretoMbusAnd2G2C08FPlusListTheirBuses()
+        {
+            var plus = new Device2G2C08FPlus(73);
+
+            Assert.Equal(2, ((IBusList)new DeviceObretoMbus(73)).Buses.Count);
+            Assert.Equal(2, ((IBusList)plus).Buses.Count);
+            Assert.Equal(10, ((IRstpPortList)plus).RstpPorts.Count);
+        }
+
         // An empty enum list is written as empty text and read back empty; flag lists of
         // different lengths are unequal either way round.
         [Fact]
