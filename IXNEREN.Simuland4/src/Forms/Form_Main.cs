@@ -99,11 +99,15 @@ namespace IXNEREN.Simuland4.Forms
 		}
 
 		/// <summary>
-		/// Switching the info mode to Ports also stops live polling and drops the Online instance.
+		/// Switching the info mode to Ports also stops live polling and drops the Online instance;
+		/// the mode is set only when the active control is a GraphicControl.
 		/// </summary>
 		private void RibbonMenuItem_InfoModePorts_Click(object sender, RoutedEventArgs e)
 		{
-			(this.GetActiveControl() as TopologyGraphic.Controls.GraphicControl).InfoMode = TopologyGraphic.Core.Topology.InfoMode.Ports;
+			if (this.GetActiveControl() is TopologyGraphic.Controls.GraphicControl graphicControl)
+			{
+				graphicControl.InfoMode = TopologyGraphic.Core.Topology.InfoMode.Ports;
+			}
 			if (this.Online != null)
 			{
 				this.Online.Stop();
