@@ -42,8 +42,9 @@ namespace IXNEREN.Simuland4.Forms
 				// subscribed when nothing was loaded.
 				return;
 			}
-			// This runs on every Yes or No, so repeated loads attach Model_BlockDoubleClick once
-			// more each time to the same model instance.
+			// This runs on every Yes or No; removing before adding keeps exactly one
+			// Model_BlockDoubleClick subscription on the model, however often it is loaded.
+			TopologyGraphic.Global.Model.Instance.BlockDoubleClick -= Model_BlockDoubleClick;
 			TopologyGraphic.Global.Model.Instance.BlockDoubleClick += Model_BlockDoubleClick;
 		}
 
