@@ -248,7 +248,7 @@ namespace IXNEREN.Simuland4
 			// Controls with unsaved changes and project lists are left out of this first pass; the
 			// modified ones are handled by the prompt loop below, so each is closed exactly once.
 			foreach (var control in controls.Except(controlsWith_I_Close.OfType<FrameworkElement>()).Except(controls.OfType<Con_ProjectList>()))
-				result = result && CloseControl(control);
+				result = CloseControl(control) && result;
 
 			// Each pass asks about the head of the list only. Yes or No closes that one and drops
 			// it, YesToAll or NoToAll closes the rest at once, and any other answer stops with
