@@ -508,6 +508,9 @@ namespace IXNEREN.Simuland4.Models
 
                 isMiosFlowPossible = false;
 
+                // Whatever project device stands in below, the device itself did not answer.
+                device.IsAlive = false;
+
                 ThrowIfCancellationRequested(token);
 
                 // No project devices means nothing can stand in, so the task ends here.
@@ -1374,16 +1377,18 @@ namespace IXNEREN.Simuland4.Models
             {
                 var newDevice = (Cfg_DeviceIxnerenFound)device;
 
-                newDevice.IsAlive = true;
+                // Only a project device standing in for one that could not be read comes marked
+                // not alive; every other sighting is alive.
+                newDevice.IsAlive = newDevice.IsAlive != false;
 
                 // Existence is read before AddOrUpdate so that only first sightings are queued for
                 // the user interface; repeat sightings update the stored entry silently.
                 bool exists = _foundDevices.ContainsKey(GetDeviceHash(newDevice));
 
                 // The update branch keeps the existing entry and copies only firmware version
-                // (when known, not -1) and liveness into it; the new instance is discarded from
-                // the dictionary but still gets a PropertyChanged hook so its later changes are
-                // forwarded to the kept entry.
+                // (when known, not -1) and liveness (alive once any sighting is) into it; the new
+                // instance is discarded from the dictionary but still gets a PropertyChanged hook
+                // so its later changes are forwarded to the kept entry.
                 _foundDevices.AddOrUpdate(GetDeviceHash(newDevice), newDevice, (hash, existingDevice) =>
                 {
                     newDevice.PropertyChanged += Device_PropertyChanged;
@@ -1394,7 +1399,8 @@ namespace IXNEREN.Simuland4.Models
                         existingDevice.IxnerenVersion = newDevice.IxnerenVersion;
                     }
 
-                    existingDevice.IsAlive = newDevice.IsAlive;
+                    // A device answering either probe stays alive, whichever answer comes first.
+                    existingDevice.IsAlive = existingDevice.IsAlive == true || newDevice.IsAlive == true;
                     return existingDevice;
                 });
 
