@@ -193,8 +193,8 @@ namespace IXNEREN.Projects
         public void UpdateFrom(Cfg_MiosSlotRow r)
         {
 
-            Mios = r.Mios;
             DevKey = r.DevKey;
+            Mios = r.Mios;
             DevName = r.DevName;
             
         }
