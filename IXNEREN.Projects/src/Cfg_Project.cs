@@ -299,7 +299,10 @@ namespace IXNEREN.Projects
             foreach (Cfg_DeviceIxneren oldDevice in devices.Where(x => x.GetType().Equals(typeof(Cfg_DeviceIxneren))).OfType<Cfg_DeviceIxneren>().ToArray())
             {
                 Cfg_DeviceIxneren newDevice = Cfg_DeviceIxneren.GetDevice(oldDevice.IxnerenProduct);
-                newDevice = ObjectExtensions.Copy(oldDevice);
+                // The old device is written out and read back as the product's own device type.
+                StringWriter sw = new StringWriter();
+                new XmlSerializer(typeof(Cfg_DeviceIxneren)).Serialize(sw, oldDevice);
+                newDevice = (Cfg_DeviceIxneren)new XmlSerializer(newDevice.GetType(), new XmlRootAttribute("Cfg_DeviceIxneren")).Deserialize(new StringReader(sw.ToString()));
                 devices.Add(newDevice);
                 devices.Remove(oldDevice);
             }
