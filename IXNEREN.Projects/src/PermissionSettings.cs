@@ -230,7 +230,8 @@ namespace IXNEREN.Projects
         }
 
         /// <summary>
-        /// A product-specific flag for the filtered user wins. When none is set, the general
+        /// A product-specific flag for the filtered user wins, then the user's own general flag,
+        /// then a product-specific flag line without users. When none is set, the general
         /// allow/deny result applies.
         /// </summary>
         public bool AllowAll
@@ -330,9 +331,10 @@ namespace IXNEREN.Projects
         }
 
         /// <summary>
-        /// The cache holds -1 for denied, 1 for allowed and 0 for no user entry. Null in the int?
+        /// The cache holds -1 for denied, 1 for allowed and 0 for no entry. Null in the int?
         /// field means not yet computed, so 0 is needed to cache "unset". An unset value returns
-        /// null so AllowAll falls back to the general result.
+        /// null so AllowAll falls back to the general result. A flag line without users counts
+        /// only for a user with no allowAll or denyAll entry of their own, deny before allow.
         /// </summary>
         private bool? FilteredAllowAllSwitch
         {
@@ -348,6 +350,12 @@ namespace IXNEREN.Projects
                     if (_allowAllSwitchByUser.ContainsKey(FilteredUsername))
                     {
                         _filteredAllowAllSwitch = _allowAllSwitchByUser[FilteredUsername] ? 1 : -1;
+                    }
+                    else
+                    if (!_denyAllByUser.ContainsKey(FilteredUsername) && !_allowAllByUser.ContainsKey(FilteredUsername)
+                        && (_denyAllSwitchParam.HasValue || _allowAllSwitchParam.HasValue))
+                    {
+                        _filteredAllowAllSwitch = _denyAllSwitchParam.HasValue ? -1 : 1;
                     }
                     else
                     {
@@ -379,6 +387,12 @@ namespace IXNEREN.Projects
                         _filteredAllowAllControlUnits = _allowAllControlUnitByUser[FilteredUsername] ? 1 : -1;
                     }
                     else
+                    if (!_denyAllByUser.ContainsKey(FilteredUsername) && !_allowAllByUser.ContainsKey(FilteredUsername)
+                        && (_denyAllControlUnitParam.HasValue || _allowAllControlUnitParam.HasValue))
+                    {
+                        _filteredAllowAllControlUnits = _denyAllControlUnitParam.HasValue ? -1 : 1;
+                    }
+                    else
                     {
                         _filteredAllowAllControlUnits = 0;
                     }
@@ -406,6 +420,12 @@ namespace IXNEREN.Projects
                     if (_allowAllMiosByUser.ContainsKey(FilteredUsername))
                     {
                         _filteredAllowAllMios = _allowAllMiosByUser[FilteredUsername] ? 1 : -1;
+                    }
+                    else
+                    if (!_denyAllByUser.ContainsKey(FilteredUsername) && !_allowAllByUser.ContainsKey(FilteredUsername)
+                        && (_denyAllMiosParam.HasValue || _allowAllMiosParam.HasValue))
+                    {
+                        _filteredAllowAllMios = _denyAllMiosParam.HasValue ? -1 : 1;
                     }
                     else
                     {

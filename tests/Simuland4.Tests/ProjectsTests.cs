@@ -189,6 +189,12 @@ namespace Simuland4.Tests
             Assert.False(ParseFor(open, "dave", ProductType.Unknown).AllowAll);
             Assert.True(ParseFor(open, "erin", ProductType.Unknown).AllowAll);
             Assert.Empty(ParseFor(open, "erin", ProductType.Unknown).FilteredList);
+
+            // A product flag line without users applies to every user whose own lines set no flag.
+            var switches = WriteFile("switches.txt", "denyAllSwitch\nalice = allowAll\n");
+            Assert.False(ParseFor(switches, "erin", ProductType.Switch).AllowAll);
+            Assert.True(ParseFor(switches, "erin", ProductType.Mios).AllowAll);
+            Assert.True(ParseFor(switches, "alice", ProductType.Switch).AllowAll);
         }
 
         [Fact]
