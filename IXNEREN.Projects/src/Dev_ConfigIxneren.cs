@@ -1647,9 +1647,9 @@ namespace IXNEREN.Projects
                             }
 
                             if (noPortValue == 0)
-                                x.ItemVm = new VM_PortVal() { Label = name, Val = Val, ValDef = Val, PortNames = portNamesForComboBox, PortRemap = portRemapForComboBox, CreateList = true };
+                                x.ItemVm = new VM_PortVal() { Label = name, Val = Val, ValDef = val_deff, PortNames = portNamesForComboBox, PortRemap = portRemapForComboBox, CreateList = true };
                             else
-                                x.ItemVm = new VM_PortVal() { Label = name, Val = Val, ValDef = Val, PortNames = portNamesForComboBox, PortRemap = portRemapForComboBox, EmptyVal = noPortValue, CreateList = true };
+                                x.ItemVm = new VM_PortVal() { Label = name, Val = Val, ValDef = val_deff, PortNames = portNamesForComboBox, PortRemap = portRemapForComboBox, EmptyVal = noPortValue, CreateList = true };
                         }
 
                         else if (a.GetCustomAttributes(typeof(DisplayTypeAttribute), true).Length != 0)
