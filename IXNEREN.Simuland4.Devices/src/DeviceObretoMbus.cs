@@ -35,7 +35,7 @@ namespace IXNEREN.Simuland4.Devices
         CfgCreatorMiosV50 miosCc = new CfgCreatorMiosV50(true, false, Configs.OfType<SyslogBaseConfig>().Count() > 0);
         AddFromCreator(miosCc);
       }
-      _buses = new BusList(Configs);
+      _buses = base.Buses;
     }
     /// <summary>
     /// This model has a single output.
