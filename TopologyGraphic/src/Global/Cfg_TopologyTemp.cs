@@ -198,5 +198,12 @@ namespace TopologyGraphic.Global
             }
             return false;
         }
+
+        protected override int GetHashCodeSimple()
+        {
+            // Taken from the endpoint ids alone, because EqualsSimple matches the endpoints as a set
+            // and devices equal by id.
+            return EndPoints.Select(x => x.Id).Distinct().Aggregate(0, (hash, id) => hash ^ id);
+        }
     }
 }

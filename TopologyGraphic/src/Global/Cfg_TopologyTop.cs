@@ -24,6 +24,12 @@ namespace TopologyGraphic.Global
 			return false;
 		}
 
+		protected override int GetHashCodeSimple()
+		{
+			// Equal for every top-level topology, as EqualsSimple is.
+			return 0;
+		}
+
 		public override string ToString()
 		{
 			return "TOP";

@@ -423,7 +423,7 @@ namespace TopologyGraphic.Global
             foreach (var block in Blocks)
             {
                 // The score depends only on block kinds and the link count; kinds that compare
-                // by device or ring override this method.
+                // by device, ring or endpoints, and the top level, override this method.
                 if (block is Cfg_BlockDevMini)
                     hashCode += 5;
                 else if (block is Cfg_BlockDevMini)
