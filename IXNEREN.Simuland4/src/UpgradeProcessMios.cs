@@ -79,6 +79,8 @@ namespace IXNEREN.Simuland4 {
           }
         } catch {
           if (System.Diagnostics.Debugger.IsAttached) { System.Diagnostics.Debugger.Break(); }
+          AddLog("Error: device type mismatch.\n");
+          return;
         }
         bool err = false;
         AddLog("Chip erase.\n");
