@@ -176,8 +176,8 @@ namespace IXNEREN.Simuland4.Forms {
 		bool isChangingPw = false;
 		/// <summary>
 		/// Retries up to 4 times only for a read-write (master) user SNMPv3 change, where the change is split
-		/// into steps: user name, then auth password, then priv password, one per pass. When a step
-		/// throws, the login credentials are advanced to the value just written and the loop
+		/// into steps: user name, then auth password, then priv password, one per pass. After each step,
+		/// thrown or not, the login credentials are advanced to the value just written and the loop
 		/// reconnects, so the next pass logs in with what the device now expects.
 		/// </summary>
 		private void th_ChangePassword(object obj) {
@@ -236,33 +236,33 @@ namespace IXNEREN.Simuland4.Forms {
 										device.ChangeSnmpv3(levelAnonymous, vm.VmSnmp3v1.SelectedUser.Username, vm.LoginSnmp3.Auth, vm.LoginSnmp3.Priv);
 									} catch {
 										// A catch after a write is taken to mean the write reached
-										// the device and then dropped the session. The next pass
-										// logs in with the new name.
-										if(levelAnonymous == LoginLevelIxnerenDevice.Master) {
-											vm.LoginSnmp3.User = vm.VmSnmp3v1.SelectedUser.Username;
-										}
-										continue;
+										// the device and then dropped the session.
 									}
+									// Either way the next pass logs in with the new name.
+									if(levelAnonymous == LoginLevelIxnerenDevice.Master) {
+										vm.LoginSnmp3.User = vm.VmSnmp3v1.SelectedUser.Username;
+									}
+									continue;
 								} else if(vm.LoginSnmp3.Auth.Equals(vm.VmSnmp3v1.SelectedUser.AuthPass) == false) {
 									try {
 										device.ChangeSnmpv3(levelAnonymous, vm.LoginSnmp3.User, vm.VmSnmp3v1.SelectedUser.AuthPass, vm.LoginSnmp3.Priv);
 									} catch {
-										vm.LoginSnmp3.Auth = vm.VmSnmp3v1.SelectedUser.AuthPass;
-										continue;
 									}
+									vm.LoginSnmp3.Auth = vm.VmSnmp3v1.SelectedUser.AuthPass;
+									continue;
 								} else if(vm.LoginSnmp3.Priv.Equals(vm.VmSnmp3v1.SelectedUser.PrivPass) == false) {
 									try {
 										device.ChangeSnmpv3(levelAnonymous, vm.LoginSnmp3.User, vm.LoginSnmp3.Auth, vm.VmSnmp3v1.SelectedUser.PrivPass);
 									} catch {
-										vm.LoginSnmp3.Priv = vm.VmSnmp3v1.SelectedUser.PrivPass;
-										continue;
 									}
+									vm.LoginSnmp3.Priv = vm.VmSnmp3v1.SelectedUser.PrivPass;
+									continue;
 								}
 							} else {
 								try {
 									device.ChangeSnmpv3(levelAnonymous, vm.VmSnmp3v1.SelectedUser.Username, vm.VmSnmp3v1.SelectedUser.AuthPass, vm.VmSnmp3v1.SelectedUser.PrivPass);
 								} catch {
-									continue;
+									throw;
 								}
 							}
 							break;
