@@ -532,7 +532,7 @@ namespace TopologyGraphic.Global
 
         protected override int GetHashCodeSimple()
         {
-            return Device != null ? Device.GetHashCode() : 0;
+            return Device != null ? Device.Id : 0;
         }
     }
     /// <summary>
@@ -672,7 +672,7 @@ namespace TopologyGraphic.Global
 
         protected override int GetHashCodeSimple()
         {
-            return (Device != null ? Device.GetHashCode() : 0) ^ BusType.GetHashCode();
+            return (Device != null ? Device.Id : 0) ^ BusType.GetHashCode();
         }
 
         [XmlIgnore]
