@@ -259,11 +259,7 @@ namespace IXNEREN.Simuland4.Forms {
 									continue;
 								}
 							} else {
-								try {
-									device.ChangeSnmpv3(levelAnonymous, vm.VmSnmp3v1.SelectedUser.Username, vm.VmSnmp3v1.SelectedUser.AuthPass, vm.VmSnmp3v1.SelectedUser.PrivPass);
-								} catch {
-									throw;
-								}
+								device.ChangeSnmpv3(levelAnonymous, vm.VmSnmp3v1.SelectedUser.Username, vm.VmSnmp3v1.SelectedUser.AuthPass, vm.VmSnmp3v1.SelectedUser.PrivPass);
 							}
 							break;
 					}
